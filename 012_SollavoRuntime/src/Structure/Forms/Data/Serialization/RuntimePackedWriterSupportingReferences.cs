@@ -1,0 +1,29 @@
+using System.IO;
+using Sollavo.Core.IO;
+using Sollavo.Runtime.Calculation.Reference;
+using Sollavo.Runtime.Calculation.Values.Services;
+using Sollavo.Runtime.Structure.Forms.Common;
+
+namespace Sollavo.Runtime.Structure.Forms.Data.Serialization
+{
+    public class RuntimePackedWriterSupportingReferences : RuntimePackedWriterVisitor
+    {
+        private readonly UniformIdCache _uniformIdCache;
+
+        public RuntimePackedWriterSupportingReferences(UniformIdCache uniformIdCache)
+        {
+            _uniformIdCache = uniformIdCache;
+        }
+
+        /// <summary>
+        /// Writes the Reference type tag, then the reference through the uniform-id cache. The
+        /// return value counts both parts, the tag included.
+        /// </summary>
+        public override int Visit(BinaryWriter writer, IReference value)
+        {
+            int bytesWritten = writer.WritePackedValueType(PackedValueType.Reference);
+            bytesWritten += _uniformIdCache.WriteReferenceToBinaryWriter(writer, value);
+            return bytesWritten;
+        }
+    }
+}

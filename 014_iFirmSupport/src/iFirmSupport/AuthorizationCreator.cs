@@ -1,0 +1,34 @@
+using System;
+using System.Security.Cryptography;
+using System.Text;
+using System.Text.RegularExpressions;
+
+namespace iFirmSupport
+{
+    /// <summary>
+    /// Derives the consumer secret from the full host name and the API key as given, before any
+    /// lowercasing.
+    /// </summary>
+    internal static class AuthorizationCreator
+    {
+        public static string CreateSecret(string SiteURL, string APIKey)
+        {
+            var removeSpecialCharacters = new Regex("[^a-zA-Z0-9 -]");
+            var X_iFirm_SiteUrl = SiteURL;
+            var X_iFirm_ApiKey = APIKey;
+
+            var HMACSha256 = SHA256.Create();
+            var encoding = Encoding.Default;
+
+            var key = X_iFirm_SiteUrl + X_iFirm_ApiKey;
+            // Plain SHA-256 of host plus key; Encoding.Default is the machine's ANSI code page, so
+            // non-ASCII input can hash differently per machine.
+            var hmacHash = Convert.ToBase64String(HMACSha256.ComputeHash(encoding.GetBytes(key)));
+            // Removes '+', '/' and '=', so the 44-character Base64 digest shrinks to at most 43
+            // characters.
+            var cleanedHash = removeSpecialCharacters.Replace(hmacHash, string.Empty);
+
+            return cleanedHash;
+        }
+    }
+}

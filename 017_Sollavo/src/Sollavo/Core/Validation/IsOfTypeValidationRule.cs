@@ -1,0 +1,18 @@
+using System;
+
+namespace Sollavo.Core.Validation
+{
+    public partial class IsOfTypeValidationRule : IValidationRule
+    {
+        #region Private fields
+        /// <summary>
+        /// The type that a validated value is checked against.
+        /// </summary>
+        private Type _type;
+        #endregion
+        public IsOfTypeValidationRule(Type type)
+        {
+            _type = type;
+        }
+    }
+}

@@ -1,0 +1,42 @@
+using System.Collections.Generic;
+
+using Sollavo.Core.Values.Proxy;
+
+using Sollavo.Runtime.CalculationModel;
+using Sollavo.Runtime.Functions;
+using Sollavo.Runtime.Functions.Model;
+using Sollavo.Runtime.Values.Proxy;
+
+namespace Sollavo.Runtime.Forms.Functions
+{
+    /// <summary>
+    /// Registered under function id 162. CLEAN takes exactly one argument, which is passed on as a
+    /// raw value.
+    /// </summary>
+    [FunctionMetadata(162)]
+    public class RuntimeFunctionClean<TValue> : IRuntimeFunction<TValue>
+        where TValue : class
+    {
+        public TValue Call(IRuntimeFunctionContext<TValue> context, int numberOfArguments, IList<TValue> arguments)
+        {
+            if (numberOfArguments != 1)
+            {
+                context.LogError("wrong number of arguments to function CLEAN");
+                return (RuntimeValueProxy<TValue>.RuntimeErrorInvalidValue);
+            }
+
+            // The count check above guarantees that index 0 exists.
+            return (Implementation(context, arguments[0]));
+        }
+
+        /// <summary>
+        /// The text is never resolved or read, so every call yields the not-implemented error named
+        /// after CLEAN.
+        /// </summary>
+        public TValue Implementation(IRuntimeFunctionContext<TValue> context, TValue text)
+        {
+            return ((RuntimeValueProxy<TValue>.Proxy.CreateValue
+                    (EnhancedValue.Create(RuntimeValueProxy<TValue>.RuntimeErrorNotImplemented, ValueProxy<TValue>.Proxy.CreateValue("CLEAN not implemented")))));
+        }
+    }
+}

@@ -1,0 +1,45 @@
+using System.Collections.Generic;
+using Sollavo.Core.Formulas;
+using Sollavo.Runtime.CalculationModel;
+using Sollavo.Runtime.Descriptors;
+using Sollavo.Runtime.Descriptors.Helper;
+using Sollavo.Runtime.Functions.Model;
+using Sollavo.Core.Values.Proxy;
+using Sollavo.Runtime.Values.Proxy;
+using Sollavo.Runtime.Functions;
+
+namespace Sollavo.Runtime.Forms.Functions
+{
+    /// <summary>
+    /// EFXVAL accepts 2..30 arguments and always answers with a not-implemented error carrying its
+    /// name.
+    /// </summary>
+    [FunctionMetadata((int)RuntimeFunctionID.EFXVAL)]
+    public class RuntimeFunctionEfxval<TValue>:IRuntimeFunction<TValue> where TValue: class
+    {
+       
+        public TValue Call(IRuntimeFunctionContext<TValue> context, int numberOfArguments, IList<TValue> arguments)
+        {
+            // Counts outside 2..30 log and return the invalid-value error before the
+            // not-implemented path.
+            if (numberOfArguments < 2 || numberOfArguments > 30)
+            {
+                context.LogError("wrong number of arguments to function EFXVAL");
+                return RuntimeValueProxy<TValue>.RuntimeErrorInvalidValue;
+            }
+
+            return Implementation(context, numberOfArguments, arguments);
+
+        }
+
+        public TValue Implementation(IRuntimeFunctionContext<TValue> context,
+            int numberOfArguments,
+            IList<TValue> arguments)
+        {
+            return RuntimeValueProxy<TValue>.Proxy.CreateValue(
+                EnhancedValue.Create(RuntimeValueProxy<TValue>.RuntimeErrorNotImplemented,
+                    ValueProxy<TValue>.Proxy.CreateValue("EFXVAL not implemented")));
+        }
+    }
+
+}

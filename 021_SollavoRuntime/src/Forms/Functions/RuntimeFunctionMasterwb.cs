@@ -1,0 +1,36 @@
+using System.Collections.Generic;
+using Sollavo.Core.Values.Proxy;
+using Sollavo.Runtime.CalculationModel;
+using Sollavo.Runtime.Functions;
+using Sollavo.Runtime.Functions.Model;
+using Sollavo.Runtime.Values.Proxy;
+
+namespace Sollavo.Runtime.Forms.Functions
+{
+    /// <summary>
+    /// MASTERWB accepts zero to two arguments; a count in range still ends in a not-implemented
+    /// error value.
+    /// </summary>
+    [FunctionMetadata(496)]
+    public class RuntimeFunctionMasterwb<TValue> : IRuntimeFunction<TValue>
+        where TValue : class
+    {
+        public TValue Call(IRuntimeFunctionContext<TValue> context, int numberOfArguments, IList<TValue> arguments)
+        {
+            if (numberOfArguments > 2)
+            {
+                context.LogError("wrong number of arguments to function MASTERWB");
+                return RuntimeValueProxy<TValue>.RuntimeErrorInvalidValue;
+            }
+
+            return Implementation(context, numberOfArguments, arguments);
+        }
+
+        public TValue Implementation(IRuntimeFunctionContext<TValue> context, int numberOfArguments, IList<TValue> arguments)
+        {
+            return RuntimeValueProxy<TValue>.Proxy.CreateValue(
+                RuntimeValueProxy<TValue>.RuntimeErrorNotImplemented.Create<TValue>(ValueProxy<TValue>.Proxy.CreateValue(
+                    "MASTERWB not implemented")));
+        }
+    }
+}

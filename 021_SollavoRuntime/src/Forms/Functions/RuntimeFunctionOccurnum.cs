@@ -1,0 +1,36 @@
+using System.Collections.Generic;
+using Sollavo.Core.Values.Proxy;
+using Sollavo.Runtime.CalculationModel;
+using Sollavo.Runtime.Functions;
+using Sollavo.Runtime.Functions.Model;
+using Sollavo.Runtime.Values.Proxy;
+
+namespace Sollavo.Runtime.Forms.Functions
+{
+    /// <summary>
+    /// OCCURNUM takes exactly three arguments; a count in range still ends in a not-implemented
+    /// error value.
+    /// </summary>
+    [FunctionMetadata(365)]
+    public class RuntimeFunctionOccurnum<TValue> : IRuntimeFunction<TValue>
+        where TValue : class
+    {
+        public TValue Call(IRuntimeFunctionContext<TValue> context, int numberOfArguments, IList<TValue> arguments)
+        {
+            if (numberOfArguments != 3)
+            {
+                context.LogError("wrong number of arguments to function OCCURNUM");
+                return RuntimeValueProxy<TValue>.RuntimeErrorInvalidValue;
+            }
+
+            return Implementation(context, numberOfArguments, arguments);
+        }
+
+        public TValue Implementation(IRuntimeFunctionContext<TValue> context, int numberOfArguments, IList<TValue> arguments)
+        {
+            return RuntimeValueProxy<TValue>.Proxy.CreateValue(
+                RuntimeValueProxy<TValue>.RuntimeErrorNotImplemented.Create<TValue>(ValueProxy<TValue>.Proxy.CreateValue(
+                    "OCCURNUM not implemented")));
+        }
+    }
+}

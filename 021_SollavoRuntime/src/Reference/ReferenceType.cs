@@ -1,0 +1,21 @@
+namespace Sollavo.Runtime.Reference
+{
+	/// <summary>
+	/// The type of reference, these map onto reference concrete classes in Frms
+	/// </summary>
+	/// <remarks>
+	/// The formula parsers will understand names and references based on positions
+	/// as interchangeable. The parser takes a decision as to whether to use
+	/// a name or a reference and the sttus it forms the objects.
+	/// </remarks>
+	public enum ReferenceType
+	{
+		/// <summary>
+		/// Numbering starts at 1, so a zero value is no valid type.
+		/// </summary>
+		Simple = 1,
+		Indirect = 2,
+		MatrixCell = 3,
+		MatrixRange = 4,
+	}
+}

@@ -1,0 +1,49 @@
+using FenteDor.Diagnostics.Core;
+
+namespace FenteDor.Diagnostics.Tax
+{
+	/// <summary>
+	/// Narrows the base selection to returns of stand-alone state agencies.
+	/// </summary>
+	public class BinderMediatorDiagnosticsStandalone : BinderMediatorDiagnostics
+	{
+		#region Declarations...
+		#endregion
+
+		#region Constructors & destructors...
+		#endregion
+
+		#region Gegerators...
+		#endregion
+
+		#region Setters...
+		#endregion
+		
+		#region Overrides...
+		#endregion
+
+		#region Inherited parts...
+		#endregion
+		
+		#region Publics to use in derived classes...
+		
+		protected override Condition GetEFileSelectionCriteria ()
+		{
+			// The base rule runs first, so its checks decide before the agency test is evaluated.
+			return new AndCondition (new Condition[] { base.GetEFileSelectionCriteria (),
+															new IsStandaloneStateAgency (),
+														} );
+				
+		}
+
+		#endregion
+
+		#region Publics to use internally...
+		#endregion
+		
+		#region Internals & privates...
+		#endregion
+
+	}
+
+}

@@ -1,0 +1,55 @@
+using System;
+using FenteDor.Diagnostics.Core;
+
+namespace FenteDor.Diagnostics.Tax
+{
+	/// <summary>
+	/// Decided from the set's package and the return's agency together, so the same agency can
+	/// answer differently in another package.
+	/// </summary>
+	internal class IsFederalStateAgency : Condition
+	{
+		#region Declarations...
+		
+		#endregion
+		
+		#region Constructors & destructors...
+		#endregion
+
+		#region Gegerators...
+		#endregion
+
+		#region Setters...
+		#endregion
+		
+		#region Overrides...		
+		#endregion
+
+		#region Inherited parts...
+		#endregion
+		
+		#region Publics to use in derived classes...
+
+		public override bool Evaluate (object context)
+		{
+			if (context == null)
+				throw new ArgumentNullException ("context");
+
+			ReturnDiagnosticsContext returnContext = (ReturnDiagnosticsContext) context;
+			
+			return TaxUtilities.IsFederalStateAgency (returnContext.BinderContext.PackageName, returnContext.AgencyId); 
+		}
+		
+		#endregion
+
+		#region Publics to use internally...
+
+		#endregion
+		
+		#region Internals & privates...
+
+		#endregion
+
+	}
+
+}

@@ -1,0 +1,11 @@
+namespace Sollavo.Etl.LorviLin.Internal.Configuration
+{
+    /// <summary>
+    /// When RootIsRelative is set, RootDirectory is combined with the config file's folder on load.
+    /// </summary>
+    public class BindingRepositoryConfiguration
+    {
+        public string RootDirectory { get; set; }
+        public bool RootIsRelative { get; set; }
+    }
+}

@@ -1,0 +1,7 @@
+namespace Sollavo.iFirm.Client.Portal
+{
+    internal class PortalEnabledResponse
+    {
+        public bool Enabled { get; set; }
+    }
+}

@@ -1,0 +1,7 @@
+namespace Sollavo.iFirm.Client.Settings
+{
+    internal class SettingsResponse : BaseResponse
+    {
+        public iFirmSettings Settings { get; set; }
+    }
+}

@@ -1,0 +1,34 @@
+namespace Sollavo.Taxes.eSignature.Signix.Proxy {
+    using System.Xml.Serialization;
+
+    [System.CodeDom.Compiler.GeneratedCodeAttribute("xsd", "4.0.30319.33440")]
+    [System.SerializableAttribute()]
+    [System.Diagnostics.DebuggerStepThroughAttribute()]
+    [System.ComponentModel.DesignerCategoryAttribute("code")]
+    [System.Xml.Serialization.XmlTypeAttribute(Namespace="urn:com:signix:schema:sdddc-1-1")]
+    [System.Xml.Serialization.XmlRootAttribute("QueryDocumentStatusRq", Namespace="urn:com:signix:schema:sdddc-1-1", IsNullable=false)]
+    public class QueryDocumentStatusRqType {
+        
+        private CustInfoType custInfoField;
+        
+        private QueryDocumentStatusRqDataType dataField;
+
+        public CustInfoType CustInfo {
+            get {
+                return this.custInfoField;
+            }
+            set {
+                this.custInfoField = value;
+            }
+        }
+        
+        public QueryDocumentStatusRqDataType Data {
+            get {
+                return this.dataField;
+            }
+            set {
+                this.dataField = value;
+            }
+        }
+    }
+}

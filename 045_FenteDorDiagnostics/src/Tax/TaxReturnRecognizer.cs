@@ -1,0 +1,13 @@
+namespace FenteDor.Diagnostics.Tax
+{
+    public abstract partial class TaxReturnRecognizer : ITaxReturnRecognizer
+    {
+        /// <summary>
+        /// Passes null as the third argument to the overload that takes one.
+        /// </summary>
+        public void Recognize(ITaxBinderAdaptor binder, ITaxReturnAdaptorList returnList)
+        {
+            Recognize(binder, returnList, null);
+        }
+    }
+}
