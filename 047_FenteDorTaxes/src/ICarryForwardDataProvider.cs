@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using FenteDor.Taxes.ViewData;
 
 namespace FenteDor.Taxes
 {

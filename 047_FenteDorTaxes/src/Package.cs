@@ -18,6 +18,7 @@ namespace FenteDor.Taxes
             Name,
             ShortName,
             CharName,
+            PackageName,
         }
 
         private string _name = string.Empty;
@@ -130,6 +131,7 @@ namespace FenteDor.Taxes
             switch (lookupKey)
             {
                 case NameLookupBy.Name:
+                case NameLookupBy.PackageName:
                     if (_lookupByName.TryGetValue(packageName, out value))
                     {
                         return value;

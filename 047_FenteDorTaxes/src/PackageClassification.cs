@@ -8,6 +8,7 @@ namespace FenteDor.Taxes
         None,
         Individual,
         Business,
-        Other
+        Other,
+        Territory
     }
 }
