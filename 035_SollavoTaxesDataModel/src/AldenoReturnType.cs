@@ -1,3 +1,4 @@
+using FenteDor.Core;
 using System;
 using System.Security;
 using System.Collections.Generic;

@@ -1,5 +1,6 @@
 namespace Sollavo.Taxes.DataModel
 {
+    using FenteDor.Core;
     using System.Collections.Generic;
     using System;
     using System.Diagnostics;

@@ -1,3 +1,4 @@
+using FenteDor.Core;
 using System;
 using System.Collections.Generic;
 using System.Runtime.Serialization;

@@ -108,5 +108,54 @@ namespace Sollavo.Taxes.DataModel
         public static readonly Jurisdiction PayLaterBank = new Jurisdiction(80, "PayLaterBank", "PayLater Bank", "P");
         public static readonly Jurisdiction PayDashBank = new Jurisdiction(81, "PayDashBank", "PayDash Bank", "V");
 
+
+		// The postal codes name the same jurisdictions (EfileType uses them).
+		public static readonly Jurisdiction AL = Alabama;
+		public static readonly Jurisdiction AR = Arkansas;
+		public static readonly Jurisdiction AZ = Arizona;
+		public static readonly Jurisdiction CA = California;
+		public static readonly Jurisdiction CO = Colorado;
+		public static readonly Jurisdiction CT = Connecticut;
+		public static readonly Jurisdiction DC = DistrictofColumbia;
+		public static readonly Jurisdiction DE = Delaware;
+		public static readonly Jurisdiction FL = Florida;
+		public static readonly Jurisdiction GA = Georgia;
+		public static readonly Jurisdiction HI = Hawaii;
+		public static readonly Jurisdiction IA = Iowa;
+		public static readonly Jurisdiction ID = Idaho;
+		public static readonly Jurisdiction IL = Illinois;
+		public static readonly Jurisdiction IN = Indiana;
+		public static readonly Jurisdiction KS = Kansas;
+		public static readonly Jurisdiction KY = Kentucky;
+		public static readonly Jurisdiction LA = Louisiana;
+		public static readonly Jurisdiction MA = Massachusetts;
+		public static readonly Jurisdiction MD = Maryland;
+		public static readonly Jurisdiction ME = Maine;
+		public static readonly Jurisdiction MI = Michigan;
+		public static readonly Jurisdiction MN = Minnesota;
+		public static readonly Jurisdiction MO = Missouri;
+		public static readonly Jurisdiction MS = Mississippi;
+		public static readonly Jurisdiction MT = Montana;
+		public static readonly Jurisdiction NC = NorthCarolina;
+		public static readonly Jurisdiction ND = NorthDakota;
+		public static readonly Jurisdiction NE = Nebraska;
+		public static readonly Jurisdiction NJ = NewJersey;
+		public static readonly Jurisdiction NM = NewMexico;
+		public static readonly Jurisdiction NY = NewYork;
+		public static readonly Jurisdiction NYC = NewYorkCity;
+		public static readonly Jurisdiction OH = Ohio;
+		public static readonly Jurisdiction OK = Oklahoma;
+		public static readonly Jurisdiction OR = Oregon;
+		public static readonly Jurisdiction PA = Pennsylvania;
+		public static readonly Jurisdiction PR = PuertoRico;
+		public static readonly Jurisdiction RI = RhodeIsland;
+		public static readonly Jurisdiction SC = SouthCarolina;
+		public static readonly Jurisdiction TN = Tennessee;
+		public static readonly Jurisdiction TX = Texas;
+		public static readonly Jurisdiction UT = Utah;
+		public static readonly Jurisdiction VA = Virginia;
+		public static readonly Jurisdiction VT = Vermont;
+		public static readonly Jurisdiction WI = Wisconsin;
+		public static readonly Jurisdiction WV = WestVirginia;
     }
 }

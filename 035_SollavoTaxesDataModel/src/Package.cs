@@ -1,6 +1,7 @@
 namespace Sollavo.Taxes.DataModel
 {
 	using System;
+	using FenteDor.Core;
 	using System.Collections.Generic;
 	using System.Runtime.Serialization;
 	/// <summary>

@@ -46,6 +46,20 @@ namespace Sollavo.Taxes.DataModel
 		public static readonly ReturnSubType Form6069 = new ReturnSubType(29, "Form 6069", "Nonprofit BlackLung Trust Extension", "Form 6069");
 		public static readonly ReturnSubType Form8870 = new ReturnSubType(30, "Form 8870", "Nonprofit Personal Benefit Extension", "Form 8870");
 
+		// Other names of the same sub types (EfileType uses them).
+		public static readonly ReturnSubType Original = Return;
+		public static readonly ReturnSubType Extended = Extension;
+		public static readonly ReturnSubType Estimate = Payment;
+		public static readonly ReturnSubType OriginalShort = Period;
+		public static readonly ReturnSubType PIN = Pin;
+		public static readonly ReturnSubType PropertyTax = Property;
+		public static readonly ReturnSubType SingleBusinessTax = SBT;
+		public static readonly ReturnSubType _940 = Annual940;
+		public static readonly ReturnSubType _941 = Quarterly;
+		public static readonly ReturnSubType _943 = Annual943;
+		public static readonly ReturnSubType _944 = Annual944;
+		public static readonly ReturnSubType _945 = Annual945;
+
 		public ReturnSubType()
 		{
 		}

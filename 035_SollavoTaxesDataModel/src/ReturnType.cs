@@ -86,6 +86,11 @@ namespace Sollavo.Taxes.DataModel
 		
 		// CR 93643
 		public static readonly ReturnType USOCC = new ReturnType(51, "OCC", "Occupational License", "Occ"); 
+
+		// Other names of the same return types (EfileType uses them).
+		public static readonly ReturnType SCorp = SCORP;
+		public static readonly ReturnType EFiling = BankApp;
+		public static readonly ReturnType Information = InformationReturns;
 		
 		public static implicit operator int (ReturnType returnType)
 		{

@@ -206,7 +206,7 @@ namespace Sollavo.Aldeno.ArchiveUtils.Zip
                 // Rewinds the buffer, which is left at its end after compression, so the copy
                 // starts from the first compressed byte.
                 compressed.Position = 0;
-                Utilities.CopyTo(compressed, _writer.BaseStream);
+                CommonUtils.Utilities.CopyTo(compressed, _writer.BaseStream);
             }
         }
 

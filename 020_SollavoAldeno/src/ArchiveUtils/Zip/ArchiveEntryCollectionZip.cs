@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
+using Sollavo.Utilities.Archiver.Zip;
 using System.Diagnostics.CodeAnalysis;
 using System.IO.Compression;
 

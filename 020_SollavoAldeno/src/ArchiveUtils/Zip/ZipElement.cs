@@ -1,5 +1,6 @@
 using System;
 using System.IO;
+using Sollavo.Utilities.Archiver.Zip;
 
 namespace Sollavo.Aldeno.ArchiveUtils.Zip
 {

@@ -1,6 +1,7 @@
 #region Using Directives
 
 using System.IO;
+using Sollavo.Utilities.Archiver.Zip;
 using System.Diagnostics.CodeAnalysis;
 
 #endregion Using Directives
