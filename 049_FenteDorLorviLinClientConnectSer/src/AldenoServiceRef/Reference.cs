@@ -1,4 +1,5 @@
 namespace FenteDor.LorviLin.ClientConnectServiceHelper.AldenoServiceRef {
+    using RegisteredType = Sollavo.Aldeno.Comm.RegisteredType;
 
     [System.Diagnostics.DebuggerStepThroughAttribute()]
     [System.CodeDom.Compiler.GeneratedCodeAttribute("System.Runtime.Serialization", "4.0.0.0")]
@@ -103,34 +104,34 @@ namespace FenteDor.LorviLin.ClientConnectServiceHelper.AldenoServiceRef {
     public interface IAldenoService {
         
         [System.ServiceModel.OperationContractAttribute(Action="http://tempuri.org/IAldenoService/RequestClientApproval", ReplyAction="http://tempuri.org/IAldenoService/RequestClientApprovalResponse")]
-        FenteDor.LorviLin.ClientConnectServiceHelper.AldenoServiceRef.ClientInfoResponse RequestClientApproval(FenteDor.LorviLin.ClientConnectServiceHelper.AldenoServiceRef.ClientInfo clientInfo);
+        Sollavo.Aldeno.Comm.ClientInfoResponse RequestClientApproval(Sollavo.Aldeno.Comm.ClientInfo clientInfo);
         
         [System.ServiceModel.OperationContractAttribute(Action="http://tempuri.org/IAldenoService/SubmitPackage", ReplyAction="http://tempuri.org/IAldenoService/SubmitPackageResponse")]
-        FenteDor.LorviLin.ClientConnectServiceHelper.AldenoServiceRef.SubmissionResponse SubmitPackage(FenteDor.LorviLin.ClientConnectServiceHelper.AldenoServiceRef.PackageInfo packageInfo);
+        Sollavo.Aldeno.Comm.SubmissionResponse SubmitPackage(Sollavo.Aldeno.Comm.PackageInfo packageInfo);
         
         [System.ServiceModel.OperationContractAttribute(Action="http://tempuri.org/IAldenoService/RequestAcks", ReplyAction="http://tempuri.org/IAldenoService/RequestAcksResponse")]
-        FenteDor.LorviLin.ClientConnectServiceHelper.AldenoServiceRef.AckResponse RequestAcks(FenteDor.LorviLin.ClientConnectServiceHelper.AldenoServiceRef.AckRequest ackRequest);
+        Sollavo.Aldeno.Comm.AckResponse RequestAcks(Sollavo.Aldeno.Comm.AckRequest ackRequest);
         
         [System.ServiceModel.OperationContractAttribute(Action="http://tempuri.org/IAldenoService/RequestDownloads", ReplyAction="http://tempuri.org/IAldenoService/RequestDownloadsResponse")]
-        FenteDor.LorviLin.ClientConnectServiceHelper.AldenoServiceRef.AckResponse RequestDownloads(FenteDor.LorviLin.ClientConnectServiceHelper.AldenoServiceRef.AckRequest ackRequest);
+        Sollavo.Aldeno.Comm.AckResponse RequestDownloads(Sollavo.Aldeno.Comm.AckRequest ackRequest);
         
         [System.ServiceModel.OperationContractAttribute(Action="http://tempuri.org/IAldenoService/PrepareUpdates", ReplyAction="http://tempuri.org/IAldenoService/PrepareUpdatesResponse")]
-        FenteDor.LorviLin.ClientConnectServiceHelper.AldenoServiceRef.ProductUpdateResponse PrepareUpdates(int clientId, string moduleVersions, string softwareVersion);
+        Sollavo.Aldeno.Comm.ProductUpdateResponse PrepareUpdates(int clientId, string moduleVersions, string softwareVersion);
         
         [System.ServiceModel.OperationContractAttribute(Action="http://tempuri.org/IAldenoService/RequestSystemStatus", ReplyAction="http://tempuri.org/IAldenoService/RequestSystemStatusResponse")]
         FenteDor.LorviLin.ClientConnectServiceHelper.AldenoServiceRef.SystemStatus RequestSystemStatus();
         
         [System.ServiceModel.OperationContractAttribute(Action="http://tempuri.org/IAldenoService/ResetDownload", ReplyAction="http://tempuri.org/IAldenoService/ResetDownloadResponse")]
-        void ResetDownload(FenteDor.LorviLin.ClientConnectServiceHelper.AldenoServiceRef.ClientInfo clientInfo, int downloadId);
+        void ResetDownload(Sollavo.Aldeno.Comm.ClientInfo clientInfo, int downloadId);
         
         [System.ServiceModel.OperationContractAttribute(Action="http://tempuri.org/IAldenoService/ClientConnect", ReplyAction="http://tempuri.org/IAldenoService/ClientConnectResponse")]
-        FenteDor.LorviLin.ClientConnectServiceHelper.AldenoServiceRef.ClientConnectResponse ClientConnect(FenteDor.LorviLin.ClientConnectServiceHelper.AldenoServiceRef.ClientConnectRequest clientConnectRequest);
+        Sollavo.Aldeno.Comm.ClientConnectResponse ClientConnect(Sollavo.Aldeno.Comm.ClientConnectRequest clientConnectRequest);
         
         [System.ServiceModel.OperationContractAttribute(Action="http://tempuri.org/IAldenoService/IsTWOAlive", ReplyAction="http://tempuri.org/IAldenoService/IsTWOAliveResponse")]
         bool IsTWOAlive();
         
         [System.ServiceModel.OperationContractAttribute(Action="http://tempuri.org/IAldenoService/SubmitTWOSafetyNetPackage", ReplyAction="http://tempuri.org/IAldenoService/SubmitTWOSafetyNetPackageResponse")]
-        FenteDor.LorviLin.ClientConnectServiceHelper.AldenoServiceRef.SubmissionResponse SubmitTWOSafetyNetPackage(FenteDor.LorviLin.ClientConnectServiceHelper.AldenoServiceRef.PackageInfo packageInfo);
+        Sollavo.Aldeno.Comm.SubmissionResponse SubmitTWOSafetyNetPackage(Sollavo.Aldeno.Comm.PackageInfo packageInfo);
     }
 
     [System.CodeDom.Compiler.GeneratedCodeAttribute("System.ServiceModel", "4.0.0.0")]
@@ -141,7 +142,8 @@ namespace FenteDor.LorviLin.ClientConnectServiceHelper.AldenoServiceRef {
     [System.CodeDom.Compiler.GeneratedCodeAttribute("System.ServiceModel", "4.0.0.0")]
     public class AldenoServiceClient : System.ServiceModel.ClientBase<FenteDor.LorviLin.ClientConnectServiceHelper.AldenoServiceRef.IAldenoService>, FenteDor.LorviLin.ClientConnectServiceHelper.AldenoServiceRef.IAldenoService {
         
-        public AldenoServiceClient() {
+        public AldenoServiceClient() : 
+                base(new System.ServiceModel.BasicHttpBinding(), new System.ServiceModel.EndpointAddress(FenteDor.LorviLin.ClientConnectServiceHelper.Properties.Settings.Default.AldenoServiceUrl)) {
         }
         
         public AldenoServiceClient(string endpointConfigurationName) : 
@@ -160,23 +162,23 @@ namespace FenteDor.LorviLin.ClientConnectServiceHelper.AldenoServiceRef {
                 base(binding, remoteAddress) {
         }
         
-        public FenteDor.LorviLin.ClientConnectServiceHelper.AldenoServiceRef.ClientInfoResponse RequestClientApproval(FenteDor.LorviLin.ClientConnectServiceHelper.AldenoServiceRef.ClientInfo clientInfo) {
+        public Sollavo.Aldeno.Comm.ClientInfoResponse RequestClientApproval(Sollavo.Aldeno.Comm.ClientInfo clientInfo) {
             return base.Channel.RequestClientApproval(clientInfo);
         }
         
-        public FenteDor.LorviLin.ClientConnectServiceHelper.AldenoServiceRef.SubmissionResponse SubmitPackage(FenteDor.LorviLin.ClientConnectServiceHelper.AldenoServiceRef.PackageInfo packageInfo) {
+        public Sollavo.Aldeno.Comm.SubmissionResponse SubmitPackage(Sollavo.Aldeno.Comm.PackageInfo packageInfo) {
             return base.Channel.SubmitPackage(packageInfo);
         }
         
-        public FenteDor.LorviLin.ClientConnectServiceHelper.AldenoServiceRef.AckResponse RequestAcks(FenteDor.LorviLin.ClientConnectServiceHelper.AldenoServiceRef.AckRequest ackRequest) {
+        public Sollavo.Aldeno.Comm.AckResponse RequestAcks(Sollavo.Aldeno.Comm.AckRequest ackRequest) {
             return base.Channel.RequestAcks(ackRequest);
         }
         
-        public FenteDor.LorviLin.ClientConnectServiceHelper.AldenoServiceRef.AckResponse RequestDownloads(FenteDor.LorviLin.ClientConnectServiceHelper.AldenoServiceRef.AckRequest ackRequest) {
+        public Sollavo.Aldeno.Comm.AckResponse RequestDownloads(Sollavo.Aldeno.Comm.AckRequest ackRequest) {
             return base.Channel.RequestDownloads(ackRequest);
         }
         
-        public FenteDor.LorviLin.ClientConnectServiceHelper.AldenoServiceRef.ProductUpdateResponse PrepareUpdates(int clientId, string moduleVersions, string softwareVersion) {
+        public Sollavo.Aldeno.Comm.ProductUpdateResponse PrepareUpdates(int clientId, string moduleVersions, string softwareVersion) {
             return base.Channel.PrepareUpdates(clientId, moduleVersions, softwareVersion);
         }
         
@@ -184,11 +186,11 @@ namespace FenteDor.LorviLin.ClientConnectServiceHelper.AldenoServiceRef {
             return base.Channel.RequestSystemStatus();
         }
         
-        public void ResetDownload(FenteDor.LorviLin.ClientConnectServiceHelper.AldenoServiceRef.ClientInfo clientInfo, int downloadId) {
+        public void ResetDownload(Sollavo.Aldeno.Comm.ClientInfo clientInfo, int downloadId) {
             base.Channel.ResetDownload(clientInfo, downloadId);
         }
         
-        public FenteDor.LorviLin.ClientConnectServiceHelper.AldenoServiceRef.ClientConnectResponse ClientConnect(FenteDor.LorviLin.ClientConnectServiceHelper.AldenoServiceRef.ClientConnectRequest clientConnectRequest) {
+        public Sollavo.Aldeno.Comm.ClientConnectResponse ClientConnect(Sollavo.Aldeno.Comm.ClientConnectRequest clientConnectRequest) {
             return base.Channel.ClientConnect(clientConnectRequest);
         }
         
@@ -196,7 +198,7 @@ namespace FenteDor.LorviLin.ClientConnectServiceHelper.AldenoServiceRef {
             return base.Channel.IsTWOAlive();
         }
         
-        public FenteDor.LorviLin.ClientConnectServiceHelper.AldenoServiceRef.SubmissionResponse SubmitTWOSafetyNetPackage(FenteDor.LorviLin.ClientConnectServiceHelper.AldenoServiceRef.PackageInfo packageInfo) {
+        public Sollavo.Aldeno.Comm.SubmissionResponse SubmitTWOSafetyNetPackage(Sollavo.Aldeno.Comm.PackageInfo packageInfo) {
             return base.Channel.SubmitTWOSafetyNetPackage(packageInfo);
         }
     }

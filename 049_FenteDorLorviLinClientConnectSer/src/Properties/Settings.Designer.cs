@@ -48,5 +48,14 @@ namespace FenteDor.LorviLin.ClientConnectServiceHelper.Properties {
                 return ((string)(this["AldenoNamespace"]));
             }
         }
+        
+        [global::System.Configuration.ApplicationScopedSettingAttribute()]
+        [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
+        [global::System.Configuration.DefaultSettingValueAttribute("http://127.0.0.1:47107/AldenoService")]
+        public string AldenoServiceUrl {
+            get {
+                return ((string)(this["AldenoServiceUrl"]));
+            }
+        }
     }
 }
