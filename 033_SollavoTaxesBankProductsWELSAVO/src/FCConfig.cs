@@ -3,7 +3,7 @@ using System.IO;
 using System.Linq;
 using System.Runtime.InteropServices;
 using Sollavo.Taxes.BankProducts.WELSAVO.Proxy;
-using Sollavo.Taxes.BankProducts.WELSAVO.Proxy.Security;
+using static Sollavo.Taxes.BankProducts.WELSAVO.Proxy.Security;
 
 namespace Sollavo.Taxes.BankProducts.WELSAVO
 {

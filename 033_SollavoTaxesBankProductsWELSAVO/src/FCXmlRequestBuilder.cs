@@ -4,7 +4,7 @@ using System.Linq;
 using System.Text;
 using System.Xml.Linq;
 using Sollavo.Taxes.BankProducts.WELSAVO.Proxy;
-using Sollavo.Taxes.BankProducts.WELSAVO.Proxy.Security;
+using static Sollavo.Taxes.BankProducts.WELSAVO.Proxy.Security;
 
 namespace Sollavo.Taxes.BankProducts.WELSAVO
 {
