@@ -72,7 +72,7 @@ namespace Sollavo.Aldeno.Core.DataModel
 		/// Unknown borrows the Individual type and Return subtype, so its pair may equal another
 		/// entry's pair, such as IndividualReturn's (1, 1), when those codes match.
 		/// </summary>
-		public static readonly AldenoReturnType Unknown = new AldenoReturnType("0","Unknown", "Unknown", (int)Sollavo.Aldeno.Core.DataModel.ReturnType.Individual, (int)Sollavo.Aldeno.Core.DataModel.ReturnSubType.Return);
+		public static readonly AldenoReturnType Unknown = new AldenoReturnType("0","Unknown", "Unknown", (int)Sollavo.Taxes.DataModel.ReturnType.Individual, (int)Sollavo.Taxes.DataModel.ReturnSubType.Return);
 		/// <summary>
 		/// Null is the same instance as Unknown.
 		/// </summary>

@@ -1,5 +1,7 @@
 using System;
 
+using Sollavo.Taxes.DataModel;
+
 namespace Sollavo.Aldeno.Core.DataModel
 {
     /// <summary>

@@ -1,3 +1,5 @@
+using Sollavo.Taxes.DataModel;
+
 namespace Sollavo.Aldeno.Core.DataModel
 {
 	using System;

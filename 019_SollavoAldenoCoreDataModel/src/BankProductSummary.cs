@@ -1,5 +1,7 @@
 using System;
 
+using Sollavo.Taxes.DataModel;
+
 namespace Sollavo.Aldeno.Core.DataModel {
 	/// <summary>
 	/// Read-only style summary of a bank refund product for one TIN. It defines no identity or

@@ -1,5 +1,7 @@
 using System;
 
+using Sollavo.Taxes.DataModel;
+
 namespace Sollavo.Aldeno.Core.DataModel {
 	/// <summary>
 	/// Tracks an item's batch and efile status. Both statuses are plain ints, with no enum applied

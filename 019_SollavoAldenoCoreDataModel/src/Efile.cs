@@ -3,6 +3,8 @@ using System.Collections.Generic;
 using System.Text;
 using System.Xml.Serialization;
 
+using Sollavo.Taxes.DataModel;
+
 namespace Sollavo.Aldeno.Core.DataModel
 {
 	#region Enums

@@ -1,5 +1,7 @@
 using System.Collections.Generic;
 
+using Sollavo.Taxes.DataModel;
+
 namespace Sollavo.Aldeno.Core.DataModel
 {
 	/// <summary>

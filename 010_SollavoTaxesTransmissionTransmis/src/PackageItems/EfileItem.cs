@@ -338,7 +338,7 @@ namespace Sollavo.Taxes.Transmission.TransmissionPackage.PackageItems
         internal EfileItem(WebServiceComms.TransmissionManifestReturnBundleEFile manifest, IArchiveExtractorWrapper archive)
         {
             this._clientEfileId = manifest.ClientEfileId;
-            this._jurisdiction = GeneratedNameDescAldenoType<int, Jurisdiction>.ParseAldenoType(manifest.Jurisdiction.ToString());
+            this._jurisdiction = GeneratedNameDescAldenoType<int, Jurisdiction>.ParseAldenoType(JurisdictionType.ParseAldenoType(manifest.Jurisdiction).Name);
             this._jurisdictionReturnId = manifest.JurisdictionReturnId;
             // The service center is matched by name, while the jurisdiction is matched by its ALDENO
             // type.
@@ -405,7 +405,7 @@ namespace Sollavo.Taxes.Transmission.TransmissionPackage.PackageItems
         /// </summary>
         internal void AddPiggybackState(WebServiceComms.TransmissionManifestReturnBundleEFilePiggybackState manifest)
         {
-            AddPiggybackState(manifest.ClientEfileId, GeneratedNameDescAldenoType<int, Jurisdiction>.ParseAldenoType(manifest.Jurisdiction.ToString()));
+            AddPiggybackState(manifest.ClientEfileId, GeneratedNameDescAldenoType<int, Jurisdiction>.ParseAldenoType(JurisdictionType.ParseAldenoType(manifest.Jurisdiction).Name));
         }
 
         internal void AddVersionItems(WebServiceComms.TransmissionManifestReturnBundleEFileVersion[] manifestVersionItems)

@@ -9,7 +9,6 @@ using WebServiceComms;
 using System.Linq;
 using Sollavo.Taxes.Transmission.TransmissionPackage.Archive;
 using Sollavo.Taxes.Transmission.TransmissionPackage.ParamInterfaces;
-using Sollavo.Taxes.Transmission.TransmissionPackage.Util;
 
 namespace Sollavo.Taxes.Transmission.TransmissionPackage.PackageItems
 {
