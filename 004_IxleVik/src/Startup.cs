@@ -18,9 +18,10 @@ namespace IxleVik
 			if(oProd==null)
 				return;
 
-			// Sets no InstallRoot and writes through the product itself, so the record is saved
-			// without being added to the manager.
+			// Writes through the product itself, so the record is saved without being added to
+			// the manager; a product is written only with an InstallRoot.
 			oProd = oMgr.CreateProduct("JoeTest",false);
+			oProd.SetAttribute("InstallRoot",System.AppDomain.CurrentDomain.BaseDirectory);
 			oProd.SetAttribute("ShoeSize","15");
 			oProd.WriteProduct();
 		}
