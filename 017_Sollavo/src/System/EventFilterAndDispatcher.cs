@@ -1,7 +1,9 @@
 namespace System
 {
     using System.Collections.Generic;
-    using System.Disposables;
+    using System.Reactive.Disposables;
+    using System.Reactive.Linq;
+    using System.Reactive.Subjects;
     using System.Linq;
 
     /// <summary>
@@ -41,7 +43,7 @@ namespace System
         private RefCountDisposable GetCleanupDiposable( TId id )
         {
             return new RefCountDisposable(
-                resource:
+                disposable:
                 Disposable.Create(
                     () =>
                     {
@@ -56,7 +58,7 @@ namespace System
         /// </summary>
         public IObservable<TValue> StartObserving( IEnumerable<TId> idValues )
         {
-            return Observable.CreateWithDisposable<TValue>(
+            return Observable.Create<TValue>(
                 o =>
                 {
                     // "Do" runs an action, but otherwise passes along the values provided.
@@ -101,7 +103,7 @@ namespace System
                     // Disposing the result first detaches the subscriber, then releases each id's
                     // hold, which may run the cleanup.
                     var cd = new CompositeDisposable( observation );
-                    observablesToCleanup.Run( cd.Add );
+                    observablesToCleanup.ForEach( cd.Add );
                     return cd;
                 }
             );

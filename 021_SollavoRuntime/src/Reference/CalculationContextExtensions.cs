@@ -48,12 +48,12 @@ namespace Sollavo.Runtime.Reference
             {
                 switch (valueType)
                 {
-                    case Values.ValueType.Bool:
+                    case (int)VariantTypeNum.Boolean:
                         return RuntimeValueProxy<TValue>.Proxy.ActualValue<bool>(value);
 
-                    case Values.ValueType.Reference:
-                    case Values.ValueType.Reflected:
-                    case Values.ValueType.Enhanced:
+                    case (int)RuntimeVariantTypeNum.Reference:
+                    case (int)RuntimeVariantTypeNum.ReflectedReference:
+                    case (int)VariantTypeNum.EnhancedValue:
                         // After a deep resolve the type is read again, so a wrapper that resolves
                         // to another wrapper goes round the loop once more.
                         value = context.DeepResolveToValue(value);
@@ -85,12 +85,12 @@ namespace Sollavo.Runtime.Reference
             {
                 switch (valueType)
                 {
-                    case Values.ValueType.AppDefined:
+                    case (int)VariantTypeNum.AppDefined:
                         return RuntimeValueProxy<TValue>.Proxy.ActualValue<AppDefinedValue<TValue>>(value);
 
-                    case Values.ValueType.Reference:
-                    case Values.ValueType.Reflected:
-                    case Values.ValueType.Enhanced:
+                    case (int)RuntimeVariantTypeNum.Reference:
+                    case (int)RuntimeVariantTypeNum.ReflectedReference:
+                    case (int)VariantTypeNum.EnhancedValue:
                         value = context.DeepResolveToValue(value);
                         valueType = RuntimeValueProxy<TValue>.Proxy.GetValueType(value);
                         break;
@@ -117,12 +117,12 @@ namespace Sollavo.Runtime.Reference
             {
                 switch (valueType)
                 {
-                    case Values.ValueType.Text:
+                    case (int)VariantTypeNum.String:
                         return RuntimeValueProxy<TValue>.Proxy.ActualValue<string>(value);
 
-                    case Values.ValueType.Reference:
-                    case Values.ValueType.Reflected:
-                    case Values.ValueType.Enhanced:
+                    case (int)RuntimeVariantTypeNum.Reference:
+                    case (int)RuntimeVariantTypeNum.ReflectedReference:
+                    case (int)VariantTypeNum.EnhancedValue:
                         value = context.DeepResolveToValue(value);
                         valueType = RuntimeValueProxy<TValue>.Proxy.GetValueType(value);
                         break;
@@ -150,15 +150,15 @@ namespace Sollavo.Runtime.Reference
 
                 switch (valueType)
                 {
-                    case Values.ValueType.Double:
+                    case (int)VariantTypeNum.Double:
                         return RuntimeValueProxy<TValue>.Proxy.ActualValue<double>(value);
 
-                    case Values.ValueType.Integer:
+                    case (int)VariantTypeNum.Int32:
                         return RuntimeValueProxy<TValue>.Proxy.ActualValue<int>(value);
 
-                    case Values.ValueType.Reference:
-                    case Values.ValueType.Reflected:
-                    case Values.ValueType.Enhanced:
+                    case (int)RuntimeVariantTypeNum.Reference:
+                    case (int)RuntimeVariantTypeNum.ReflectedReference:
+                    case (int)VariantTypeNum.EnhancedValue:
                         value = context.DeepResolveToValue(value);
                         valueType = RuntimeValueProxy<TValue>.Proxy.GetValueType(value);
                         break;
@@ -189,7 +189,7 @@ namespace Sollavo.Runtime.Reference
                 {
                     // References are not deep-resolved first, because that would collapse a range
                     // to one value.
-                    case Values.ValueType.Reference:
+                    case (int)RuntimeVariantTypeNum.Reference:
                         if (context.ReferenceResolver.TryResolveToEnumerable(RuntimeValueProxy<TValue>.Proxy.ActualValue<IReference>(value), out var result))
                         {
                             return result;
@@ -200,13 +200,13 @@ namespace Sollavo.Runtime.Reference
                         gotError = true;
                         break;
 
-                    case Values.ValueType.Reflected:
-                    case Values.ValueType.Enhanced:
+                    case (int)RuntimeVariantTypeNum.ReflectedReference:
+                    case (int)VariantTypeNum.EnhancedValue:
                         value = context.DeepResolveToValue(value);
                         valueType = RuntimeValueProxy<TValue>.Proxy.GetValueType(value);
                         break;
 
-                    case Values.ValueType.Error:
+                    case (int)RuntimeVariantTypeNum.Error:
                     default:
                         return new[] { value };
                 }

@@ -2,7 +2,6 @@ namespace Sollavo.Runtime.Reference
 {
     using System;
     using Sollavo.Core;
-    using Sollavo.Core.Formula;
     using Sollavo.Core.Values.Proxy;
     using Sollavo.Runtime.Values.Proxy;
     using Sollavo.Runtime.Values.Proxy.Implementation;

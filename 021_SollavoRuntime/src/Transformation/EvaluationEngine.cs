@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using System.Text.RegularExpressions;
 using Sollavo.Core.UniformId;
 using Sollavo.Core.Values.Proxy;
@@ -160,6 +161,35 @@ namespace Sollavo.Runtime.Transformation
 
             result = ValueProxy<CalcValue>.UnsetValue;
             return true;
+        }
+
+        /// <summary>
+        /// A range gives the pool entries named after its cells, row by row (a missing one is
+        /// unset); a pool entry holds one value, so a reference to it enumerates as that value.
+        /// </summary>
+        bool IReferenceValueResolver<CalcValue>.TryResolveToEnumerable(IReference reference, out IEnumerable<CalcValue> result)
+        {
+            var range = reference as IMatrixRangeReference;
+            if (range != null)
+            {
+                var pool = GetPool(range.ReferenceUniformId.Segment.GetValue<string>());
+                result = range.Range.Cells.Select(cell =>
+                {
+                    RuntimeValue cellValue;
+                    return pool.DataPool.TryGetValue(cell.ToString(false, false), out cellValue) ? cellValue.RawValue : ValueProxy<CalcValue>.UnsetValue;
+                }).ToList();
+                return true;
+            }
+
+            CalcValue value;
+            if (((IReferenceValueResolver<CalcValue>)this).TryResolveToValue(reference, out value))
+            {
+                result = new[] { value };
+                return true;
+            }
+
+            result = null;
+            return false;
         }
 
         IHasUniformId INavigableByUniformId.GetChild(IUniformIdSegment segment)

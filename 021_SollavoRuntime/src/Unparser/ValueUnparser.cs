@@ -1,6 +1,7 @@
 using System;
 using System.Linq;
 using Sollavo.Runtime.Values.Proxy;
+using Sollavo.Core.Values.Proxy;
 
 namespace Sollavo.Runtime.Unparser { 
 
@@ -60,40 +61,40 @@ namespace Sollavo.Runtime.Unparser {
         {
             switch (RuntimeValueProxy<TValue>.Proxy.GetValueType(value))
             {
-                case ValueType.Unset:
+                case (int)VariantTypeNum.Unset:
                     return "#Unset";
-                case ValueType.EmptyValue:
+                case (int)VariantTypeNum.Empty:
                     return "#Empty";
-                case ValueType.DateTimeValue:
+                case (int)VariantTypeNum.DateTime:
                     // Dates are wrapped as d"..." so the parser can tell them apart from string
                     // literals.
                     return String.Concat("d\"", ShortRoundTripDate(RuntimeValueProxy<TValue>.Proxy.ActualValue<DateTime>(value)), "\"");
-                case ValueType.DoubleValue:
+                case (int)VariantTypeNum.Double:
                     // ToString() uses the current culture, so the decimal separator depends on the
                     // thread's culture.
                     return RuntimeValueProxy<TValue>.Proxy.ActualValue<double>(value).ToString();
-                case ValueType.IntegerValue:
+                case (int)VariantTypeNum.Int32:
                     return RuntimeValueProxy<TValue>.Proxy.ActualValue<int>(value).ToString();
-                case ValueType.StringValue:
+                case (int)VariantTypeNum.String:
                     // Embedded quotes are doubled: say "hi" becomes "say ""hi""".
                     return String.Concat("\"", RuntimeValueProxy<TValue>.Proxy.ActualValue<string>(value).Replace("\"", "\"\""), "\"");
-                case ValueType.BooleanValue:
+                case (int)VariantTypeNum.Boolean:
                     var _boolean = RuntimeValueProxy<TValue>.Proxy.ActualValue<bool>(value);
                     return _boolean ? "TRUE" : "FALSE";
-                case ValueType.ErrorValue:
+                case (int)RuntimeVariantTypeNum.Error:
                     var err = RuntimeValueProxy<TValue>.Proxy.ActualValue<CalcValueError>(value);
                     return CalcValueErrorToString(err);
-                case ValueType.ReferenceValue:
+                case (int)RuntimeVariantTypeNum.Reference:
                     throw new InvalidOperationException("Cannot convert reference value to formula constant value");
-                case ValueType.CollectionValue:
+                case (int)VariantTypeNum.ValueList:
                     // Each element is unparsed recursively with the same helper and context, so
                     // nested lists and lambdas inside a collection are also written out.
                     var _ienum = RuntimeValueProxy<TValue>.Proxy.ActualValue<System.Collections.Generic.IEnumerable<TValue>>(value);
                     return _ienum.Select(v => UnparseFormulaConstantValue<TValue>(v, helper, context)).JoinWithDelimiter("[", ",", "]");
-                case ValueType.AppDefinedValue:
+                case (int)VariantTypeNum.AppDefined:
                     var appdefined = RuntimeValueProxy<TValue>.Proxy.ActualValue<Core.Values.Proxy.AppDefinedValue<TValue>>(value);
                     return UnparseAppDefinedValue<TValue>(appdefined.AppTypeNum, appdefined.Value, helper, context);
-                case ValueType.LambdaValue:
+                case (int)RuntimeVariantTypeNum.Lambda:
                     var _lambda = RuntimeValueProxy<TValue>.Proxy.ActualValue<Runtime.Values.Proxy.RuntimeLambda<TValue>>(value);
                     return UnparseLambda<TValue>(_lambda, helper, context);
                 default:
@@ -235,11 +236,11 @@ namespace Sollavo.Runtime.Unparser {
         {
             switch (RuntimeValueProxy<TValue>.Proxy.GetValueType(value))
             {
-                case ValueType.DoubleValue:
+                case (int)VariantTypeNum.Double:
                     return RuntimeValueProxy<TValue>.Proxy.ActualValue<double>(value).ToString();
-                case ValueType.IntegerValue:
+                case (int)VariantTypeNum.Int32:
                     return RuntimeValueProxy<TValue>.Proxy.ActualValue<int>(value).ToString();
-                case ValueType.StringValue:
+                case (int)VariantTypeNum.String:
                     string s = RuntimeValueProxy<TValue>.Proxy.ActualValue<string>(value);
                     // Only text that starts with a quote is treated as quoted: the first quote is
                     // dropped, the remaining quotes are doubled, and the result is wrapped in

@@ -100,7 +100,7 @@ namespace Sollavo.Runtime.Values
 		{
 			// The dispatcher picks the visitor callback for the value, and _createVisitor turns it
 			// into a CalcValue.
-			return new RuntimeValue { RawValue = converter.Dispatch(UnusedType.Default, _createVisitor, value) };
+			return new RuntimeValue { RawValue = converter.Dispatch(UnusedType.UnusedValue, _createVisitor, value) };
 		}
 
 
@@ -160,7 +160,7 @@ namespace Sollavo.Runtime.Values
 				return (TDstValue) (object)RawValue;		// Shortcut if types are the same
 			}
 			var duplicator = new RuntimeDuplicatingVisitor<CalcValue, TDstValue>();
-			var result = RuntimeValueProxy<CalcValue>.Proxy.Accept(UnusedType.Default, RawValue, duplicator);
+			var result = RuntimeValueProxy<CalcValue>.Proxy.Accept(UnusedType.UnusedValue, RawValue, duplicator);
 			return result;
 		}
 
@@ -178,7 +178,7 @@ namespace Sollavo.Runtime.Values
 			}
 
 			var duplicator = new RuntimeDuplicatingVisitor<TSrcValue,CalcValue>();
-			var result = RuntimeValueProxy<TSrcValue>.Accept(UnusedType.Default, variant, duplicator);
+			var result = RuntimeValueProxy<TSrcValue>.Accept(UnusedType.UnusedValue, variant, duplicator);
 			return new RuntimeValue { RawValue = result };
 		}
 
@@ -354,26 +354,26 @@ namespace Sollavo.Runtime.Values
 			{
 				// Special, Basic and List name categories, not concrete types, so no value can be
 				// returned for them.
-				case VariantTypeNum.Special:			throw new InvalidOperationException();
-				case VariantTypeNum.Basic:				throw new InvalidOperationException();
-				case VariantTypeNum.List:				throw new InvalidOperationException();
-				case VariantTypeNum.Double:				return (T)(object)AsDouble;
-				case VariantTypeNum.Int32:				return (T)(object)AsInt32;
-				case VariantTypeNum.String:				return (T)(object)AsString;
-				case VariantTypeNum.Bool:				return (T)(object)AsBool;
-				case VariantTypeNum.Guid:				return (T)(object)AsGuid;
-				case VariantTypeNum.DateTime:			return (T)(object)AsDateTime;
-				case VariantTypeNum.ValueList:			return (T)(object)AsValueList;
-				case VariantTypeNum.ByteArray:			return (T)(object)AsByteArray;
-				case VariantTypeNum.Decimal:			return (T)(object)AsDecimal;
+				case (int)VariantTypeNum.Unset:			throw new InvalidOperationException();
+				case (int)VariantTypeNum.Empty:				throw new InvalidOperationException();
+				case (int)VariantTypeNum.Sentinal:				throw new InvalidOperationException();
+				case (int)VariantTypeNum.Double:				return (T)(object)AsDouble;
+				case (int)VariantTypeNum.Int32:				return (T)(object)AsInt32;
+				case (int)VariantTypeNum.String:				return (T)(object)AsString;
+				case (int)VariantTypeNum.Boolean:				return (T)(object)AsBool;
+				case (int)VariantTypeNum.Guid:				return (T)(object)AsGuid;
+				case (int)VariantTypeNum.DateTime:			return (T)(object)AsDateTime;
+				case (int)VariantTypeNum.ValueList:			return (T)(object)AsValueList;
+				case (int)VariantTypeNum.ByteArray:			return (T)(object)AsByteArray;
+				case (int)VariantTypeNum.Decimal:			return (T)(object)AsDecimal;
 
 				// These kinds have no typed As property and are unwrapped by the proxy instead.
-				case VariantTypeNum.Error:
-				case VariantTypeNum.Reference:
-				case VariantTypeNum.Lambda:
-				case VariantTypeNum.CellDataArray:
-				case VariantTypeNum.EnhancedValue:
-				case VariantTypeNum.AppDefined:
+				case (int)RuntimeVariantTypeNum.Error:
+				case (int)RuntimeVariantTypeNum.Reference:
+				case (int)RuntimeVariantTypeNum.Lambda:
+				case (int)RuntimeVariantTypeNum.CellDataArray:
+				case (int)VariantTypeNum.EnhancedValue:
+				case (int)VariantTypeNum.AppDefined:
 				{
 					var sproxy = RuntimeValueProxy<CalcValue>.Proxy;
 					return (T)sproxy.ActualValue<T>(RawValue);

@@ -24,58 +24,58 @@ namespace Sollavo.Runtime.Values
             if (typeCompared != 0)
                 return typeCompared;
 
-            var typeSpecifier = leftValueType.TypeSpecifier;
+            var typeSpecifier = leftValueType.TypeNum;
 
             switch (typeSpecifier)
             {
-                case VariantTypeNum.Double:
+                case (int)VariantTypeNum.Double:
                     return RuntimeValueProxy<TLeftValue>.Proxy.ActualValue<double>(left).CompareTo(RuntimeValueProxy<TRightValue>.Proxy.ActualValue<double>(right));
 
-                case VariantTypeNum.Int:
+                case (int)VariantTypeNum.Int32:
                     return RuntimeValueProxy<TLeftValue>.Proxy.ActualValue<int>(left).CompareTo(RuntimeValueProxy<TRightValue>.Proxy.ActualValue<int>(right));
 
-                case VariantTypeNum.String:
+                case (int)VariantTypeNum.String:
                     return RuntimeValueProxy<TLeftValue>.Proxy.ActualValue<string>(left).CompareTo(RuntimeValueProxy<TRightValue>.Proxy.ActualValue<string>(right));
 
-                case VariantTypeNum.Bool:
+                case (int)VariantTypeNum.Boolean:
                     return RuntimeValueProxy<TLeftValue>.Proxy.ActualValue<bool>(left).CompareTo(RuntimeValueProxy<TRightValue>.Proxy.ActualValue<bool>(right));
 
-                case VariantTypeNum.Guid:
+                case (int)VariantTypeNum.Guid:
                     return RuntimeValueProxy<TLeftValue>.Proxy.ActualValue<Guid>(left).CompareTo(RuntimeValueProxy<TRightValue>.Proxy.ActualValue<Guid>(right));
 
-                case VariantTypeNum.Error:
+                case (int)RuntimeVariantTypeNum.Error:
                     return RuntimeValueProxy<TLeftValue>.Proxy.ActualValue<CalcValueError>(left).CompareTo(RuntimeValueProxy<TRightValue>.Proxy.ActualValue<CalcValueError>(right));
 
-                case VariantTypeNum.DateTime:
+                case (int)VariantTypeNum.DateTime:
                     return RuntimeValueProxy<TLeftValue>.Proxy.ActualValue<DateTime>(left).CompareTo(RuntimeValueProxy<TRightValue>.Proxy.ActualValue<DateTime>(right));
 
-                case VariantTypeNum.Decimal:
+                case (int)VariantTypeNum.Decimal:
                     return RuntimeValueProxy<TLeftValue>.Proxy.ActualValue<decimal>(left).CompareTo(RuntimeValueProxy<TRightValue>.Proxy.ActualValue<decimal>(right));
 
                 // Byte arrays are ordered by length before content, so a shorter blob always sorts
                 // before a longer one whatever its bytes.
-                case VariantTypeNum.Blob:
+                case (int)VariantTypeNum.ByteArray:
                     return CompareTo(RuntimeValueProxy<TLeftValue>.Proxy.ActualValue<byte[]>(left), RuntimeValueProxy<TRightValue>.Proxy.ActualValue<byte[]>(right));
 
                 // Lists compare element by element, recursing into Compare, so nested lists are
                 // ordered depth first.
-                case VariantTypeNum.Complex:
+                case (int)VariantTypeNum.ValueList:
                     return CompareTo(RuntimeValueProxy<TLeftValue>.Proxy.ActualValue<IEnumerable<TLeftValue>>(left), RuntimeValueProxy<TRightValue>.Proxy.ActualValue<IEnumerable<TRightValue>>(right));
 
                 // All Empty values are equal to each other, and so are all Unknown values. Their
                 // content is never read.
-                case VariantTypeNum.Unknown:
-                case VariantTypeNum.Empty:
+                case (int)VariantTypeNum.Unknown:
+                case (int)VariantTypeNum.Empty:
                     return 0;
 
                 // References, app-defined values and runtime-only values have no ordering and
                 // throw if both sides hold one.
-                case VariantTypeNum.Reference:
-                case VariantTypeNum.AppDefined:
+                case (int)RuntimeVariantTypeNum.Reference:
+                case (int)VariantTypeNum.AppDefined:
 
-                case VariantTypeNum.RuntimeLambda:
-                case VariantTypeNum.RuntimeDataReference:
-                case VariantTypeNum.RuntimeReflectReference:
+                case (int)RuntimeVariantTypeNum.Lambda:
+                case (int)RuntimeVariantTypeNum.ArrayRef:
+                case (int)RuntimeVariantTypeNum.ReflectedReference:
                 {
                     throw new NotImplementedException("Comparison for this value type not implemented");
                 }

@@ -13,9 +13,9 @@ namespace System.IO
 
             // Each invalid character is removed everywhere in the string, one full pass per
             // character.
-            Path
-               .GetInvalidFileNameChars()
-               .Run( c =>
+            System.Linq.EnumerableEx.ForEach(
+               Path.GetInvalidFileNameChars(),
+               c =>
                    {
                        fileName = fileName.Replace( c.ToString(), string.Empty );
                    }

@@ -563,7 +563,7 @@ namespace System.Linq
 		public static IEnumerable<Tuple<T1, T2>> Zip<T1, T2>(this IEnumerable<T1> first, IEnumerable<T2> second)
 		{
 			// Pairs stop at the shorter sequence; use ZipWithMissing to keep the extra items.
-			return EnumerableEx.Zip(first, second, new Func<T1, T2, Tuple<T1, T2>>(Tuple.Create));
+			return Enumerable.Zip(first, second, new Func<T1, T2, Tuple<T1, T2>>(Tuple.Create));
 		}
 
 		/// <summary>

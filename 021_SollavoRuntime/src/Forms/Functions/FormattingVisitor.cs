@@ -6,8 +6,6 @@ using System.Text.RegularExpressions;
 using Sollavo.Core.Values.Proxy;
 using Sollavo.Runtime.Functions;
 using Sollavo.Runtime.CalculationModel;
-using Sollavo.Runtime.Etl;
-using Sollavo.Runtime.Interpreter;
 using Sollavo.Runtime.Reference;
 using Sollavo.Runtime.Values.Proxy;
 
@@ -31,12 +29,12 @@ namespace Sollavo.Runtime.Forms.Functions
                 case VariantTypeNum.Unset:
                     return DoFormat("<Unset>");
 
-                case VariantTypeNum.Missing:
+                case VariantTypeNum.Empty:
                     // Missing values format as empty text and bypass the pattern entirely, unlike
                     // the other special values.
                     return "";
 
-                case VariantTypeNum.Sentinel_Value:
+                case VariantTypeNum.Sentinal:
                     return DoFormat("<Sentinal>");
 
                 default:

@@ -7,6 +7,7 @@ using Sollavo.Runtime.Functions;
 using Sollavo.Runtime.Reference;
 using Sollavo.Runtime.Values.Proxy;
 using Sollavo.Core.Values.Proxy;
+using Sollavo.Runtime.Models.Common;
 
 namespace Sollavo.Runtime.Forms.Functions
 {
@@ -60,11 +61,11 @@ namespace Sollavo.Runtime.Forms.Functions
                 var appDefValue = RuntimeValueProxy<TValue>.Proxy.ActualValue<AppDefinedValue<TValue>>(value);
                 switch (appDefValue.AppTypeNum)
                 {
-                    case RuntimeValueProxy<TValue>.AppTypeRegEx:
-                    case  RuntimeValueProxy<TValue>.AppTypeFormat:
+                    case RuntimeAppDefinedValue.RegularExpression:
+                    case  RuntimeAppDefinedValue.FormatString:
                         isMatch = false;
                         return true;
-                    case RuntimeValueProxy<TValue>.AppTypeMatch:
+                    case RuntimeAppDefinedValue.MatchExpression:
                         isMatch = false;
                         return true;
                 }
@@ -106,7 +107,7 @@ namespace Sollavo.Runtime.Forms.Functions
                 }
 
                 var matchValue = RuntimeValueProxy<TValue>.Proxy.ActualValue<AppDefinedValue<TValue>>(match);
-                if (matchValue.AppTypeNum != RuntimeValueProxy<TValue>.AppTypeMatch)
+                if (matchValue.AppTypeNum != RuntimeAppDefinedValue.MatchExpression)
                 {
                     return context.CreateValue(CalcValueError.InvalidValue);
                 }
@@ -179,7 +180,7 @@ namespace Sollavo.Runtime.Forms.Functions
                 bool gotError = false;
                 switch (appDefValue.AppTypeNum)
                 {
-                    case RuntimeValueProxy<TValue>.AppTypeRegEx:
+                    case RuntimeAppDefinedValue.RegularExpression:
                         result = EvaluateRegularExpression(context, appDefValue, value);
                         // A non-boolean regex result, such as an extracted or replaced string or
                         // an error, is passed through unchanged.
@@ -190,14 +191,14 @@ namespace Sollavo.Runtime.Forms.Functions
                         else
                             result = ValueProxy<TValue>.UnsetValue;
                         break;
-                    case RuntimeValueProxy<TValue>.AppTypeTypeCode:
+                    case RuntimeAppDefinedValue.TypeCode:
                         var typeCode = context.ResolveToString(appDefValue.Value, ref gotError);
                         if (RuntimeValueProxy<TValue>.Proxy.MatchesTypeCodeString(value, typeCode, ref gotError))
                             result = value;
                         else
                             result = ValueProxy<TValue>.UnsetValue;
                         break;
-                    case RuntimeValueProxy<TValue>.AppTypeMatch:
+                    case RuntimeAppDefinedValue.MatchExpression:
                         var matchDataValue = RuntimeValueProxy<TValue>.Proxy.ActualValue<EnhancedValue<TValue>>(appDefValue.Value);
                         var matchCriteria = matchDataValue.ExtraData;
                         var matchAction = matchDataValue.Value;
@@ -208,7 +209,7 @@ namespace Sollavo.Runtime.Forms.Functions
                             break;
                         result = ApplyAction(context, matchAction, result);
                         break;
-                    case RuntimeValueProxy<TValue>.AppTypeFormat:
+                    case RuntimeAppDefinedValue.FormatString:
                         result = ApplyFormatString(context, context.DeepResolveToValue(value),
                                                    RuntimeValueProxy<TValue>.Proxy.ConvertToString(appDefValue.Value,
                                                                                       ref gotError));
@@ -244,7 +245,7 @@ namespace Sollavo.Runtime.Forms.Functions
             if (item != null && RuntimeValueProxy<TValue>.Proxy.IsAppDefinedValue(item))
             {
                 var appDefValue = RuntimeValueProxy<TValue>.Proxy.ActualValue<AppDefinedValue<TValue>>(item);
-                return appDefValue.AppTypeNum == RuntimeValueProxy<TValue>.AppTypeMatch;
+                return appDefValue.AppTypeNum == RuntimeAppDefinedValue.MatchExpression;
             }
             return false;
         }
@@ -260,7 +261,7 @@ namespace Sollavo.Runtime.Forms.Functions
             {
                 isMatchList = false;
                 var appDefValue = RuntimeValueProxy<TValue>.Proxy.ActualValue<AppDefinedValue<TValue>>(value);
-                return appDefValue.AppTypeNum == RuntimeValueProxy<TValue>.AppTypeMatch;
+                return appDefValue.AppTypeNum == RuntimeAppDefinedValue.MatchExpression;
             }
             if (RuntimeValueProxy<TValue>.Proxy.IsValueList(value))
             {
@@ -269,7 +270,7 @@ namespace Sollavo.Runtime.Forms.Functions
                 {
                     isMatchList = true;
                     var appDefValue = RuntimeValueProxy<TValue>.Proxy.ActualValue<AppDefinedValue<TValue>>(item);
-                    return appDefValue.AppTypeNum == RuntimeValueProxy<TValue>.AppTypeMatch;
+                    return appDefValue.AppTypeNum == RuntimeAppDefinedValue.MatchExpression;
                 }
             }
             isMatchList = false;
@@ -281,7 +282,7 @@ namespace Sollavo.Runtime.Forms.Functions
             if (RuntimeValueProxy<TValue>.Proxy.IsAppDefinedValue(value))
             {
                 var appDefValue = RuntimeValueProxy<TValue>.Proxy.ActualValue<AppDefinedValue<TValue>>(value);
-                return appDefValue.AppTypeNum == RuntimeValueProxy<TValue>.AppTypeMatch;
+                return appDefValue.AppTypeNum == RuntimeAppDefinedValue.MatchExpression;
             }
             return false;
         }
@@ -315,10 +316,10 @@ namespace Sollavo.Runtime.Forms.Functions
                 var appDefValue = RuntimeValueProxy<TValue>.Proxy.ActualValue<AppDefinedValue<TValue>>(action);
                 switch (appDefValue.AppTypeNum)
                 {
-                    case RuntimeValueProxy<TValue>.AppTypeRegEx:
+                    case RuntimeAppDefinedValue.RegularExpression:
                         result = EvaluateRegularExpression(context, appDefValue, value);
                         break;
-                    case RuntimeValueProxy<TValue>.AppTypeMatch:
+                    case RuntimeAppDefinedValue.MatchExpression:
                         var matchDataValue = RuntimeValueProxy<TValue>.Proxy.ActualValue<EnhancedValue<TValue>>(appDefValue.Value);
                         var matchCriteria = matchDataValue.ExtraData;
                         var matchAction = matchDataValue.Value;
@@ -327,7 +328,7 @@ namespace Sollavo.Runtime.Forms.Functions
                             break;
                         result = ApplyAction(context, matchAction, result);
                         break;
-                    case RuntimeValueProxy<TValue>.AppTypeFormat:
+                    case RuntimeAppDefinedValue.FormatString:
                         bool gotError = false;
                         result = ApplyFormatString(context, context.DeepResolveToValue(value),
                                                    RuntimeValueProxy<TValue>.Proxy.ConvertToString(appDefValue.Value,
@@ -335,7 +336,7 @@ namespace Sollavo.Runtime.Forms.Functions
                         if (gotError)
                             result = RuntimeValueProxy<TValue>.RuntimeErrorInvalidValue;
                         break;
-                    case RuntimeValueProxy<TValue>.AppTypeTypeCode:
+                    case RuntimeAppDefinedValue.TypeCode:
                         // A type code only tests a value and produces nothing, so it cannot serve
                         // as an action.
                         throw new InvalidOperationException();

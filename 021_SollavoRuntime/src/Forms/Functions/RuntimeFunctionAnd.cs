@@ -28,7 +28,7 @@ namespace Sollavo.Runtime.Forms.Functions
 			// arguments are never extracted or checked.
 			for (int i = 0; i < numberOfArguments; i++)
 			{
-				var argarg1 = context.ExtractArgument(numberOfArguments, arguments, i, ref hasError);
+				var argarg1 = context.ExtractArgument(numberOfArguments, arguments, i, ref hasError, false);
 
 				// An extraction failure returns invalid-value at once, even if a later argument
 				// would be false.

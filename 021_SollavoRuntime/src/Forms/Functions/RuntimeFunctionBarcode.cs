@@ -6,7 +6,7 @@ namespace Sollavo.Runtime.Forms.Functions
     using Runtime.Functions;
     using Runtime.Functions.Model;
     using Reference;
-    using Values.Proxy;
+    using Sollavo.Runtime.Values.Proxy;
 
     /// <summary>
     /// BARCODE accepts two to eleven arguments. This is the widest range among these functions, and

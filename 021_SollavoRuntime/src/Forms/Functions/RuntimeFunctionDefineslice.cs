@@ -1,6 +1,6 @@
 namespace Sollavo.Runtime.Forms.Functions
 {
-    using Model;
+    using Sollavo.Runtime.Reference;
     using Sollavo.Core.Values.Proxy;
     using Sollavo.Runtime.CalculationModel;
     using Sollavo.Runtime.Functions;

@@ -1,11 +1,9 @@
-using Sollavo.Core.Values.Converter;
 using Sollavo.Core.Values.Proxy;
-using Sollavo.Runtime.Values.Factory;
 using Sollavo.Runtime.Values.Proxy;
 
 namespace Sollavo.Runtime.Forms.Functions
 {
-    using Model;
+    using Sollavo.Runtime.Functions.Model;
     using Sollavo.Runtime.CalculationModel;
     using Sollavo.Runtime.Functions;
     using Sollavo.Runtime.Functions.Model;

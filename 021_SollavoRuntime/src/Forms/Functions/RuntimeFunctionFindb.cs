@@ -1,8 +1,6 @@
 using System.Collections.Generic;
-using Sollavo.Core.Formulas;
 using Sollavo.Runtime.CalculationModel;
 using Sollavo.Runtime.Descriptors;
-using Sollavo.Runtime.Descriptors.Helper;
 using Sollavo.Runtime.Functions.Model;
 using Sollavo.Core.Values.Proxy;
 using Sollavo.Runtime.Values.Proxy;

@@ -2,7 +2,7 @@ using Sollavo.Runtime.Values.Proxy;
 
 namespace Sollavo.Runtime.Forms.Functions
 {
-    using Model;
+    using Sollavo.Runtime.Functions.Model;
     using Sollavo.Runtime.CalculationModel;
     using Sollavo.Runtime.Functions;
     using Sollavo.Runtime.Functions.Model;

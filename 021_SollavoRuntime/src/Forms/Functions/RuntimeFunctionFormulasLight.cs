@@ -50,7 +50,7 @@ namespace Sollavo.Runtime.Forms.Functions
 		{
 			var ranges = arguments.Take(numberOfArguments)
 				.Select((cv, i) => i)
-				.Select(index =>
+				.Select<int, Result<MatrixRange>>(index =>
 				{
 					bool got_error = false;
 					var reference = context.ExtractMatrixRangeReferenceArgument(numberOfArguments, arguments, index, ref got_error);

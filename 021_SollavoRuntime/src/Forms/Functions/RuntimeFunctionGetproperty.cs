@@ -1,4 +1,5 @@
 using Sollavo.Core.Values.Proxy;
+using Sollavo.Runtime.CalculationModel;
 using Sollavo.Runtime.Functions;
 using Sollavo.Runtime.Functions.Model;
 using Sollavo.Runtime.Reference;
@@ -37,10 +38,10 @@ namespace Sollavo.Runtime.Forms.Functions
         {
             switch (RuntimeValueProxy<TValue>.Proxy.GetValueType(value).TypeNum)
             {
-                case VariantTypeNum.String:
+                case (int)VariantTypeNum.String:
                     return RuntimeValueProxy<TValue>.Proxy.CreateValue(RuntimeValueProxy<TValue>.Proxy.ActualValue<string>(value).Length);
 
-                case VariantTypeNum.Enumerable:
+                case (int)VariantTypeNum.ValueList:
                     // Count() walks the whole sequence, so a long enumerable is iterated fully.
                     return RuntimeValueProxy<TValue>.Proxy.CreateValue(RuntimeValueProxy<TValue>.Proxy.ActualValue<IEnumerable<TValue>>(value).Count());
             }

@@ -6,7 +6,7 @@ namespace Sollavo.Runtime.Forms.Functions
     using Runtime.Functions;
     using Runtime.Functions.Model;
     using Reference;
-    using Values.Proxy;
+    using Sollavo.Runtime.Values.Proxy;
 
     /// <summary>
     /// HASMXVER resolves its single argument to a string and passes it to Implementation as a

@@ -1,4 +1,5 @@
 using Sollavo.Core.Values.Proxy;
+using Sollavo.Runtime.CalculationModel;
 using Sollavo.Runtime.Functions;
 using Sollavo.Runtime.Functions.Model;
 using Sollavo.Runtime.Values.Proxy;

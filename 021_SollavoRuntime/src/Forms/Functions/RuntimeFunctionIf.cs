@@ -28,7 +28,7 @@ namespace Sollavo.Runtime.Forms.Functions
 
 			// Only the test is extracted; the branch arguments are returned as given and never
 			// resolved here.
-			var argtest = context.ExtractArgument(numberOfArguments, arguments, 0, ref hasError);
+			var argtest = context.ExtractArgument(numberOfArguments, arguments, 0, ref hasError, false);
 
 			// The true branch is checked before the error flag, so a true test result wins even if
 			// extraction flagged an error.

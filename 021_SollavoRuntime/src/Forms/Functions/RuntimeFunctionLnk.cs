@@ -31,7 +31,7 @@ namespace Sollavo.Runtime.Forms.Functions
             // The error value carries its message as text, so callers see which function is
             // missing.
             return RuntimeValueProxy<TValue>.Proxy.CreateValue(
-                RuntimeValueProxy<TValue>.RuntimeErrorNotImplemented.Create<TValue>(ValueProxy<TValue>.Proxy.CreateValue(
+                EnhancedValue.Create<TValue>(RuntimeValueProxy<TValue>.RuntimeErrorNotImplemented, ValueProxy<TValue>.Proxy.CreateValue(
                     "LNK not implemented")));
         }
     }

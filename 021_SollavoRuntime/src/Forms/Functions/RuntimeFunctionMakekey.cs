@@ -1,3 +1,4 @@
+using Sollavo.Core.Values.Proxy;
 namespace Sollavo.Runtime.Forms.Functions
 {
     using Sollavo.Runtime.CalculationModel;
@@ -26,7 +27,7 @@ namespace Sollavo.Runtime.Forms.Functions
 
         public TValue Implementation(IRuntimeFunctionContext<TValue> context, int numberOfArguments, IList<TValue> arguments)
         {
-            return RuntimeValueProxy<TValue>.Proxy.CreateValue(RuntimeValueProxy<TValue>.RuntimeErrorNotImplemented, RuntimeValueProxy<TValue>.Proxy.CreateValue("MAKEKEY not implemented"));
+            return RuntimeValueProxy<TValue>.Proxy.CreateValue(EnhancedValue.Create<TValue>(RuntimeValueProxy<TValue>.RuntimeErrorNotImplemented, RuntimeValueProxy<TValue>.Proxy.CreateValue("MAKEKEY not implemented")));
         }
     }
 }

@@ -29,7 +29,7 @@ namespace Sollavo.Runtime.Forms.Functions
         public TValue Implementation(IRuntimeFunctionContext<TValue> context, int numberOfArguments, IList<TValue> arguments)
         {
             return RuntimeValueProxy<TValue>.Proxy.CreateValue(
-                RuntimeValueProxy<TValue>.RuntimeErrorNotImplemented.Create<TValue>(ValueProxy<TValue>.Proxy.CreateValue(
+                EnhancedValue.Create<TValue>(RuntimeValueProxy<TValue>.RuntimeErrorNotImplemented, ValueProxy<TValue>.Proxy.CreateValue(
                     "MASTERNAME not implemented")));
         }
     }

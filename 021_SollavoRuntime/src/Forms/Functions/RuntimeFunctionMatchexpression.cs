@@ -5,6 +5,7 @@ using Sollavo.Runtime.Functions.Model;
 using Sollavo.Runtime.Reference;
 using Sollavo.Runtime.Values.Proxy;
 using System.Collections.Generic;
+using Sollavo.Runtime.Models.Common;
 
 #pragma warning disable CS1591
 
@@ -37,7 +38,7 @@ namespace Sollavo.Runtime.Forms.Functions
 
             // The pair is tagged as a MatchExpression app type so that later code can recognise
             // it.
-            return RuntimeValueProxy<TValue>.Proxy.CreateValue(AppDefinedValue.Create((int) ApplicationTypes.MatchExpression, enhancedValue));
+            return RuntimeValueProxy<TValue>.Proxy.CreateValue(AppDefinedValue.Create((int) RuntimeAppDefinedValue.MatchExpression, enhancedValue));
 		}
 	}
 }

@@ -6,7 +6,7 @@ namespace Sollavo.Runtime.Forms.Functions
     using Runtime.Functions;
     using Runtime.Functions.Model;
     using Reference;
-    using Values.Proxy;
+    using Sollavo.Runtime.Values.Proxy;
 
     /// <summary>
     /// MIRR takes exactly three arguments, bound by position to cash_flow, finance_rate and

@@ -2,7 +2,7 @@ using Sollavo.Core.Values.Proxy;
 
 namespace Sollavo.Runtime.Forms.Functions
 {
-    using Model;
+    using Sollavo.Runtime.Functions.Model;
     using Sollavo.Runtime.CalculationModel;
     using Sollavo.Runtime.Functions;
     using Sollavo.Runtime.Functions.Model;
@@ -11,7 +11,6 @@ namespace Sollavo.Runtime.Forms.Functions
     using System;
     using System.Collections.Generic;
     using Values;
-    using Values.Factory;
 
     [FunctionMetadata(39)]
     public class RuntimeFunctionMod<TValue> : IRuntimeFunction<TValue>

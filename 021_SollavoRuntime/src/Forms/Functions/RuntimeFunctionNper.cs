@@ -6,7 +6,7 @@ namespace Sollavo.Runtime.Forms.Functions
     using Runtime.Functions;
     using Runtime.Functions.Model;
     using Reference;
-    using Values.Proxy;
+    using Sollavo.Runtime.Values.Proxy;
 
     /// <summary>
     /// NPER accepts three to five arguments. The optional trailing ones are passed on untouched as

@@ -3,7 +3,7 @@ using Sollavo.Core.Values.Proxy;
 
 namespace Sollavo.Runtime.Forms.Functions
 {
-    using Model;
+    using Sollavo.Runtime.Functions.Model;
     using Sollavo.Runtime.CalculationModel;
     using Sollavo.Runtime.Functions;
     using Sollavo.Runtime.Functions.Model;
@@ -29,7 +29,7 @@ namespace Sollavo.Runtime.Forms.Functions
         {
             // Every call returns a not-implemented error carrying a message value, whatever the
             // arguments.
-            return context.CreateValue(EnhancedValue.Create(RuntimeValueProxy<TValue>.RuntimeErrorNotImplemented, ValueProxy<TValue>.Proxy.CreateValue("NZ not implemented")));
+            return RuntimeValueProxy<TValue>.Proxy.CreateValue(EnhancedValue.Create(RuntimeValueProxy<TValue>.RuntimeErrorNotImplemented, ValueProxy<TValue>.Proxy.CreateValue("NZ not implemented")));
         }
     }
 }

@@ -43,7 +43,7 @@ namespace Sollavo.Runtime.Forms.Functions
         public TValue Implementation(IRuntimeFunctionContext<TValue> context, bool argUnknown)
         {
             return RuntimeValueProxy<TValue>.Proxy.CreateValue(
-                RuntimeValueProxy<TValue>.RuntimeErrorNotImplemented.Create<TValue>(ValueProxy<TValue>.Proxy.CreateValue(
+                EnhancedValue.Create<TValue>(RuntimeValueProxy<TValue>.RuntimeErrorNotImplemented, ValueProxy<TValue>.Proxy.CreateValue(
                     "PREVIOUSWB not implemented")));
         }
     }

@@ -6,7 +6,7 @@ namespace Sollavo.Runtime.Forms.Functions
     using Runtime.Functions;
     using Runtime.Functions.Model;
     using Reference;
-    using Values.Proxy;
+    using Sollavo.Runtime.Values.Proxy;
 
     /// <summary>
     /// SLN takes exactly three arguments, bound by position to cost, salvage and life.

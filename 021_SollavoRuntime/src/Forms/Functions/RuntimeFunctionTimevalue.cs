@@ -1,3 +1,4 @@
+using Sollavo.Core.Values.Proxy;
 namespace Sollavo.Runtime.Forms.Functions
 {
     using Sollavo.Runtime.CalculationModel;
@@ -29,7 +30,7 @@ namespace Sollavo.Runtime.Forms.Functions
         /// </summary>
         public TValue Implementation(IRuntimeFunctionContext<TValue> context, TValue text)
         {
-            return RuntimeValueProxy<TValue>.Proxy.CreateValue(RuntimeValueProxy<TValue>.RuntimeErrorNotImplemented, RuntimeValueProxy<TValue>.Proxy.CreateValue("TIMEVALUE not implemented"));
+            return RuntimeValueProxy<TValue>.Proxy.CreateValue(EnhancedValue.Create<TValue>(RuntimeValueProxy<TValue>.RuntimeErrorNotImplemented, RuntimeValueProxy<TValue>.Proxy.CreateValue("TIMEVALUE not implemented")));
         }
     }
 }

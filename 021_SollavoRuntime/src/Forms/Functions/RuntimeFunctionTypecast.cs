@@ -6,6 +6,7 @@ using Sollavo.Runtime.Reference;
 using Sollavo.Runtime.Values.Proxy;
 using System;
 using System.Collections.Generic;
+using Sollavo.Runtime.Models.Common;
 
 #pragma warning disable CS1591
 
@@ -39,7 +40,7 @@ namespace Sollavo.Runtime.Forms.Functions
 
             // If the type is not a TypeCode app value, the result is an error and no conversion is
             // tried.
-            if (gotError || appType.AppTypeNum != (int)ApplicationTypes.TypeCode)
+            if (gotError || appType.AppTypeNum != (int)RuntimeAppDefinedValue.TypeCode)
                 gotError = true;
             else
             {

@@ -6,6 +6,7 @@ using Sollavo.Runtime.Reference;
 using Sollavo.Runtime.Values.Proxy;
 using System;
 using System.Collections.Generic;
+using Sollavo.Runtime.Models.Common;
 
 #pragma warning disable CS1591
 
@@ -38,7 +39,7 @@ namespace Sollavo.Runtime.Forms.Functions
 
             // A type argument that is not a TypeCode app value gives an invalid-value error, not
             // FALSE.
-            if (!gotError && appType.AppTypeNum == (int)ApplicationTypes.TypeCode)
+            if (!gotError && appType.AppTypeNum == (int)RuntimeAppDefinedValue.TypeCode)
             {
                 var typeCode = context.ResolveToString(appType.Value, ref gotError);
                 var result = RuntimeValueProxy<TValue>.Proxy.MatchesTypeCodeString(value, typeCode, ref gotError);

@@ -5,7 +5,6 @@ using System.Linq;
 using System.Text;
 using Sollavo.Core.Values.Proxy;
 using Sollavo.Runtime.Functions;
-using Sollavo.Runtime.Functions.Base;
 using Sollavo.Runtime.Values.Proxy;
 
 namespace Sollavo.Runtime.Forms.Functions

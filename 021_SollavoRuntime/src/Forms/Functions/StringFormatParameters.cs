@@ -1,17 +1,10 @@
 using System;
 using System.Text.RegularExpressions;
-using Sollavo.ObjectModel;
 using Sollavo.Core.Values.Proxy;
 using Sollavo.Core.Matrix;
 using Sollavo.Runtime.Functions;
-using Sollavo.Core.Parser;
-using Sollavo.Runtime.Context;
 using Sollavo.Runtime.Forms.Functions;
-using Sollavo.Runtime.Functions.Base;
-using Sollavo.Runtime.Functions.Overloaded;
-using Sollavo.Runtime.List.Functions;
 using Sollavo.Runtime.Parser;
-using Sollavo.Runtime.Union.Functions;
 using Sollavo.Runtime.Values.Proxy;
 
 namespace Sollavo.Runtime.Forms.Functions

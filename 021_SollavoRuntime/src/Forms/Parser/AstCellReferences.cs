@@ -1,6 +1,4 @@
 using Sollavo.Core.Matrix;
-using Sollavo.Runtime.Forms.Binding;
-using Sollavo.Runtime.Forms.Model;
 using Sollavo.Runtime.Forms.StructuralModel;
 using Sollavo.Runtime.Parser;
 

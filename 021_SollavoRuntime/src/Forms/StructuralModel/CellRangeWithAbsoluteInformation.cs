@@ -24,7 +24,7 @@ namespace Sollavo.Runtime.Forms.StructuralModel
 
 			// The parser fills the range and four flags through ref arguments; the flags start
 			// false, so any flag the parser leaves unset reads as relative.
-			MatrixReferenceParser.StringToRef(refString, ref posRestult, ref row1Abs, ref col1Abs, ref row2Abs, ref col2Abs, true);
+			MatrixReferenceParser.StringToRef(refString, out posRestult, out row1Abs, out col1Abs, out row2Abs, out col2Abs, true);
 			Cell1 = new CellPosWithAboluteInformation(posRestult.Row1, row1Abs, posRestult.Column1, col1Abs);
 			Cell2 = new CellPosWithAboluteInformation(posRestult.Row2, row2Abs, posRestult.Column2, col2Abs);
 		}

@@ -92,6 +92,15 @@ namespace Sollavo.Runtime.Values.Implementation
 		{
 			return RuntimeValueProxy<TValue>.Proxy.CreateValue(value);
 		}
+
+		/// <summary>
+		/// A lambda is built for one value type, so only a lambda of TValue is kept.
+		/// </summary>
+		public TValue Visit(UnusedType unusedContext, RuntimeLambda<RuntimeValue> value)
+		{
+			var lambda = (object)value as RuntimeLambda<TValue>;
+			return lambda != null ? RuntimeValueProxy<TValue>.Proxy.CreateValue(lambda) : RuntimeValueProxy<TValue>.Proxy.CreateValue(CalcValueError.InvalidValue);
+		}
 		#endregion
 	}
 }

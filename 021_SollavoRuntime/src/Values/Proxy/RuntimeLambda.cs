@@ -64,7 +64,7 @@ namespace Sollavo.Runtime.Values.Proxy
         {
             var callContext = new RuntimeLambdaCallContext<TValue>(
                 context,
-                EnumerableEx.Zip(
+                Enumerable.Zip(
                     Arguments.Take(numberOfArguments),
                     arguments.Take(numberOfArguments),
                     (n, v) => new KeyValuePair<string, TValue>(n, v)));

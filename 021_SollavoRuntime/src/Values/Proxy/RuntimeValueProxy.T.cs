@@ -2,16 +2,11 @@ using System;
 using System.Diagnostics.CodeAnalysis;
 using System.Linq;
 using Sollavo.Core;
-using Sollavo.Core.Extensions;
 using Sollavo.Core.Values;
 using Sollavo.Core.Values.Proxy;
 using Sollavo.Core.Values.Proxy.Implementation;
 using Sollavo.Runtime;
-using Sollavo.Runtime.Args;
-using Sollavo.Runtime.Debugging;
-using Sollavo.Runtime.Extensions;
 using Sollavo.Runtime.Reference;
-using Sollavo.Runtime.Sheet;
 using Sollavo.Runtime.Values.Proxy.Implementation;
 
 namespace Sollavo.Runtime.Values.Proxy

@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using Sollavo.Core;
-using Sollavo.Core.ParseNodes;
 using Sollavo.Core.Values;
 using Sollavo.Core.Values.Proxy;
 using Sollavo.Runtime.Reference;

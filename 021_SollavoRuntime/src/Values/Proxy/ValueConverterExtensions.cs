@@ -25,7 +25,7 @@ namespace Sollavo.Runtime.Values.Proxy
         /// Gives the positive tolerance bound for a magnitude. For example, FudgeFp(4.0) is
         /// 1.0E-15.
         /// </summary>
-        public static double FudgeFp(double value)
+        public static double FudgeFp(this double value)
         {
             return value*ValueConverterExtensions.FudgeFactor;
         }
@@ -34,7 +34,7 @@ namespace Sollavo.Runtime.Values.Proxy
         /// Gives the negative tolerance bound. Callers pass a non-negative magnitude, so the result
         /// is zero or less.
         /// </summary>
-        public static double FudgeFpNeg(double value)
+        public static double FudgeFpNeg(this double value)
         {
             return value*-ValueConverterExtensions.FudgeFactor;
         }
@@ -293,9 +293,9 @@ namespace Sollavo.Runtime.Values.Proxy
         {
             switch (RuntimeValueProxy<TValue>.Proxy.GetValueType(value))
             {
-                case VariantType.Int32:
+                case (int)VariantTypeNum.Int32:
                     return RuntimeValueProxy<TValue>.Proxy.ActualValue<int>(value);
-                case VariantType.Double:
+                case (int)VariantTypeNum.Double:
                     return RuntimeValueProxy<TValue>.Proxy.ActualValue<double>(value);
                 default:
                     throw new InvalidCastException("ActualNumericValue called on type other than double or int");
@@ -352,35 +352,35 @@ namespace Sollavo.Runtime.Values.Proxy
             var gotError = false;
             switch (toType)
             {
-                case VariantType.Empty:
-                case VariantType.Null:
-                case VariantType.Unset:
+                case (int)VariantTypeNum.Empty:
+                case (int)VariantTypeNum.Unknown:
+                case (int)VariantTypeNum.Unset:
                     throw new InvalidOperationException();
-                case VariantType.Double:
+                case (int)VariantTypeNum.Double:
                     result = RuntimeValueProxy<TValue>.Proxy.ConvertToDouble(value, ref gotError);
                     break;
-                case VariantType.Int32:
+                case (int)VariantTypeNum.Int32:
                     result = RuntimeValueProxy<TValue>.Proxy.ConvertToInt32(value, ref gotError);
                     break;
-                case VariantType.String:
+                case (int)VariantTypeNum.String:
                     result = RuntimeValueProxy<TValue>.Proxy.ConvertToString(value, ref gotError);
                     break;
-                case VariantType.Boolean:
+                case (int)VariantTypeNum.Boolean:
                     result = RuntimeValueProxy<TValue>.Proxy.ConvertToBool(value, ref gotError);
                     break;
-                case VariantType.Guid:
+                case (int)VariantTypeNum.Guid:
                     result = RuntimeValueProxy<TValue>.Proxy.ConvertToGuid(value, ref gotError);
                     break;
-                case VariantType.DateTime:
+                case (int)VariantTypeNum.DateTime:
                     result = RuntimeValueProxy<TValue>.Proxy.ConvertToDateTime(value, ref gotError);
                     break;
-                case VariantType.ValueList:
+                case (int)VariantTypeNum.ValueList:
                     result = RuntimeValueProxy<TValue>.Proxy.ConvertToValueList(value, ref gotError);
                     break;
-                case VariantType.ByteArray:
+                case (int)VariantTypeNum.ByteArray:
                     result = RuntimeValueProxy<TValue>.Proxy.ConvertToByteArray(value, ref gotError);
                     break;
-                case VariantType.Decimal:
+                case (int)VariantTypeNum.Decimal:
                     result = RuntimeValueProxy<TValue>.Proxy.ConvertToDecimal(value, ref gotError);
                     break;
                 default:
@@ -467,33 +467,33 @@ namespace Sollavo.Runtime.Values.Proxy
         {
             switch (RuntimeValueProxy<TSrcValue>.Proxy.GetValueType(value))
             {
-                case VariantType.Null:
+                case (int)VariantTypeNum.Unknown:
                     throw new InvalidOperationException(
                         "Source value reported Null type! (which should not happen) Cannot duplicate");
-                case VariantType.Double:
+                case (int)VariantTypeNum.Double:
                     return creator.CreateValue(
                         RuntimeValueProxy<TSrcValue>.Proxy.ActualValue<double>(value));
-                case VariantType.Int32:
+                case (int)VariantTypeNum.Int32:
                     return creator.CreateValue(
                         RuntimeValueProxy<TSrcValue>.Proxy.ActualValue<int>(value));
-                case VariantType.String:
+                case (int)VariantTypeNum.String:
                     return creator.CreateValue(
                         RuntimeValueProxy<TSrcValue>.Proxy.ActualValue<string>(value));
-                case VariantType.Boolean:
+                case (int)VariantTypeNum.Boolean:
                     return creator.CreateValue(
                         RuntimeValueProxy<TSrcValue>.Proxy.ActualValue<bool>(value));
-                case VariantType.Guid:
+                case (int)VariantTypeNum.Guid:
                     throw new NotImplementedException("Guid value duplicator not implemented");
-                case VariantType.Error:
+                case (int)RuntimeVariantTypeNum.Error:
                     return creator.CreateValue(
                         RuntimeValueProxy<TSrcValue>.Proxy.ActualValue<CalcValueError>(value));
-                case VariantType.Empty:
+                case (int)VariantTypeNum.Empty:
                     return creator.CreateEmptyValue();
-                case VariantType.ValueArray:
-                case VariantType.CellDataArray:
-                case VariantType.ArrayReference:
-                case VariantType.Abstract:
-                case VariantType.AppDefined:
+                case (int)RuntimeVariantTypeNum.ValueArray:
+                case (int)RuntimeVariantTypeNum.CellDataArray:
+                case (int)RuntimeVariantTypeNum.ArrayRef:
+                case (int)RuntimeVariantTypeNum.Lambda:
+                case (int)VariantTypeNum.AppDefined:
                     throw new InvalidOperationException(
                         "Cannot duplicate complex value types using this method");
                 default:
@@ -648,36 +648,36 @@ namespace Sollavo.Runtime.Values.Proxy
             switch (RuntimeValueProxy<TValue>.Proxy.GetValueType(value))
             {
                     // Reminder: Error is a simple value
-                case VariantType.Null:
+                case (int)VariantTypeNum.Unknown:
                     throw new InvalidOperationException();
-                case VariantType.Double:
+                case (int)VariantTypeNum.Double:
                     sb.Append('R');
                     sb.Append(RuntimeValueProxy<TValue>.Proxy.ActualValue<double>(value).ToString("R"));
                     break;
-                case VariantType.Int32:
+                case (int)VariantTypeNum.Int32:
                     sb.Append('R');
                     sb.Append(RuntimeValueProxy<TValue>.Proxy.ActualValue<int>(value));
                     break;
-                case VariantType.String:
+                case (int)VariantTypeNum.String:
                     sb.Append('S');
                     // The string is appended as is, with no escaping.
                     sb.Append(RuntimeValueProxy<TValue>.Proxy.ActualValue<string>(value));
                     break;
-                case VariantType.Boolean:
+                case (int)VariantTypeNum.Boolean:
                     sb.Append(RuntimeValueProxy<TValue>.Proxy.ActualValue<bool>(value)
                         ? "BT"
                         : "BF");
                     break;
-                case VariantType.Empty:
+                case (int)VariantTypeNum.Empty:
                     sb.Append('N');
                     break;
-                case VariantType.Guid:
-                case VariantType.Error:
-                case VariantType.ValueArray:
-                case VariantType.CellDataArray:
-                case VariantType.ArrayReference:
-                case VariantType.Abstract:
-                case VariantType.AppDefined:
+                case (int)VariantTypeNum.Guid:
+                case (int)RuntimeVariantTypeNum.Error:
+                case (int)RuntimeVariantTypeNum.ValueArray:
+                case (int)RuntimeVariantTypeNum.CellDataArray:
+                case (int)RuntimeVariantTypeNum.ArrayRef:
+                case (int)RuntimeVariantTypeNum.Lambda:
+                case (int)VariantTypeNum.AppDefined:
                     throw new NotImplementedException();
                 default:
                     throw new ArgumentOutOfRangeException();

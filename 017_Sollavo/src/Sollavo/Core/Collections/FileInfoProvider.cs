@@ -48,7 +48,7 @@ namespace Sollavo.Core.Collections
         public void Clear()
         {
             // Clear deletes the files themselves from disk, not just an in-memory view.
-            Items.Run(fi => fi.Delete());
+            EnumerableEx.ForEach(Items, fi => fi.Delete());
         }
 
         public FileInfo GetItem(string key)

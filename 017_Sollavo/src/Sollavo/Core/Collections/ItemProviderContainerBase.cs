@@ -30,6 +30,16 @@ namespace Sollavo.Core.Collections
             this.OnDeleteItem = onDeleteItem;
         }
 
+        public int Count
+        {
+            get { return Container.Count; }
+        }
+
+        public virtual void Clear()
+        {
+            Container.Clear();
+        }
+
         public IEnumerable<TItem> Items
         {
             get { return Container.Values; }

@@ -50,7 +50,7 @@ namespace Sollavo.Core.Collections
         {
             // AlignedZip pairs items by Id and gives null for the side that lacks an Id; because
             // both inputs must be in Id order, SortedItems is used.
-            foreach (var t in left.SortedItems.AlignedZip(right.SortedItems, (i1,i2)=>i1.Id.CompareTo(i2.Id), takeAll:true, errorAsNull:true))
+            foreach (var t in left.SortedItems.AlignedZip(right.SortedItems, (i1,i2)=>i1.Id.CompareTo(i2.Id), includeMissingSequence1:true, includeMissingSequence2:true))
             {
                 if (t.Item1 == null) 
                 { 

@@ -6,7 +6,6 @@ using System.Linq;
 namespace Sollavo.Core.Matrix
 {
     using System.Runtime.Serialization;
-    using Sollavo.Core.Helper;
 
     /// <summary>
     /// MatrixRange

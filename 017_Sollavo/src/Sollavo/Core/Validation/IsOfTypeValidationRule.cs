@@ -14,5 +14,10 @@ namespace Sollavo.Core.Validation
         {
             _type = type;
         }
+
+        public ValidationResult Execute(Object value)
+        {
+            return _type.IsInstanceOfType(value) ? ValidationResult.True : new ValidationResult(false, "The value is not of type " + _type.Name + ".");
+        }
     }
 }

@@ -15,5 +15,11 @@ namespace Sollavo.Core.Validation
         {
             _length = length;
         }
+
+        public ValidationResult Execute(object value)
+        {
+            var text = value as string;
+            return text != null && text.Length == _length ? ValidationResult.True : new ValidationResult(false, "The value must be " + _length + " characters long.");
+        }
     }
 }

@@ -114,29 +114,29 @@ namespace Sollavo.Core.Values
 			// The target type T picks the conversion branch; the stored value's own type does not.
 			// Unset, empty and sentinal mean T maps to no convertible kind, which is a caller
 			// error rather than a failed conversion.
-			switch (VariantTypeGenericHelper<TValue, T>.VariantType)
+			switch ((VariantTypeNum)VariantTypeGenericHelper<TValue, T>.VariantType.TypeNum)
 			{
-				case VariantType.Unset:
-				case VariantType.Empty:
-				case VariantType.Sentinal:
+				case VariantTypeNum.Unset:
+				case VariantTypeNum.Empty:
+				case VariantTypeNum.Sentinal:
 					throw new InvalidOperationException();
-				case VariantType.IsDouble:
+				case VariantTypeNum.Double:
 					return (T)(object)(AsDouble);
-				case VariantType.IsInt32:
+				case VariantTypeNum.Int32:
 					return (T)(object)(AsInt32);
-				case VariantType.IsString:
+				case VariantTypeNum.String:
 					return (T)(object)(AsString);
-				case VariantType.IsBool:
+				case VariantTypeNum.Boolean:
 					return (T)(object)(AsBool);
-				case VariantType.IsGuid:
+				case VariantTypeNum.Guid:
 					return (T)(object)(AsGuid);
-				case VariantType.IsDateTime:
+				case VariantTypeNum.DateTime:
 					return (T)(object)(AsDateTime);
-				case VariantType.IsValueList:
+				case VariantTypeNum.ValueList:
 					return (T)(object)(AsValueList);
-				case VariantType.IsByteArray:
+				case VariantTypeNum.ByteArray:
 					return (T)(object)(AsByteArray);
-				case VariantType.IsDecimal:
+				case VariantTypeNum.Decimal:
 					return (T)(object)(AsDecimal);
 				default:
 					// T maps to a kind with no branch here, such as enhanced or app-defined
@@ -149,29 +149,29 @@ namespace Sollavo.Core.Values
 		{
 			// Same dispatch as AsGeneric, but failure is reported through gotError instead of
 			// InvalidCastException. An unsupported T still throws.
-			switch (VariantTypeGenericHelper<TValue, T>.VariantType)
+			switch ((VariantTypeNum)VariantTypeGenericHelper<TValue, T>.VariantType.TypeNum)
 			{
-				case VariantType.Unset:
-				case VariantType.Empty:
-				case VariantType.Sentinal:
+				case VariantTypeNum.Unset:
+				case VariantTypeNum.Empty:
+				case VariantTypeNum.Sentinal:
 					throw new InvalidOperationException();
-				case VariantType.IsDouble:
+				case VariantTypeNum.Double:
 					return (T)(object)(ValueProxy<TValue>.Proxy.ConvertToDouble(RawValue, ref gotError));
-				case VariantType.IsInt32:
+				case VariantTypeNum.Int32:
 					return (T)(object)(ValueProxy<TValue>.Proxy.ConvertToInt32(RawValue, ref gotError));
-				case VariantType.IsString:
+				case VariantTypeNum.String:
 					return (T)(object)(ValueProxy<TValue>.Proxy.ConvertToString(RawValue, ref gotError));
-				case VariantType.IsBool:
+				case VariantTypeNum.Boolean:
 					return (T)(object)(ValueProxy<TValue>.Proxy.ConvertToBool(RawValue, ref gotError));
-				case VariantType.IsGuid:
+				case VariantTypeNum.Guid:
 					return (T)(object)(ValueProxy<TValue>.Proxy.ConvertToGuid(RawValue, ref gotError));
-				case VariantType.IsDateTime:
+				case VariantTypeNum.DateTime:
 					return (T)(object)(ValueProxy<TValue>.Proxy.ConvertToDateTime(RawValue, ref gotError));
-				case VariantType.IsValueList:
+				case VariantTypeNum.ValueList:
 					return (T)(object)(ValueProxy<TValue>.Proxy.ConvertToValueList(RawValue, ref gotError));
-				case VariantType.IsByteArray:
+				case VariantTypeNum.ByteArray:
 					return (T)(object)(ValueProxy<TValue>.Proxy.ConvertToByteArray(RawValue, ref gotError));
-				case VariantType.IsDecimal:
+				case VariantTypeNum.Decimal:
 					return (T)(object)(ValueProxy<TValue>.Proxy.ConvertToDecimal(RawValue, ref gotError));
 				default:
 					throw new ArgumentOutOfRangeException();

@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using System.Linq;
-using Sollavo.Core.Xml;
 
 namespace System.Xml.Linq {
     public static class XElementSerializableExtensions {

@@ -397,7 +397,7 @@ namespace Sollavo.Runtime.Forms.Functions.EvalVisitor
     /// Substring throw.
     /// </summary>
     public class CurriedVisitorFuncLeft<TContext, TValue>
-        : CurriedVisitorResolvedInt<TContext, TValue>
+        : CurriedVisitorResolvedInt<TContext, TValue>, ICurriedVisitorWithValue<TContext, TValue, string>
         where TContext : IRuntimeValueContext<TValue> 
         where TValue : class
     {
@@ -601,7 +601,7 @@ namespace Sollavo.Runtime.Forms.Functions.EvalVisitor
     /// visitor.
     /// </summary>
     public class CurryTextInt<TContext, TValue>
-        : CurriedVisitorResolvedInt<TContext, TValue>
+        : CurriedVisitorResolvedInt<TContext, TValue>, ICurriedVisitorWithValue<TContext, TValue, string>
         where TContext : IRuntimeValueContext<TValue> 
         where TValue : class
     {

@@ -3,8 +3,6 @@ using Sollavo.Core.Values;
 using Sollavo.Runtime.Functions;
 using Sollavo.Runtime.Values.Proxy;
 using Sollavo.Core;
-using Sollavo.Core.Formulas;
-using Sollavo.Core.Formulas.UnaryOperators;
 using Sollavo.Runtime.Forms.Functions.BaseVisitors;
 
 namespace Sollavo.Runtime.Forms.Functions.EvalVisitor

@@ -93,7 +93,7 @@ namespace Sollavo.Runtime.Forms.Parser.Custom
         [Conditional("DEBUG_PARSER")]
         public static void DumpParsedFormula(IAstNode ast)
         {
-            string xml = ast.ToXml();
+            string xml = ast.ToXml().ToString();
         }
 
         #endregion

@@ -4,7 +4,6 @@ using Sollavo.Core.Values.Proxy;
 using Sollavo.Runtime.Reference;
 using Sollavo.Runtime.Unparser;
 using Sollavo.Runtime.Values.Proxy;
-using Sollavo.Runtime.Values.Runtime;
 
 namespace Sollavo.Runtime.Forms.Values.Helpers
 {
@@ -118,19 +117,19 @@ namespace Sollavo.Runtime.Forms.Values.Helpers
 		{
 			switch (RuntimeValueProxy<TValue>.Proxy.GetValueType(value))
 			{
-				case CalcValueType.Double:
+				case (int)VariantTypeNum.Double:
 					return RuntimeValueProxy<TValue>.Proxy.ActualValue<double>(value).ToString();
-				case CalcValueType.Int32:
+				case (int)VariantTypeNum.Int32:
 					return RuntimeValueProxy<TValue>.Proxy.ActualValue<int>(value).ToString();
-				case CalcValueType.String:
+				case (int)VariantTypeNum.String:
 					return RuntimeValueProxy<TValue>.Proxy.ActualValue<string>(value);
-				case CalcValueType.Bool:
+				case (int)VariantTypeNum.Boolean:
 					return RuntimeValueProxy<TValue>.Proxy.ActualValue<bool>(value) ? "TRUE" : "FALSE";
-				case CalcValueType.RuntimeError:
+				case (int)RuntimeVariantTypeNum.Error:
 					return ValueUnparser.CalcValueErrorToString(RuntimeValueProxy<TValue>.Proxy.ActualValue<CalcValueError>(value));
-				case CalcValueType.Empty:
+				case (int)VariantTypeNum.Empty:
 					return String.Empty;
-				case CalcValueType.Reference:
+				case (int)RuntimeVariantTypeNum.Reference:
 					throw new InvalidOperationException("Cannot convert reference value to user entry string");
 				default:
 					throw new ArgumentOutOfRangeException("value", "CreateUserEntryFromValue does not handle this value type");

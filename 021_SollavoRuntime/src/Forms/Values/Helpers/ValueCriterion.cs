@@ -2,7 +2,7 @@ using System;
 using System.Text.RegularExpressions;
 using Sollavo.Runtime.Reference;
 using Sollavo.Runtime.Values.Proxy;
-using Sollavo.Runtime.Values.Runtime;
+using Sollavo.Core.Values.Proxy;
 
 namespace Sollavo.Runtime.Forms.Values.Helpers
 {
@@ -56,14 +56,14 @@ namespace Sollavo.Runtime.Forms.Values.Helpers
 			var searchForString = false;
 			switch (RuntimeValueProxy<TValue>.Proxy.GetValueType(criterion))
 			{
-				case CalcValueType.Double:
-				case CalcValueType.Int32:
-				case CalcValueType.Bool:
-				case CalcValueType.Empty:
+				case (int)VariantTypeNum.Double:
+				case (int)VariantTypeNum.Int32:
+				case (int)VariantTypeNum.Boolean:
+				case (int)VariantTypeNum.Empty:
 					Op = Operator.EqualOp;
 					_value = criterion;
 					break;
-				case CalcValueType.String:
+				case (int)VariantTypeNum.String:
 					Op = Operator.EqualOp;
 					searchForString = true;
 					break;

@@ -27,5 +27,28 @@ namespace Sollavo.Runtime.Values.Proxy.Implementation
         public static IRuntimeValueVisitor<System.UnusedType, TSourceValue, TDestValue> Duplicator
             = new RuntimeDuplicatingVisitor<TSourceValue, TDestValue>();
 
+
+        /// <summary>
+        /// References name cells, not values, so the same reference is made in the destination.
+        /// </summary>
+        public TDestValue Visit(System.UnusedType unusedContext, Runtime.Reference.IReference value)
+        {
+            return ((IRuntimeValueCreator<TDestValue>)RuntimeValueProxy<TDestValue>.Proxy).CreateValue(value);
+        }
+
+        /// <summary>
+        /// A lambda is built for one value type, so only a lambda of the destination type is kept.
+        /// </summary>
+        public TDestValue Visit(System.UnusedType unusedContext, RuntimeLambda<TSourceValue> value)
+        {
+            var creator = (IRuntimeValueCreator<TDestValue>)RuntimeValueProxy<TDestValue>.Proxy;
+            var lambda = (object)value as RuntimeLambda<TDestValue>;
+            return lambda != null ? creator.CreateValue(lambda) : creator.CreateValue(CalcValueError.InvalidValue);
+        }
+
+        public TDestValue VisitReflected(System.UnusedType unusedContext, TSourceValue value)
+        {
+            return ((IRuntimeValueCreator<TDestValue>)RuntimeValueProxy<TDestValue>.Proxy).CreateReflectReference(RuntimeValueProxy<TSourceValue>.Proxy.Accept(unusedContext, value, this));
+        }
     }
 }

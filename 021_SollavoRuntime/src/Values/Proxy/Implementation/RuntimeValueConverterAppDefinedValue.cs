@@ -51,5 +51,10 @@ namespace Sollavo.Runtime.Values.Proxy.Implementation
         {
             return context.Accept(context, value, this);
         }
+
+        public AppDefinedValue<TValue>? Visit(IRuntimeValueProxy<TValue> context, Runtime.Reference.IReference value)
+        {
+            return null;
+        }
     }
 }

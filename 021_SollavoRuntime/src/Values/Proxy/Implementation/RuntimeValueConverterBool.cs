@@ -53,5 +53,13 @@ namespace Sollavo.Runtime.Values.Proxy.Implementation
         {
             return context.Accept(context, value, this);
         }
+
+        /// <summary>
+        /// An unresolved reference is not a boolean.
+        /// </summary>
+        public bool? Visit(IRuntimeValueProxy<TValue> context, Runtime.Reference.IReference value)
+        {
+            return null;
+        }
     }
 }

@@ -25,7 +25,7 @@ namespace Sollavo.Runtime.Values.Proxy.Implementation
     /// </summary>
     /// <typeparam name="TSourceValue">The value type in the current value proxy</typeparam>
     /// <typeparam name="TDestValue">The target value type </typeparam>
-    public class ValueDuplicator<TSourceValue, TDestValue> : IValueDuplicator<TSourceValue, TDestValue> 
+    public class ValueDuplicator<TSourceValue, TDestValue> : IValueDuplicator<TSourceValue, TDestValue>, IRuntimeValueVisitor<ValueDuplicatorContext, TSourceValue, TDestValue>
         where TSourceValue : class 
         where TDestValue : class
     {
@@ -94,7 +94,7 @@ namespace Sollavo.Runtime.Values.Proxy.Implementation
                     return RuntimeValueProxy<TDestValue>.Proxy.CreateUnsetValue();
                 case VariantTypeNum.Empty:
                     return RuntimeValueProxy<TDestValue>.Proxy.CreateEmptyValue();
-                case VariantTypeNum.Sentinel:
+                case VariantTypeNum.Sentinal:
                     return RuntimeValueProxy<TDestValue>.Proxy.CreateSentinalValue();
                 default:
                     throw new ArgumentOutOfRangeException("typeNum");
@@ -149,6 +149,15 @@ namespace Sollavo.Runtime.Values.Proxy.Implementation
         public TDestValue Visit(ValueDuplicatorContext context, decimal value)
         {
             return RuntimeValueProxy<TDestValue>.Proxy.CreateValue(value);
+        }
+
+        /// <summary>
+        /// A lambda is built for one value type, so only a lambda of the destination type is kept.
+        /// </summary>
+        public TDestValue Visit(ValueDuplicatorContext context, RuntimeLambda<TSourceValue> value)
+        {
+            var lambda = (object)value as RuntimeLambda<TDestValue>;
+            return lambda != null ? RuntimeValueProxy<TDestValue>.Proxy.CreateValue(lambda) : RuntimeValueProxy<TDestValue>.Proxy.CreateValue(CalcValueError.InvalidValue);
         }
 
         /// <summary>

@@ -22,33 +22,33 @@ namespace Sollavo.Runtime.Values.Proxy.Packing
             {
                 // Zero has its own code (IntegerZero), so this payload is always at least 1.
                 // NegativeInteger stores the magnitude.
-                case PackedValueType.PositiveInteger: // Non Zero positive integer.
+                case PackedValueType.PositiveInt: // Non Zero positive integer.
                     return ValueProxy<TValue>.Create((int)reader.Read7BitEncodedInt());
-                case PackedValueType.NegativeInteger:
+                case PackedValueType.NegativeInt:
                     return ValueProxy<TValue>.Create(-(int)reader.Read7BitEncodedInt());
                 case PackedValueType.Guid:
                     return ValueProxy<TValue>.Create(reader.UnpackGuid());
-                case PackedValueType.TextString:
+                case PackedValueType.String:
                     var count = (int)reader.Read7BitEncodedInt();
                     // The bytes are viewed in place, not copied. Decoding must use the returned
                     // offset, not zero.
                     var buf = reader.ViewBytes(count, out int offset);
                     return ValueProxy<TValue>.Create(System.Text.Encoding.UTF8.GetString(buf, offset, count));
-                case PackedValueType.Binary:
+                case PackedValueType.ByteArray:
                     return ValueProxy<TValue>.Create(reader.ReadBytes((int)reader.Read7BitEncodedInt()));
                 case PackedValueType.IntegerZero:
                     return ValueProxy<TValue>.IntegerZero;
-                case PackedValueType.EmptyValue:
+                case PackedValueType.Empty:
                     return ValueProxy<TValue>.EmptyValue;
-                case PackedValueType.UnsetValue:
+                case PackedValueType.Unset:
                     return ValueProxy<TValue>.UnsetValue;
-                case PackedValueType.False:
+                case PackedValueType.BoolFalse:
                     return ValueProxy<TValue>.False;
-                case PackedValueType.True:
+                case PackedValueType.BoolTrue:
                     return ValueProxy<TValue>.True;
                 case PackedValueType.DoubleZero:
                     return ValueProxy<TValue>.DoubleZero;
-                case PackedValueType.SentinelValue:
+                case PackedValueType.Sentinal:
                     return ValueProxy<TValue>.SentinalValue;
                 case PackedValueType.Double:
                     // Reads the raw IEEE bits, so values round-trip exactly, NaN payloads
@@ -66,11 +66,6 @@ namespace Sollavo.Runtime.Values.Proxy.Packing
                     return ValueProxy<TValue>.Create(ExtractEnhancedValue<TValue>(reader));
                 // These kinds are not readable here. They fall through to the short-form checks
                 // and, unless one matches, throw.
-                case PackedValueType.Reference:
-                case PackedValueType.CellDataArray:
-                case PackedValueType.ArrayRef:
-                case PackedValueType.ReflectedReference:
-                case PackedValueType.Lambda:
                 default:
                     break;
             }
@@ -166,6 +161,25 @@ namespace Sollavo.Runtime.Values.Proxy.Packing
         {
             writer.Reserve(1);
             return writer.WritePackedValueType((PackedValueType)(byte)((int)value | 0xE0));
+        }
+
+        /// <summary>
+        /// References, lambdas and reflected references have no packed form that the reader takes
+        /// back; a writer that can store references overrides these.
+        /// </summary>
+        public virtual int Visit(IBinaryWriter writer, IReference value)
+        {
+            throw new NotSupportedException("A reference cannot be packed by this writer.");
+        }
+
+        public virtual int Visit(IBinaryWriter writer, RuntimeLambda<TValue> value)
+        {
+            throw new NotSupportedException("A lambda cannot be packed.");
+        }
+
+        public virtual int VisitReflected(IBinaryWriter writer, TValue value)
+        {
+            throw new NotSupportedException("A reflected reference cannot be packed by this writer.");
         }
     }
 }

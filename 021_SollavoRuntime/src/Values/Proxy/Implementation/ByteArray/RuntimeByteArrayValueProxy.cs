@@ -57,21 +57,19 @@ namespace Sollavo.Runtime.Values.Proxy.Implementation.ByteArray
         {
             switch (GetValueType(value))
             {
-                case RuntimeVariantType.Number:
-                case RuntimeVariantType.Bool:
-                case RuntimeVariantType.Text:
-                case RuntimeVariantType.Guid:
-                case RuntimeVariantType.Decimal:
-                case RuntimeVariantType.Int32:
-                case RuntimeVariantType.DateTime:
-                case RuntimeVariantType.Error:
-                case RuntimeVariantType.Empty:
-                case RuntimeVariantType.NextFreeCell:
+                case (int)VariantTypeNum.Double:
+                case (int)VariantTypeNum.Boolean:
+                case (int)VariantTypeNum.String:
+                case (int)VariantTypeNum.Guid:
+                case (int)VariantTypeNum.Decimal:
+                case (int)VariantTypeNum.Int32:
+                case (int)VariantTypeNum.DateTime:
+                case (int)RuntimeVariantTypeNum.Error:
+                case (int)VariantTypeNum.Empty:
+                case (int)VariantTypeNum.Sentinal:
                     return false;
 
-                case RuntimeVariantType.Reference:
-                case RuntimeVariantType.IndirectReference:
-                case RuntimeVariantType.CellReference:
+                case (int)RuntimeVariantTypeNum.Reference:
                     return true;
 
                 default:
@@ -158,6 +156,14 @@ namespace Sollavo.Runtime.Values.Proxy.Implementation.ByteArray
                 return RuntimeVariantType.Error;
 
             return base.GetValueType(value);
+        }
+
+        /// <summary>
+        /// A byte array never holds a reference, so it is never an enumerable one.
+        /// </summary>
+        public bool IsEnumerableReference(byte[] value)
+        {
+            return false;
         }
     }
 }

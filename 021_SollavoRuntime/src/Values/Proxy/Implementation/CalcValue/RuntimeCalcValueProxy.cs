@@ -4,13 +4,11 @@ using System.Linq;
 using System.Text;
 
 using Sollavo;
-using Sollavo.Core.Reflection;
 using Sollavo.Core.Values.Proxy;
 using Sollavo.Core.Values.Proxy.Implementation;
 using Sollavo.Core.Values.Proxy.Implementation.CalcValue;
-using Sollavo.Core.Values.Proxy.Implementation.ParsedValue;
-using Sollavo.Core.Values.Proxy.Proto;
 using Sollavo.Runtime.Reference;
+using Sollavo.Runtime.Models.Common;
 
 namespace Sollavo.Runtime.Values.Proxy.Implementation.CalcValue
 {
@@ -106,8 +104,7 @@ namespace Sollavo.Runtime.Values.Proxy.Implementation.CalcValue
 
             // Empty, Unset and Sentinal markers are VariantType instances, and they are passed on
             // as their numeric kind.
-            VariantType vt = value as VariantType;
-            if (vt != null) return visitor.VisitSpecial(context, (VariantTypeNum)(int)vt.TypeNum);
+            if (value is VariantType vt) return visitor.VisitSpecial(context, (VariantTypeNum)(int)vt.TypeNum);
 
             var valueArr = value as CalcValue[];
             if (valueArr != null) return visitor.Visit(context, valueArr);
@@ -115,11 +112,11 @@ namespace Sollavo.Runtime.Values.Proxy.Implementation.CalcValue
             var reference = value as IReference;
             if (reference != null) return visitor.Visit(context, reference);
 
-            var appDef = value as AppDefinedValue<CalcValue>;
-            if (appDef != null) return visitor.Visit(context, appDef);
+            var appDef = value as AppDefinedValue<CalcValue>?;
+            if (appDef != null) return visitor.Visit(context, appDef.Value);
 
-            var enhVal = value as EnhancedValue<CalcValue>;
-            if (enhVal != null) return visitor.Visit(context, enhVal);
+            var enhVal = value as EnhancedValue<CalcValue>?;
+            if (enhVal != null) return visitor.Visit(context, enhVal.Value);
 
             var lambda = value as RuntimeLambda<CalcValue>;
             if (lambda != null) return visitor.Visit(context, lambda);
@@ -157,12 +154,12 @@ namespace Sollavo.Runtime.Values.Proxy.Implementation.CalcValue
                 var vt = GetValueType(input);
                 switch ((int)vt)
                 {
-                    case (int)RuntimeVariantType.Error:
-                    case (int)RuntimeVariantType.Reference:
-                    case (int)RuntimeVariantType.Lambda:
-                    case (int)RuntimeVariantType.ArrayRef:
-                    case (int)RuntimeVariantType.ReflectedReference:
-                    case (int)RuntimeVariantType.CellDataArray:
+                    case (int)RuntimeVariantTypeNum.Error:
+                    case (int)RuntimeVariantTypeNum.Reference:
+                    case (int)RuntimeVariantTypeNum.Lambda:
+                    case (int)RuntimeVariantTypeNum.ArrayRef:
+                    case (int)RuntimeVariantTypeNum.ReflectedReference:
+                    case (int)RuntimeVariantTypeNum.CellDataArray:
                         throw new InvalidOperationException();
                     default:
                         return base.Accept(context, input, visitor);
@@ -216,13 +213,13 @@ namespace Sollavo.Runtime.Values.Proxy.Implementation.CalcValue
                 case (int)VariantTypeNum.Double:
                 case (int)VariantTypeNum.Decimal:
                 case (int)VariantTypeNum.DateTime:
-                case (int)RuntimeVariantType.Error:
-                case (int)RuntimeVariantType.Lambda:
-                case (int)RuntimeVariantType.CellDataArray:
+                case (int)RuntimeVariantTypeNum.Error:
+                case (int)RuntimeVariantTypeNum.Lambda:
+                case (int)RuntimeVariantTypeNum.CellDataArray:
                     return false;
-                case (int)RuntimeVariantType.Reference:
-                case (int)RuntimeVariantType.ArrayRef:
-                case (int)RuntimeVariantType.ReflectedReference:
+                case (int)RuntimeVariantTypeNum.Reference:
+                case (int)RuntimeVariantTypeNum.ArrayRef:
+                case (int)RuntimeVariantTypeNum.ReflectedReference:
                     return true;
                 default:
                     throw new ArgumentOutOfRangeException();
@@ -327,8 +324,7 @@ namespace Sollavo.Runtime.Values.Proxy.Implementation.CalcValue
                     return VariantType.Decimal;
             }
 
-            VariantType vt = innerValue as VariantType;
-            if (vt != null)
+            if (innerValue is VariantType vt)
             {
                 // A VariantType marker of any other kind falls through the checks below and ends
                 // in the InvalidCastException.
@@ -408,17 +404,17 @@ namespace Sollavo.Runtime.Values.Proxy.Implementation.CalcValue
 
             switch ((int)valueType)
             {
-                case (int)RuntimeVariantType.Reference:
+                case (int)RuntimeVariantTypeNum.Reference:
                     sb.Append(':');
                     // The reference is unparsed with a null first argument, so the text does not
                     // depend on any particular evaluation context.
                     sb.Append(ReferenceUnparser.UnparseReference(null, value.InnerValue as IReference));
                     break;
-                case (int)RuntimeVariantType.Error:
+                case (int)RuntimeVariantTypeNum.Error:
                     sb.Append(':');
                     sb.Append(Enum.GetName(typeof(CalcValueError), value.InnerValue));
                     break;
-                case (int)RuntimeVariantType.ReflectedReference:
+                case (int)RuntimeVariantTypeNum.ReflectedReference:
                     sb.Append(':');
                     // Recursive: a reflected reference prints as its own name followed by the
                     // debug text of the value it wraps.
@@ -444,17 +440,17 @@ namespace Sollavo.Runtime.Values.Proxy.Implementation.CalcValue
         {
             switch (appTypeNum)
             {
-                case (int)AppTypeNum.Property:
+                case RuntimeAppDefinedValue.Property:
                     return "Property";
-                case (int)AppTypeNum.Format:
+                case RuntimeAppDefinedValue.FormatString:
                     return "Format";
-                case (int)AppTypeNum.MatchExpression:
+                case RuntimeAppDefinedValue.MatchExpression:
                     return "MatchExpression";
-                case (int)AppTypeNum.Regex:
+                case RuntimeAppDefinedValue.RegularExpression:
                     return "Regex";
-                case (int)AppTypeNum.TypeCode:
+                case RuntimeAppDefinedValue.TypeCode:
                     return "TypeCode";
-                case (int)AppTypeNum.Slice:
+                case RuntimeAppDefinedValue.SliceRange:
                     return "Slice";
                 default:
                     // An app type number with no known name is printed as its number, so debug

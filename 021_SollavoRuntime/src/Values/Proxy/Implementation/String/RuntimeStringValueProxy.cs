@@ -59,21 +59,20 @@ namespace Sollavo.Runtime.Values.Proxy.Implementation.String
         {
             switch (GetValueType(value))
             {
-                case VariantType.Unset:
-                case VariantType.Integer:
-                case VariantType.True:
-                case VariantType.False:
-                case VariantType.Real:
-                case VariantType.TextString:
-                case VariantType.Guid:
-                case VariantType.Empty:
-                case VariantType.Error:
-                case VariantType.ArrayRef:
-                case VariantType.ReflectedReference:
+                case (int)VariantTypeNum.Unset:
+                case (int)VariantTypeNum.Int32:
+                case (int)VariantTypeNum.Boolean:
+                case (int)VariantTypeNum.Double:
+                case (int)VariantTypeNum.String:
+                case (int)VariantTypeNum.Guid:
+                case (int)VariantTypeNum.Empty:
+                case (int)RuntimeVariantTypeNum.Error:
+                case (int)RuntimeVariantTypeNum.ArrayRef:
+                case (int)RuntimeVariantTypeNum.ReflectedReference:
                     return false;
-                case VariantType.Reference:
-                case VariantType.ValueArray:
-                case VariantType.CellDataArray:
+                case (int)RuntimeVariantTypeNum.Reference:
+                case (int)RuntimeVariantTypeNum.ValueArray:
+                case (int)RuntimeVariantTypeNum.CellDataArray:
                     return true;
                 default:
                     // Lambda is not listed, so asking this about a lambda value throws here.
@@ -126,15 +125,15 @@ namespace Sollavo.Runtime.Values.Proxy.Implementation.String
             var type = GetValueType(input);
             switch (type)
             {
-                case VariantType.Error:
+                case (int)RuntimeVariantTypeNum.Error:
                     // Everything after the one-character prefix is parsed as the CalcValueError
                     // name, so the stored text must be an exact enum name.
                     return visitor.Visit(context, (CalcValueError)Enum.Parse(typeof(CalcValueError), input.Substring(1)));
-                case VariantType.Reference:
-                case VariantType.ArrayRef:
-                case VariantType.ValueArray:
-                case VariantType.CellDataArray:
-                case VariantType.ReflectedReference:
+                case (int)RuntimeVariantTypeNum.Reference:
+                case (int)RuntimeVariantTypeNum.ArrayRef:
+                case (int)RuntimeVariantTypeNum.ValueArray:
+                case (int)RuntimeVariantTypeNum.CellDataArray:
+                case (int)RuntimeVariantTypeNum.ReflectedReference:
                     throw new NotSupportedException();
                 default:
                     return base.Accept(context, input, visitor);
@@ -154,12 +153,12 @@ namespace Sollavo.Runtime.Values.Proxy.Implementation.String
             var type = GetValueType(input);
             switch (type)
             {
-                case VariantType.Error:
-                case VariantType.Reference:
-                case VariantType.ArrayRef:
-                case VariantType.ValueArray:
-                case VariantType.CellDataArray:
-                case VariantType.ReflectedReference:
+                case (int)RuntimeVariantTypeNum.Error:
+                case (int)RuntimeVariantTypeNum.Reference:
+                case (int)RuntimeVariantTypeNum.ArrayRef:
+                case (int)RuntimeVariantTypeNum.ValueArray:
+                case (int)RuntimeVariantTypeNum.CellDataArray:
+                case (int)RuntimeVariantTypeNum.ReflectedReference:
                     throw new InvalidOperationException();
                 default:
                     return base.Accept(context, input, visitor);
@@ -176,6 +175,14 @@ namespace Sollavo.Runtime.Values.Proxy.Implementation.String
                 return RuntimeStringValueCreator.PrefixToType(value[0]);
             }
             return Core.Values.Proxy.VariantType.Unknown;
+        }
+
+        /// <summary>
+        /// The string creator makes no references, so a string is never an enumerable reference.
+        /// </summary>
+        public bool IsEnumerableReference(string value)
+        {
+            return false;
         }
     }
 }

@@ -27,7 +27,7 @@ namespace Sollavo.Core.Values.Proxy.Implementation
             return value;
         }
 
-        public object Visit(TValueProxy context, String value)
+        public object Visit(TValueProxy context, string value)
         {
             return value;
         }

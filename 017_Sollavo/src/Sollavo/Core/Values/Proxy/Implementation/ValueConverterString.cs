@@ -67,7 +67,7 @@ namespace Sollavo.Core.Values.Proxy.Implementation
             {
                 case VariantTypeNum.Unset:
                 case VariantTypeNum.Empty:
-                    return String.Empty;
+                    return string.Empty;
 
                 default:
                     // Other special types render as their enum name, e.g. "Sentinal".

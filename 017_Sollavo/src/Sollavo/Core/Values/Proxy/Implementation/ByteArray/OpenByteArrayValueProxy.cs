@@ -105,7 +105,7 @@ namespace Sollavo.Core.Values.Proxy.Implementation.ByteArray
         {
             // Unpacking starts from the first byte each call, so visiting decodes the whole value
             // again every time.
-            ByteArrayBinaryReader reader = new ByteArrayBinaryReader(value);
+            ByteArrayBinaryReader reader = new ByteArrayBinaryReader(value, 0);
             return reader.UnpackValue(context, visitor);
         }
     }

@@ -1,0 +1,10 @@
+namespace Sollavo.Runtime.Parser
+{
+	/// <summary>
+	/// Turns formula text into its syntax tree.
+	/// </summary>
+	public interface IAstParser
+	{
+		IAstNode Parse(string formula);
+	}
+}
