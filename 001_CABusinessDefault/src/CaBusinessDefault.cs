@@ -2,7 +2,6 @@ using System;
 using System.IO;
 using System.Xml.Serialization;
 using Sollavo.Taxes.ElectronicFiling;
-using Sollavo.Taxes.ElectronicFiling.Proxy;
 using Sollavo.Taxes.ElectronicFiling.Proxy.CABusiness;
 using Sollavo.Taxes.ElectronicFiling.SubmissionPackager.Core;
 using Sollavo.Taxes.ElectronicFiling.SubmissionPackager.Core.Attributes;
@@ -212,7 +211,7 @@ namespace CA.Business.Default
             {
                 SubmissionId = efile.SubmissionId,
                 EFIN = efile.Efin,
-                CABusinessGovernmentCode = CAGovernmentCodeType.CA,
+                CABusinessGovernmentCode = CAGovernmentCodeType.CAST,
                 CABusinessSubmissionType = efile.CaBusinessSubmissionType(),
                 TaxYear = efile.TaxYear,
                 CABusinessSubmissionCategory = efile.CaBusinessSubmissionCategoryType(),

@@ -13,8 +13,8 @@ namespace CA.Business.Default
     public class CaBusinessDefaultEfile : ITwEfile, IEfile
     {
         private ITwEfile efile;
-        private CBPTypes.GovernmentCodeType govtCodeType;
-        private CBPTypes.SubmissionCategoryType subCategory;
+        private GovernmentCodeType govtCodeType;
+        private SubmissionCategoryType subCategory;
 
         /// <summary>
         /// Wraps a new TwEfile, so the reflection copy runs against that object's default values.
@@ -206,9 +206,9 @@ namespace CA.Business.Default
         {
             get
             {
-                // The getter derives the value through CaBusinessSubmissionType and never reads
-                // subCategory, so a value that is set is not read back.
-                return this.CaBusinessSubmissionType();
+                // The getter derives the value through CaBusinessSubmissionCategoryType and never
+                // reads subCategory, so a value that is set is not read back.
+                return (SubmissionCategoryType)Enum.Parse(typeof(SubmissionCategoryType), this.CaBusinessSubmissionCategoryType().ToString());
             }
             set
             {

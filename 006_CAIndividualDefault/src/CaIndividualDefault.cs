@@ -30,8 +30,8 @@ namespace CA.Individual.Default
     }
 
     /// <summary>
-    /// Government code, submission type and category come from ITwEfile methods rather than
-    /// properties. The other fields are copied as they stand.
+    /// The government code is always CAST; submission type and category come from ITwEfile
+    /// extension methods rather than properties. The other fields are copied as they stand.
     /// </summary>
     private static CASubmissionManifestType GenerateSubmissionManifest(ITwEfile efile)
     {
@@ -39,7 +39,7 @@ namespace CA.Individual.Default
                {
                    SubmissionId = efile.SubmissionId,
                    EFIN = efile.Efin,
-                   CAIndividualGovernmentCode = efile.GovernmentCode(),
+                   CAIndividualGovernmentCode = CAGovernmentCodeType.CAST,
                    CAIndividualSubmissionType = efile.SubmissionType(),
                    TaxYear = efile.TaxYear,
                    CAIndividualSubmissionCategory = efile.SubmissionCategoryType(),

@@ -71,7 +71,7 @@ namespace CA.Individual.Default
 
     public GovernmentCodeType GovernmentCode
     {
-      get { return efile.GovernmentCode(); }
+      get { return efile.GovernmentCode; }
       set { govtCode = value; }
     }
 

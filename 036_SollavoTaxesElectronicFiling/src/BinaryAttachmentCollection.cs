@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using System.Runtime.InteropServices;
 
 
@@ -60,7 +61,7 @@ namespace Sollavo.Taxes.ElectronicFiling
 
         public byte[] Data
         {
-            get { return Data; }
+            get { return binaryAttachments.SelectMany(a => a.Data).ToArray(); }
         }
     }
 }

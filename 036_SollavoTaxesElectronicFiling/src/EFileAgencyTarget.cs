@@ -18,6 +18,17 @@ namespace Sollavo.Taxes.ElectronicFiling
         StandAloneState,
         FederalMef,
         StateMef,
-        City
+        City,
+        FampMef,
+        Famp,
+        ThirdParty,
+        Web,
+        StateOnly,
+        StateLegacy,
+        FederalAndState,
+        FederalMefOnly,
+        StateMefOnly,
+        FederalLegacy,
+        Standalone
     }
 }

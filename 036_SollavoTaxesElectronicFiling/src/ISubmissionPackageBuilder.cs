@@ -4,12 +4,15 @@ using System.Runtime.InteropServices;
 namespace Sollavo.Taxes.ElectronicFiling
 {
     /// <summary>
-    /// No Guid is given here, so its COM identity is generated from the type.
+    /// No Guid is given here, so its COM identity is generated from the type. The lower-case
+    /// members name the package folders (entry names are built from them); the others select a
+    /// location in the submission packager.
     /// </summary>
     [ComVisible(true)]
     public enum SubmissionPackagePaths
     {
-        manifest, xml, attachment, irs
+        manifest, xml, attachment, irs,
+        StateSpecific, Metadata, ManifestRootPath, EfileRootPath, AttachmentsPath, IrsRootPath
     }
 
     [ComVisible(true)]

@@ -3,7 +3,7 @@ using System.Collections.Generic;
 using System.Runtime.InteropServices;
 using System.IO;
 using Sollavo.Taxes.ElectronicFiling.Proxy;
-using Sollavo.Taxes.ElectronicFiling.Utility;
+using FenteDor.Taxes;
 using System.Xml;
 using Sollavo.Taxes.ElectronicFiling.ZipArchiver;
 using Sollavo.Utilities;

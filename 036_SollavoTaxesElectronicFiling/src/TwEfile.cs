@@ -245,17 +245,17 @@ namespace Sollavo.Taxes.ElectronicFiling
         /// <summary>
         /// Gets or sets the state specific fields for the CA Business return.
         /// </summary>
-        public CABusiness.CAGovernmentCodeType CABusinessGovernmentCode { get; set; }
+        public Proxy.CABusiness.CAGovernmentCodeType CABusinessGovernmentCode { get; set; }
 
         /// <summary>
         /// Gets or sets the state specific fields for the CA Business return.
         /// </summary>
-        public CABusiness.CAReturnType CABusinessSubmissionType { get; set; }
+        public Proxy.CABusiness.CAReturnType CABusinessSubmissionType { get; set; }
 
         /// <summary>
         /// Gets or sets the state specific fields for the CA Business return.
         /// </summary>
-        public CABusiness.CASubmissionCategoryType CABusinessSubmissionCategory { get; set; }
+        public Proxy.CABusiness.CASubmissionCategoryType CABusinessSubmissionCategory { get; set; }
 
         /// <summary>
         /// Gets or sets the version of the submission manifest.
@@ -341,10 +341,10 @@ namespace Sollavo.Taxes.ElectronicFiling
             // Cleared first so a failed lookup leaves no stale copy from an earlier call.
             FederalCopyBytes = null;
 
-            // filePath is joined directly and must end with a separator; TaxYear needs at least 5
-            // characters and Package at least 1. With year "20245", TIN "123" and package "I", the
-            // pattern is "E5123IUS*.EFL".
-            string fileName = filePath + "E" + TaxYear[4] + Tin +
+            // filePath is joined directly and must end with a separator; TaxYear needs 4 characters
+            // and Package at least 1. With year "2024", TIN "123" and package "I", the pattern is
+            // "E4123IUS*.EFL".
+            string fileName = filePath + "E" + TaxYear[3] + Tin +
                               Package[0] + "US" + "*.EFL";
 
             // Only the first match is read, in the order GetFiles returns them.

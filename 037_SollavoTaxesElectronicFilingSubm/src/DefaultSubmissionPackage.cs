@@ -1,4 +1,5 @@
 using Sollavo.Taxes.ElectronicFiling.SubmissionPackager.Core.Attributes;
+using Sollavo.Taxes.ElectronicFiling.SubmissionPackager.Core.Properties;
 using Sollavo.Taxes.ElectronicFiling.ZipArchiver;
 using System;
 using System.Linq;
@@ -662,7 +663,7 @@ namespace Sollavo.Taxes.ElectronicFiling.SubmissionPackager.Core
                     // The transform output is packaged exactly as the stylesheet produced it,
                     // without being reloaded as an XmlDocument.
                     this.zipArchiveBuilder.Add(
-                        SubmissionPackagePaths.ManifestRootPath + PackagerConstants.ManifestFileName, manifestStreamResult);
+                        SubmissionPackagePaths.manifest + PackagerConstants.ManifestFileName, manifestStreamResult);
                     Log.Debug("Manifest successfully added to package.");
                 }
             }
@@ -931,7 +932,7 @@ namespace Sollavo.Taxes.ElectronicFiling.SubmissionPackager.Core
                         var bytes = extractor.GetFileBytes(attachment);
                         // Entries are copied flat under their own names. For example, entry
                         // "w2.pdf" becomes AttachmentsPath + "/w2.pdf".
-                        var path = SubmissionPackagePaths.AttachmentsPath + "/" + attachment;
+                        var path = SubmissionPackagePaths.attachment + "/" + attachment;
 
                         this.zipArchiveBuilder.Add(path, bytes);
                     }
@@ -962,7 +963,7 @@ namespace Sollavo.Taxes.ElectronicFiling.SubmissionPackager.Core
                 {
                     // The archive entry is named after DocumentName, so DocumentName has to be
                     // set.
-                    this.zipArchiveBuilder.Add(SubmissionPackagePaths.AttachmentsPath + "/" + attachment.DocumentName, stream);
+                    this.zipArchiveBuilder.Add(SubmissionPackagePaths.attachment + "/" + attachment.DocumentName, stream);
                 }
             }
 
@@ -1043,7 +1044,7 @@ namespace Sollavo.Taxes.ElectronicFiling.SubmissionPackager.Core
                         var bytes = extractor.GetFileBytes(attachment);
                         // Federal entries go under the IRS root. For example, entry "w2.pdf"
                         // becomes IrsRootPath + "/" + AttachmentsPath + "/w2.pdf".
-                        var path = SubmissionPackagePaths.IrsRootPath + "/" + SubmissionPackagePaths.AttachmentsPath + "/" + attachment;
+                        var path = SubmissionPackagePaths.irs + "/" + SubmissionPackagePaths.attachment + "/" + attachment;
 
                         this.zipArchiveBuilder.Add(path, bytes);
                     }
@@ -1067,7 +1068,7 @@ namespace Sollavo.Taxes.ElectronicFiling.SubmissionPackager.Core
             this.irsAttachments.Add(attachment);
             using (var stream = new MemoryStream(attachment.Data))
             {
-                string path = SubmissionPackagePaths.IrsRootPath + "/" + SubmissionPackagePaths.AttachmentsPath;
+                string path = SubmissionPackagePaths.irs + "/" + SubmissionPackagePaths.attachment;
                 // The bound is inclusive, as for state attachments.
                 if (stream.Length <= PackagerConstants.MaxAllowedAttachmentSize)
                 {
@@ -1181,11 +1182,11 @@ namespace Sollavo.Taxes.ElectronicFiling.SubmissionPackager.Core
                         submissionId = "submission";
                     }
 
-                    var efilePath = SubmissionPackagePaths.EfileRootPath + "/"
+                    var efilePath = SubmissionPackagePaths.xml + "/"
                                        + submissionId + ".xml";
                     if (path == SubmissionPackagePaths.IrsRootPath)
                     {
-                        efilePath = "irs/" + SubmissionPackagePaths.EfileRootPath + "/" + submissionId + ".xml";
+                        efilePath = "irs/" + SubmissionPackagePaths.xml + "/" + submissionId + ".xml";
                     }
 
                     return efilePath;
@@ -1237,12 +1238,12 @@ namespace Sollavo.Taxes.ElectronicFiling.SubmissionPackager.Core
             switch (path)
             {
                 case SubmissionPackagePaths.ManifestRootPath:
-                    return SubmissionPackagePaths.ManifestRootPath + PackagerConstants.ManifestFileName;
+                    return SubmissionPackagePaths.manifest + PackagerConstants.ManifestFileName;
                 case SubmissionPackagePaths.IrsRootPath:
-                    return "irs/" + SubmissionPackagePaths.ManifestRootPath + PackagerConstants.ManifestFileName;
+                    return "irs/" + SubmissionPackagePaths.manifest + PackagerConstants.ManifestFileName;
             }
 
-            return SubmissionPackagePaths.ManifestRootPath + PackagerConstants.ManifestFileName;
+            return SubmissionPackagePaths.manifest + PackagerConstants.ManifestFileName;
         }
 
         /// <summary>

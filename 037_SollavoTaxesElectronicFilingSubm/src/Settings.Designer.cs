@@ -1,4 +1,4 @@
-namespace Sollavo.Taxes.ElectronicFiling.SubmissionPackager.Core {
+namespace Sollavo.Taxes.ElectronicFiling.SubmissionPackager.Core.Properties {
     
     
     [global::System.Runtime.CompilerServices.CompilerGeneratedAttribute()]

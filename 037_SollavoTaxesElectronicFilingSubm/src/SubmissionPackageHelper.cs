@@ -1,4 +1,5 @@
 using System;
+using FenteDor.Taxes;
 using NLog;
 using Sollavo.Taxes.ElectronicFiling.SubmissionPackager.Core.Properties;
 using System.Runtime.InteropServices;

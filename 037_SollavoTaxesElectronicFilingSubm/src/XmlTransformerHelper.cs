@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
+using FenteDor.Taxes;
 using Sollavo.Taxes.ElectronicFiling.SubmissionPackager.Core.Properties;
 
 namespace Sollavo.Taxes.ElectronicFiling.SubmissionPackager.Core

@@ -9,14 +9,14 @@ namespace Sollavo.Taxes.ElectronicFiling.ZipArchiver
     /// </summary>
     public class ZipArchiveBuilder : IZipArchiveBuilder, IDisposable
     {
-        private Sollavo.Utilities.Archiver.Zip.ArchiveBuilderZip zipArchive;
+        private Sollavo.Aldeno.ArchiveUtils.Zip.ArchiveBuilderZip zipArchive;
         MemoryStream zipStream;
         private bool closed = false;
 
         public ZipArchiveBuilder()
         {
             zipStream = new MemoryStream();
-            zipArchive = new Sollavo.Utilities.Archiver.Zip.ArchiveBuilderZip(zipStream);
+            zipArchive = new Sollavo.Aldeno.ArchiveUtils.Zip.ArchiveBuilderZip(zipStream);
         }   
 
 

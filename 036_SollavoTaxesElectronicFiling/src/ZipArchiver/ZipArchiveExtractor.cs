@@ -22,9 +22,9 @@ namespace Sollavo.Taxes.ElectronicFiling.ZipArchiver
         public ZipArchiveExtractor(Stream archiveStream)
         {
             archiveEntryFileNames = new List<string>();
-            Sollavo.Utilities.Archiver.Zip.ArchiveEntryCollectionZip archiveEntryList = new Sollavo.Utilities.Archiver.Zip.ArchiveEntryCollectionZip();
+            Sollavo.Aldeno.ArchiveUtils.Zip.ArchiveEntryCollectionZip archiveEntryList = new Sollavo.Aldeno.ArchiveUtils.Zip.ArchiveEntryCollectionZip();
             archiveEntryList.Archive = archiveStream;
-            foreach (Sollavo.Utilities.Archiver.ArchiveEntry archiveEntry in archiveEntryList)
+            foreach (Sollavo.Aldeno.ArchiveUtils.ArchiveEntry archiveEntry in archiveEntryList)
             {
                 MemoryStream archiveEntryData = new MemoryStream();
                 archiveEntry.Read(archiveEntryData);
