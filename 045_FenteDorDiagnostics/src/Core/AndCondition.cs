@@ -19,7 +19,7 @@ namespace FenteDor.Diagnostics.Core
         /// or
         /// expressions
         /// </exception>
-        public AndCondition(Condition<T>[] expressions)
+        public AndCondition(params Condition<T>[] expressions)
         {
             if (expressions == null)
             {

@@ -19,7 +19,7 @@ namespace FenteDor.Diagnostics.Core
         /// or
         /// expressions
         /// </exception>
-        public OrCondition(Condition<T>[] expressions)
+        public OrCondition(params Condition<T>[] expressions)
         {
             if (expressions == null)
             {

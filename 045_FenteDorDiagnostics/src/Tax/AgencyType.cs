@@ -15,6 +15,9 @@ namespace FenteDor.Diagnostics.Tax
         State = 1,
 
         /// Represents any agency of a type Bank.
-        Bank = 2
+        Bank = 2,
+
+        /// Represents an agency that is neither federal, state nor bank; it files through a third party.
+        Other = 3
     }
 }

@@ -21,7 +21,7 @@ namespace FenteDor.Diagnostics.Tax
             var pendingCount    = 0;
             var eFileAmendCount = 0;
 
-            foreach (var returnContext in BinderContext)
+            foreach (TaxReturnDiagnosticContext returnContext in BinderContext)
             {
                 // In dev mode returns with errors, or already accepted or pending, fall through
                 // and are counted like any other return.

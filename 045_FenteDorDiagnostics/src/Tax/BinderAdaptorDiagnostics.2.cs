@@ -1,7 +1,3 @@
-using Sollavo.Xml;
-using Sollavo.Utilities;
-using Sollavo.IO;
-using Sollavo.Taxes;
 using Sollavo.Taxes.ElectronicFiling;
 
 using FenteDor.Diagnostics.Core;

@@ -29,5 +29,8 @@ namespace FenteDor.Diagnostics.Tax
         /// into the tax return signature date
         /// </summary>
         NotAuthorised = 5,
+
+        /// <summary>The binder may not be e-filed: a test EFIN, or an e-file that is not authorized.</summary>
+        EFileReject = 6,
     }
 }

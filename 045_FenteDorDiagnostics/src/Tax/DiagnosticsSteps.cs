@@ -5,7 +5,7 @@ using System.IO;
 using Core = FenteDor.Diagnostics.Core;
 using System.Linq;
 using Serilog;
-using Sollavo.Taxes;
+using FenteDor.Taxes;
 using Sollavo.Taxes.ElectronicFiling;
 
 namespace FenteDor.Diagnostics.Tax {

@@ -116,5 +116,12 @@ namespace FenteDor.Diagnostics.Tax
         /// <param name="agencyId">Agency Id</param>
         ///EfKind The electronic filing kind. Does not accept null or empty string.Example: "STARS","FedFiler", etc.
         EfileApproval GetEfileApprovalStatus(string agencyId, string efKind);
+
+        /// Checks a TIN for a person role; use only when CanCrossCheckTIN is true.
+        string CrossCheckTIN(SSNDiagnostics.PersonRole role, string tin);
+
+        bool CanCrossCheckTIN { get; }
+
+        SSNDiagnostics.IPersonsCollection Persons { get; }
     }
 }

@@ -1,6 +1,6 @@
 using System;
 using System.Runtime.InteropServices;
-using Sollavo.Taxes;
+using Sollavo.Taxes.ElectronicFiling;
 
 namespace FenteDor.Diagnostics.Tax
 {

@@ -25,7 +25,7 @@ namespace FenteDor.Diagnostics.Tax
                 extended.CheckActiveFormEstimatedEntries(ReturnContext.AgencyId, ReturnContext.EstimatedEntryErrors);
                 if (ReturnContext.EstimatedEntryErrors.Count > 0)
                 {
-                    foreach (var entryLink in ReturnContext.EstimatedEntryErrors)
+                    foreach (IEntryLink entryLink in ReturnContext.EstimatedEntryErrors)
                     {
                         if (extended.IsFormActive(entryLink.ModuleName, entryLink.Form.Name))
                         {

@@ -1,7 +1,3 @@
-using Sollavo.Common;
-using Sollavo.SpecForms;
-using Sollavo.Validation;
-using Sollavo.Xml;
 using Sollavo.Taxes.ElectronicFiling;
 
 namespace FenteDor.Diagnostics.Tax

@@ -9,5 +9,7 @@ namespace FenteDor.Diagnostics.Tax
         {
             Recognize(binder, returnList, null);
         }
+
+        public abstract void Recognize(ITaxBinderAdaptor binder, ITaxReturnAdaptorList returnList, System.Predicate<ITaxReturnAdaptor> match);
     }
 }

@@ -1,7 +1,7 @@
 using System;
 using System.Diagnostics.CodeAnalysis;
 using System.Globalization;
-using Sollavo.Taxes;
+using FenteDor.Taxes;
 using Sollavo.Taxes.ElectronicFiling;
 
 namespace FenteDor.Diagnostics.Tax

@@ -3,9 +3,6 @@ using System.IO;
 using System.Collections;
 using System.Globalization;
 using System.Configuration;
-using Sollavo.Utilities;
-using Sollavo.Xml;
-using Sollavo.IO;
 
 namespace FenteDor.Diagnostics.Tax.SSNDiagnostics
 {
