@@ -500,7 +500,7 @@ namespace Sollavo.Taxes.DataModel
 			// The package comparison is made on Package cast to int, so the match depends on that
 			// conversion of the Package type.
 			var efileTypes =
-				(from efileType in LookupById where (int) efileType.Value.Package == pkg && (int) efileType.Value.ReturnSubType == returnSubType && (int) efileType.Value.Jurisdiction == jurisdiction select efileType.Value).ToList();
+				(from efileType in LookupById where efileType.Value.Package != null && (int) efileType.Value.Package == pkg && (int) efileType.Value.ReturnSubType == returnSubType && (int) efileType.Value.Jurisdiction == jurisdiction select efileType.Value).ToList();
 			// No match throws, just as in the four-key lookup.
 			if (efileTypes.Count() == 0)
 			{
