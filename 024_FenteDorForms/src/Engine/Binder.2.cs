@@ -6,11 +6,9 @@ using System.Collections.Generic;
 using System.Text;
 using System.Globalization;
 using FenteDor.Forms.Core;
-using FenteDor.Forms.Interfaces;
 using FenteDor.Forms.StaticData;
 using FenteDor.Forms.Serialization;
 using FenteDor.Forms.Engine;
-using FenteDor.Forms.Diagnostics;
 using FenteDor.Forms.Properties;
 
 namespace FenteDor.Forms.Engine

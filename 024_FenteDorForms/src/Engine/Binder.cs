@@ -3,11 +3,7 @@ using System.Collections.Generic;
 using System.Xml.XPath;
 
 using FenteDor.Core;
-using FenteDor.CalcEngine;
-using FenteDor.Core.UserManagement;
 using FenteDor.Forms.StaticData;
-using FenteDor.Forms.Diagnostics.EntryInstrumentation;
-using FenteDor.Forms.Diagnostics.EntryTriggerInstrumentation;
 using FenteDor.Forms.Properties;
 
 namespace FenteDor.Forms.Engine

@@ -137,7 +137,7 @@ namespace FenteDor.Forms.Engine {
 				var form = _binder.GetElement<Form>(location);
 				// References that resolve to no form are skipped silently.
 				if(form != null) {
-					foreach(var entry in form) {
+					foreach(Entry entry in form) {
 						entry.Compute();
 					}
 				}

@@ -7,7 +7,6 @@ using System.Linq;
 using FenteDor.Forms.Core;
 using FenteDor.Forms.Core.Code;
 using FenteDor.Forms.StaticData;
-using FenteDor.Forms.Engine.Code;
 
 namespace FenteDor.Forms.Engine
 {

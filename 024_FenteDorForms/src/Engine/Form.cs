@@ -749,7 +749,7 @@ namespace FenteDor.Forms.Engine
         /// </remarks>
         protected virtual void LoadEntries()
         {
-            foreach (var entryStaticData in _staticData)
+            foreach (EntryStaticData entryStaticData in _staticData)
             {
                 AddEntry(BinderElementFactory.NewEntry(Mediator, entryStaticData, this));
             }

@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Diagnostics;
+using FenteDor.Forms.Core;
 
 namespace FenteDor.Forms.Engine
 {

@@ -1,6 +1,5 @@
 using System;
 
-using Routines = FenteDor.Forms.Engine.FormsEngineRoutines;
 using System.Diagnostics.CodeAnalysis;
 
 using FenteDor.Forms.Engine;

@@ -5,7 +5,6 @@ using System.Xml;
 using System.Text;
 using System.IO;
 using System.Runtime.Serialization;
-using Routines = FenteDor.Forms.Engine.FormsEngineRoutines;
 using System.Diagnostics.CodeAnalysis;
 using System.Xml.Serialization;
 using System.Diagnostics.CodeAnalysis;

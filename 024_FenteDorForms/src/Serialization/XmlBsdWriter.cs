@@ -22,7 +22,7 @@ namespace FenteDor.Forms.Serialization
         private bool IsOverridden(EntrySerializationData entry)
         {
             // Manual set in the status flags marks the value as overridden.
-            return (entry.Status & Statuses.Manual) == Statuses.Manual;
+            return (entry.Status & Engine.EntryStatus.Overridden) == Engine.EntryStatus.Overridden;
         }
 
         private bool IsDefaultValue(EntrySerializationData entry)
@@ -43,7 +43,7 @@ namespace FenteDor.Forms.Serialization
 
         private bool IsSelfOverrideEnabled(EntrySerializationData entry)
         {
-            return (entry.Status & Statuses.SelfOverride) == Statuses.SelfOverride;
+            return (entry.Status & Engine.EntryStatus.SelfOverrideEnabled) == Engine.EntryStatus.SelfOverrideEnabled;
         }
 
         /// <summary>
@@ -93,7 +93,7 @@ namespace FenteDor.Forms.Serialization
                         && oi.FormCopy == entry.FormCopy
                         && oi.EntryName == entry.EntryName
                         && oi.EntryCopy == entry.EntryCopy) {
-                        if ((oi.RequiredStatus & Statuses.FloatRequired) == Statuses.FloatRequired) {
+                        if ((oi.RequiredStatus & Engine.EntryRequiredStatus.Float) == Engine.EntryRequiredStatus.Float) {
                             WriteAttribute("requiredStatus", oi.RequiredStatus.ToString());
                         }
                         break;

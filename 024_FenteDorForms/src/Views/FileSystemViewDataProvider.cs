@@ -43,7 +43,7 @@ namespace FenteDor.Forms.Views
             {
                 directory = AppDomain.CurrentDomain.BaseDirectory;
             }
-            String resolved = TokenReplacement.Default.Process(directory, TokenReplacementOptions.CaseInsensitive);
+            String resolved = TokenReplacement.Default.Process(directory, TokenReplacementOptions.Overlay);
             if (Directory.Exists(resolved))
             {
                 return resolved;

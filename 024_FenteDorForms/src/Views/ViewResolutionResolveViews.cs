@@ -4,7 +4,6 @@ using System.Collections.Generic;
 using FenteDor.Forms.Core;
 using FenteDor.Forms.Engine;
 using FenteDor.Forms.StaticData;
-using FenteDor.Forms.Core.Configuration;
 
 #endregion
 

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Reflection;
 using System.Security.Permissions;
 using System.Security.Policy;
-using FenteDor.Forms.Core.Common;
 using FenteDor.Forms.Properties;
 
 namespace FenteDor.Forms.Core.DataValidation {
