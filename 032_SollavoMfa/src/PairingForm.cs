@@ -46,14 +46,14 @@ namespace Sollavo.Mfa
         {
             // Set before Close so the caller can read it after the dialog returns; closing from
             // the title bar leaves the default.
-            Result = PairResult.Continue;
+            Result = PairResult.Paired;
             Close();
         }
 
         private void btnCancel_Click(object sender, EventArgs e)
         {
             // Escape also arrives here, because btnCancel is the form's CancelButton.
-            Result = PairResult.Cancel;
+            Result = PairResult.Cancelled;
             Close();
         }
 
