@@ -51,13 +51,14 @@ namespace CA.Business.Default
                 var sourceProperty = sourceProperties.SingleOrDefault(p => p.Name.Equals
                     (destinationProperty.Name, StringComparison.InvariantCultureIgnoreCase));
 
-                // Properties with no match on the source keep their default values.
-                if (sourceProperty != null)
+                // Properties with no match on the source keep their default values, as do those
+                // whose source type cannot be assigned to them (TwEfile's GovernmentCode and
+                // SubmissionCategory carry the IRS enums, this class the CA business ones).
+                if (sourceProperty != null && destinationProperty.PropertyType.IsAssignableFrom(sourceProperty.PropertyType))
                 {
                     var value = sourceProperty.GetValue(efile, null);
                     // Null source values are skipped, so the destination keeps its default. A
-                    // boxed value type is never null and is always copied. SetValue throws if the
-                    // source type cannot be assigned to the destination property.
+                    // boxed value type is never null and is always copied.
                     if (value != null)
                     {
                         // set the value on this class from the XML data value

@@ -25,7 +25,8 @@ namespace Sollavo.Taxes.ElectronicFiling
 
             var manifest = efile is IEfile ? CopyToManifest(efile, ManifestType(agencyId)) : efile;
             var namespaces = new XmlSerializerNamespaces();
-            namespaces.Add(String.Empty, String.Empty);
+            var root = (XmlRootAttribute)Attribute.GetCustomAttribute(manifest.GetType(), typeof(XmlRootAttribute));
+            namespaces.Add(String.Empty, root != null ? root.Namespace : String.Empty);
             var stream = new MemoryStream();
             using (var writer = XmlWriter.Create(stream, new XmlWriterSettings { Encoding = new UTF8Encoding(false), Indent = true, CloseOutput = false }))
             {
