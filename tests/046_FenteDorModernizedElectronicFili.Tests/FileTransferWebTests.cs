@@ -10,7 +10,8 @@ using STATSTG = System.Runtime.InteropServices.ComTypes.STATSTG;
 
 namespace FenteDor.ModernizedElectronicFiling.Tests
 {
-    // Against the FTP server that .ci/ftp-server starts (FTP_HOST, FTP_PORT, FTP_USER, FTP_PASSWORD).
+    // Against the FTP server that .ci/ftp-server starts (FTP_HOST, FTP_PORT, FTP_USER, FTP_PASSWORD),
+    // over FTPS as EnableSsl is by default; plain FTP where a test says so.
     public class FileTransferWebTests : IDisposable
     {
         private readonly string _folder = Path.Combine(Path.GetTempPath(), "ftp-" + Guid.NewGuid().ToString("N"));
@@ -37,7 +38,6 @@ namespace FenteDor.ModernizedElectronicFiling.Tests
             transfer.BaseUrl = "ftp://" + Setting("FTP_HOST", "127.0.0.1") + ":" + Setting("FTP_PORT", "2121") + "/";
             transfer.UserId = Setting("FTP_USER", "ftptest");
             transfer.Password = password ?? Setting("FTP_PASSWORD", "ftptest");
-            transfer.EnableSsl = false;
             return transfer;
         }
 
@@ -69,9 +69,10 @@ namespace FenteDor.ModernizedElectronicFiling.Tests
         }
 
         [Fact]
-        public void Upload_EmptyStream_SendsNothing()
+        public void Upload_EmptyStream_SendsNothing_OverPlainFtp()
         {
             var transfer = CreateTransfer();
+            transfer.EnableSsl = false;
 
             transfer.Upload(new MemoryIStream(new MemoryStream()), _name);
 

@@ -8,7 +8,7 @@ namespace DesktopHost
     /// <summary>
     /// The FTP calls the desktop program makes through 046's FileTransferWeb, against the FTP server
     /// that .ci/ftp-server starts: FTP_HOST (127.0.0.1), FTP_PORT (2121), FTP_USER (ftptest),
-    /// FTP_PASSWORD (ftptest), FTP_SSL (false). Upload and Download hand in an IStream over a local
+    /// FTP_PASSWORD (ftptest), FTP_SSL (true: FTPS, as EnableSsl is by default). Upload and Download hand in an IStream over a local
     /// file, as the desktop program hands in one of its own. Each prints the server's last status.
     /// </summary>
     public static class ModernizedElectronicFilingCommands
@@ -24,7 +24,7 @@ namespace DesktopHost
             transfer.BaseUrl = "ftp://" + Setting("FTP_HOST", "127.0.0.1") + ":" + Setting("FTP_PORT", "2121") + "/";
             transfer.UserId = Setting("FTP_USER", "ftptest");
             transfer.Password = Setting("FTP_PASSWORD", "ftptest");
-            transfer.EnableSsl = bool.Parse(Setting("FTP_SSL", "false"));
+            transfer.EnableSsl = bool.Parse(Setting("FTP_SSL", "true"));
             try
             {
                 call(transfer);
