@@ -401,7 +401,7 @@ namespace Sollavo.Runtime.Values
 		}
 
 		/// <summary>
-		/// Disposing the writer at the end of the using block may also dispose the caller's stream.
+		/// Disposing the writer at the end of the using block leaves the caller's stream open.
 		/// </summary>
 		public void WriteToStream(Stream stream)
 		{
@@ -425,8 +425,8 @@ namespace Sollavo.Runtime.Values
 		}
 
 		/// <summary>
-		/// Reads one packed value in the format WriteToStream produces. Disposing the reader may
-		/// close the caller's stream.
+		/// Reads one packed value in the format WriteToStream produces. Disposing the reader leaves
+		/// the caller's stream open.
 		/// </summary>
 		public static RuntimeValue ReadFromStream(Stream stream)
 		{

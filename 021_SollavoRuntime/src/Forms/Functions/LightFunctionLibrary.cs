@@ -181,6 +181,7 @@ namespace Sollavo.Runtime.Forms.Functions
 			this.Add(new FunctionId(0x3fd), "MatchExpression", new RuntimeFunctionMatchexpression<TValue>());
 			this.Add(new FunctionId(0x402), "TypeCast", new RuntimeFunctionTypecast<TValue>());
 			this.Add(new FunctionId(0x3fe), "TypeCode", new RuntimeFunctionTypecode<TValue>());
+			this.Add(new FunctionId(0x404), "Paren", new RuntimeFunctionParen<TValue>());
 			this.Add(new FunctionId(0x403), "TypeTest", new RuntimeFunctionTypetest<TValue>());
 			this.Add(new FunctionId(5), "AVERAGE", new RuntimeFunctionAverage<TValue>());
 			this.Add(new FunctionId(0), "COUNT", new RuntimeFunctionCount<TValue>());
@@ -323,6 +324,7 @@ namespace Sollavo.Runtime.Forms.Functions
 			_unparseExceptions[new FunctionId(0x3fb)] = FunctionUnparseInfoFactory.CreateInFixUnparseInfo("|>");
 			_unparseExceptions[new FunctionId(0x3ff)] = FunctionUnparseInfoFactory.CreateInFixUnparseInfo("??");
 			_unparseExceptions[new FunctionId(0x3fc)] = FunctionUnparseInfoFactory.CreateFunctionCallUnparseInfo("");
+			_unparseExceptions[new FunctionId(0x404)] = FunctionUnparseInfoFactory.CreateListUnparseInfo("(,)");
 			_unparseExceptions[new FunctionId(0x3fd)] = FunctionUnparseInfoFactory.CreateInFixUnparseInfo("?");
 			_unparseExceptions[new FunctionId(0x402)] = FunctionUnparseInfoFactory.CreateInFixUnparseInfo(":>");
 			_unparseExceptions[new FunctionId(0x3fe)] = FunctionUnparseInfoFactory.CreatePostFixUnparseInfo("");
