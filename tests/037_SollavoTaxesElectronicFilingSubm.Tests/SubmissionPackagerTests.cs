@@ -1,0 +1,119 @@
+using System;
+using System.IO;
+using System.Linq;
+using System.Text;
+using System.Xml.Linq;
+using Sollavo.Taxes.ElectronicFiling.Proxy;
+using Sollavo.Taxes.ElectronicFiling.ZipArchiver;
+using Xunit;
+
+namespace Sollavo.Taxes.ElectronicFiling.SubmissionPackager.Core.Tests
+{
+    /// <summary>
+    /// Packages built as the desktop program builds them: the factory picks the packager (a
+    /// plug-in from Control/MeF/Packager/Plugins below the current directory, else a default).
+    /// </summary>
+    public class SubmissionPackagerTests
+    {
+        private static readonly XNamespace Irs = "http://www.irs.gov/efile";
+        private static readonly XNamespace Ftb = "http://www.ftb.ca.gov/efile";
+
+        public SubmissionPackagerTests()
+        {
+            // The program's install folder, which holds Control/MeF/Packager.
+            Directory.SetCurrentDirectory(AppDomain.CurrentDomain.BaseDirectory);
+        }
+
+        private static TwEfile Efile(string agencyId, GovernmentCodeType governmentCode, string stateSubmissionType, SubmissionCategoryType category)
+        {
+            var efile = new TwEfile
+            {
+                AgencyId = agencyId, SubmissionId = "12345620243500000001", IRSSubmissionId = "12345620243500000000", Efin = "123456",
+                TaxYear = "2024", Tin = "123456789", GovernmentCode = governmentCode, FederalSubmissionType = IRSSubmissionManifestFederalSubmissionType.Item1040,
+                StateSubmissionType = stateSubmissionType, SubmissionCategory = category, PrimarySSN = "123456789", PrimaryNameControl = "SAMP", NameControl = "SAMP",
+                Data = Encoding.UTF8.GetBytes("<?xml version=\"1.0\" encoding=\"UTF-8\"?><Return xmlns=\"http://www.irs.gov/efile\"><ReturnHeader/></Return>")
+            };
+            efile.AddStateChoiceItemElements();
+            return efile;
+        }
+
+        private static ZipArchiveExtractor Package(ISubmissionPackageHost package, TwEfile efile)
+        {
+            package.AddManifest(SubmissionPackagePaths.ManifestRootPath, (ITwEfile)efile);
+            package.AddEfile(SubmissionPackagePaths.EfileRootPath, (ITwEfile)efile);
+            return new ZipArchiveExtractor(new MemoryStream(package.ToByteArray()));
+        }
+
+        private static XElement Manifest(ZipArchiveExtractor zip)
+        {
+            return XDocument.Load(zip.GetFileStream("manifest/manifest.xml")).Root;
+        }
+
+        [Fact]
+        public void FederalReturnIsPackagedByTheDefaultWithTheIrsManifest()
+        {
+            var package = new SubmissionPackagerCorePackageFactory().GetSubmissionPackage("US", "fed", "Individual");
+            var zip = Package(package, Efile("US", GovernmentCodeType.IRS, null, SubmissionCategoryType.IND));
+
+            Assert.Equal("Default.Submission.dll", package.SubmissionPackageTypeKey);
+            Assert.Equal(new[] { "manifest/manifest.xml", "xml/12345620243500000001.xml" }, zip.ArchiveEntryFileNames);
+            var manifest = Manifest(zip);
+            Assert.Equal(Irs + "IRSSubmissionManifest", manifest.Name);
+            Assert.Equal("1040", (string)manifest.Element(Irs + "FederalSubmissionType"));
+            Assert.Equal("123456789", (string)manifest.Element(Irs + "TIN"));
+        }
+
+        [Fact]
+        public void StateWithoutPluginFallsBackToTheStatePackage()
+        {
+            var package = SubmissionPackageHelper.GetSubmissionPackage("NY", "state", "Individual");
+            var zip = Package(package, Efile("NY", GovernmentCodeType.NYST, "IT201", SubmissionCategoryType.IND));
+
+            Assert.IsType<StateSubmissionPackage>(package.SubmissionPackage);
+            var manifest = Manifest(zip);
+            Assert.Equal(Irs + "StateSubmissionManifest", manifest.Name);
+            Assert.Equal("IT201", (string)manifest.Element(Irs + "SubmissionType"));
+            Assert.Equal("123456789", (string)manifest.Element(Irs + "PrimarySSN"));
+        }
+
+        [Theory]
+        [InlineData("CCorp", "CA.Business.Default.Submission.dll", "100S", SubmissionCategoryType.CORP, "CORP")]
+        [InlineData("Individual", "CA.Individual.Default.Submission.dll", "540NR", SubmissionCategoryType.IND, "IND")]
+        public void CaliforniaReturnIsPackagedByItsPlugin(string packageType, string plugin, string returnType, SubmissionCategoryType category, string manifestCategory)
+        {
+            var package = new SubmissionPackagerCorePackageFactory().GetSubmissionPackage("CA", "Default", packageType);
+            var zip = Package(package, Efile("CA", GovernmentCodeType.CAST, returnType, category));
+
+            Assert.Equal(plugin, package.SubmissionPackageTypeKey);
+            Assert.Equal(plugin, Path.GetFileName(package.SubmissionPackage.GetType().Assembly.Location));
+            var manifest = Manifest(zip);
+            Assert.Equal(Ftb + "CA-SubmissionManifest", manifest.Name);
+            Assert.Equal("CAST", (string)manifest.Element(Ftb + "GovernmentCode"));
+            Assert.Equal(returnType, (string)manifest.Element(Ftb + "SubmissionType"));
+            Assert.Equal(manifestCategory, (string)manifest.Element(Ftb + "SubmissionCategory"));
+        }
+
+        [Fact]
+        public void EfileWithStateAndFederalAttachments()
+        {
+            var package = SubmissionPackageHelper.GetSubmissionPackage("NY", "state", "Individual");
+            var efile = Efile("NY", GovernmentCodeType.NYST, "IT201", SubmissionCategoryType.IND);
+            var container = new ZipArchiveBuilder();
+            container.Add("8879.pdf", new byte[] { 4, 5, 6 });
+            var pdf = new byte[] { 1, 2, 3 };
+
+            package.AddManifest(SubmissionPackagePaths.ManifestRootPath, (ITwEfile)efile);
+            package.AddEfile(SubmissionPackagePaths.EfileRootPath, (ITwEfile)efile);
+            package.AddEfile(SubmissionPackagePaths.IrsRootPath, efile.IRSSubmissionId, efile.Data);
+            package.AddAttachment(new BinaryAttachment { DocumentName = "w2.pdf", Data = pdf });
+            package.AddFederalAttachment("federal.zip", container.ToBytes());
+            var zip = new ZipArchiveExtractor(new MemoryStream(package.ToByteArray()));
+
+            Assert.Equal(new[] { "manifest/manifest.xml", "xml/12345620243500000001.xml", "irs/xml/12345620243500000000.xml", "attachment/w2.pdf", "irs/attachment/8879.pdf" },
+                zip.ArchiveEntryFileNames);
+            Assert.Equal(pdf, zip.GetFileBytes("attachment/w2.pdf"));
+            Assert.Equal(new byte[] { 4, 5, 6 }, zip.GetFileBytes("irs/attachment/8879.pdf"));
+            Assert.Equal(1, package.Attachments.Count);
+        }
+    }
+}
