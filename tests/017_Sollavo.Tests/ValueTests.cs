@@ -41,6 +41,8 @@ namespace Sollavo.Tests
             { Variant.EmptyValue, 1 },
             { Variant.UnsetValue, 1 },
             { Variant.Create(new[] { Variant.Create(1), Variant.Create("a"), Variant.Create(new[] { Variant.Create(2.5) }) }), 16 },
+            { Variant.CreateEnhancedValue(Variant.Create(3), Variant.Create("note")), 7 },
+            { Variant.CreateAppDefinedValue(-105, Variant.Create("slice")), 12 },
         };
 
         [Theory]

@@ -1,5 +1,5 @@
 using System;
-using Sollavo.Core.Windows;
+using Sollavo.Core;
 
 namespace Sollavo.Runtime.DataModel.Serialization
 {

@@ -134,6 +134,15 @@ namespace Sollavo.Core.Values.Proxy.Packing
                     // from the reader, or the stream position goes out of step.
                     return visitor.Visit(context, ExtractValueList<TValue>(reader));
 
+                case PackedValueType.EnhancedValue:
+                    // Value then extra data, as PackedWriterVisitor writes them.
+                    var value = ExtractValue<TValue>(reader);
+                    return visitor.Visit(context, new EnhancedValue<TValue>(value, ExtractValue<TValue>(reader)));
+
+                case PackedValueType.AppDefinedValue:
+                    var appTypeNum = (int)reader.Read7BitEncodedInt();
+                    return visitor.Visit(context, new AppDefinedValue<TValue>(appTypeNum, ExtractValue<TValue>(reader)));
+
                 default:
                     // Type bytes 0x00-0x3F are short strings whose length is the low six bits,
                     // e.g. 0x05 then five UTF-8 bytes.
