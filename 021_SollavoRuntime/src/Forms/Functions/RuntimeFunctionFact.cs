@@ -2,7 +2,6 @@ using Sollavo.Runtime.Values.Proxy;
 
 namespace Sollavo.Runtime.Forms.Functions
 {
-    using Sollavo.Runtime.Functions.Model;
     using Sollavo.Runtime.CalculationModel;
     using Sollavo.Runtime.Functions;
     using Sollavo.Runtime.Functions.Model;

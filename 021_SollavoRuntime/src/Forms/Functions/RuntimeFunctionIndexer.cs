@@ -4,7 +4,6 @@ using Sollavo.Core.Values.Proxy;
 
 namespace Sollavo.Runtime.Forms.Functions
 {
-    using Sollavo.Runtime.Functions.Model;
     using Sollavo.Runtime.CalculationModel;
     using Sollavo.Runtime.Functions;
     using Sollavo.Runtime.Functions.Model;
