@@ -145,7 +145,7 @@ namespace FenteDor.Forms.Engine
         /// </summary>
         internal bool ComputeBooleanCalc(Calculation calculation, ElementReference reference, CalculationKind kind)
         {
-            if (calculation == null || calculation.IsEmpty)
+            if (calculation.IsEmpty)
             {
                 return false;
             }

@@ -19,11 +19,11 @@ namespace FenteDor.Forms.Views
         }
 
         /// <summary>
-        /// The finalizer only stops events. The watcher itself is not disposed here.
+        /// The finalizer only detaches the handlers. The watcher may already be finalized (and so
+        /// disposed) by then, so it is not switched off here.
         /// </summary>
         ~FileSystemViewDataProvider()
         {
-            _watcher.EnableRaisingEvents = false;
             _watcher.Changed -= new FileSystemEventHandler(_watcher_Changed);
             _watcher.Deleted -= new FileSystemEventHandler(_watcher_Deleted);
             _watcher.Created -= new FileSystemEventHandler(_watcher_Created);
@@ -43,7 +43,7 @@ namespace FenteDor.Forms.Views
             {
                 directory = AppDomain.CurrentDomain.BaseDirectory;
             }
-            String resolved = TokenReplacement.Default.Process(directory, TokenReplacementOptions.Overlay);
+            String resolved = TokenReplacement.Default.Process(directory, TokenReplacementOptions.Replace);
             if (Directory.Exists(resolved))
             {
                 return resolved;
