@@ -12,7 +12,7 @@ namespace Melrilix.Sync.ContactContracts
 	[ProtoContract]
 	[ProtoInclude(40, typeof(MelrilixTax.FirmContact))]
 	[ProtoInclude(41, typeof(Paperbuster.FirmContact))]
-	[ProtoInclude(42, typeof(Atx.FirmContact))]
+	[ProtoInclude(42, typeof(Atx.FirmContactAtx))]
 	public class FirmContact : IContactBuilder
 	{
 		[ProtoMember(1)]
