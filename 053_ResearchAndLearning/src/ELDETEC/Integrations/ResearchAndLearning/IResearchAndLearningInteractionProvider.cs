@@ -1,0 +1,7 @@
+namespace ELDETEC.Integrations.ResearchAndLearning
+{
+	public interface IResearchAndLearningInteractionProvider
+	{
+		string ClientId { get; }
+	}
+}
