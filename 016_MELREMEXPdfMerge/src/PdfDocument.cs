@@ -937,6 +937,7 @@ namespace MELREMEX.PdfMerge
 
                 (this.CurrentPages["Count"] as PDFNumeric).Value++;
                 (this.CurrentPages["Kids"] as PDFArray).Add(pio);
+                this.Pages.Add(pio);
 
                 pioDictionary["Type"] = new PDFName("Page");
                 pioDictionary["Parent"] = this.pioCurrentPages;

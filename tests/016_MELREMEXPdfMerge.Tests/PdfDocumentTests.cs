@@ -1,0 +1,93 @@
+using System;
+using System.IO;
+using System.IO.Compression;
+using System.Text;
+using MELREMEX.PdfMerge;
+using Xunit;
+
+namespace MELREMEXPdfMerge.Tests
+{
+    public class PdfDocumentTests : IDisposable
+    {
+        readonly string folder = Path.Combine(Path.GetTempPath(), "pdfmerge-" + Guid.NewGuid().ToString("N"));
+        static readonly string Examples = AppDomain.CurrentDomain.BaseDirectory;
+
+        public PdfDocumentTests() { Directory.CreateDirectory(folder); }
+        public void Dispose() { Directory.Delete(folder, true); }
+
+        string Merge(params string[] files)
+        {
+            string output = Path.Combine(folder, "merged.pdf");
+            using (var stream = File.Create(output))
+            {
+                var document = new PdfDocument(stream);
+                foreach (var file in files)
+                    document.AppendPDF(Path.Combine(Examples, file));
+                Assert.Equal(3, document.PageCount);
+                document.Save();
+                document.Dispose();
+            }
+            return output;
+        }
+
+        static string Latin1(byte[] data) { return Encoding.GetEncoding(28591).GetString(data); }
+
+        [Fact]
+        public void AppendPDF_merges_the_pages_of_each_file_in_order_into_a_document_that_reads_back()
+        {
+            string merged = Merge("federal-return.pdf", "state-return.pdf");
+
+            string text = Latin1(File.ReadAllBytes(merged));
+            Assert.StartsWith("%PDF-1.6", text);
+            Assert.True(text.IndexOf("(Form 1040 page 1)") < text.IndexOf("(Form 1040 page 2)"));
+            using (var input = File.OpenRead(merged))
+            {
+                var document = new PdfDocument(null, input);
+                Assert.Equal(3, document.PageCount);
+                // The federal file's MediaBox sits on its Pages node: each copied page takes it.
+                PdfRectangle box = document.RetrievePage(0).MediaBox;
+                Assert.Equal(612, box.Width);
+                Assert.Equal(792, box.Height);
+                document.Dispose();
+            }
+        }
+
+        [Fact]
+        public void Compressed_streams_are_copied_as_they_are_and_shared_objects_once_per_file()
+        {
+            string text = Latin1(File.ReadAllBytes(Merge("federal-return.pdf", "state-return.pdf")));
+
+            // One font object per source file, although the federal file's two pages share theirs.
+            Assert.Equal(2, text.Split(new[] { "/BaseFont /Helvetica" }, StringSplitOptions.None).Length - 1);
+            int data = text.IndexOf("/Filter /FlateDecode");
+            Assert.True(data > 0);
+            data = text.IndexOf("stream\n", data) + "stream\n".Length + 2;
+            using (var inflate = new DeflateStream(new MemoryStream(Encoding.GetEncoding(28591).GetBytes(text.Substring(data))), CompressionMode.Decompress))
+            using (var reader = new StreamReader(inflate))
+                Assert.Contains("(Form 540 page 1)", reader.ReadToEnd());
+        }
+
+        [Fact]
+        public void A_new_page_is_a_letter_page_and_a_damaged_file_is_refused_with_its_offset()
+        {
+            var output = new MemoryStream();
+            var document = new PdfDocument(output);
+            document.AddPage();
+            document.Save();
+            var reread = new PdfDocument(null, new MemoryStream(output.ToArray()));
+            Assert.Equal(1, reread.PageCount);
+            Assert.Equal(792, reread.RetrievePage(0).MediaBox.Height);
+
+            var damaged = new MemoryStream(Encoding.ASCII.GetBytes("%PDF-1.4\n1 0 obj\n<< /Type >>\nendobj\n"));
+            var error = Assert.Throws<Exception>(() => new PdfDocument(null, damaged));
+            Assert.Contains("PDF Offset:", error.Message);
+        }
+
+        [Fact]
+        public void A_document_read_without_an_output_cannot_flush()
+        {
+            var document = new PdfDocument(null, File.OpenRead(Path.Combine(Examples, "state-return.pdf")));
+            Assert.Throws<Exception>(() => document.FlushAndReleaseFlushedObjects());
+        }
+    }
+}
