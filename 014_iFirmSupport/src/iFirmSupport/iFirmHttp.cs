@@ -1,4 +1,5 @@
 using System;
+using System.Configuration;
 using System.IO;
 using System.Net;
 using System.Runtime.InteropServices;
@@ -24,6 +25,9 @@ namespace iFirmSupport
         private Func<string> _nonceGenerator;
         private string _iFirmURL;
         private string _authKey;
+        // Settings can point the requests at another host (e.g. a stand-in on this machine).
+        private static readonly string Scheme = ConfigurationManager.AppSettings["iFirmScheme"] ?? "https://";
+        private static readonly string Domain = ConfigurationManager.AppSettings["iFirmDomain"] ?? ".cchifirm.us";
 
         /// <summary>
         /// <see cref="IiFirmHttp.CreateiFirmHttp(string, string, string)" />
@@ -41,7 +45,7 @@ namespace iFirmSupport
 
             // OR-ing adds TLS 1.2 while leaving the protocols already enabled in the process.
             ServicePointManager.SecurityProtocol |= SecurityProtocolType.Tls12;
-            _iFirmURL = iFirmUrl + ".cchifirm.us";
+            _iFirmURL = iFirmUrl + Domain;
             _nonceGenerator = GetNonce;
             _utcNowProvider = GetNow;
             // Uses the key's original case; only the token and signature below use the lowercased
@@ -75,7 +79,7 @@ namespace iFirmSupport
                     return CreateStatus.Error;
 
                 default:
-                    _request = (HttpWebRequest)WebRequest.Create("https://" + _iFirmURL + "/crm/api/1.0/contacts/");
+                    _request = (HttpWebRequest)WebRequest.Create(Scheme + _iFirmURL + "/crm/api/1.0/contacts/");
                     _request.Method = "POST";
                     _request.ContentType = "application/json";
                     _request.Headers["Authorization"] = _authKey;
@@ -117,7 +121,7 @@ namespace iFirmSupport
         {
             try
             {
-                _request = (HttpWebRequest)WebRequest.Create("https://" + _iFirmURL + "/crm/api/1.0/contacts/search?entityType=Individual&query=" + tin);
+                _request = (HttpWebRequest)WebRequest.Create(Scheme + _iFirmURL + "/crm/api/1.0/contacts/search?entityType=Individual&query=" + tin);
                 _request.Method = "GET";
                 _request.Headers["Authorization"] = _authKey;
                 HttpWebResponse response = (HttpWebResponse)_request.GetResponse();
