@@ -136,6 +136,11 @@ namespace MELREMEX.PdfMerge
         private bool headerSaved;
 
         /// <summary>
+        /// The document's interactive form; PdfAcroForm's constructor enters it in the catalog.
+        /// </summary>
+        public PdfAcroForm AcroForm { get; set; }
+
+        /// <summary>
         /// Gets the amount of pages in current document
         /// </summary>
         public int PageCount

@@ -1,3 +1,7 @@
+using System.Collections.Generic;
+using System.IO;
+using System.Text;
+
 namespace MELREMEX.PdfMerge
 {
     /// <summary>
@@ -37,6 +41,110 @@ namespace MELREMEX.PdfMerge
         public PdfRectangle MediaBox
         {
             get { return (PdfRectangle)GetInheritablePageObject(PageDictionary, "MediaBox"); }
+        }
+
+        /// <summary>
+        /// The text the page's content shows, one word for each text operator (Tj, TJ, ' and "),
+        /// in content order. Positions follow the text and line moves (Tm, Td, TD, T*, TL); the
+        /// text matrix's scaling is not applied.
+        /// </summary>
+        public List<PdfWord> ExtractText(double DpiX, double DpiY)
+        {
+            List<PdfWord> words = new List<PdfWord>();
+            double pageHeight = MediaBox == null ? 792 : MediaBox.Height;
+            double lineX = 0, lineY = 0, leading = 0;
+
+            PdfPageParser parser = new PdfPageParser(new StreamReader(ReadContents(), Encoding.GetEncoding(28591)));
+            List<object> command;
+            while ((command = parser.LoadNextCommand()) != null)
+            {
+                string op = command[command.Count - 1] as string;
+                switch (op)
+                {
+                    case "BT":
+                        lineX = lineY = 0;
+                        break;
+                    case "Tm":
+                        lineX = (double)command[4];
+                        lineY = (double)command[5];
+                        break;
+                    case "TD":
+                        leading = -(double)command[1];
+                        lineX += (double)command[0];
+                        lineY += (double)command[1];
+                        break;
+                    case "Td":
+                        lineX += (double)command[0];
+                        lineY += (double)command[1];
+                        break;
+                    case "TL":
+                        leading = (double)command[0];
+                        break;
+                    case "T*":
+                        lineY -= leading;
+                        break;
+                    case "'":
+                    case "\"":
+                        lineY -= leading;
+                        words.Add(new PdfWord(ShownText((string)command[command.Count - 2]), lineX * DpiX / 72, (pageHeight - lineY) * DpiY / 72));
+                        break;
+                    case "Tj":
+                    case "TJ":
+                        words.Add(new PdfWord(ShownText((string)command[0]), lineX * DpiX / 72, (pageHeight - lineY) * DpiY / 72));
+                        break;
+                }
+            }
+            return words;
+        }
+
+        /// <summary>
+        /// The page's content streams, decoded and joined.
+        /// </summary>
+        private Stream ReadContents()
+        {
+            MemoryStream contents = new MemoryStream();
+            PDFObject value = PDFUtils.SolveIndirection(PageDictionary["Contents"]);
+            List<PDFObject> streams = new List<PDFObject>();
+            if (value is PDFArray)
+                foreach (PDFObject item in (PDFArray)value)
+                    streams.Add(PDFUtils.SolveIndirection(item));
+            else
+                streams.Add(value);
+
+            foreach (PDFObject item in streams)
+            {
+                PDFStream stream = item as PDFStream;
+                if (stream == null)
+                    continue;
+                PdfStreamInstance instance = stream.CreateWritableStreamInstance();
+                instance.Stream.Position = 0;
+                PDFUtils.CopyStream(instance.Stream, contents);
+                contents.WriteByte((byte)'\n');
+                instance.Dispose();
+            }
+            contents.Position = 0;
+            return contents;
+        }
+
+        /// <summary>
+        /// The text of a string operand "( ... )", or of the strings of an array operand
+        /// "[( ... ) n ( ... )]".
+        /// </summary>
+        private static string ShownText(string Operand)
+        {
+            StringBuilder text = new StringBuilder();
+            int index = 0;
+            while ((index = Operand.IndexOf('(', index)) >= 0)
+            {
+                int end = index + 1;
+                while (end < Operand.Length && (Operand[end] != ')' || Operand[end - 1] == '\\'))
+                    end++;
+                PDFString part = new PDFString();
+                part.LoadObjectFromStream(new MemoryStream(PDFUtils.GetBytes(Operand.Substring(index + 1, end - index - 1))));
+                text.Append(part.Value);
+                index = end;
+            }
+            return text.ToString();
         }
 
         /// <summary>

@@ -1,3 +1,5 @@
+using System.Drawing;
+
 namespace MELREMEX.PdfMerge
 {
     /// <summary>
@@ -11,6 +13,11 @@ namespace MELREMEX.PdfMerge
             this.Y = Y;
             this.Width = Width;
             this.Height = Height;
+        }
+
+        public PdfRectangle(RectangleF Rectangle)
+            : this(Rectangle.X, Rectangle.Y, Rectangle.Width, Rectangle.Height)
+        {
         }
 
         public double X { get; private set; }

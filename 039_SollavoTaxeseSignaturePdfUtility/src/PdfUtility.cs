@@ -4,7 +4,7 @@ namespace Sollavo.Taxes.eSignature.PdfUtility
     using System.Collections.Generic;
     using System.IO;
     using System.Linq;
-    using MELREMEX.Pdf;
+    using MELREMEX.PdfMerge;
 
     public class PdfUtility
     {
