@@ -2,12 +2,10 @@ using System;
 using System.Runtime.Serialization;
 
 
-using Sollavo.Runtime.Structure.Generic.Formset;
 
 using Sollavo.Core;
 using Sollavo.Core.Collections;
 using Sollavo.Core.Metadata;
-using Sollavo.Core.Metadata.BasicKeys;
 using Sollavo.Core.Values;
 
 

@@ -7,9 +7,6 @@ using Sollavo.Core.Metadata;
 using Sollavo.Core.Storage;
 using Sollavo.Core.Values;
 
-using Sollavo.Runtime.Structure.Forms.Instance;
-using Sollavo.Runtime.Structure.Generic.Formset;
-using Sollavo.Core.Exceptions;
 
 
 namespace Sollavo.Runtime.Structure.Generic.StoredItem
