@@ -277,6 +277,7 @@ namespace DesktopHost
         }
 
         // A module assembly as the engine finds it: an "items" resource set in FenteDor.<pkg>.<module>.dll.
+        // It is emitted in a domain of its own, so the unfinished assembly is not found by name here.
         static void WriteResourceAssembly(string dir, string name, IDictionary<string, byte[]> items)
         {
             var resources = new MemoryStream();
@@ -286,9 +287,20 @@ namespace DesktopHost
                 writer.AddResource(item.Key, item.Value);
             }
             writer.Generate();
-            AssemblyBuilder assembly = AppDomain.CurrentDomain.DefineDynamicAssembly(new AssemblyName(name), AssemblyBuilderAccess.Save, dir);
+            AppDomain domain = AppDomain.CreateDomain(name, null, AppDomain.CurrentDomain.SetupInformation);
+            domain.SetData("dir", dir);
+            domain.SetData("name", name);
+            domain.SetData("items", resources.ToArray());
+            domain.DoCallBack(EmitResourceAssembly);
+            AppDomain.Unload(domain);
+        }
+
+        static void EmitResourceAssembly()
+        {
+            string name = (string)AppDomain.CurrentDomain.GetData("name");
+            AssemblyBuilder assembly = AppDomain.CurrentDomain.DefineDynamicAssembly(new AssemblyName(name), AssemblyBuilderAccess.Save, (string)AppDomain.CurrentDomain.GetData("dir"));
             ModuleBuilder module = assembly.DefineDynamicModule(name, name + ".dll");
-            module.DefineManifestResource("items.resources", new MemoryStream(resources.ToArray()), ResourceAttributes.Public);
+            module.DefineManifestResource("items.resources", new MemoryStream((byte[])AppDomain.CurrentDomain.GetData("items")), ResourceAttributes.Public);
             assembly.Save(name + ".dll");
         }
 
