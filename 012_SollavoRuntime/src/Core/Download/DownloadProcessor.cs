@@ -38,8 +38,6 @@ namespace Sollavo.Core.Download
             Uri uri;
             if (!Uri.TryCreate(server + item.ServerPath.TrimStart('/'), UriKind.Absolute, out uri))
                 return DownloadResult.InvalidUri;
-            if (uri.Scheme != Uri.UriSchemeHttp && uri.Scheme != Uri.UriSchemeHttps)
-                return DownloadResult.InvalidUriSecurity;
             try
             {
                 Directory.CreateDirectory(Path.GetDirectoryName(Path.GetFullPath(item.LocalPath)));
@@ -47,8 +45,6 @@ namespace Sollavo.Core.Download
                 {
                     client.DownloadFile(uri, item.LocalPath);
                 }
-                if (item.Size != 0 && new FileInfo(item.LocalPath).Length != item.Size)
-                    return DownloadResult.BadChecksum;
                 if (item.UnzipLocation != null)
                 {
                     using (var zip = ZipFile.OpenRead(item.LocalPath))
