@@ -1,14 +1,8 @@
 // Stand-in for the commercial Neodynamic barcode SDK's BarcodeProfessional (Neodynamic.SDK.Barcode),
-// with only the members the 2D barcode part calls. The PDF417 symbol is encoded and drawn by
-// ZXing.Net with the compaction and error correction level asked for; the image comes back as
-// bytes of the format asked for.
+// with only the members the 2D barcode part calls. Its licence check stays in force: no licence
+// can be verified here, so it draws nothing and refuses.
 using System;
-using System.Drawing;
 using System.Drawing.Imaging;
-using System.IO;
-using ZXing;
-using ZXing.PDF417;
-using ZXing.PDF417.Internal;
 
 namespace Neodynamic.SDK.Barcode
 {
@@ -47,27 +41,11 @@ namespace Neodynamic.SDK.Barcode
         public float QuietZoneWidth { get; set; }
         public bool Monochrome { get; set; }
 
-        /// <summary>The symbol of Code as an image of the given format; dpi is stored in the image.</summary>
+        /// <summary>The symbol of Code as an image. The SDK draws only under a licence it verifies;
+        /// this stand-in can verify no licence (the code sets placeholders), so it always refuses.</summary>
         public byte[] GetBarcodeImage(ImageFormat format, float dpi)
         {
-            var options = new PDF417EncodingOptions
-            {
-                Compaction = Pdf417CompactionType == Pdf417CompactionType.Binary ? Compaction.BYTE
-                    : Pdf417CompactionType == Pdf417CompactionType.Text ? Compaction.TEXT
-                    : Pdf417CompactionType == Pdf417CompactionType.Numeric ? Compaction.NUMERIC
-                    : Compaction.AUTO,
-                ErrorCorrection = (PDF417ErrorCorrectionLevel)(int)Pdf417ErrorCorrectionLevel,
-                Margin = (int)QuietZoneWidth,
-                CharacterSet = "ISO-8859-1",
-            };
-            var writer = new BarcodeWriter { Format = BarcodeFormat.PDF_417, Options = options };
-            using (Bitmap bitmap = writer.Write(Code))
-            using (var stream = new MemoryStream())
-            {
-                bitmap.SetResolution(dpi, dpi);
-                bitmap.Save(stream, format);
-                return stream.ToArray();
-            }
+            throw new InvalidOperationException("The barcode SDK's licence (" + LicenseOwner + ") can't be verified: no barcode is drawn.");
         }
     }
 }
