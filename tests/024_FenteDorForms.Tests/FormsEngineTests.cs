@@ -243,7 +243,7 @@ namespace FenteDorForms.Tests
         }
 
         [Fact]
-        public void AnOverriddenCalculationKeepsTheUserValue()
+        public void AnOverriddenCalculationKeepsTheUserValueAlsoWhenSavedAndLoaded()
         {
             Binder binder = Sample.Filled();
             Entry tax = Sample.Entry(binder, "F1040", "Tax");
@@ -251,9 +251,15 @@ namespace FenteDorForms.Tests
             tax.Value = "10";
             Sample.Entry(binder, "W2", "Wages").Value = "90000";
             binder.Compute();
+            var stream = new MemoryStream();
+            binder.Save(stream, new XmlBinderFormatter());
+            stream.Position = 0;
+            Entry loaded = Sample.Entry(Binder.Load(stream, new XmlBinderFormatter(), "Sample"), "F1040", "Tax");
 
             Assert.True(tax.IsOverridden);
             Assert.Equal(10m, tax.AsDecimal);
+            Assert.True(loaded.IsOverridden);
+            Assert.Equal(10m, loaded.AsDecimal);
         }
 
         [Fact]
