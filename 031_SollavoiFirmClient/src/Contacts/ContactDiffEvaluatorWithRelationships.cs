@@ -1,5 +1,4 @@
 using Sollavo.iFirm.Client.Contacts.Relationships;
-using Sollavo.iFirm.Client.ExtensionMethods;
 using System;
 using System.Collections.Generic;
 using System.Diagnostics;

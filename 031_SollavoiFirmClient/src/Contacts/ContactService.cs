@@ -1,5 +1,4 @@
 using Newtonsoft.Json;
-using Sollavo.iFirm.Client.ExtensionMethods;
 using System;
 using System.Collections.Generic;
 using System.ComponentModel.Composition;
@@ -28,12 +27,12 @@ namespace Sollavo.iFirm.Client.Contacts
             {
                 return "crm/api/1.0/contacts/";
             }
-            else if (mode == CommunicationMode.DirectToSandbox)
+            else if (mode == CommunicationMode.ProxyToSite)
             {
                 return "api/1.0/contacts/";
             }
 
-            // Any mode other than the two direct modes is rejected when the service is built.
+            // Any other mode is rejected when the service is built.
             throw new ArgumentOutOfRangeException(nameof(mode), "Unsupported mode specified.");
         }
 

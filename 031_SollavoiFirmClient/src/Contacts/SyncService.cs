@@ -1,3 +1,4 @@
+using Sollavo.Core.Statistics;
 using System;
 using System.Collections.Generic;
 using System.ComponentModel.Composition;
