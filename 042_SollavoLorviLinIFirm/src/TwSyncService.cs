@@ -77,7 +77,7 @@ namespace Sollavo.LorviLin.IFirm {
 			// ProxyUrl is required even when UseProxy is false, because it is always parsed into a
 			// Uri below.
 			if (string.IsNullOrEmpty(settings.ProxyUrl)) {
-				throw new ArgumentOutOfRangeException(nameof(ProxyUrl));
+				throw new ArgumentOutOfRangeException(nameof(settings.ProxyUrl));
 			}
 
 			if (string.IsNullOrEmpty(settings.ConsumerID)) {

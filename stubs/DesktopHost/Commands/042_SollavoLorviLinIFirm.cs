@@ -1,0 +1,128 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using Sollavo.LorviLin.IFirm;
+using Sollavo.LorviLin.IFirm.Model;
+
+namespace DesktopHost
+{
+    /// <summary>
+    /// iFirm contact sync and client portal as the desktop program runs them: a TwSettings filled
+    /// from SETTINGS.txt (Name=value lines of ITwSettings; MapFilePath is taken beside the file),
+    /// and for the sync the open return, an ITaxReturnBinder read from RETURN.txt
+    /// (PackageTypeStr=..., then Form name|Entry name=value lines).
+    /// </summary>
+    public static class SollavoLorviLinIFirmCommands
+    {
+        /// <summary>IFirmContactExists SETTINGS.txt TIN</summary>
+        public static int IFirmContactExists(string[] args)
+        {
+            ITwSyncService sync = new TwSyncService();
+            sync.Initialize(ReadSettings(args[0]));
+            Console.WriteLine("exists: " + sync.ContactExists(args[1]));
+            return 0;
+        }
+
+        /// <summary>IFirmSyncOnOpen SETTINGS.txt RETURN.txt: the return's entries after the sync from iFirm.</summary>
+        public static int IFirmSyncOnOpen(string[] args)
+        {
+            ITwSyncService sync = new TwSyncService();
+            sync.Initialize(ReadSettings(args[0]));
+            var binder = new TaxReturnBinder(args[1]);
+            sync.SyncOnOpen(binder);
+            binder.Print();
+            return 0;
+        }
+
+        /// <summary>IFirmSyncOnClose SETTINGS.txt RETURN.txt: sends the return's contacts to iFirm.</summary>
+        public static int IFirmSyncOnClose(string[] args)
+        {
+            ITwSyncService sync = new TwSyncService();
+            sync.Initialize(ReadSettings(args[0]));
+            sync.SyncOnClose(new TaxReturnBinder(args[1]));
+            Console.WriteLine("synced");
+            return 0;
+        }
+
+        /// <summary>IFirmPortalEnabled SETTINGS.txt</summary>
+        public static int IFirmPortalEnabled(string[] args)
+        {
+            IDocumentService documents = new DocumentServiceFactory().Create(ReadSettings(args[0]), new OAuthFactory());
+            Console.WriteLine("portal enabled: " + documents.IsDocumentPortalEnabled());
+            return 0;
+        }
+
+        /// <summary>IFirmUploadDocument SETTINGS.txt TIN FILE.pdf: uploads the PDF to the contact's portal folder.</summary>
+        public static int IFirmUploadDocument(string[] args)
+        {
+            IDocumentService documents = new DocumentServiceFactory().Create(ReadSettings(args[0]), new OAuthFactory());
+            int contactId = documents.GetContactId(args[1]);
+            Console.WriteLine("contact id: " + contactId);
+            documents.UploadDocument(contactId, args[2]);
+            Console.WriteLine("uploaded " + args[2]);
+            return 0;
+        }
+
+        /// <summary>IFirmInvoiceHelp: the invoice screen's Help button.</summary>
+        public static int IFirmInvoiceHelp(string[] args)
+        {
+            System.Windows.Input.ICommand help = new InvoiceHelpCommand();
+            if (help.CanExecute(null))
+                help.Execute(null);
+            return 0;
+        }
+
+        static ITwSettings ReadSettings(string path)
+        {
+            ITwSettings settings = new TwSettings();
+            foreach (var pair in File.ReadAllLines(path).Where(l => l.Contains("=")).Select(l => l.Split(new[] { '=' }, 2)))
+            {
+                var property = typeof(ITwSettings).GetProperty(pair[0].Trim());
+                var value = pair[1].Trim();
+                if (property.Name == nameof(ITwSettings.MapFilePath))
+                    value = Path.Combine(Path.GetDirectoryName(Path.GetFullPath(path)), value);
+                property.SetValue(settings, property.PropertyType == typeof(bool) ? (object)bool.Parse(value) : value, null);
+            }
+            return settings;
+        }
+
+        /// <summary>The open return as the desktop program hands it in: its entries by form and entry name.</summary>
+        sealed class TaxReturnBinder : ITaxReturnBinder
+        {
+            readonly Dictionary<string, string> entries = new Dictionary<string, string>(StringComparer.OrdinalIgnoreCase);
+
+            public TaxReturnBinder(string path)
+            {
+                foreach (var pair in File.ReadAllLines(path).Where(l => l.Contains("=")).Select(l => l.Split(new[] { '=' }, 2)))
+                {
+                    if (pair[0].Trim() == nameof(PackageTypeStr))
+                        PackageTypeStr = pair[1].Trim();
+                    else
+                        entries[pair[0].Trim()] = pair[1].Trim();
+                }
+            }
+
+            public string PackageTypeStr { get; }
+
+            public FormEntry GetFormEntry(string formName, int formCopy, string entryName, int entryCopy)
+            {
+                string value;
+                return entries.TryGetValue(formName + "|" + entryName, out value)
+                    ? new FormEntry { FormName = formName, FormCopy = formCopy, EntryName = entryName, EntryCopy = entryCopy, Value = value }
+                    : null;
+            }
+
+            public void SetFormEntry(string formName, int formCopy, string entryName, int entryCopy, string value)
+            {
+                entries[formName + "|" + entryName] = value;
+            }
+
+            public void Print()
+            {
+                foreach (var entry in entries)
+                    Console.WriteLine(entry.Key + "=" + entry.Value);
+            }
+        }
+    }
+}
