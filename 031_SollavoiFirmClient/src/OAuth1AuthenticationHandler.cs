@@ -44,7 +44,7 @@ namespace Sollavo.iFirm.Client
         /// The signature over the method, the URL without its query, and the sorted oauth and query
         /// parameters, keyed by the consumer secret and an empty token secret.
         /// </summary>
-        public static string GetSignature(string method, Uri requestUri, IDictionary<string, string> oauthParameters, string consumerSecret)
+        private static string GetSignature(string method, Uri requestUri, IDictionary<string, string> oauthParameters, string consumerSecret)
         {
             var parameters = oauthParameters.Where(p => p.Key != "oauth_signature").Select(p => Escape(p.Key) + "=" + Escape(p.Value))
                 .Concat(requestUri.Query.TrimStart('?').Split(new[] { '&' }, StringSplitOptions.RemoveEmptyEntries)
