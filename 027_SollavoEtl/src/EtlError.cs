@@ -26,7 +26,7 @@ namespace Sollavo.Etl
         public EtlError(
             string error,
             string level,
-            IErrorReference reference,
+            IErrorReference reference = null,
             IEtlError innerError = null )
         {
             this.Error = error;

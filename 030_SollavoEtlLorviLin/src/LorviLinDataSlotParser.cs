@@ -1,6 +1,4 @@
-using Sollavo.Core.Services;
 using Sollavo.Core.Values;
-using Sollavo.Etl.KeyedTreeSet;
 using System;
 using System.Linq;
 

@@ -167,10 +167,10 @@ namespace Sollavo.Etl.Model
 			_children.Add(child);
 		}
 
-		public ValueNode GetChild(DataSlotSegment segment, bool createIfNotFound)
+		public ValueNode GetChild(DataSlotSegment segment, bool allowMoreChildren = false)
 		{
 			bool created;
-			return GetChild(segment, createIfNotFound, out created);
+			return GetChild(segment, allowMoreChildren, out created);
 		}
 
 		public ValueNode GetChild(DataSlotSegment segment, bool createIfNotFound, out bool created)

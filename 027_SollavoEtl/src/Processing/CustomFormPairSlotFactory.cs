@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using DataSlot = Sollavo.Core.DataSlot.DataSlot;
 
 namespace Sollavo.Etl.Processing
 {

@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using DataSlot = Sollavo.Core.DataSlot.DataSlot;
 
 namespace Sollavo.Etl.Processing
 {

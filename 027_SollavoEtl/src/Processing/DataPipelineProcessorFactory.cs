@@ -4,17 +4,13 @@ using System.ComponentModel.Composition;
 using System.ComponentModel.Composition.Hosting;
 using System.Diagnostics.CodeAnalysis;
 using System.Linq;
-using Sollavo.Etl.Tasks;
 using Sollavo.Core;
 using Sollavo.Core.Diagnostics;
-using Sollavo.Data;
 using Sollavo.Etl.EtlExtension;
-using Sollavo.Etl.EtlExtension.Activation;
 using Sollavo.Etl.EtlExtension.Metadata;
 using Sollavo.Etl.Processing.Visitors;
 using Sollavo.Etl.Storage;
 using Sollavo.Etl.Model;
-using Sollavo.Extensions;
 
 namespace Sollavo.Etl.Processing
 {

@@ -4,7 +4,6 @@ using System.Linq;
 using Sollavo.Core;
 using Sollavo.Etl.Model;
 using Sollavo.Etl.Processing.Visitors;
-using DataSlot = Sollavo.Core.DataSlot.DataSlot;
 
 namespace Sollavo.Etl.Processing
 {

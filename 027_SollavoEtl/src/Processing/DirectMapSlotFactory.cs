@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using Sollavo.Core.DataSlot;
 
 namespace Sollavo.Etl.Processing
 {

@@ -38,7 +38,7 @@ namespace Sollavo.Etl.Processing
         /// <summary>
         /// Only filtered-in elements can match.
         /// </summary>
-        public bool ContainsElementWithSlot(Core.DataSlot.DataSlot slot)
+        public bool ContainsElementWithSlot(DataSlot slot)
         {
             return Elements.Any(e => Equals(e.Slot, slot));
         }

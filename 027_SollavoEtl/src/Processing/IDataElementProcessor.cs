@@ -20,4 +20,8 @@ namespace Sollavo.Etl.Processing
         /// </summary>
         IDataElementSet Process(TContext context, IDataElementSet data);
     }
+
+    public interface IDataElementProcessor : IDataElementProcessor<IDataElementProcessorContext>
+    {
+    }
 }

@@ -78,7 +78,7 @@ namespace Sollavo.Etl.Processing
             return false;
         }
 
-        public ISlotFactory GetFactory(Core.DataSlot.DataSlot destSlot)
+        public ISlotFactory GetFactory(DataSlot destSlot)
         {
             // The first entry whose key prefixes the slot Id wins; dictionary order decides among
             // overlapping prefixes, and StartsWith uses culture-sensitive comparison.

@@ -7,6 +7,9 @@ namespace Sollavo.Etl.Taxes
     public class TaxOptions : Options
     {
         public static OptionFactory TaxYear = new OptionFactory("Tax-year");
+        public static OptionFactory Debug = new OptionFactory("Debug");
+        public static OptionFactory IgnoreDiagnosticErrors = new OptionFactory("Ignore-diagnostic-errors");
+        public static OptionFactory ValidateOnly = new OptionFactory("Validate-only");
 
         public TaxOptions(bool debug, bool ignoreDiags, int? taxYear, bool validateOnly)
         {

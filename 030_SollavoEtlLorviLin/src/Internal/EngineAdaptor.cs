@@ -3,13 +3,7 @@ using System.ComponentModel.Composition.Hosting;
 using System.IO;
 using System.Linq;
 using Sollavo.Core.Diagnostics;
-using Sollavo.Core.Extensions;
-using Sollavo.Core.Specifications;
-using Sollavo.Etl.Expressions;
-using Sollavo.Etl.Expressions.Evaluation;
-using Sollavo.Etl.Expressions.Functions;
 using Sollavo.Etl.IO;
-using Sollavo.Etl.IO.Etl;
 using Sollavo.Etl.IO.Xml;
 using Sollavo.Etl.Processing;
 using Sollavo.Etl.Storage;
@@ -24,7 +18,6 @@ using Sollavo.Etl.Xml.Schema;
 
 namespace Sollavo.Etl.LorviLin.Internal
 {
-	using Sollavo.Etl.LorviLin.Schema;
 
 	/// <summary>This is an adaptor for the Etl.Processing.Engine object.  This wraps access to the object in an 
 	/// adaptor pattern.  It also simplifes setup of the engine.  The setup of the engine is very specific to
@@ -289,11 +282,11 @@ namespace Sollavo.Etl.LorviLin.Internal
 			// wrap a return expression.
 			if (result.EntryErrors.Count > 0)
 			{
-				foreach (var error in result.EntryErrors)
+				foreach (ILorviLinEtlError error in result.EntryErrors)
 				{
 					Log.Trace("Slot:{0} Message:{1}", error.EntryReference.ToString(), error.Message);
 
-					foreach (var detail in error.ErrorDetail)
+					foreach (ILorviLinErrorDetail detail in error.ErrorDetail)
 					{
 						Log.Trace("*** Detail - {0}:{1}", detail.Name, detail.Text);
 					}

@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Runtime.InteropServices;
 using Sollavo.Core.Diagnostics;
-using Sollavo.Core.Extensions;
 using System.Linq;
 using Sollavo.Etl.Storage;
 using Sollavo.Etl.LorviLin.Interop;

@@ -21,11 +21,11 @@ namespace Sollavo.Etl.LorviLin.Interop
         #region For .NET only
 
         /// <summary>
-        /// Hidden from COM because Internal.ISourceConnector is not COM visible, so only .NET
+        /// Hidden from COM because Sollavo.Etl.ISourceConnector is not COM visible, so only .NET
         /// callers can use this overload.
         /// </summary>
         [ComVisible(false)]
-        IEtlEfileResult CreateEfile(string module, string efileKind, Internal.ISourceConnector sourceConnector);
+        IEtlEfileResult CreateEfile(string module, string efileKind, Sollavo.Etl.ISourceConnector sourceConnector);
 
         #endregion
 

@@ -176,7 +176,7 @@ namespace Sollavo.Etl.Processing.Custom
                 // The TOTTAX group marks where this copy's range of element groups starts; if it
                 // is absent, elementGroup carries over from the previous copy.
                 var totTaxResult = singleSchedule.Where(i => i.Item3.Slot.LastSegment.Id.Equals(TotalTaxEntryName));
-                if (!totTaxResult.IsEmpty())
+                if (totTaxResult.Any())
                 {
                     elementGroup = totTaxResult.First().Item3.Slot.LastSegment.ElementGroup;
                     // The window grows by one group per total line found, so a copy with both
@@ -188,7 +188,7 @@ namespace Sollavo.Etl.Processing.Custom
                 // Process TOTCRED, If Item 13 has value, but Item 14 is empty and contribution was entered. TOTCRED has been validated against contribution errors in earlier validation. So now if TOTCRED exists, then add existing logic. If not do nothing
                 var totCreditResult = singleSchedule.Where(i => i.Item3.Slot.LastSegment.Id.Equals(TotalCreditEntry));
                 // Only the first TOTCRED match is read; further matches do not move the start.
-                if (!totCreditResult.IsEmpty())
+                if (totCreditResult.Any())
                 {
                     // TOTCRED could be 2 element groups after TOTTAX or same element group as TOTTAX. We want to take lower value
                     if (elementGroup > totCreditResult.First().Item3.Slot.LastSegment.ElementGroup)

@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 using System.Linq;
 using Sollavo.Etl.Model;
-using Sollavo.Runtime.Light;
 
 namespace Sollavo.Etl.Processing.Visitors
 {
@@ -23,7 +22,7 @@ namespace Sollavo.Etl.Processing.Visitors
         public void Visit(DataSlotMappingNode node)
         {
             // Children are visited first, so an inner node never adds an element of its own.
-            node.Children.Run(child => child.Visit(this));
+            node.Children.ForEach(child => child.Visit(this));
             if (node.Children.Any()) return;
             var slot = GetModifiedSlot(node);
             _elementSet.Add(new DataElement(slot, node.Value, node.Element, 0));

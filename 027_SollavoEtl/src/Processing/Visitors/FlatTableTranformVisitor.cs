@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 using System.Linq;
 using Sollavo.Etl.Model;
-using Sollavo.Runtime.Light;
 
 namespace Sollavo.Etl.Processing.Visitors
 {
@@ -28,7 +27,7 @@ namespace Sollavo.Etl.Processing.Visitors
             // finishes, so the transformation runs once per tree.
             _nodeCount++;
             CacheNode(node);
-            node.Children.Run(n => n.Visit(this));
+            node.Children.ForEach(n => n.Visit(this));
             _nodeCount--;
             // Only perform the tranformation after visiting all of the nodes.
             if (_nodeCount == 0)
@@ -68,7 +67,7 @@ namespace Sollavo.Etl.Processing.Visitors
                     // Move all of the other ones
                     var rest = ordered.Skip(1).ToList();
                     // Pre-increment starts the copies at 2, since the first node counts as copy 1.
-                    rest.Run(n => RemapNode(parent, n, new DataSlotSegment(newSegId, ++copy)));
+                    rest.ForEach(n => RemapNode(parent, n, new DataSlotSegment(newSegId, ++copy)));
                 }
             }
         }
@@ -107,7 +106,7 @@ namespace Sollavo.Etl.Processing.Visitors
             var calmNodes = result.Where(kvp => kvp.Value.Count == 1 || kvp.Value.Any(mn => mn.Slot.LastSegment.Copy != 1)).ToList();
             // Removal happens after the scan because a dictionary cannot change while it is being
             // enumerated.
-            calmNodes.Run(kvp => result.Remove(kvp.Key));
+            calmNodes.ForEach(kvp => result.Remove(kvp.Key));
             return result;
         }
         
@@ -117,7 +116,7 @@ namespace Sollavo.Etl.Processing.Visitors
             var bindings = _pool.GetBindings(node.Slot, BindingSelector.Source);
             // One node can be cached under several destinations if several bindings use its slot
             // as their source.
-            bindings.Run(b => _lookup.GetOrAdd(b.Destination, new List<DataSlotMappingNode>()).Add(node));
+            bindings.ForEach(b => _lookup.GetOrAdd(b.Destination, new List<DataSlotMappingNode>()).Add(node));
         }
     }
 }

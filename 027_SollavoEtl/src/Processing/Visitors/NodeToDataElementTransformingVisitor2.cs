@@ -5,9 +5,7 @@ using System.Xml.Schema;
 using Sollavo.Core.Diagnostics;
 using Sollavo.Etl.Model;
 using Sollavo.Etl.Processing;
-using Sollavo.Xml.Sollavo;
 using Sollavo.Core.Metadata;
-using Sollavo.Xml;
 
 namespace Sollavo.Etl.Processing.Visitors
 {

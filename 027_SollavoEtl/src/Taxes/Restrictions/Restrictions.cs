@@ -1,5 +1,4 @@
 using Sollavo.Core;
-using Sollavo.Etl.Metadata;
 using Sollavo.Etl.Model;
 using Sollavo.Etl.Model.Values;
 using Sollavo.Etl.Storage;

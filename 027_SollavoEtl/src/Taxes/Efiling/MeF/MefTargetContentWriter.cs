@@ -7,14 +7,11 @@ using System.Xml;
 using System.Xml.Linq;
 using Sollavo.Core;
 using Sollavo.Core.Diagnostics;
-using Sollavo.Etl.Conversion;
 using Sollavo.Etl.IO;
 using Sollavo.Etl.Storage;
 using Sollavo.Etl.Taxes.Efiling.MeF.Model;
 using Sollavo.Etl.Taxes.Efiling.MeF.Model.Visitors;
 using Sollavo.Etl.Taxes.Efiling.MeF.Schema;
-using Sollavo.Etl.Taxes.Services.ReportItems;
-using Sollavo.Etl.Taxes.UI.Wpf.Shell.Traversers;
 
 namespace Sollavo.Etl.Taxes.Efiling.MeF
 {

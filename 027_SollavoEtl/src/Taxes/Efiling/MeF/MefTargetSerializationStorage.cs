@@ -1,5 +1,4 @@
 using Sollavo.Core;
-using Sollavo.Etl.Exchange;
 using Sollavo.Etl.Model;
 using Sollavo.Etl.Storage;
 

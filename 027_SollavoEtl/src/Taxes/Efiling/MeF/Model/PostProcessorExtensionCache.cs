@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.ComponentModel.Composition;
-using Sollavo.Core.ExtensionTypeCache;
 using Sollavo.Etl.EtlExtension;
 using Sollavo.Etl.EtlExtension.Metadata;
 using Sollavo.Etl.Model;

@@ -2,13 +2,6 @@ using System.Diagnostics;
 
 namespace Sollavo.Etl.Taxes.Efiling.MeF.Schema
 {
-    public enum ValueUse
-    {
-        Optional,
-        Prohibited,
-        Required,
-    }
-
     [DebuggerDisplay("Attribute(Name:{Name})")]
     public class AttributeInfo : SchemaInfoBase
     {

@@ -3,9 +3,6 @@ using Sollavo.Etl.Model;
 using Sollavo.Etl.Model.Values;
 using System.Data;
 using Sollavo.Etl.Taxes.Efiling.MeF.Schema;
-using Sollavo.Xml;
-using Sollavo.Etl.Taxes.Efiling.MeF.Calculation;
-using Sollavo.Etl.Core.CalculationEngine;
 
 namespace Sollavo.Etl.Taxes.Efiling.MeF.Model.Visitors
 {

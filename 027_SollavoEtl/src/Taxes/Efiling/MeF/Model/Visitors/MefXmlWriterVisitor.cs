@@ -66,7 +66,7 @@ namespace Sollavo.Etl.Taxes.Efiling.MeF.Model.Visitors
             {
                 // Optional debugging attributes: the value id and the slot of the root original
                 // element, so output can be traced back to its source.
-                _writer.WriteStartAttribute("vid", "http://www.efile-vendor.example/efile/mef");
+                _writer.WriteStartAttribute("vid", "http://www.taxvendor.example/efile/mef");
                 _writer.WriteValue(node.ValueId);
                 _writer.WriteEndAttribute();
 
@@ -74,7 +74,7 @@ namespace Sollavo.Etl.Taxes.Efiling.MeF.Model.Visitors
                 {
                     var element = node.Element.RootOriginal;
 
-                    _writer.WriteStartAttribute("twl", "http://www.efile-vendor.example/efile/mef");
+                    _writer.WriteStartAttribute("twl", "http://www.taxvendor.example/efile/mef");
                     _writer.WriteValue(element.Slot.ToString());
                     _writer.WriteEndAttribute();
                 }
@@ -156,7 +156,7 @@ namespace Sollavo.Etl.Taxes.Efiling.MeF.Model.Visitors
                 }
             }
 
-            _writer.WriteAttributeString("xmlns", "sfsmef", null, "http://www.efile-vendor.example/efile/mef");
+            _writer.WriteAttributeString("xmlns", "sfsmef", null, "http://www.taxvendor.example/efile/mef");
 
             _rootWritten = true;
         }
