@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using System.Linq;
 using Sollavo.Core;
 using Sollavo.Core.Diagnostics;

@@ -124,10 +124,10 @@ namespace Sollavo.Etl.Support.Scripting
         private static DirectectoryScanningSchemaManifest GetSchemaManifest(DirectoryInfo root)
         {
             return new DirectectoryScanningSchemaManifest(
-                directoryRoot: root,
-                manifestExtension: ".mefsm",
-                mindTheSlots: false,
-                reader: new XmlSchemaManifestReader());
+                rootDirectory: root,
+                fileExtension: ".mefsm",
+                scanSubdirectories: false,
+                formatReader: new XmlSchemaManifestReader());
         }
     }
 }

@@ -22,7 +22,7 @@ namespace Sollavo.Etl.Support.Kman.Data
         public override IEnumerable<string> Keys
         {
             // Exposes exactly one key, the module prefix.
-            get { return EnumerableEx.Return(_modulePrefix); }
+            get { return EnumerableExtensions.Return(_modulePrefix); }
         }
 
         public override IDataSlotPool GetItem(string key)

@@ -5,12 +5,6 @@ using System.Linq;
 using Sollavo.Core.Diagnostics;
 using Sollavo.Core.Metadata;
 using Sollavo.Core.Values;
-using Sollavo.Etl.Fluent;
-using Sollavo.Etl.Metadata;
-using Sollavo.Etl.States;
-using Sollavo.Etl.Storage.Importers;
-using Sollavo.Etl.Storage.Model;
-using Sollavo.Etl.Storage.Model.States;
 using Sollavo.Etl.Support.Kman.Data.DataExtraction;
 using Sollavo.Etl.Taxes;
 
@@ -30,6 +24,27 @@ namespace Sollavo.Etl.Support.Kman.Data
         }
 
 		#region Getters	
+		/// <summary>
+		/// The bindings of the named template, with its imports, as a pool named after it.
+		/// </summary>
+		public IBindingPool GetBindingPool(SuperTemplateInformationCache cache, string templateName)
+		{
+			var information = cache.GetTemplateInformation(templateName);
+			var pool = new BindingPool(information.Name);
+			GetBindings(cache, information).ForEach(pool.Add);
+			return pool;
+		}
+
+		/// <summary>
+		/// The slots of the module's entries, as a pool named after the module.
+		/// </summary>
+		public IDataSlotPool GetDataSlotPool()
+		{
+			var pool = new DataSlotPool(_moduleName);
+			GetDataSlots().ForEach(pool.Add);
+			return pool;
+		}
+
 		private IEnumerable<DataSlot> GetDataSlots()
 		{
 			var extractor = new ScanningExtractor(_root, new DataSlotExtractor());
@@ -209,7 +224,7 @@ namespace Sollavo.Etl.Support.Kman.Data
 			return slot;
 		}
 
-        private static readonly ILog Log = Sollavo.Core.Diagnostics.LogFactory.GetCurrentClassLogger();
+        private static readonly ILog Log = LogFactory.GetCurrentClassLogger();
 		#endregion
     }
 

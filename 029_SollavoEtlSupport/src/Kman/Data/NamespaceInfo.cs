@@ -1,4 +1,3 @@
-using Sollavo.Etl.Storage.Importers;
 using Sollavo.Core.Values;
 
 namespace Sollavo.Etl.Support.Kman.Data

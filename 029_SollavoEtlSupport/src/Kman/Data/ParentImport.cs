@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
-using Sollavo.Etl.Storage.Importers;
 using Sollavo.Core.Values;
 
 namespace Sollavo.Etl.Support.Kman.Data

@@ -241,7 +241,7 @@ namespace Sollavo.Etl.Support.Kman.Data
                 var document = XDocument.Load(reader);
                 // The root is either a SuperTemplate holding several Template elements or a single
                 // template. Indexes start at 1 and become template Ids.
-                var templateBindingPathInformationLists = (document.Root.Name.LocalName == "SuperTemplate" ? document.Root.Elements("Template") : EnumerableEx.Return(document.Root))
+                var templateBindingPathInformationLists = (document.Root.Name.LocalName == "SuperTemplate" ? document.Root.Elements("Template") : EnumerableExtensions.Return(document.Root))
                     .Select((e, i) => new {Index = i + 1, Template = e, Source = e.GetAttributeValue("sourceDocument", true, null), Namespaces = GetNamespaces(e)})
                     .ToList()
                     .Select(t => new
@@ -378,7 +378,7 @@ namespace Sollavo.Etl.Support.Kman.Data
                 // IgnoreImports is then keyed by the alias target, which is the name
                 // IgnoreImports(string) receives.
                 _templateAliases.Add(aliasFrom, aliasTo);
-                var ignoreImports = alias.GetAttributeAsBool("IgnoreImports");
+                var ignoreImports = alias.GetAttributeAsBool("IgnoreImports", false);
                 _ignoreImports.Add(aliasTo, ignoreImports);
             }
 

@@ -1,0 +1,59 @@
+using System;
+using System.IO;
+using System.Linq;
+using Sollavo.Etl.Storage;
+using Sollavo.Etl.Support.Scripting;
+using Xunit;
+
+namespace Sollavo.Etl.Support.Tests
+{
+    /// <summary>
+    /// The mapping scripts' repositories over an e-file schema and a binding pool, and the
+    /// processor that points bindings at the schema's slots.
+    /// </summary>
+    public class RepositoryTests
+    {
+        static readonly string Control = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Control");
+
+        static IItemRepository<string, IDataSlotPool> SchemaSlots()
+        {
+            return RepositoryFactory.CreateFileSystemRepository<IItemRepository<string, IDataSlotPool>>(
+                RepositoryKind.Slot, RepositoryProvider.Schema, Path.Combine(Control, "Schemas"));
+        }
+
+        [Fact]
+        public void TheSchemaSlotPoolHoldsEveryElementAndMarksAttributes()
+        {
+            var slots = SchemaSlots().GetItem("IRS1040").Items.ToDictionary(s => s.Id);
+
+            Assert.Contains("Return/ReturnData/IRS1040/WagesAmt", slots.Keys);
+            Assert.True(slots["Return/ReturnData/IRS1040/documentId"].LastSegment.Metadata.HasValue(StandardMetadata.DataSlotSegmentIsAttribute));
+            Assert.False(slots["Return/ReturnData/IRS1040/WagesAmt"].LastSegment.HasMetadata);
+        }
+
+        [Fact]
+        public void BindingsArePointedAtTheSchemasSlots()
+        {
+            var slots = SchemaSlots();
+            var bindings = RepositoryFactory.CreateFileSystemRepository<IItemRepository<string, IBindingPool>>(
+                RepositoryKind.Binding, RepositoryProvider.EtlTarget, Path.Combine(Control, "Bindings"));
+            var pool = bindings.GetItem("US1040");
+
+            var result = RepositoryFactory.CreateDataSlotProcessor(slots).Process(new ExportResult("Bindings", "US1040"), pool, "IRS1040");
+
+            Assert.True(result.IsSuccess);
+            var schemaSlots = slots.GetItem("IRS1040").Items;
+            Assert.Equal(pool.Items.Select(b => b.Destination.Id), result.Value.Items.Select(b => b.Destination.Id));
+            Assert.All(result.Value.Items, b => Assert.Contains(b.Destination, schemaSlots));
+        }
+
+        [Fact]
+        public void AnUnknownSchemaOrAMissingPathIsRefused()
+        {
+            var empty = new BindingPool("empty");
+            Assert.False(RepositoryFactory.CreateDataSlotProcessor(SchemaSlots()).Process(new ExportResult("x", "y"), empty, "IRS9999").IsSuccess);
+            Assert.Throws<ArgumentNullException>(() => RepositoryFactory.CreateFileSystemRepository(RepositoryKind.Slot, RepositoryProvider.Schema));
+            Assert.Null(RepositoryFactory.CreateFileSystemRepository(RepositoryKind.Schema, RepositoryProvider.Kman, Control));
+        }
+    }
+}
