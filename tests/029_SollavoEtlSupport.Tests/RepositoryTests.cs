@@ -1,6 +1,7 @@
 using System;
 using System.IO;
 using System.Linq;
+using Sollavo.Etl.Processing;
 using Sollavo.Etl.Storage;
 using Sollavo.Etl.Support.Scripting;
 using Xunit;
@@ -29,6 +30,20 @@ namespace Sollavo.Etl.Support.Tests
             Assert.Contains("Return/ReturnData/IRS1040/WagesAmt", slots.Keys);
             Assert.True(slots["Return/ReturnData/IRS1040/documentId"].LastSegment.Metadata.HasValue(StandardMetadata.DataSlotSegmentIsAttribute));
             Assert.False(slots["Return/ReturnData/IRS1040/WagesAmt"].LastSegment.HasMetadata);
+        }
+
+        [Fact]
+        public void TheModuleSlotPoolHoldsEachFormEntryAndMarksRepeatingForms()
+        {
+            var repository = RepositoryFactory.CreateFileSystemRepository<IItemRepository<string, IDataSlotPool>>(
+                RepositoryKind.Slot, RepositoryProvider.Kman, Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "US"));
+
+            var slots = repository.GetItem(Assert.Single(repository.Keys)).Items;
+
+            Assert.Equal(5, slots.Count);
+            var w2 = slots.Single(s => s.Segments.Select(g => g.Id).SequenceEqual(new[] { "US", "US", "W2", "WAGES" }));
+            Assert.True(w2[2].SupportsMultipleCopies());
+            Assert.False(slots.Single(s => s.LastSegment.Id == "SSN")[2].SupportsMultipleCopies());
         }
 
         [Fact]

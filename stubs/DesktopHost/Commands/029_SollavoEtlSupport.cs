@@ -5,6 +5,7 @@ using System;
 using System.IO;
 using System.Linq;
 using Sollavo.Etl;
+using Sollavo.Etl.Processing;
 using Sollavo.Etl.Storage;
 using Sollavo.Etl.Support.Mapping;
 using Sollavo.Etl.Support.Scripting;
@@ -21,6 +22,19 @@ namespace DesktopHost
                 RepositoryKind.Slot, RepositoryProvider.Schema, Path.GetFullPath(args[0]));
             foreach (var slot in slots.GetItem(args[1]).Items)
                 Console.WriteLine(slot + (slot.LastSegment.HasMetadata ? " (" + string.Join(", ", slot.LastSegment.Metadata.Select(m => m.MetadataType.Name)) + ")" : ""));
+            return 0;
+        }
+
+        /// <summary>EtlModuleSlots module-folder: the slots (package:module:form:entry) of the module's form files,
+        /// as the slot repository of the Kman provider reads them.</summary>
+        public static int EtlModuleSlots(string[] args)
+        {
+            var slots = RepositoryFactory.CreateFileSystemRepository<IItemRepository<string, IDataSlotPool>>(
+                RepositoryKind.Slot, RepositoryProvider.Kman, Path.GetFullPath(args[0]));
+            foreach (var key in slots.Keys)
+                foreach (var slot in slots.GetItem(key).Items)
+                    Console.WriteLine(string.Join(":", slot.Segments.Select(s => s.Id))
+                        + (slot.Segments.Any(s => s.SupportsMultipleCopies()) ? " (form repeats)" : ""));
             return 0;
         }
 
