@@ -47,6 +47,23 @@ namespace Sollavo.Etl.Support.Tests
         }
 
         [Fact]
+        public void TheModuleBindingPoolJoinsFormEntriesToTemplatePaths()
+        {
+            var repository = RepositoryFactory.CreateFileSystemRepository<IItemRepository<string, IBindingPool>>(
+                RepositoryKind.Binding, RepositoryProvider.Kman, Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "US"));
+
+            var pool = repository.GetItem(Assert.Single(repository.Keys));
+
+            Assert.Equal("IRS1040", pool.Name);
+            var bindings = pool.Items.ToDictionary(b => string.Join(":", b.Source.Segments.Select(g => g.Id)), b => b);
+            Assert.Equal(5, bindings.Count);
+            // The template's mef:sequence wrapper is not part of the path.
+            Assert.Equal("Return/ReturnData/IRSW2/WagesAmt", bindings["US:US:W2:WAGES"].Destination.Id);
+            Assert.True(bindings["US:US:W2:WAGES"].Source[2].SupportsMultipleCopies());
+            Assert.Equal("Return/ReturnHeader/PrimarySSN", bindings["US:US:F1040:SSN"].Destination.Id);
+        }
+
+        [Fact]
         public void BindingsArePointedAtTheSchemasSlots()
         {
             var slots = SchemaSlots();

@@ -38,6 +38,19 @@ namespace DesktopHost
             return 0;
         }
 
+        /// <summary>EtlModuleBindings module-folder: the binding pool of each e-file template of the module (its
+        /// template file and the bindings of its form files), as the binding repository of the Kman provider
+        /// builds them.</summary>
+        public static int EtlModuleBindings(string[] args)
+        {
+            var bindings = RepositoryFactory.CreateFileSystemRepository<IItemRepository<string, IBindingPool>>(
+                RepositoryKind.Binding, RepositoryProvider.Kman, Path.GetFullPath(args[0]));
+            foreach (var key in bindings.Keys)
+                foreach (var binding in bindings.GetItem(key).Items)
+                    Console.WriteLine("{0}: {1} -> {2}", key, string.Join(":", binding.Source.Segments.Select(s => s.Id)), binding.Destination);
+            return 0;
+        }
+
         /// <summary>EtlResolveBindings schemas-folder bindings-folder pool-name schema-name: each binding of the pool
         /// with its destination resolved to the schema's slot, or the processor's messages.</summary>
         public static int EtlResolveBindings(string[] args)
