@@ -23,7 +23,7 @@ namespace Sollavo.Etl.LorviLin.Tests
 
         public EfileTests()
         {
-            var source = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Control");
+            var source = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Control", "Mef");
             foreach (var file in Directory.GetFiles(source, "*", SearchOption.AllDirectories))
             {
                 var target = Path.Combine(_dir, file.Substring(source.Length + 1));
@@ -90,6 +90,17 @@ namespace Sollavo.Etl.LorviLin.Tests
             Assert.Equal("F1040", reject.EntryReference.Form);
             Assert.Equal("WAGES", reject.EntryReference.Entry);
             Assert.Equal("52000", reject.Value);
+        }
+
+        [Fact]
+        public void WithoutADecoratedEfileTheRejectIsLookedUpInTheModulesBindings()
+        {
+            var rejects = _engine.CreateXPathMapper().GetElementReferences("US", "DEFAULT",
+                "efile:Return/efile:ReturnHeader/efile:PrimarySSN", "123456789");
+
+            Assert.Equal(1, rejects.Count);
+            Assert.Equal("SSN", rejects[1].EntryReference.Entry);
+            Assert.Equal(0, rejects[1].EntryReference.EntryCopy);
         }
 
         [Fact]

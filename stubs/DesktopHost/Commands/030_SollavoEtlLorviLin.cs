@@ -53,6 +53,9 @@ namespace DesktopHost
             if (rejects == null) { Console.WriteLine("no entry for " + args[2]); return 1; }
             foreach (ILorviLinRejectDetail reject in rejects)
                 Console.WriteLine("{0} (value {1})", reject.EntryReference, reject.Value);
+            // The same lookup the desktop program makes with the decorated e-file's path.
+            var first = mapper.GetElementReference(args[2], args[3], Path.GetFullPath(args[1]));
+            Console.WriteLine("first match in the file: {0}", first == null ? "none" : first.EntryReference.ToString());
             return 0;
         }
     }
