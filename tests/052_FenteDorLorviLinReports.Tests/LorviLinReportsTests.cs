@@ -1,0 +1,130 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Windows.Forms;
+using FenteDor.LorviLin.Reports;
+using Xunit;
+
+namespace FenteDorLorviLinReports.Tests
+{
+    /// <summary>
+    /// SelectReport as the desktop program calls it, on the example installation laid beside the
+    /// tests; a timer stands for the user at the screens.
+    /// </summary>
+    public class LorviLinReportsTests : IDisposable
+    {
+        readonly StringWriter printed = new StringWriter();
+        readonly TextWriter console = Console.Out;
+        readonly List<string> seen = new List<string>();
+
+        public LorviLinReportsTests()
+        {
+            Console.SetOut(printed);
+        }
+
+        public void Dispose()
+        {
+            Console.SetOut(console);
+            Environment.SetEnvironmentVariable("LORVILIN_WKST", null);
+            File.Delete(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "setup.7"));
+        }
+
+        /// <summary>Clicks once the timer's tick is over, so the timer goes on ticking in the
+        /// screen that the click opens.</summary>
+        static void Click(Form form, string text)
+        {
+            form.BeginInvoke((Action)(() => form.Controls.OfType<Button>().First(b => b.Text == text).PerformClick()));
+        }
+
+        /// <summary>Runs SelectReport while the user answers each screen: OK on report selection
+        /// (or cancelButton), OK on the criteria, closes the viewer and message boxes; what each
+        /// screen showed is kept in seen.</summary>
+        bool SelectReport(string package, string reportType, string userName, bool training, bool autoPrint, bool cancel = false)
+        {
+            var user = new Timer { Interval = 100 };
+            user.Tick += (s, e) =>
+            {
+                foreach (var form in Application.OpenForms.Cast<Form>().Where(f => f.Visible).ToList())
+                {
+                    if (form is ReportSelection selection)
+                    {
+                        seen.AddRange(selection.twReportListView.Items.Cast<ListViewItem>().Select(i => i.Text));
+                        Click(form, cancel ? "Cancel" : "OK");
+                    }
+                    else if (form is ReportCriteria)
+                        Click(form, "OK");
+                    else if (form is ReportViewer viewer)
+                    {
+                        seen.Add(viewer.Text + ": " + viewer.twCrystalReportViewer.PageText);
+                        form.Close();
+                    }
+                    else
+                    {
+                        seen.Add((string)form.GetType().GetField("msgbox_text", BindingFlags.NonPublic | BindingFlags.Instance)?.GetValue(form) ?? form.Text);
+                        form.Close();
+                    }
+                }
+            };
+            user.Start();
+            try { return ((IReportInterface)new LorviLinReports()).SelectReport(package, reportType, "123-45-6789", userName, training, autoPrint); }
+            finally { user.Stop(); }
+        }
+
+        [Fact]
+        public void SelectReport_DCR_PrintsWithTheSetupFilesCompanyOnItsPrinter()
+        {
+            Assert.False(SelectReport("US", "DCR", "Clerk", false, true));
+
+            Assert.Equal(new[]
+            {
+                "printer: Office Laser (Daily Collection Report)",
+                "Daily Collection Report - workstation 0",
+                "Main Street Tax (EFIN 123456), contact Pat Preparer, phone 217-555-0100",
+            }, printed.ToString().Trim().Split('\n'));
+        }
+
+        [Fact]
+        public void SelectReport_ACK_TrainingUserOnAnotherWorkstation()
+        {
+            Environment.SetEnvironmentVariable("LORVILIN_WKST", "7");
+            File.WriteAllText(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "setup.7"), "[Setup]\nReportPrinter=Front Desk\n");
+
+            Assert.False(SelectReport("US", "ACK", "Clerk", true, true));
+
+            Assert.Equal(new[]
+            {
+                "printer: Front Desk (Acknowledgement Report (training))",
+                "Acknowledgements received - workstation 7",
+                "Rejects for workstation 7, form feed between rejects: false",
+            }, printed.ToString().Trim().Split('\n'));
+        }
+
+        [Fact]
+        public void SelectReport_ListedReport_PickedAndViewed()
+        {
+            Assert.False(SelectReport("US", "LorviLinReports", "Preparer", false, false));
+
+            Assert.Equal(new[] { "Client List", "Client List: Client List - package us, workstation 0\r\nMain Street Tax (EFIN 123456), contact Pat Preparer, phone 217-555-0100\r\n" }, seen);
+        }
+
+        [Fact]
+        public void SelectReport_BusinessPackage_ListsDolTitles_UserCancels()
+        {
+            // Only a cancelled criteria screen counts as cancelled; this one was never shown.
+            Assert.False(SelectReport("BB", "lorvilinreports", "Preparer", false, false, cancel: true));
+
+            Assert.Equal(new[] { "Client List", "DOL Acknowledgement Summary" }, seen);
+            Assert.Empty(printed.ToString());
+        }
+
+        [Fact]
+        public void SelectReport_ReportsTheUserMayNotSee_NoReportsToPrint()
+        {
+            Assert.True(SelectReport("US", "lorvilinreports", "Clerk", false, false));
+
+            Assert.Equal(new[] { "There are no reports in this package to print" }, seen);
+        }
+    }
+}
