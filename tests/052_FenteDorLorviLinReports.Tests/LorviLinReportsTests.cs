@@ -21,6 +21,11 @@ namespace FenteDorLorviLinReports.Tests
 
         public LorviLinReportsTests()
         {
+            // The part appends file names to the program folder, which ends with a separator in
+            // the desktop program; the test runner's folder does not.
+            var setup = (AppDomainSetup)typeof(AppDomain).GetProperty("SetupInformationNoCopy", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(AppDomain.CurrentDomain);
+            if (!setup.ApplicationBase.EndsWith("/"))
+                setup.ApplicationBase += "/";
             Console.SetOut(printed);
         }
 
@@ -55,6 +60,13 @@ namespace FenteDorLorviLinReports.Tests
                     }
                     else if (form is ReportCriteria)
                         Click(form, "OK");
+                    else if (form is LabelCriteria labels)
+                    {
+                        var copies = (TextBox)labels.Controls.Find("copiesTextBox", true)[0];
+                        seen.Add(labels.Controls.Find("labelStyleComboBox", true)[0].Text + " x" + copies.Text);
+                        copies.Text = "3";
+                        Click(form, "&Close");
+                    }
                     else if (form is ReportViewer viewer)
                     {
                         seen.Add(viewer.Text + ": " + viewer.twCrystalReportViewer.PageText);
@@ -117,6 +129,26 @@ namespace FenteDorLorviLinReports.Tests
 
             Assert.Equal(new[] { "Client List", "DOL Acknowledgement Summary" }, seen);
             Assert.Empty(printed.ToString());
+        }
+
+        [Fact]
+        public void SelectReport_QueryLabels_OffersTheLastStyle_KeepsTheUsersChoices()
+        {
+            var setup = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Users", "Labeler", "UserSetup.ini");
+            Directory.CreateDirectory(Path.GetDirectoryName(setup));
+            File.WriteAllText(setup, "[Labels]\nLABELMYTYPE=Dymo\nCopies=2\n");
+            try
+            {
+                Assert.False(SelectReport("US", "querylabels", "Labeler", false, false));
+
+                Assert.Equal(new[] { "Dymo x2" }, seen);
+                var saved = File.ReadAllLines(setup);
+                Assert.Contains("Copies=3", saved);
+                Assert.Contains("StartRow=1", saved);
+                Assert.Contains("LABELMYTYPE=Dymo", saved);
+                Assert.Contains("PrintPhone=False", saved);
+            }
+            finally { Directory.Delete(Path.GetDirectoryName(setup), true); }
         }
 
         [Fact]
