@@ -37,7 +37,7 @@ namespace DesktopHost
             if (newer) Console.WriteLine("CommitRecord: " + updater.CommitRecord(args[1], AppManifestRecords.Forms));
             var record = updater.Record(args[1], AppManifestRecords.Forms);
             foreach (var value in record.Metadata)
-                Console.WriteLine("  {0} = {1}", value.Key, value.Value.AsString);
+                Console.WriteLine("  {0} = {1}", value.Id.Name, value.Value.AsString);
             return 0;
         }
 

@@ -32,7 +32,7 @@ namespace Sollavo.Core.Serialization
                 while ((line = reader.ReadLine()) != null)
                 {
                     if (line.Trim().Length == 0) continue;
-                    var metadata = new DictionaryMetadata();
+                    var metadata = new ListMetadata<Values.Variant>();
                     var fields = SplitLine(line);
                     for (int i = 0; i < fields.Count && i < keys.Count; i++)
                     {

@@ -40,9 +40,9 @@ namespace Sollavo.Runtime.Updating.Server.Storage.Csv
                     var list = new List<IStoredItemDescriptor>();
                     foreach (IMetadata metadata in metadataList)
                     {
-                        Variant yearVar = metadata.GetValue(ServerInfoMetadata.Year);
-                        Variant serverVar = metadata.GetValue(ServerInfoMetadata.Server);
-                        Variant serverTypeVar = metadata.GetValue(ServerInfoMetadata.ServerType);
+                        Variant yearVar = metadata.GetValueOrDefault(ServerInfoMetadata.Year, null);
+                        Variant serverVar = metadata.GetValueOrDefault(ServerInfoMetadata.Server, null);
+                        Variant serverTypeVar = metadata.GetValueOrDefault(ServerInfoMetadata.ServerType, null);
                         // Rows that lack a year, a server or a server type are skipped entirely.
                         if (yearVar == null) continue;
                         if (serverVar == null) continue;

@@ -43,7 +43,7 @@ namespace Sollavo.Runtime.Structure.Manifests.App.Storage.Csv
 	                {
 	                    // ServerPath serves as the identity: rows without it are dropped, and its
 	                    // string is converted to a Guid id.
-	                    var version = d.GetValue(AppManifestMetadata.ServerPath);
+	                    var version = d.GetValueOrDefault(AppManifestMetadata.ServerPath, null);
                         if (version != null)
 	                    {
 	                        var id = version.AsString.ToGuid();
