@@ -3,6 +3,7 @@ using System.Collections;
 
 namespace FenteDor.Diagnostics.Core
 {
+#if FENTEDOR_DIAGNOSTICS_OWN_TYPEDCOLLECTION // 045 builds the same TypedCollection
   /// <summary>
   /// Abstract <see cref="T:System.Collections.CollectionBase"/> class for typed collections
   /// </summary>
@@ -41,6 +42,7 @@ namespace FenteDor.Diagnostics.Core
       CheckType( value );
     }
   }
+#endif
 
   /// <summary>
   /// Implement COM-visible interface for working with collection of <see cref="IDiagnosticResult"/> objects
