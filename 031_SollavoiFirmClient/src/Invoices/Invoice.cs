@@ -1,0 +1,9 @@
+namespace Sollavo.iFirm.Client.Invoices
+{
+    ///<summary>
+    ///An invoice that IInvoiceService.SendAsync initializes and saves to the iFirm database.
+    ///</summary>
+    public class Invoice
+    {
+    }
+}

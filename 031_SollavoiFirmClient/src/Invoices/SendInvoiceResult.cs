@@ -1,0 +1,9 @@
+namespace Sollavo.iFirm.Client.Invoices
+{
+    ///<summary>
+    ///What IInvoiceService.SendAsync gives back for a sent invoice.
+    ///</summary>
+    public class SendInvoiceResult
+    {
+    }
+}
