@@ -1,6 +1,7 @@
 using System;
 using System.IO;
 using System.Linq;
+using Sollavo.Etl.IO.Xml;
 using Sollavo.Etl.Processing;
 using Sollavo.Etl.Storage;
 using Sollavo.Etl.Support.Scripting;
@@ -77,6 +78,13 @@ namespace Sollavo.Etl.Support.Tests
             var schemaSlots = slots.GetItem("IRS1040").Items;
             Assert.Equal(pool.Items.Select(b => b.Destination.Id), result.Value.Items.Select(b => b.Destination.Id));
             Assert.All(result.Value.Items, b => Assert.Contains(b.Destination, schemaSlots));
+
+            // Written and read back, each destination keeps the schema's repeating segment.
+            var file = new MemoryStream();
+            new XmlBindingPoolWriter().Write(file, result.Value);
+            file.Position = 0;
+            var read = new XmlBindingPoolReader(DataSlot.DefaultParser, DataSlot.DefaultParser).Read(file).Items;
+            Assert.Equal(new[] { 2, 2 }, read.SelectMany(b => b.Destination.GetCardinalityJuctionSegmentIndexes()));
         }
 
         [Fact]

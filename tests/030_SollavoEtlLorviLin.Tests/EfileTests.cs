@@ -77,6 +77,21 @@ namespace Sollavo.Etl.LorviLin.Tests
         }
 
         [Fact]
+        public void EachCopyOfARepeatingFormGetsItsOwnElementAndItsRejectPointsAtIt()
+        {
+            var result = CreateEfile(Binder + "US:M:W2[1]:EMPLOYER[1]=Harbor Freight Lines|US:M:W2[1]:WAGES[1]=30000|"
+                + "US:M:W2[2]:EMPLOYER[1]=Maple Dental Group|US:M:W2[2]:WAGES[1]=15000|US:M:W2[3]:WAGES[1]=7000|");
+
+            var w2s = XElement.Parse(result.EfileData).Element(Efile + "ReturnData").Elements(Efile + "IRSW2").ToList();
+            Assert.Equal(new[] { "30000", "15000", "7000" }, w2s.Select(w => (string)w.Element(Efile + "WagesAmt")));
+            Assert.Equal("Maple Dental Group", (string)w2s[1].Element(Efile + "EmployerNm"));
+            var reject = _engine.CreateXPathMapper().GetElementReferences(
+                "efile:Return/efile:ReturnData/efile:IRSW2[2]/efile:WagesAmt", "15000", result.DecoratedEfileData)[1];
+            Assert.Equal("W2", reject.EntryReference.Form);
+            Assert.Equal(2, reject.EntryReference.FormCopy);
+        }
+
+        [Fact]
         public void RejectLookupFindsTheBinderEntryOfAnEfileElement()
         {
             var decorated = CreateEfile(Binder).DecoratedEfileData;

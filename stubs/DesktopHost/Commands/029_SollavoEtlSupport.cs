@@ -63,7 +63,7 @@ namespace DesktopHost
             var result = RepositoryFactory.CreateDataSlotProcessor(slots).Process(item, bindings.GetItem(args[2]), args[3]);
             if (!result.IsSuccess)
             {
-                Console.WriteLine("failed: " + string.Join(Environment.NewLine, item.Messages));
+                Console.WriteLine("failed: " + string.Join(Environment.NewLine, new[] { result.Reason }.Concat(item.Messages)));
                 return 1;
             }
             foreach (var binding in result.Value.Items)

@@ -1,12 +1,15 @@
 using System.IO;
 using System.Linq;
 using System.Xml.Linq;
+using Sollavo.Core.Values;
+using Sollavo.Etl.Processing;
 
 namespace Sollavo.Etl.IO.Xml
 {
     /// <summary>
     /// Reads a binding pool file: &lt;BindingPool Name="..."&gt; with one
-    /// &lt;Binding Source="..." Destination="..."/&gt; per binding, each side read by its parser.
+    /// &lt;Binding Source="..." Destination="..." Repeats="2"/&gt; per binding, each side read by its
+    /// parser; Repeats lists the destination segments (0-based) that the schema lets repeat.
     /// </summary>
     public class XmlBindingPoolReader : IPoolReader<IBindingPool>
     {
@@ -25,8 +28,10 @@ namespace Sollavo.Etl.IO.Xml
             var pool = new BindingPool((string)root.Attribute("Name"));
             foreach (var e in root.Elements("Binding"))
             {
-                pool.Add(new Binding(DataSlot.Parse((string)e.Attribute("Source"), _sourceParser),
-                    DataSlot.Parse((string)e.Attribute("Destination"), _destinationParser)));
+                var destination = DataSlot.Parse((string)e.Attribute("Destination"), _destinationParser);
+                foreach (var i in ((string)e.Attribute("Repeats") ?? string.Empty).Split(new[] { ' ' }, StringSplitOptions.RemoveEmptyEntries))
+                    destination[int.Parse(i)].Metadata.SetValue(StandardMetadata.DataSlotSegmentAllowsMultiple, Variant.Create(true));
+                pool.Add(new Binding(DataSlot.Parse((string)e.Attribute("Source"), _sourceParser), destination));
             }
             return pool;
         }
@@ -42,7 +47,10 @@ namespace Sollavo.Etl.IO.Xml
             new XElement("BindingPool", new XAttribute("Name", pool.Name ?? string.Empty),
                 pool.Items.Select(b => new XElement("Binding",
                     new XAttribute("Source", b.Source.ToString()),
-                    new XAttribute("Destination", b.Destination.ToString())))).Save(stream);
+                    new XAttribute("Destination", b.Destination.ToString()),
+                    b.Destination.GetCardinalityJuctionSegmentIndexes().Any()
+                        ? new XAttribute("Repeats", string.Join(" ", b.Destination.GetCardinalityJuctionSegmentIndexes()))
+                        : null))).Save(stream);
         }
     }
 
