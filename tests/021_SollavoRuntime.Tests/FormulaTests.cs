@@ -36,8 +36,9 @@ namespace Sollavo.Runtime.Tests
         [Fact]
         public void EvaluatesAFormulaOnPoolValues()
         {
-            var engine = Engine("price=12.5", "qty=4", "name=\"Widget\"");
+            var engine = Engine("price=12.5", "qty=4", "name=\"Widget\"", "C4=5");
             Assert.Equal(50.0, engine.EvaluateFormula("=price*qty").AsDouble);
+            Assert.Equal(11.0, engine.EvaluateFormula("=$C$4+C4+1").AsDouble);
             Assert.Equal("Widget: big", engine.EvaluateFormula("=name&\": \"&IF(price*qty>40,\"big\",\"small\")").AsString);
             Assert.Equal(13.5, engine.EvaluateFormula("=Source!price+1").AsDouble);
             Assert.True(engine.EvaluateFormula("=missing").IsUnset);
@@ -88,6 +89,7 @@ namespace Sollavo.Runtime.Tests
 
         [Theory]
         [InlineData("=2*(3+x)", "2*(3+x)")]
+        [InlineData("=$C$4+C$4*$C4-C4", "$C$4+C$4*$C4-C4")]
         [InlineData("=IF(a>=2,\"y\",\"n\")", "IF(a>=2,\"y\",\"n\")")]
         [InlineData("=((a,b) -> a*b)(3,4)", "((a,b) -> a*b)(3,4)")]
         [InlineData("=\"abc\" |> {[a-z]+}[G]", "\"abc\"|>{[a-z]+}[G]")]

@@ -1,4 +1,6 @@
+using Sollavo.Core.Matrix;
 using Sollavo.Core.UniformId;
+using Sollavo.Runtime.Forms.StructuralModel;
 using Sollavo.Runtime.Forms.Parser;
 using Sollavo.Runtime.Reference;
 
@@ -12,14 +14,33 @@ namespace Sollavo.Runtime.Transformation
     {
         private IReference CreateLocalCellReference(INavigableByUniformId context, AstLocalCellReference astReference, bool forcePortable)
         {
-            return _referenceCreator.CreateSimpleReference(context.UniformId,
-                _engine.CreateReferenceUniformId(context, astReference.Cell.Position.ToString(false, false)));
+            return new PoolCellReference(_engine.CreateReferenceUniformId(context, astReference.Cell.Position.ToString(false, false)), astReference.Cell);
         }
 
         private IReference CreateExplicitCellReference(INavigableByUniformId context, AstCellReference astReference, bool forcePortable)
         {
-            return _referenceCreator.CreateSimpleReference(context.UniformId,
-                _engine.CreateExplicitReferenceUniformId(context, astReference.FormOrSheet, astReference.Cell.Position.ToString(false, false)));
+            return new PoolCellReference(_engine.CreateExplicitReferenceUniformId(context, astReference.FormOrSheet, astReference.Cell.Position.ToString(false, false)), astReference.Cell);
+        }
+
+        /// <summary>
+        /// A cell reference to the pool entry named after the cell: the engine reads the entry by
+        /// its id, the unparser writes the cell with the $ it was parsed with.
+        /// </summary>
+        private class PoolCellReference : IMatrixCellReference
+        {
+            public PoolCellReference(IUniformId entry, CellPosWithAboluteInformation cell)
+            {
+                ReferenceUniformId = entry;
+                Position = cell.Position;
+                RowIsAbsolute = cell.RowIsAbsolute;
+                ColumnIsAbsolute = cell.ColumnIsAbsolute;
+            }
+
+            public ReferenceType ReferenceType => ReferenceType.MatrixCell;
+            public IUniformId ReferenceUniformId { get; }
+            public MatrixPos Position { get; }
+            public bool RowIsAbsolute { get; }
+            public bool ColumnIsAbsolute { get; }
         }
 
         private IReference CreateLocalRangeReference(INavigableByUniformId context, AstLocalRangeReference astReference, bool forcePortable)

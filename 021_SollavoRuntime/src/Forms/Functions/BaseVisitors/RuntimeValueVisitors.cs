@@ -151,8 +151,8 @@ namespace Sollavo.Runtime.Forms.Functions.BaseVisitors
         }
 
         /// <summary>
-        /// Matrix ranges and cells are not resolved here and yield InvalidReference unless
-        /// overridden.
+        /// Matrix ranges are not resolved here and yield InvalidReference unless overridden; a
+        /// cell is resolved to its value as a simple reference is.
         /// </summary>
         protected virtual TResult VisitMatrixRangeReference(TContext context, IMatrixRangeReference reference)
         {
@@ -161,7 +161,7 @@ namespace Sollavo.Runtime.Forms.Functions.BaseVisitors
 
         protected virtual TResult VisitMatrixCellReference(TContext context, IMatrixCellReference reference)
         {
-            return Visit(context, CalcValueError.InvalidReference);
+            return VisitSimpleReference(context, reference);
         }
 
         protected virtual TResult VisitIndirectReference(TContext context, IHasIndirectReference hasIndirectReference)
