@@ -755,7 +755,9 @@ namespace FenteDor.LorviLin.Reports
                     fileDate = Directory.GetCreationTime(jFileName).ToShortDateString();
 
                     // Find the linked RMO EFIN from the TaxYear table.
-                    cmd.CommandText = string.Format(Properties.Settings.Default.SelectEFINCommandText, filerName);
+                    cmd.CommandText = Properties.Settings.Default.SelectEFINCommandText;
+                    cmd.Parameters.Clear();
+                    cmd.Parameters.Add(new OdbcParameter("TIN", filerName));
                     OdbcDataReader efinReader = cmd.ExecuteReader();
                     try
                     {
@@ -772,7 +774,8 @@ namespace FenteDor.LorviLin.Reports
                     }
 
                     // Now call the Filer table to pull the first and last name of the recipient associated with the J file.
-                    cmd.CommandText = string.Format(Properties.Settings.Default.SelectTPNameCommandText, filerName);
+                    // It takes the same TIN parameter as the EFIN lookup.
+                    cmd.CommandText = Properties.Settings.Default.SelectTPNameCommandText;
                     OdbcDataReader fileReader = cmd.ExecuteReader();
                     try
                     {
@@ -789,9 +792,11 @@ namespace FenteDor.LorviLin.Reports
                     }
 
                     // Call the workstation control table to store the information into our temporary table.
-                    cmd.CommandText = string.Format(Properties.Settings.Default.InsertCommandText,
-                        EscapeSqlValue(wkstID), EscapeSqlValue(filerName), EscapeSqlValue(Path.GetFileName(jFileName)),
-                        EscapeSqlValue(tpName), EscapeSqlValue(spouseName), EscapeSqlValue(rmoEFIN), EscapeSqlValue(fileDate));
+                    // The values go to the ? markers in this order.
+                    cmd.CommandText = Properties.Settings.Default.InsertCommandText;
+                    cmd.Parameters.Clear();
+                    foreach (string value in new[] { wkstID, filerName, Path.GetFileName(jFileName), tpName, spouseName, rmoEFIN, fileDate })
+                        cmd.Parameters.Add(new OdbcParameter(string.Empty, value));
                     cmd.ExecuteNonQuery();
                 }
             }

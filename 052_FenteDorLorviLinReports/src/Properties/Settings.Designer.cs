@@ -63,7 +63,7 @@ namespace FenteDor.LorviLin.Reports.Properties {
         public string GiftTaxPkgAbbr => ((string)(this["GiftTaxPkgAbbr"]));
         [global::System.Configuration.ApplicationScopedSettingAttribute(), global::System.Configuration.DefaultSettingValueAttribute(@"US")]
         public string IndividualPkgAbbr => ((string)(this["IndividualPkgAbbr"]));
-        [global::System.Configuration.ApplicationScopedSettingAttribute(), global::System.Configuration.DefaultSettingValueAttribute(@"INSERT INTO IPOFiles (Wkst_Id, TIN, File_Name, TP_Name, Spouse_Name, RMO_EFIN, File_Date) VALUES ('{0}', '{1}', '{2}', '{3}', '{4}', '{5}', '{6}')")]
+        [global::System.Configuration.ApplicationScopedSettingAttribute(), global::System.Configuration.DefaultSettingValueAttribute(@"INSERT INTO IPOFiles (Wkst_Id, TIN, File_Name, TP_Name, Spouse_Name, RMO_EFIN, File_Date) VALUES (?, ?, ?, ?, ?, ?, ?)")]
         public string InsertCommandText => ((string)(this["InsertCommandText"]));
         [global::System.Configuration.ApplicationScopedSettingAttribute(), global::System.Configuration.DefaultSettingValueAttribute(@"Address")]
         public string LabelColumnAddress => ((string)(this["LabelColumnAddress"]));
@@ -203,9 +203,9 @@ namespace FenteDor.LorviLin.Reports.Properties {
         public string RptXMLTitleAttribute => ((string)(this["RptXMLTitleAttribute"]));
         [global::System.Configuration.ApplicationScopedSettingAttribute(), global::System.Configuration.DefaultSettingValueAttribute(@"SS")]
         public string SCorpPkgAbbr => ((string)(this["SCorpPkgAbbr"]));
-        [global::System.Configuration.ApplicationScopedSettingAttribute(), global::System.Configuration.DefaultSettingValueAttribute(@"SELECT RMO_EFIN FROM TaxYear WHERE TIN = '{0}'")]
+        [global::System.Configuration.ApplicationScopedSettingAttribute(), global::System.Configuration.DefaultSettingValueAttribute(@"SELECT RMO_EFIN FROM TaxYear WHERE TIN = ?")]
         public string SelectEFINCommandText => ((string)(this["SelectEFINCommandText"]));
-        [global::System.Configuration.ApplicationScopedSettingAttribute(), global::System.Configuration.DefaultSettingValueAttribute(@"SELECT First_Name, Spouse_First_Name FROM Filer WHERE TIN = '{0}'")]
+        [global::System.Configuration.ApplicationScopedSettingAttribute(), global::System.Configuration.DefaultSettingValueAttribute(@"SELECT First_Name, Spouse_First_Name FROM Filer WHERE TIN = ?")]
         public string SelectTPNameCommandText => ((string)(this["SelectTPNameCommandText"]));
         [global::System.Configuration.ApplicationScopedSettingAttribute(), global::System.Configuration.DefaultSettingValueAttribute(@"Company")]
         public string SetupFileCompanyKeyName => ((string)(this["SetupFileCompanyKeyName"]));
