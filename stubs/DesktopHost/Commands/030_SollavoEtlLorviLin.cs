@@ -7,7 +7,10 @@ using System.IO;
 using System.Linq;
 using System.Text.RegularExpressions;
 using Sollavo.Etl.LorviLin;
+using Sollavo.Etl;
+using Sollavo.Etl.ComInterop;
 using Sollavo.Etl.LorviLin.Interop;
+using Sollavo.Etl.LorviLin.Internal;
 
 namespace DesktopHost
 {
@@ -29,16 +32,20 @@ namespace DesktopHost
             // The binder answers each slot the pool asks for with every copy it holds.
             var binder = File.ReadAllLines(args[1]).Where(l => l.Contains("="));
             var data = binder.Where(l => wanted.Contains(Regex.Replace(l.Substring(0, l.IndexOf('=')), @"\[[^\]]*\]", "")));
-            adaptor.SetBinderData(string.Join("|", data) + "|");
+            adaptor.SetBinderData(data.Any() ? string.Join("|", data) + "|" : string.Empty);
 
             var result = engine.CreateEfile(module, efileKind, adaptor);
             Console.WriteLine("engine {0}, schema {1}, submission type {2}, return timestamp {3}",
                 factory.EngineVersion, result.SchemaVersion, result.SubmissionType, result.ReturnTimestamp);
             Console.WriteLine(result.EfileData);
+            // The desktop program reads the processor's errors late-bound, as Errors of either result class.
+            var errors = (result as EtlEfileResult)?.Errors ?? (result as EtlResultAdaptor)?.Errors;
+            foreach (IEtlError error in errors)
+                Console.WriteLine("{0}: {1}", error.Level, error.Error);
             foreach (ILorviLinEtlError error in result.EntryErrors)
                 Console.WriteLine("error at {0}: {1}", error.EntryReference, error.Message);
             if (args.Length > 4) File.WriteAllText(args[4], result.DecoratedEfileData);
-            return result.EntryErrors.Count == 0 ? 0 : 1;
+            return errors.Count == 0 && result.EntryErrors.Count == 0 ? 0 : 1;
         }
 
         /// <summary>EtlRejectLookup config.mefcfg decorated.xml xpath value: the binder entries a reject of the e-file
