@@ -7,6 +7,7 @@ using System.IO;
 using System.Globalization;
 using System.Resources;
 using FenteDor.LorviLin.JFileEncryption;
+using FenteDor.LorviLin.Interview.Logic;
 using Microsoft.Win32;
 using System.Runtime.InteropServices;
 

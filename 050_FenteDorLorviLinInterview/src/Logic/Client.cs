@@ -1,7 +1,6 @@
 using System;
 
 
-using FenteDor.LorviLin.Interview.Services;
 
 using FenteDor.LorviLin.Interview.Logic.States;
 

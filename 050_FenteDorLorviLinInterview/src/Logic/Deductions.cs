@@ -7,7 +7,6 @@ using Microsoft.Win32;
 using System.Xml.XPath;
 using FenteDor.LorviLin.Interview.Logic.Validation;
 using FenteDor.LorviLin.Interview.Properties;
-using FenteDor.LorviLin.Interview.StandAlone;
 
 #endregion
 

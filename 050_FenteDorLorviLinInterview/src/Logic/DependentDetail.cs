@@ -3,7 +3,6 @@
 using System;
 using Microsoft.Win32;
 using FenteDor.LorviLin.Interview.Properties;
-using FenteDor.LorviLin.Interview.StandAlone;
 using System.Xml.XPath;
 
 #endregion

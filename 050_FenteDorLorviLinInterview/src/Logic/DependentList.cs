@@ -22,6 +22,8 @@ namespace FenteDor.LorviLin.Interview.Logic
 
         #region Constructors
 
+        public DependentList(string pDirectoryName) : base(System.IO.Path.Combine(pDirectoryName, FILE_NAME)) { }
+
         public DependentList()
             : base()
         {

@@ -18,6 +18,8 @@ namespace FenteDor.LorviLin.Interview.Logic
 
         #region Constructors
 
+        public Dependents(string pDirectoryName) : base(System.IO.Path.Combine(pDirectoryName, FILE_NAME)) { }
+
         public Dependents() : base()
         {                        
             if ( InterviewVariables.dataDocument != null )

@@ -13,6 +13,9 @@ namespace FenteDor.LorviLin.Interview.Logic
         public const string COLUMN_TYPE = "Type";
         public const string COLUMN_DESCRIPTION = "Description";
 
+        /// <summary>The income type numbers of the list below.</summary>
+        public enum Types { W2 = 1, NinteenNinetyEightR = 2, BusinessPenalty = 3, Business = 4, W2G = 5, Interest = 6, Dividends = 7, Unemployment = 8, other = 9, SS1099 = 10 }
+
         private int type;
         private string description;
 

@@ -17,6 +17,8 @@ namespace FenteDor.LorviLin.Interview.Logic
             farmIncomeRental, alimony, scholarships, stateLocalTaxRefund, disabilityIncome;
         private Dictionary<int, Income> income;
 
+        public TypesOfIncome(string pDirectoryName) : base(System.IO.Path.Combine(pDirectoryName, FILE_NAME)) { }
+
         /// <summary>
         /// With no data document, a single W-2 item with a zero amount is stored under key 0.
         /// generateJ skips zero amounts, so this item writes nothing.

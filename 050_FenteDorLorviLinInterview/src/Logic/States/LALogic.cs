@@ -1,6 +1,5 @@
 using System;
 using System.Text;
-using FenteDor.LorviLin.Interview.Logic.Extensions;
 using FenteDor.LorviLin.Interview.Logic.Validation;
 using FenteDor.LorviLin.Interview.Properties;
 

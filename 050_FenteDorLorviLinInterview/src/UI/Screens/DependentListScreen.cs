@@ -3,7 +3,7 @@ using System.ComponentModel;
 using System.Drawing;
 using System.Diagnostics;
 using System.Windows.Forms;
-using MainForm_msg = FenteDor.LorviLin.Interview.Properties.MainForm_msg;
+using MainForm_msg = FenteDor.LorviLin.Interview.MainForm_msg;
 using FenteDor.LorviLin.Interview.Logic;
 using FenteDor.LorviLin.Interview.Logic.Validation;
 using FenteDor.LorviLin.Interview.Properties;

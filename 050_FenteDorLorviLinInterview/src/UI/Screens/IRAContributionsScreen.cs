@@ -2,7 +2,6 @@ using System;
 using System.Windows.Forms;
 
 using FenteDor.LorviLin.Interview.Logic;
-using FenteDor.LorviLin.Interview.Logic.Helpers;
 
 namespace FenteDor.LorviLin.Interview.UI.Screens
 {
@@ -43,7 +42,7 @@ namespace FenteDor.LorviLin.Interview.UI.Screens
                 case "txtSTraditionalIRA":
                 case "txtSRothIRA":
                     // All four boxes share one currency rule and one error message.
-                    setValidation(Validation.Feature.ftCurrency);
+                    setValidation(Logic.Validation.Feature.ftCurrency);
                     validationContext.errorMessage = "Amount donated not valid";
                     break;
                 default:

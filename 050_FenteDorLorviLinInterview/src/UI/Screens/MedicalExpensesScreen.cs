@@ -32,13 +32,13 @@ namespace FenteDor.LorviLin.Interview.UI.Screens
                 case "txtMedicalInsurance":
                 case "txtDoctors":
                 case "txtPrescriptionDrugs":
-                    setValidation(Validation.Feature.ftCurrency);
+                    setValidation(Logic.Validation.Feature.ftCurrency);
                     validationContext.errorMessage = "Medical expense amount not valid";
                     break;
                 // Miles accept whole numbers only, yet they are stored as decimals below.
                 case "txMedicalMiles":
                 case "txtOtherMiles":
-                    setValidation(Validation.Feature.ftInteger);
+                    setValidation(Logic.Validation.Feature.ftInteger);
                     validationContext.errorMessage = "Miles not valid";
                     break;
                 default:

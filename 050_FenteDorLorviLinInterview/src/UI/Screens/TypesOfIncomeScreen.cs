@@ -363,7 +363,7 @@ namespace FenteDor.LorviLin.Interview.UI.Screens
                     {
                         Width = PICTURE_BOX_WIDTH,
                         Height = PICTURE_BOX_HEIGHT,
-                        Image = global::FenteDor.LorviLin.Interview.Screens_msg.DELETE_IMAGE,
+                        Image = global::FenteDor.LorviLin.Interview.UI.Screens.Screens_msg.DELETE_IMAGE,
                     };
 
                     TextBox tBoxAmount = new TextBox();

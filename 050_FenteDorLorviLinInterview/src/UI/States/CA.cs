@@ -1,5 +1,5 @@
 using System.Windows.Forms;
-using FenteDor.LorviLin.JFileEncryptor;
+using FenteDor.LorviLin.JFileEncryption;
 using FenteDor.LorviLin.Interview.Logic.States;
 using FenteDor.LorviLin.Interview.Logic;
 using FenteDor.LorviLin.Interview.Logic.Validation;

@@ -318,7 +318,7 @@ namespace FenteDor.LorviLin.Interview.UI.States
             // boxes silently drops their currency validation.
             if (controlName == "txtRentPaid" || controlName == "txtRentSupplements" || controlName == "txtDCRealTax")
             {
-                setValidation(Validation.Feature.ftCurrency);
+                setValidation(Logic.Validation.Feature.ftCurrency);
                 validationContext.errorMessage = "Amount not valid";
             }
         }

@@ -1,12 +1,9 @@
 using System;
 using System.Linq;
 using System.Windows.Forms;
-using FenteDor.LorviLin.Interview.UI.Classes;
-using FenteDor.LorviLin.Interview.Logic.Classes;
 using FenteDor.LorviLin.Interview.UI.Screens;
 using FenteDor.LorviLin.Interview.Logic.States;
 using FenteDor.LorviLin.Interview.Logic;
-using FenteDor.LorviLin.Interview.UI.Properties;
 
 namespace FenteDor.LorviLin.Interview.UI.States
 {

@@ -1,6 +1,5 @@
 using System.Linq;
 using System.Windows.Forms;
-using FenteDor.LorviLin.Interview.UI.Classes;
 using FenteDor.LorviLin.Interview.UI.Screens;
 using FenteDor.LorviLin.Interview.Logic.States;
 using FenteDor.LorviLin.Interview.Logic;

@@ -1,6 +1,5 @@
 using System.Windows.Forms;
 using FenteDor.LorviLin.Interview.Logic;
-using FenteDor.LorviLin.Interview.Logic.TaxForms;
 using FenteDor.LorviLin.Interview.Logic.States;
 using FenteDor.LorviLin.Interview.UI.Screens;
 using FenteDor.LorviLin.Interview;
