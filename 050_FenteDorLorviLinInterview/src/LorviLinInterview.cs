@@ -69,9 +69,9 @@ namespace FenteDor.LorviLin.Interview
                 string encryptedFileName = "I." + Properties.Settings.Default.SingleDigitYear + "." + MainForm.EncodeTinToBase32(tin.Replace("-", string.Empty)) + ".exp";
                 // The path is relative to the current working directory; a missing file means a
                 // new interview.
-                if (File.Exists(Path.Combine("Export\\", encryptedFileName)))
+                if (File.Exists(Path.Combine("Export", encryptedFileName)))
                 {
-                    InterviewVariables.dataDocument = new XPathDocument(Path.Combine("Export\\", encryptedFileName));
+                    InterviewVariables.dataDocument = new XPathDocument(Path.Combine("Export", encryptedFileName));
                     InterviewVariables.nav = InterviewVariables.dataDocument.CreateNavigator();
                 }
             }

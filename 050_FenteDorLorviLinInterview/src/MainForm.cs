@@ -57,8 +57,7 @@ namespace FenteDor.LorviLin.Interview
             get { return (DependentsScreen)getPanel(DependentsScreen.SCREEN_KEY); }
         }
 
-        /// <summary>The screen shown now.</summary>
-        public TitleInterviewPanel ActivePanel
+        private TitleInterviewPanel ActivePanel
         {
             get { return activeKey == null ? null : panels[activeKey]; }
         }

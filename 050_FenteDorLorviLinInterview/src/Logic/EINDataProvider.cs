@@ -36,9 +36,10 @@ namespace FenteDor.LorviLin.Interview.Logic
                     connection.Open();
 
                     OdbcCommand cmd = connection.CreateCommand();
-                    // Single quotes are doubled before the EIN is placed into the command text
-                    // setting, so a quote in the input stays inside a SQL string literal.
+                    // The configured SQL takes the EIN as an ODBC parameter (?), so the formatting
+                    // finds no placeholder to fill.
                     cmd.CommandText = string.Format(Settings.Default.SelectEINDataCommandText, ein.Replace("'", "''"));
+                    cmd.Parameters.AddWithValue("ein", ein);
 
                     OdbcDataReader reader = cmd.ExecuteReader();
 

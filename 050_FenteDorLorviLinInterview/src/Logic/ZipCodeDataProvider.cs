@@ -21,8 +21,8 @@ namespace FenteDor.LorviLin.Interview.Logic
         {
             ZipCodeInfo zci = new ZipCodeInfo();
 
-            // The zip code is formatted into the configured SQL text with its single quotes
-            // doubled, so a quote in the input stays inside the literal.
+            // The configured SQL takes the zip code as an ODBC parameter (?), so the formatting
+            // finds no placeholder to fill.
             string command = string.Format(Settings.Default.ZipCodeGetSQL, EscapeSqlValue(zipCode));
             // The connection string is the configured DSN, then one space, then the four-digit tax
             // year.
@@ -31,6 +31,7 @@ namespace FenteDor.LorviLin.Interview.Logic
                 conn.Open();
                 OdbcCommand cmd = conn.CreateCommand();
                 cmd.CommandText = command;
+                cmd.Parameters.AddWithValue("zip", zipCode);
                 OdbcDataReader reader = cmd.ExecuteReader();
 
                 // Only the first row is read. Columns 0, 1 and 2 are taken as zip, city and state
@@ -70,8 +71,8 @@ namespace FenteDor.LorviLin.Interview.Logic
         {
             int rowCount = 0;
 
-            // The format arguments are always passed in the order {0}=city, {1}=state, {2}=zip,
-            // and the configured insert text has to use the same placeholders.
+            // The values are passed as ODBC parameters in the order city, state, zip, and the
+            // configured insert text has to take its ? markers in the same order.
             string command = string.Format(Settings.Default.ZipCodeInsertSQL,
                 EscapeSqlValue(zipCodeInfo.City), EscapeSqlValue(zipCodeInfo.State), EscapeSqlValue(zipCodeInfo.Zip));
 
@@ -80,6 +81,9 @@ namespace FenteDor.LorviLin.Interview.Logic
                 conn.Open();
                 OdbcCommand cmd = conn.CreateCommand();
                 cmd.CommandText = command;
+                cmd.Parameters.AddWithValue("city", zipCodeInfo.City);
+                cmd.Parameters.AddWithValue("state", zipCodeInfo.State);
+                cmd.Parameters.AddWithValue("zip", zipCodeInfo.Zip);
                 try
                 {
                     // Any failure during the insert, such as a duplicate key, is swallowed and
@@ -112,7 +116,7 @@ namespace FenteDor.LorviLin.Interview.Logic
 
             int rowCount = 0;
 
-            // The update uses the same argument order as the insert: {0}=city, {1}=state, {2}=zip.
+            // The update takes the same parameter order as the insert: city, state, zip.
             string command = string.Format(Settings.Default.ZipCodeUpdateSQL,
                 EscapeSqlValue(zipCodeInfo.City), EscapeSqlValue(zipCodeInfo.State), EscapeSqlValue(zipCodeInfo.Zip));
 
@@ -121,6 +125,9 @@ namespace FenteDor.LorviLin.Interview.Logic
                 conn.Open();
                 OdbcCommand cmd = conn.CreateCommand();
                 cmd.CommandText = command;
+                cmd.Parameters.AddWithValue("city", zipCodeInfo.City);
+                cmd.Parameters.AddWithValue("state", zipCodeInfo.State);
+                cmd.Parameters.AddWithValue("zip", zipCodeInfo.Zip);
                 try
                 {
                     rowCount = cmd.ExecuteNonQuery();

@@ -82,7 +82,7 @@ namespace FenteDor.LorviLin.Interview.Properties {
         public string LorviLinDSN => ((string)(this["LorviLinDSN"]));
         [global::System.Configuration.ApplicationScopedSettingAttribute(), global::System.Configuration.DefaultSettingValueAttribute(@"DSN=LorviLinTraining")]
         public string LorviLinTrainingDSN => ((string)(this["LorviLinTrainingDSN"]));
-        [global::System.Configuration.ApplicationScopedSettingAttribute(), global::System.Configuration.DefaultSettingValueAttribute(@"Multiply the miles driven by {0} cents a mile.")]
+        [global::System.Configuration.ApplicationScopedSettingAttribute(), global::System.Configuration.DefaultSettingValueAttribute(@"2. Travel, including lodging, from your old home to your new home (car miles at {0} cents a mile):")]
         public string MileageRateAdjustmentText => ((string)(this["MileageRateAdjustmentText"]));
         [global::System.Configuration.ApplicationScopedSettingAttribute(), global::System.Configuration.DefaultSettingValueAttribute(@"21")]
         public string MileageRateInCents => ((string)(this["MileageRateInCents"]));

@@ -582,6 +582,7 @@ namespace FenteDor.LorviLin.Interview.UI.States
             this.msktxtbxState.Name = "msktxtbxState";
             this.msktxtbxState.Size = new System.Drawing.Size(30, 23);
             this.msktxtbxState.TabIndex = 41;
+            this.msktxtbxState.Leave += new System.EventHandler(this.msktxtbxState_Leave);
             // 
             // label3
             // 
@@ -608,6 +609,7 @@ namespace FenteDor.LorviLin.Interview.UI.States
             this.txtbxCity.Name = "txtbxCity";
             this.txtbxCity.Size = new System.Drawing.Size(94, 23);
             this.txtbxCity.TabIndex = 38;
+            this.txtbxCity.Leave += new System.EventHandler(this.txtbxCity_Leave);
             // 
             // msktxtboxZipCode
             // 
@@ -616,6 +618,7 @@ namespace FenteDor.LorviLin.Interview.UI.States
             this.msktxtboxZipCode.Name = "msktxtboxZipCode";
             this.msktxtboxZipCode.Size = new System.Drawing.Size(74, 23);
             this.msktxtboxZipCode.TabIndex = 37;
+            this.msktxtboxZipCode.Leave += new System.EventHandler(this.msktxtboxZipCode_Leave);
             // 
             // label1
             // 
