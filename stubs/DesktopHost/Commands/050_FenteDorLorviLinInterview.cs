@@ -41,6 +41,7 @@ namespace DesktopHost
                 else
                     positional.Add(args[i]);
             }
+            File.Delete(InterviewFile(positional[2])); // the last run's, taken into the return
             var timer = new Timer { Interval = 400 };
             timer.Tick += (s, e) => Act(actions, timer);
             timer.Start();
@@ -64,8 +65,8 @@ namespace DesktopHost
         /// <summary>The interview file the finish wrote into the Import folder, decrypted.</summary>
         private static void PrintInterviewFile(string tin)
         {
+            string file = InterviewFile(tin);
             tin = tin.Replace("-", string.Empty);
-            string file = Path.Combine(MainForm.DataDir, "I.5." + MainForm.EncodeTinToBase32(tin) + ".int");
             if (!File.Exists(file))
             {
                 Console.WriteLine("no interview file written");
@@ -76,6 +77,9 @@ namespace DesktopHost
             Console.WriteLine("wrote " + file + ":");
             Console.Write(Encoding.UTF8.GetString(plain));
         }
+
+        private static string InterviewFile(string tin) =>
+            Path.Combine(MainForm.DataDir, "I.5." + MainForm.EncodeTinToBase32(tin.Replace("-", string.Empty)) + ".int");
 
         private static void Act(Queue<KeyValuePair<string, string>> actions, Timer timer)
         {

@@ -23,7 +23,7 @@ namespace FenteDor.LorviLin.Interview.UI.Screens
 
         public TitleInterviewPanel()
         {
-            panelContents = new Panel { Location = new Point(0, 0), Size = new Size(460, 120) };
+            panelContents = new ContentsPanel { Location = new Point(0, 0), Size = new Size(460, 120) };
             dataPanel = new Panel { Location = new Point(3, 3), Size = new Size(454, 114), AutoScroll = true };
             lblTitle = new Label { Location = new Point(3, 3), AutoSize = true, Font = new Font(Font, FontStyle.Bold) };
             btnPrevious = new Button { Text = "< Previous", Name = "btnPrevious", Size = new Size(75, 23), Location = new Point(15, 138) };
@@ -34,7 +34,15 @@ namespace FenteDor.LorviLin.Interview.UI.Screens
             Controls.Add(btnPrevious);
             Controls.Add(btnNext);
             btnPrevious.Click += (s, e) => MainForm.movePrevious();
-            btnNext.Click += (s, e) => MainForm.moveNext();
+            // Next first validates the screen's contents, as leaving them would: a screen's own
+            // check (such as a filing status that must be chosen) keeps it shown.
+            btnNext.Click += (s, e) =>
+            {
+                if (((ContentsPanel)panelContents).validate())
+                {
+                    MainForm.moveNext();
+                }
+            };
             Load += (s, e) => hookValidation(dataPanel);
         }
 
@@ -106,6 +114,16 @@ namespace FenteDor.LorviLin.Interview.UI.Screens
                 zipCodeInfo = found;
             }
             return found.Found;
+        }
+
+        private class ContentsPanel : Panel
+        {
+            internal bool validate()
+            {
+                CancelEventArgs e = new CancelEventArgs();
+                OnValidating(e);
+                return !e.Cancel;
+            }
         }
 
         private void hookValidation(Control parent)
