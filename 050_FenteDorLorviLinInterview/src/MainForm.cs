@@ -14,8 +14,9 @@ namespace FenteDor.LorviLin.Interview
     /// <summary>
     /// The interview wizard: the left menu of screens, the active screen beside it, and the links
     /// that Next and Previous follow. The screens are filled from the client's return (Client) and
-    /// made when first shown. Finish writes the answers of the menu's screens, as their beans'
-    /// J-file lines, into the encrypted interview file of the Import folder, and closes the wizard.
+    /// made when first shown. Finish writes the client's answers as their beans' J-file lines (the
+    /// sections read from the return, then the menu's screens) into the encrypted interview file of
+    /// the Import folder, and closes the wizard.
     /// </summary>
     public class MainForm : Form
     {
@@ -161,7 +162,9 @@ namespace FenteDor.LorviLin.Interview
         }
 
         /// <summary>
-        /// Writes the J-file lines of every screen in the menu, in menu order, as the interview file
+        /// Writes the J-file lines of the client's sections that no screen shows (address, assets,
+        /// adjustments, extra questions, as read from the return), then of every screen in the menu,
+        /// in menu order (a state without a screen: the client's logic of it), as the interview file
         /// of the client's TIN ("I" and the year's digit, encrypted by JFileEncryptor into
         /// Import\I.&lt;year digit&gt;.&lt;base-32 TIN&gt;.int), then closes the wizard. Without a
         /// TIN there is no file to name, and nothing is written.
@@ -169,10 +172,14 @@ namespace FenteDor.LorviLin.Interview
         private void finish()
         {
             StringBuilder jText = new StringBuilder();
+            foreach (XMLBean section in new XMLBean[] { client.Address, client.Assets, client.Adjustments, client.ExtraQuestions })
+            {
+                section.generateJ(jText);
+            }
             foreach (string key in new List<string>(LeftMenu.Keys))
             {
                 TitleInterviewPanel panel = getPanel(key);
-                XMLBean bean = panel == null ? null : panel.Data;
+                XMLBean bean = panel == null ? clientState(key) : panel.Data;
                 if (bean != null)
                 {
                     bean.generateJ(jText);
@@ -235,9 +242,15 @@ namespace FenteDor.LorviLin.Interview
             {
                 return null;
             }
-            var state = typeof(Client).GetProperty(key + "Screen");
-            data = state == null ? null : (XMLBean)state.GetValue(client);
+            data = clientState(key);
             return (TitleInterviewPanel)Activator.CreateInstance(screen);
+        }
+
+        /// <summary>The client's logic of a state (read from the return), or null.</summary>
+        private XMLBean clientState(string key)
+        {
+            var state = typeof(Client).GetProperty(key + "Screen");
+            return state == null ? null : (XMLBean)state.GetValue(client);
         }
 
         private static string menuText(string key)

@@ -117,6 +117,7 @@ namespace FenteDorLorviLinInterview.Tests
 
             Assert.Equal("", formsToRemove);
             string lines = InterviewFile();
+            Assert.StartsWith("21,1,19,0,0=1200 FIRST ST NW", lines);  // the client's address, from the return
             Assert.Contains("47,1,43,0,0=52000.00", lines);          // the exported W-2
             Assert.Contains("47,1,37,0,0=ACME WIDGETS INC", lines);  // its employer, from the EIN lookup
             Assert.Contains("10,1,2,0,0=120.50", lines);             // the exported interest
