@@ -132,7 +132,7 @@ namespace FenteDorLorviLinInterview.Tests
                 Finish);
 
             Assert.Equal("A|", formsToRemove);
-            Assert.DoesNotContain("47,", InterviewFile());
+            Assert.DoesNotContain("\n47,1,43,", InterviewFile()); // no W-2 lines
         }
 
         [Fact]
