@@ -12,6 +12,7 @@ namespace System
 		/// Only the type matters, as a marker argument for choosing an overload. The value itself
 		/// is never meaningful.
 		/// </summary>
-		UnusedValue
+		UnusedValue,
+		Instance = UnusedValue
 	}
 }

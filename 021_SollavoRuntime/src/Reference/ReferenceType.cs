@@ -17,5 +17,11 @@ namespace Sollavo.Runtime.Reference
 		Indirect = 2,
 		MatrixCell = 3,
 		MatrixRange = 4,
+		// The names the forms runtime gives the same kinds.
+		SimpleLocal = Simple,
+		SimpleMatrixCell = MatrixCell,
+		SimpleMatrixRange = MatrixRange,
+		CalculationCellName = Simple,
+		SymbolName = Indirect,
 	}
 }

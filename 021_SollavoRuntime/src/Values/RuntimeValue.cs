@@ -148,6 +148,11 @@ namespace Sollavo.Runtime.Values
 		{
 		}
 
+		public CalcValue ToRawValue()
+		{
+			return RawValue;
+		}
+
 		/// <summary>
 		/// Converts to another raw representation by copying through RuntimeDuplicatingVisitor.
 		/// When TDstValue is CalcValue, the same RawValue instance is returned, not a copy, so

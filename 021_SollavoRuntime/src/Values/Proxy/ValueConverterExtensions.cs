@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using System.Linq;
 using System.Text;
 using Sollavo.Core;
@@ -642,6 +643,33 @@ namespace Sollavo.Runtime.Values.Proxy
         /// Builds a type-prefixed text form. Int32 and Double share the 'R' prefix, so 3 and 3.0
         /// both give "R3". Double uses the "R" round-trip format.
         /// </summary>
+        public static TValue CreateFromMxPrefixedString<TValue>(this IRuntimeValueProxy<TValue> valueProxy, string text) where TValue : class
+        {
+            // The inverse of AsMxPrefixedString; a whole "R" number reads back as Int32.
+            if (string.IsNullOrEmpty(text))
+                throw new FormatException("Empty prefixed value");
+            string rest = text.Substring(1);
+            switch (text[0])
+            {
+                case 'R':
+                    int i;
+                    if (int.TryParse(rest, NumberStyles.Integer, CultureInfo.InvariantCulture, out i))
+                        return valueProxy.CreateValue(i);
+                    return valueProxy.CreateValue(double.Parse(rest, NumberStyles.Float, CultureInfo.InvariantCulture));
+                case 'S':
+                    return valueProxy.CreateValue(rest);
+                case 'B':
+                    if (rest == "T" || rest == "F")
+                        return valueProxy.CreateValue(rest == "T");
+                    break;
+                case 'N':
+                    if (rest.Length == 0)
+                        return ValueProxy<TValue>.EmptyValue;
+                    break;
+            }
+            throw new FormatException("Bad prefixed value: " + text);
+        }
+
         public static string AsMxPrefixedString<TValue>(this IRuntimeValueProxy<TValue> valueProxy, TValue value) where TValue : class
         {
             var sb = new StringBuilder();

@@ -1,6 +1,6 @@
 using Sollavo.Core.Matrix;
 using Sollavo.Core.UniformId;
-using Sollavo.Runtime.Calculation.Reference;
+using Sollavo.Runtime.Reference;
 using Sollavo.Runtime.Structure.Forms.Common;
 
 

@@ -1,6 +1,6 @@
 using System.IO;
 using Sollavo.Core.UniformId;
-using Sollavo.Runtime.Calculation.Reference;
+using Sollavo.Runtime.Reference;
 
 
 

@@ -1,7 +1,7 @@
 namespace Sollavo.Runtime.Structure.Forms.Common
 {
     using System.Collections.Generic;
-    using Calculation.Values;
+    using Sollavo.Runtime.Values;
 
     /// <summary>
     /// A variable set held on the formset or the form.

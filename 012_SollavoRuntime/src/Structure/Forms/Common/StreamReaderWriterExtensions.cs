@@ -1,15 +1,12 @@
 using System;
 using System.Collections.Generic;
 using Sollavo.Core.Collections.Serialization;
-using Sollavo.Core.Extensions;
-using Sollavo.Core.Interpreting;
 using Sollavo.Core.IO;
 using Sollavo.Core.Layout;
 using Sollavo.Core.Metadata;
 using Sollavo.Core.UniformId;
 using Sollavo.Core.Values;
-using Sollavo.Runtime.Calculation.Reference;
-using Sollavo.Core.Exceptions;
+using Sollavo.Runtime.Reference;
 
 namespace Sollavo.Runtime.Structure.Forms.Common
 {

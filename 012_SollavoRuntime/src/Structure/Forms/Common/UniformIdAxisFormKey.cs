@@ -4,7 +4,6 @@ using Sollavo.Core.Collections;
 using Sollavo.Core.IO;
 using Sollavo.Core.UniformId;
 using Sollavo.Core.Values;
-using Sollavo.Core.Values.Services;
 
 namespace Sollavo.Runtime.Structure.Forms.Common {
 	public class UniformIdAxisFormKey : UniformIdAxis {
@@ -33,7 +32,7 @@ namespace Sollavo.Runtime.Structure.Forms.Common {
 			return FormKey.Create( name, instance );
 		}
 
-		protected override void ValueString( object value, StringBuilder dest ) {
+		public override void ValueString( object value, StringBuilder dest ) {
 			var formKey = ( FormKey ) value;
 			dest.Append( formKey.Name );
 			dest.Append( ':' );

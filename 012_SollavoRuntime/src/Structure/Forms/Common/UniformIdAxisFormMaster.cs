@@ -7,7 +7,6 @@ using Sollavo.Core.Collections;
 using Sollavo.Core.IO;
 using Sollavo.Core.UniformId;
 using Sollavo.Core.Values;
-using Sollavo.Core.Values.Services;
 using Sollavo.Runtime.Structure.Forms.Masters;
 
 namespace Sollavo.Runtime.Structure.Forms.Common {
@@ -44,7 +43,7 @@ namespace Sollavo.Runtime.Structure.Forms.Common {
 			};
 		}
 
-		protected override void ValueString( object value, StringBuilder dest ) {
+		public override void ValueString( object value, StringBuilder dest ) {
 			var formMaster = ( FormMasterId ) value;
 			dest.Append( formMaster.Name );
 		}

@@ -65,7 +65,7 @@ namespace Sollavo.Runtime.Structure.Forms.Common
 
 
 
-      protected override void ValueString(object value, StringBuilder dest)
+      public override void ValueString(object value, StringBuilder dest)
       {
          RectDimension rd = (RectDimension)value;
          dest.Append('[');

@@ -1,10 +1,10 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
+using Sollavo.Core.IO;
 using System.Linq;
 using System.Text;
 using Sollavo.Core.Collections.Serialization;
-using Sollavo.Core.Extensions;
 using Sollavo.Core.Layout;
 using Sollavo.Core.UniformId;
 using Sollavo.Core.Values;
@@ -61,7 +61,7 @@ namespace Sollavo.Runtime.Structure.Forms.Common
         /// Formats as "[rs,ri,rr,cs,ci,cr]"; for example, row (1,2,3) and column (4,5,6) give
         /// "[1,2,3,4,5,6]".
         /// </summary>
-        protected override void ValueString(object value, StringBuilder dest)
+        public override void ValueString(object value, StringBuilder dest)
         {
             ViewPosId v = (ViewPosId)value;
             dest.Append("[");

@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
+using JetBrains.Annotations;
 using System.Linq;
 using Sollavo.Core;
 using Sollavo.Core.IO;
@@ -8,8 +9,8 @@ using Sollavo.Core.Matrix;
 using Sollavo.Core.UniformId;
 using Sollavo.Core.Values;
 using Sollavo.Runtime.Calculation.Formulas.Static;
-using Sollavo.Runtime.Calculation.FunctionSupport;
-using Sollavo.Runtime.Calculation.Reference;
+using Sollavo.Runtime.Functions;
+using Sollavo.Runtime.Reference;
 using Sollavo.Runtime.Calculation.Values;
 using Sollavo.Runtime.Structure.Forms.Active;
 using Sollavo.Runtime.Structure.Forms.Static.Standard;

@@ -3,7 +3,6 @@ using System.Text.RegularExpressions;
 using Sollavo.Core.Matrix;
 using Sollavo.Core.UniformId;
 using Sollavo.Runtime.Structure.Forms.Data;
-using Sollavo.Runtime.Structure.Masters;
 
 namespace Sollavo.Runtime.Structure.Forms.Common
 {
@@ -33,7 +32,7 @@ namespace Sollavo.Runtime.Structure.Forms.Common
 
         [SuppressMessage("Microsoft.Usage", "CA2208:InstantiateArgumentExceptionsCorrectly", Justification = "FormKey constructor validates inputs already.")]
 
-        public static FormKey TableNameToFormKey(string tableName)
+        public static FormKey TableNameToFormKey(this string tableName)
         {
             // The pattern matches any string, so the groups are always defined; a null tableName
             // throws here.
@@ -62,8 +61,7 @@ namespace Sollavo.Runtime.Structure.Forms.Common
             MatrixReferenceParser.ParseRef(reference, out formula, out sheet, out range);
 
             MatrixRange rangeInfo;
-            bool isAbsoluteCell1, isAbsoluteCell2, isDoubledRangeSeparator, isR1C1Ref;
-            if (MatrixReferenceParser.StringToRef(range, out rangeInfo, out isAbsoluteCell1, out isAbsoluteCell2, out isDoubledRangeSeparator, out isR1C1Ref))
+            if (MatrixReferenceParser.StringToRef(range, out rangeInfo, true))
             {
                 // Ranges spanning more than one cell fall through and yield null, as do strings
                 // the parser rejects.

@@ -4,10 +4,9 @@ using Sollavo.Core.Collections;
 using Sollavo.Core.Diagnostics;
 using Sollavo.Core.Metadata;
 using Sollavo.Core.Values;
-using Sollavo.Core.Values.Internal;
+using Sollavo.Runtime.Values;
 using Sollavo.Runtime.Calculation.Values;
 using Sollavo.Runtime.Structure.Forms.Common;
-using Sollavo.Runtime.Structure.SpatialOps;
 
 namespace Sollavo.Runtime.Structure.Forms.Data
 {

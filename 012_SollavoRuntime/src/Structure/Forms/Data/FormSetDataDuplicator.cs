@@ -6,7 +6,6 @@ using Sollavo.Core.Collections;
 using Sollavo.Core.Diagnostics;
 using Sollavo.Core.Metadata;
 using Sollavo.Core.Values;
-using Sollavo.Core.Values.Internal;
 using Sollavo.Runtime.Calculation.Values;
 using Sollavo.Runtime.Structure.Forms.StoredFormset;
 

@@ -3,7 +3,6 @@ using Sollavo.Core.IO;
 using Sollavo.Runtime.Calculation.Values;
 using Sollavo.Runtime.Calculation.Values.Services;
 using Sollavo.Runtime.Structure.Forms.Data.Serialization;
-using Sollavo.Runtime.Structure.Forms.RunTime.Data;
 
 namespace Sollavo.Runtime.Structure.Forms.Data
 {

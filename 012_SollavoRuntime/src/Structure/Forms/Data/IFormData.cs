@@ -10,7 +10,7 @@ namespace Sollavo.Runtime.Structure.Forms.Data
     /// <summary>
     /// Container for data for a <see cref="IFormsetData"/>.
     /// </summary>
-    public interface IFormData : IMetadataItemProvider, INavigableChild<IFormsetData, string, FormKey>, IHasModifiedFlag
+    public interface IFormData : IMetadataItemProvider, INavigableChild<IFormsetData, string, FormKey>, IHasModifiedFlag, ISupportsKeyChange<FormKey>
     {
         /// <summary>
         /// Master on which the form is based.

@@ -13,7 +13,7 @@ namespace Sollavo.Runtime.Structure.Forms.Data
     /// <summary>
      /// Container for data used to populate a <see cref="IFormsetData"/>.
      /// </summary>
-    public interface IFormsetData : IMetadataItemProvider, IHasModifiedFlag
+    public interface IFormsetData : IMetadataItemProvider, IHasModifiedFlag, INavigable<string>, ISupportsKeyChange<string>
     {
         /// <summary>
         /// List of <see cref="INamedCellData"/> cells containing information for underlying model.

@@ -9,7 +9,7 @@ namespace Sollavo.Runtime.Structure.Forms.Data
     /// <summary>
     /// Container for data for a <see cref="IFormData"/>.
     /// </summary>
-    public interface ISheetData : IMetadataItemProvider, INavigableChild<IFormData, FormKey, string>, IHasModifiedFlag
+    public interface ISheetData : IMetadataItemProvider, INavigableChild<IFormData, FormKey, string>, IHasModifiedFlag, ISupportsKeyChange<string>
     {
         /// <summary>
         /// Name of the spreadsheet page on which this value container refers to (string used to match to corresponding);

@@ -40,6 +40,8 @@ namespace Sollavo.Runtime.Structure.Forms.Data
 
         public MetadataKey Id => Key;
 
+        public MetadataKey MetadataType => Key;
+
         public MetadataKey Key { get; private set; }
 
         /// <summary>

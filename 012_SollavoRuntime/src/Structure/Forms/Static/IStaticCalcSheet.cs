@@ -12,7 +12,7 @@ namespace Sollavo.Runtime.Structure.Forms.Static
     /// Model-element based spreadsheet sheet; together with <see cref="IStaticCalcCell" /> this members of the Formset Definition (model),
     /// discoverable from a client key; holds model-element-based data.
     /// </summary>
-    public interface IStaticCalcSheet : IMetadataItemProvider, INavigableChild<IStaticCalcForm, FormMasterId, string>
+    public interface IStaticCalcSheet : IMetadataItemProvider, INavigableChild<IStaticCalcForm, FormMasterId, string>, ISupportsKeyChange<string>
     {
         /// <summary>
         /// Sheet name, which is also its key within the form.

@@ -24,6 +24,26 @@ namespace Sollavo.Core.Collections
         }
 
         /// <summary>
+        /// For items that know their key (IIdentifiable); kept sorted by key.
+        /// </summary>
+        public DictionaryItemProvider(
+            System.Func<TKey, TItem> createItem,
+            System.Action<TItem, TKey> changeItemKey = null,
+            System.Action<TItem> onDeleteItem = null)
+            : this(Comparer<TKey>.Default, createItem, changeItemKey, onDeleteItem)
+        {
+        }
+
+        public DictionaryItemProvider(
+            IComparer<TKey> comparer,
+            System.Func<TKey, TItem> createItem,
+            System.Action<TItem, TKey> changeItemKey = null,
+            System.Action<TItem> onDeleteItem = null)
+            : this(new SortedDictionary<TKey, TItem>(comparer), i => ((IIdentifiable<TKey>)i).Id, createItem, changeItemKey, onDeleteItem)
+        {
+        }
+
+        /// <summary>
         /// Passing a sorted dictionary here makes SortedItemsWithKey truly ordered by key.
         /// </summary>
         public DictionaryItemProvider(

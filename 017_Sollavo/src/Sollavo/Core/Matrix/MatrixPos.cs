@@ -39,6 +39,11 @@ namespace Sollavo.Core.Matrix
       this = Parse(reference);
     }
 
+    public static MatrixPos Create(int row, int column)
+    {
+      return new MatrixPos(row, column);
+    }
+
     public MatrixPos(int row, int column)
     {
       _row = row;

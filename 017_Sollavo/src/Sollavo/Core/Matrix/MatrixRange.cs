@@ -375,6 +375,11 @@ namespace Sollavo.Core.Matrix
         /// <param name="width">width of range</param>
         /// <param name="height">height of range</param>
         /// <returns>new range</returns>
+        public static MatrixRange Create(MatrixPos cell1, MatrixPos cell2)
+        {
+            return new MatrixRange(cell1, cell2);
+        }
+
         public static MatrixRange Create(MatrixPos upperLeft, int width, int height)
         {
             // Offset takes the row delta first, so height goes before width. B2 with width 3 and

@@ -45,6 +45,11 @@ namespace Sollavo.Core.UniformId
         /// value and, as extra data, the integer axis id. An empty list returns null. The context
         /// argument is never read.
         /// </summary>
+        public static IUniformId FromRawVariant<TValue>(TValue value)
+        {
+            return FromRawVariant(value, null);
+        }
+
         public static IUniformId FromRawVariant<TValue>(TValue value, IUniformId context)
         {
             IEnumerable<TValue> valueList = ValueProxy<TValue>.ActualValue<IEnumerable<TValue>>(value);

@@ -1,7 +1,9 @@
 using System;
 using System.Diagnostics;
+using System.IO;
 using System.Text;
 using Sollavo.Core.Values.Proxy;
+using Sollavo.Runtime.DataModel.Serialization;
 
 namespace Sollavo.Core.UniformId {
 
@@ -99,18 +101,60 @@ namespace Sollavo.Core.UniformId {
             return sb.ToString();
         }
 
-        #region Abstract operations
+        #region Raw variant operations
 
         /// <summary>
         /// Override to support raw variant translation of values.
         /// </summary>
-        public abstract TValue ToRawVariant<TValue>(object value);
+        public virtual TValue ToRawVariant<TValue>(object value) {
+            // An axis of the forms runtime overrides the CalcValue form below instead.
+            if (typeof(TValue) == typeof(CalcValue)) {
+                return (TValue)(object)ToRawVariant(value);
+            }
+            throw new NotSupportedException("Axis {0} keeps its values as CalcValue only".FormatWith(AxisName));
+        }
 
         /// <summary>
         /// Override to support mapping from raw variant translation into the 
         /// inner fields of the derived axis implementation.
         /// </summary>
-        public abstract object FromRawVariant<TValue>(TValue value);
+        public virtual object FromRawVariant<TValue>(TValue value) {
+            if (typeof(TValue) == typeof(CalcValue)) {
+                return FromRawVariant((CalcValue)(object)value);
+            }
+            throw new NotSupportedException("Axis {0} keeps its values as CalcValue only".FormatWith(AxisName));
+        }
+
+        public virtual CalcValue ToRawVariant(object value) {
+            return ToRawVariant<CalcValue>(value);
+        }
+
+        public virtual object FromRawVariant(CalcValue value) {
+            return FromRawVariant<CalcValue>(value);
+        }
+
+        public virtual int GetValueHashCode(object value) {
+            return value == null ? 0 : value.GetHashCode();
+        }
+
+        /// <summary>
+        /// Writes a segment value into a value stream; ReadValueFromStream reads it back.
+        /// </summary>
+        public virtual void WriteValueToStream(IStreamWriter<CalcValue> writer, object value) {
+            writer.Write(ToRawVariant(value));
+        }
+
+        public virtual object ReadValueFromStream(IStreamReader<CalcValue> reader) {
+            return FromRawVariant(reader.ReadValue());
+        }
+
+        public virtual void WriteValue(BinaryWriter writer, object value) {
+            throw new NotSupportedException("Axis {0} has no binary form".FormatWith(AxisName));
+        }
+
+        public virtual object ReadValue(BinaryReader reader) {
+            throw new NotSupportedException("Axis {0} has no binary form".FormatWith(AxisName));
+        }
 
         #endregion
 

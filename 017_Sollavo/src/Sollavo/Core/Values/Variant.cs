@@ -21,6 +21,9 @@ namespace Sollavo.Core.Values
 		/// <summary>
 		/// Wraps the given CalcValue as is, without copying it.
 		/// </summary>
+		public static Variant Unset { get { return UnsetValue; } }
+		public static Variant Empty { get { return EmptyValue; } }
+
 		public static Variant FromRawValue(CalcValue value)
 		{
 			return new Variant { RawValue = value };

@@ -115,5 +115,14 @@ namespace Sollavo.Core.Values
         {
             Write(value);
         }
+
+        // The packed format has no record marks.
+        void IStreamWriter<Variant>.WriteDbgStart(string recordName)
+        {
+        }
+
+        void IStreamWriter<Variant>.WriteDbgEnd()
+        {
+        }
     }
 }

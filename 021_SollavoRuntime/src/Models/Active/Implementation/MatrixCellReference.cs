@@ -64,5 +64,10 @@ namespace Sollavo.Runtime.Models.Active.Implementation {
 		}
 
 		#endregion
+
+		public override string ToString() {
+			// The cell id's parent segment is its sheet.
+			return "MatrixCellRef: Sheet = " + _uniformId.Parent?.Segment.Value + " Pos = " + Position.ToString(RowIsAbsolute, ColumnIsAbsolute);
+		}
 	}
 }

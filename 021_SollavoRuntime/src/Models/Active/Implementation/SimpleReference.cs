@@ -30,5 +30,9 @@ namespace Sollavo.Runtime.Models.Active.Implementation {
 		}
 
 		#endregion
+
+		public override string ToString() {
+			return "SimpleRef: Type = " + ReferenceType + " Ref = " + ReferenceUniformId.ToCanonicalString();
+		}
 	}
 }

@@ -5,9 +5,7 @@ using Sollavo.Core.Values;
 using Sollavo.Runtime.Calculation.Values;
 using Sollavo.Runtime.Structure.Forms.Data.Delta;
 using Sollavo.Runtime.Structure.Forms.Masters;
-using Sollavo.Runtime.Structure.Forms.RunTime.Data.Delta;
 using Sollavo.Core.UniformId;
-using Sollavo.Core.UniformId.References;
 
 namespace Sollavo.Runtime.Structure.Forms.Data.Delta
 {
@@ -42,5 +40,7 @@ namespace Sollavo.Runtime.Structure.Forms.Data.Delta
         { }
 
         public MetadataKey Key => Id;
+
+        public MetadataKey MetadataType => Id;
     }
 }

@@ -3,7 +3,6 @@ namespace Sollavo.Runtime.Structure.Forms.Data.Delta
     using Core;
     using Core.Values;
 
-    using Sollavo.Core.Conversion;
 
     /// <summary>
     /// Entered and calculated values change independently; each is set only when it changed.

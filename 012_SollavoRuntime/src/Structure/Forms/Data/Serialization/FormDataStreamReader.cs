@@ -5,7 +5,6 @@ namespace Sollavo.Runtime.Structure.Forms.Data.Serialization {
     using Core.Values;
     using Forms.Common;
     using Masters;
-    using Reactive;
 
     public class FormDataStreamReader : ItemProviderStreamReaderBase<RawValue, FormKey, IFormData> {
         private readonly FormsetDataStreamReader _owner;

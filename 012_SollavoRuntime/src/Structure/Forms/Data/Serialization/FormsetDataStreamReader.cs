@@ -5,7 +5,6 @@ using Sollavo.Core.Values;
 using Sollavo.Runtime.Calculation.Values.Services;
 using Sollavo.Runtime.Structure.Forms.Common;
 using Sollavo.Runtime.Structure.Forms.Data;
-using Sollavo.Runtime.Structure.Forms.RunTime.Data;
 using Sollavo.Core.Metadata;
 
 namespace Sollavo.Runtime.Structure.Forms.Data.Serialization

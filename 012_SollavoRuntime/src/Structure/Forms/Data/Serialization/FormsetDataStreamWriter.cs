@@ -5,7 +5,6 @@ namespace Sollavo.Runtime.Structure.Forms.Data.Serialization {
     using Core.IO;
     using Core.Metadata;
     using Core.Values;
-    using Reactive;
 
     /// <summary>
     /// Writes a format marker, then formset metadata, forms and cells, in the order the reader

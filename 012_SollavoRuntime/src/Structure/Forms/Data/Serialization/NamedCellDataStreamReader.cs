@@ -3,7 +3,6 @@ namespace Sollavo.Runtime.Structure.Forms.Data.Serialization {
     using Core.IO;
     using Core.Metadata;
     using Core.Values;
-    using Reactive;
 
     /// <summary>
     /// Reads named cells; a leading bit set tells which parts follow.

@@ -3,7 +3,6 @@ namespace Sollavo.Runtime.Structure.Forms.Data.Serialization {
 	using Core.Collections.Serialization;
 	using Core.IO;
 	using Core.Values;
-	using Reactive;
 
 	/// <summary>
 	/// Writes each named value as its key followed by the raw value.

@@ -1,12 +1,12 @@
 namespace Sollavo.Runtime.Structure.Forms.Data.Serialization {
 	using System;
 	using System.IO;
-	using Calculation.Reference;
+	using Sollavo.Runtime.Reference;
 	using Calculation.Values;
 	using Calculation.Values.Services;
 	using Core.IO;
 	using Core.Values;
-	using Graphics;
+	using Core.Values.Proxy.Packing;
 
 	/// <summary>
 	/// Reads the packed binary format; ints are 7-bit encoded and strings may be null.

@@ -2,6 +2,8 @@ using System.IO;
 using Sollavo.Core;
 using Sollavo.Core.IO;
 using Sollavo.Core.Values;
+using Sollavo.Core.Values.Proxy.Packing;
+using Sollavo.Runtime.Values.Proxy;
 using Sollavo.Runtime.Calculation.Values;
 using Sollavo.Runtime.Calculation.Values.Services;
 using Sollavo.Runtime.Structure.Forms.Common;
@@ -13,7 +15,7 @@ namespace Sollavo.Runtime.Structure.Forms.Data.Serialization
     public class PackedBinaryStreamWriter : IStreamWriter<RawValue>
     {
         private readonly BinaryWriter _writer;
-        private readonly IRuntimeValueVisitor<BinaryWriter, int> _packedWriter;
+        private readonly IRuntimeValueVisitor<IBinaryWriter, RawValue, int> _packedWriter;
 
         public PackedBinaryStreamWriter(BinaryWriter writer, UniformIdCache uniformIdCache)
         {
@@ -54,7 +56,7 @@ namespace Sollavo.Runtime.Structure.Forms.Data.Serialization
         {
             // Value encoding is delegated to the visitor; the reference-supporting visitor is used
             // only when a UniformIdCache is given.
-            RuntimeValueProxy.Accept(_writer, value, _packedWriter);
+            RuntimeValueProxy.Accept((IBinaryWriter)_writer, value, _packedWriter);
         }
 
         public void WriteDbgStart(string recordName)

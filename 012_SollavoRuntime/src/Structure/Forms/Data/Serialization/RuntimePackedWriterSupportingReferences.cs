@@ -1,6 +1,7 @@
 using System.IO;
 using Sollavo.Core.IO;
-using Sollavo.Runtime.Calculation.Reference;
+using Sollavo.Core.Values.Proxy.Packing;
+using Sollavo.Runtime.Reference;
 using Sollavo.Runtime.Calculation.Values.Services;
 using Sollavo.Runtime.Structure.Forms.Common;
 
@@ -19,10 +20,10 @@ namespace Sollavo.Runtime.Structure.Forms.Data.Serialization
         /// Writes the Reference type tag, then the reference through the uniform-id cache. The
         /// return value counts both parts, the tag included.
         /// </summary>
-        public override int Visit(BinaryWriter writer, IReference value)
+        public override int Visit(IBinaryWriter writer, IReference value)
         {
             int bytesWritten = writer.WritePackedValueType(PackedValueType.Reference);
-            bytesWritten += _uniformIdCache.WriteReferenceToBinaryWriter(writer, value);
+            bytesWritten += _uniformIdCache.WriteReferenceToBinaryWriter((BinaryWriter)writer, value);
             return bytesWritten;
         }
     }

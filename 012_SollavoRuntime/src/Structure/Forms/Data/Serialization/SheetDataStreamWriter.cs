@@ -1,7 +1,6 @@
 namespace Sollavo.Runtime.Structure.Forms.Data.Serialization {
     using Core.Collections.Serialization;
     using Core.Values;
-    using Reactive;
 
     /// <summary>
     /// Each sheet is written as metadata and then its cells, through the owner's shared writers.

@@ -23,7 +23,7 @@ namespace Sollavo.Runtime.Structure.Forms.Data.Standard
             // Every form starts with the default master id until one is assigned.
             _formMasterId = FormMasterId.CreateDefault();
             _id = key;
-            _sheets = new DictionaryItemProvider2<string, SheetData>(StringComparer.OrdinalIgnoreCase, CreateSheet);
+            _sheets = new DictionaryItemProvider2<string, ISheetData>(StringComparer.OrdinalIgnoreCase, CreateSheet);
             _namedCells = new DictionaryItemProvider2<string, INamedCellData<IFormData, FormKey>>(StringComparer.OrdinalIgnoreCase, CreateCell);
         }
 

@@ -7,7 +7,6 @@ using Sollavo.Core.Metadata;
 using Sollavo.Core.UniformId;
 using Sollavo.Core.UniformId.Implementation;
 using Sollavo.Core.Values;
-using Sollavo.Core.Values.Internal;
 using Sollavo.Runtime.Calculation.Values;
 using Sollavo.Runtime.Structure.Forms.Common;
 using Sollavo.Runtime.Structure.Forms.StoredFormset;
@@ -20,7 +19,7 @@ namespace Sollavo.Runtime.Structure.Forms.Data.Standard
     /// Holds one form set in memory. It also serves as its own metadata provider until the first
     /// metadata item is created, so an unused set allocates no metadata dictionary.
     /// </summary>
-    public class FormsetData : NavigableBase<string>, IFormsetData
+    public class FormsetData : NavigableBase<string>, IFormsetData, IItemProvider<MetadataKey, IMetadataValue>
     {
         private readonly IItemProvider<Variant, IAttachment> _attachments;
         private readonly IItemProvider<FormKey, IFormData> _forms;
@@ -46,7 +45,7 @@ namespace Sollavo.Runtime.Structure.Forms.Data.Standard
             _id = name;
             // Creating a form through the provider sets the modified flag, see CreateForm. Named
             // cells and metadata reads do not.
-            _forms = new DictionaryItemProvider2<FormKey, FormData>(CreateForm);
+            _forms = new DictionaryItemProvider2<FormKey, IFormData>(CreateForm);
             _namedCells = new DictionaryItemProvider2<string, INamedCellData<IFormsetData, string>>(CreateCell);
             _attachments = attachments;
             _modified = false;
@@ -149,6 +148,16 @@ namespace Sollavo.Runtime.Structure.Forms.Data.Standard
             {
                 return _metadata != null ? _metadata.SortedItems : Enumerable.Empty<IMetadataValue>();
             }
+        }
+
+        IEnumerable<KeyValuePair<MetadataKey, IMetadataValue>> IItemProvider<MetadataKey, IMetadataValue>.SortedItemsWithKey
+        {
+            get { return _metadata != null ? _metadata.SortedItemsWithKey : Enumerable.Empty<KeyValuePair<MetadataKey, IMetadataValue>>(); }
+        }
+
+        void IItemProvider<MetadataKey, IMetadataValue>.Clear()
+        {
+            _metadata?.Clear();
         }
 
         IMetadataValue IItemProvider<MetadataKey, IMetadataValue>.GetItem(MetadataKey key)

@@ -1,6 +1,5 @@
 using Sollavo.Core.Collections;
 using Sollavo.Core.Values;
-using Sollavo.Core.Values.Internal;
 using Sollavo.Runtime.Calculation.Values;
 using Sollavo.Runtime.Structure.Forms.StoredFormset;
 using Sollavo.Runtime.Structure.Forms.StoredFormset.Storage;

@@ -1,6 +1,7 @@
 using System;
 using Sollavo.Core.Metadata;
 using Sollavo.Core.UniformId;
+using Sollavo.Core.Collections;
 using Sollavo.Core.UniformId.Implementation;
 using Sollavo.Core.Values;
 using Sollavo.Runtime.Calculation.Values;

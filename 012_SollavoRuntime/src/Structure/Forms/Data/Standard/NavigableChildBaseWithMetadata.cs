@@ -38,6 +38,11 @@ namespace Sollavo.Runtime.Structure.Forms.Data.Standard
         System.Collections.Generic.IEnumerable<IMetadataValue> IItemProvider<MetadataKey, IMetadataValue>.SortedItems
             => _metadata?.SortedItems ?? Enumerable.Empty<IMetadataValue>();
 
+        System.Collections.Generic.IEnumerable<System.Collections.Generic.KeyValuePair<MetadataKey, IMetadataValue>> IItemProvider<MetadataKey, IMetadataValue>.SortedItemsWithKey
+            => _metadata?.SortedItemsWithKey ?? Enumerable.Empty<System.Collections.Generic.KeyValuePair<MetadataKey, IMetadataValue>>();
+
+        void IItemProvider<MetadataKey, IMetadataValue>.Clear() => _metadata?.Clear();
+
         IMetadataValue IItemProvider<MetadataKey, IMetadataValue>.GetItem(MetadataKey key)
         {
             // Returns null while no store exists.

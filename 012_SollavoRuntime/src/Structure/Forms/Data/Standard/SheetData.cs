@@ -33,7 +33,7 @@ namespace Sollavo.Runtime.Structure.Forms.Data.Standard
             _id = name;
             // OrdinalIgnoreCase means "A1" and "a1" name the same cell.
             _namedCells = new DictionaryItemProvider2
-                <string, NamedCellData<ISheetData, string>>(StringComparer.OrdinalIgnoreCase, CreateCell);
+                <string, INamedCellData<ISheetData, string>>(StringComparer.OrdinalIgnoreCase, CreateCell);
         }
 
         public string Name => Id;

@@ -2,9 +2,9 @@ using Sollavo.Core.Collections.Serialization;
 using Sollavo.Core.IO;
 using Sollavo.Core.Metadata;
 using Sollavo.Core.Values;
-using Sollavo.Runtime.Calculation.FunctionSupport;
+using Sollavo.Runtime.Functions;
 using Sollavo.Runtime.Calculation.Formulas.Static;
-using Sollavo.Runtime.Calculation.Reference;
+using Sollavo.Runtime.Reference;
 using Sollavo.Runtime.Calculation.Values;
 using Sollavo.Runtime.Structure.Forms.Common;
 

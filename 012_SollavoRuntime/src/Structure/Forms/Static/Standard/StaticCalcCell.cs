@@ -106,6 +106,16 @@ namespace Sollavo.Runtime.Structure.Forms.Static.Standard
 			get { return _formulaSlots == null ? EmptyFormulaSlotList : _formulaSlots.SortedItems; }
 		}
 
+		IEnumerable<KeyValuePair<string, IStaticFormulaSlot>> IItemProvider<string, IStaticFormulaSlot>.SortedItemsWithKey
+		{
+			get { return _formulaSlots == null ? Enumerable.Empty<KeyValuePair<string, IStaticFormulaSlot>>() : _formulaSlots.SortedItemsWithKey; }
+		}
+
+		void IItemProvider<string, IStaticFormulaSlot>.Clear()
+		{
+			_formulaSlots?.Clear();
+		}
+
 		IStaticFormulaSlot IItemProvider<string, IStaticFormulaSlot>.GetItem(string key)
 		{
 			return _formulaSlots == null ? null : _formulaSlots.GetItem(key);

@@ -1,7 +1,8 @@
-using Sollavo.Runtime.Calculation.Reference;
+using Sollavo.Runtime.Reference;
 using Sollavo.Core.Collections;
 using Sollavo.Core.UniformId;
 using Sollavo.Core.UniformId.Implementation;
+using Sollavo.Runtime.Structure.Forms.Common;
 
 namespace Sollavo.Runtime.Structure.Forms.Static.Standard
 {
@@ -54,6 +55,11 @@ namespace Sollavo.Runtime.Structure.Forms.Static.Standard
         /// <summary>
         /// A named reference is a leaf: any segment resolves to itself.
         /// </summary>
+        protected override UniformIdAxis GetUniformIdAxis()
+        {
+            return FormsetUniformIdAxis.LocalName;
+        }
+
         public override IHasUniformId GetChild(IUniformIdSegment segment)
         {
             return this;

@@ -15,7 +15,10 @@ namespace Sollavo.Core.UniformId.Implementation {
         /// <summary>
         /// Leaf level Navigables implement logic to get child navigators here
         /// </summary>
-        public abstract IHasUniformId GetChild(IUniformIdSegment segment);
+        public virtual IHasUniformId GetChild(IUniformIdSegment segment) {
+            // A navigable without children (a named cell, a value) finds none.
+            return null;
+        }
 
         #endregion
 

@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 
 namespace Sollavo.Core.Values.Proxy
 {
@@ -24,6 +25,28 @@ namespace Sollavo.Core.Values.Proxy
         {
             return new CalcValue(innerValue);
         }
+
+        // The value-creating and reading face that the forms runtime names RawValue; all of it
+        // goes through the proxy for CalcValue.
+        public static CalcValue Empty { get { return ValueProxy<CalcValue>.EmptyValue; } }
+        public static CalcValue Unset { get { return ValueProxy<CalcValue>.UnsetValue; } }
+        public static CalcValue StickyEmpty { get { return ValueProxy<CalcValue>.SentinalValue; } }
+        public static CalcValue Create(int value) { return ValueProxy<CalcValue>.Create(value); }
+        public static CalcValue Create(bool value) { return ValueProxy<CalcValue>.Create(value); }
+        public static CalcValue Create(double value) { return ValueProxy<CalcValue>.Create(value); }
+        public static CalcValue Create(string value) { return ValueProxy<CalcValue>.Create(value); }
+        public static CalcValue Create(IEnumerable<CalcValue> values) { return ValueProxy<CalcValue>.CreateFromList(values); }
+        public static CalcValue Create(EnhancedValue<CalcValue> value) { return ValueProxy<CalcValue>.Create(value); }
+        public static CalcValue Create(AppDefinedValue<CalcValue> value) { return ValueProxy<CalcValue>.Create(value); }
+        public static CalcValue CreateNullable(int? value) { return ValueProxy<CalcValue>.CreateNullable(value); }
+        public static CalcValue CreateAppDefinedValue(int appTypeNum, CalcValue value) { return ValueProxy<CalcValue>.CreateAppDefinedValue(appTypeNum, value); }
+        public static CalcValue CreateEnhancedValue(CalcValue value, CalcValue extraData) { return ValueProxy<CalcValue>.CreateEnhancedValue(value, extraData); }
+
+        public int AsInt32 { get { return ValueProxy<CalcValue>.ActualValue<int>(this); } }
+        public string AsString { get { return ValueProxy<CalcValue>.ActualValue<string>(this); } }
+        public bool IsSet { get { return ValueProxy<CalcValue>.IsSet(this); } }
+        public bool IsUnset { get { return ValueProxy<CalcValue>.IsUnset(this); } }
+        public bool IsEmpty { get { return ValueProxy<CalcValue>.IsEmpty(this); } }
 
         public object InnerValue
         {

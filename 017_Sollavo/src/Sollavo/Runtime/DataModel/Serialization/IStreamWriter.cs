@@ -10,5 +10,8 @@ namespace Sollavo.Runtime.DataModel.Serialization
 		/// Each call must be matched by the corresponding read, in the same order.
 		/// </summary>
 		void Write(TValue value);
+		// Marks where a record starts and ends, for writers that show the records.
+		void WriteDbgStart(string recordName);
+		void WriteDbgEnd();
 	}
 }

@@ -32,6 +32,8 @@ namespace Sollavo.Core.Values.Proxy.Packing
 		/// 0x80 | 0x42 is 0xC2. AppDefinedValue below is 0xC3.
 		/// </summary>
 		EnhancedValue  = 0x80 | 0x42,
-		AppDefinedValue = 0x80 | 0xC3
+		AppDefinedValue = 0x80 | 0xC3,
+		// A reference; only a reader that can resolve references reads it back.
+		Reference      = 0xAF
 	}
 }

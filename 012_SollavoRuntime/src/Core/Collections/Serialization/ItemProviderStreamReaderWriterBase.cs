@@ -1,0 +1,147 @@
+using System;
+using System.Linq;
+using Sollavo.Core.Matrix;
+using Sollavo.Runtime.DataModel.Serialization;
+
+namespace Sollavo.Core.Collections.Serialization
+{
+    /// <summary>
+    /// Reads the items of an item provider from a value stream: a count, then key and item for each.
+    /// </summary>
+    public abstract class ItemProviderStreamReaderBase<TValue, TKey, TItem> : IIdentifiableItemReader<TKey, TItem>
+        where TKey : IComparable<TKey>, IEquatable<TKey>
+        where TItem : IIdentifiable<TKey>
+    {
+        protected ItemProviderStreamReaderBase(IStreamReader<TValue> reader)
+        {
+            Reader = reader;
+        }
+
+        public IStreamReader<TValue> Reader { get; }
+
+        public int ReadCount()
+        {
+            return Reader.ReadInt();
+        }
+
+        public abstract TKey ReadKey();
+
+        public abstract void ReadItem(TItem item);
+    }
+
+    public abstract class ItemProviderStreamWriterBase<TValue, TKey, TItem> : IIdentifiableItemWriter<TKey, TItem>
+        where TKey : IComparable<TKey>, IEquatable<TKey>
+        where TItem : IIdentifiable<TKey>
+    {
+        protected ItemProviderStreamWriterBase(IStreamWriter<TValue> writer)
+        {
+            Writer = writer;
+        }
+
+        public IStreamWriter<TValue> Writer { get; }
+
+        public void WriteCount(int count)
+        {
+            Writer.Write(count);
+        }
+
+        public abstract void WriteKey(TKey key);
+
+        public abstract void WriteItem(TItem item);
+    }
+
+    /// <summary>
+    /// Reads the items of a matrix: the key of each is its position.
+    /// </summary>
+    public abstract class MatrixItemReaderBase<TValue, TItem> : ItemProviderStreamReaderBase<TValue, MatrixPos, TItem>
+        where TItem : IIdentifiable<MatrixPos>
+    {
+        protected MatrixItemReaderBase(IStreamReader<TValue> reader)
+            : base(reader)
+        {
+        }
+
+        public override MatrixPos ReadKey()
+        {
+            int row = Reader.ReadInt();
+            return new MatrixPos(row, Reader.ReadInt());
+        }
+
+        /// <summary>
+        /// Reads what MatrixItemWriterBase.Write wrote into the matrix.
+        /// </summary>
+        public void Read(IMatrix<TItem> matrix)
+        {
+            int count = ReadCount();
+            for (int i = 0; i < count; i++)
+                ReadItem(matrix.GetOrCreateItem(ReadKey()));
+        }
+    }
+
+    public abstract class MatrixItemWriterBase<TValue, TItem> : ItemProviderStreamWriterBase<TValue, MatrixPos, TItem>
+        where TItem : IIdentifiable<MatrixPos>
+    {
+        protected MatrixItemWriterBase(IStreamWriter<TValue> writer)
+            : base(writer)
+        {
+        }
+
+        public override void WriteKey(MatrixPos key)
+        {
+            Writer.Write(key.Row);
+            Writer.Write(key.Column);
+        }
+
+        /// <summary>
+        /// Whether an item of the matrix is written at all.
+        /// </summary>
+        public abstract bool ShouldWriteItem(TItem item);
+
+        /// <summary>
+        /// Writes the count of the items to write, then each one's position and the item.
+        /// </summary>
+        public void Write(IMatrix<TItem> matrix)
+        {
+            var items = matrix.Items.Where(ShouldWriteItem).ToList();
+            WriteCount(items.Count);
+            foreach (var item in items)
+            {
+                WriteKey(item.Id);
+                WriteItem(item);
+            }
+        }
+    }
+
+    public static class IdentifiableItemReaderWriterExtensions
+    {
+        /// <summary>
+        /// Writes the count, then each item's key and item, in key order.
+        /// </summary>
+        public static void Write<TKey, TItem>(this IIdentifiableItemWriter<TKey, TItem> writer, IItemProvider<TKey, TItem> items)
+            where TKey : IComparable<TKey>, IEquatable<TKey>
+            where TItem : IIdentifiable<TKey>
+        {
+            writer.WriteCount(items.Count);
+            foreach (var pair in items.SortedItemsWithKey)
+            {
+                writer.WriteKey(pair.Key);
+                writer.WriteItem(pair.Value);
+            }
+        }
+
+        /// <summary>
+        /// Reads what Write wrote into the provider, creating each item by its key.
+        /// </summary>
+        public static void Read<TKey, TItem>(this IIdentifiableItemReader<TKey, TItem> reader, IItemProvider<TKey, TItem> items)
+            where TKey : IComparable<TKey>, IEquatable<TKey>
+            where TItem : IIdentifiable<TKey>
+        {
+            int count = reader.ReadCount();
+            for (int i = 0; i < count; i++)
+            {
+                bool created;
+                reader.ReadItem(items.GetOrCreateItem(reader.ReadKey(), out created));
+            }
+        }
+    }
+}
