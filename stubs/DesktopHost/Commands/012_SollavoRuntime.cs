@@ -1,6 +1,33 @@
 using System;
+using System.Collections.Generic;
+using System.IO;
 using System.Linq;
 using System.Threading;
+using System.Xml;
+using Sollavo.Core.Collections;
+using Sollavo.Core.IO;
+using Sollavo.Core.Matrix;
+using Sollavo.Core.Metadata;
+using Sollavo.Core.UniformId;
+using Sollavo.Core.Values;
+using Sollavo.Core.Values.Proxy;
+using Sollavo.Runtime.Calculation.Formulas.Static;
+using Sollavo.Runtime.Forms.Functions;
+using Sollavo.Runtime.Forms.Parser;
+using Sollavo.Runtime.Functions;
+using Sollavo.Runtime.Parser;
+using Sollavo.Runtime.Reference;
+using Sollavo.Runtime.Structure.Forms;
+using Sollavo.Runtime.Structure.Forms.Common;
+using Sollavo.Runtime.Structure.Forms.Data;
+using Sollavo.Runtime.Structure.Forms.Data.LegacyAtxSerialization;
+using Sollavo.Runtime.Structure.Forms.Data.Serialization;
+using Sollavo.Runtime.Structure.Forms.Data.Standard;
+using Sollavo.Runtime.Structure.Forms.Static;
+using Sollavo.Runtime.Structure.Forms.Static.Serialization;
+using Sollavo.Runtime.Structure.Forms.Static.Standard;
+using Sollavo.Runtime.Transformation;
+using Sollavo.Runtime.Values.Proxy;
 using Sollavo.Runtime.Structure.Forms.Masters;
 using Sollavo.Runtime.Structure.Manifests.App;
 using Sollavo.Runtime.Structure.Manifests.App.Storage.Csv;
@@ -67,6 +94,172 @@ namespace DesktopHost
             var updater = new FormsUpdater(ServerInfo(args[0]), args[1], args[3]);
             Console.WriteLine("GetForms: " + updater.GetForms(FormsRecord(args[2], args[1]), formIds, CancellationToken.None, Progress));
             return 0;
+        }
+
+        /// <summary>
+        /// FormsetDataRoundTrip formset.txt: builds a formset's data (forms, sheets, named cells,
+        /// metadata) with the part's factory from the lines of the file, writes it in the packed
+        /// binary format, reads it back into a new formset, compares the two and prints the copy
+        /// as XML.
+        /// </summary>
+        public static int FormsetDataRoundTrip(string[] args)
+        {
+            var factory = new FormsetDataFactory();
+            var formset = factory.Create(Path.GetFileNameWithoutExtension(args[0]));
+            FillFormset(formset, File.ReadAllLines(args[0]));
+            var stream = new MemoryStream();
+            formset.WriteToStream(stream, true);
+            Console.WriteLine("written: {0} bytes", stream.Length);
+            stream.Position = 0;
+            var copy = factory.Create(formset.Id);
+            copy.ReadFromStream(stream, null);
+            int compared = new FormsetDataComparer().Compare(formset, copy);
+            Console.WriteLine("read back; compared: {0}", compared == 0 ? "equal" : "different (" + compared + ")");
+            Console.WriteLine("formset metadata: " + string.Join(", ", copy.MetadataValues.SortedItems.Select(m => m.Id.Name + "=" + m.Value.AsString)));
+            foreach (var form in copy.Forms.SortedItems)
+                Console.WriteLine("form {0}:{1} master {2}, metadata: {3}", form.Id.Name, form.Id.InstanceId, form.MasterId.Name,
+                    string.Join(", ", form.MetadataValues.SortedItems.Select(m => m.Id.Name + "=" + m.Value.AsString)));
+            PrintFormset(copy);
+            return compared == 0 ? 0 : 1;
+        }
+
+        /// <summary>
+        /// LegacyAtxToXml file.atx: reads a legacy ATX delta (plain or Twofish-encrypted) into a
+        /// formset's data and prints it as XML.
+        /// </summary>
+        public static int LegacyAtxToXml(string[] args)
+        {
+            var formset = new LegacyAtxDeltaReader().ReadFormsetFromFile(new FileInfo(args[0]), null);
+            PrintFormset(formset);
+            return 0;
+        }
+
+        /// <summary>
+        /// StaticCalcRoundTrip statics.txt: builds a static calc form ("master NAME YEAR", "sheet
+        /// NAME", then "CELL name =formula" lines) whose formulas the formula language parses,
+        /// writes its cells with StaticCellsWriter (after the table of the ids they name), reads
+        /// them back with StaticCellsReader into a new form and prints each cell.
+        /// </summary>
+        public static int StaticCalcRoundTrip(string[] args)
+        {
+            var library = new LightFunctionLibrary<CalcValue>();
+            var engine = new TransformationEngine();
+            engine.SetContext("Source", "Destination");
+            engine.ExecuteRules(new string[0]);
+            var parsingHost = new EvaluationEngineParsingHost(engine, library, new FormsAstParser(), StaticModelReferenceCreator.Creator);
+
+            StaticCalcForm form = null;
+            IStaticCalcSheet sheet = null;
+            foreach (var line in File.ReadAllLines(args[0]).Where(l => l.Trim().Length > 0 && !l.StartsWith("#")))
+            {
+                var parts = line.Trim().Split(new[] { ' ' }, 3);
+                if (parts[0] == "master") form = new StaticCalcForm(FormMasterId.Create(int.Parse(parts[2]), parts[1]));
+                else if (parts[0] == "sheet") sheet = form.Sheets.GetItem(parts[1], true);
+                else
+                {
+                    var cell = sheet.SpreadsheetCells.GetOrCreateItem(new MatrixPos(parts[0]));
+                    cell.DataBindingName = FormsetUniformId.CurrentForm.CreateChildId(FormsetUniformIdAxis.NamedCell, parts[1]);
+                    if (!parsingHost.Parse((INavigableByUniformId)cell, cell.PrimaryFormula.GetFormulaBuilder(), parts[2]))
+                        Console.WriteLine("{0}: parse error in {1}", parts[0], parts[2]);
+                }
+            }
+
+            // The id table comes first, so the reader knows every id a cell names.
+            var cache = new UniformIdCache();
+            foreach (var cell in sheet.SpreadsheetCells.Items)
+            {
+                cache.Add(cell.DataBindingName);
+                cell.PrimaryFormula.Formula?.Accept(cache);
+            }
+            var stream = new MemoryStream();
+            var writer = new PackedBinaryStreamWriter(new NoCloseBinaryWriter(stream), cache);
+            cache.WriteTableToStreamAndReindex(writer);
+            new StaticCellsWriter(writer, cache).Write(sheet.SpreadsheetCells);
+            Console.WriteLine("written: {0} bytes, {1} cells", stream.Length, sheet.SpreadsheetCells.Items.Count());
+
+            stream.Position = 0;
+            var copy = new StaticCalcForm(form.Id);
+            var copySheet = copy.Sheets.GetItem(sheet.Name, true);
+            var readCache = new UniformIdCache();
+            var reader = new PackedBinaryStreamReader(new NoCloseBinaryReader(stream), null,
+                r => readCache.ReadReferenceFromBinaryReader(r, copySheet.UniformId));
+            readCache.ReadTableFromStream(reader);
+            new StaticCellsReader(library, reader, readCache).Read(copySheet.SpreadsheetCells);
+
+            Console.WriteLine("{0} {1}, sheet {2}:", copy.Id.Name, copy.Id.Year, copySheet.Name);
+            foreach (var cell in copySheet.SpreadsheetCells.Items)
+            {
+                var text = new StaticFormulaText();
+                cell.PrimaryFormula.Formula?.Accept(text);
+                Console.WriteLine("  {0} {1}: {2}", cell.Id, cell.DataBindingName.ToCanonicalString(), text);
+            }
+            return 0;
+        }
+
+        /// <summary>
+        /// Fills a formset from lines: "meta NAME=VALUE", "cell NAME=VALUE" (values in the legacy
+        /// prefixed form: R number, S text, BT/BF, N empty), "form NAME INSTANCE MASTER" and
+        /// "sheet NAME"; each line applies to the formset, form or sheet last named.
+        /// </summary>
+        private static void FillFormset(IFormsetData formset, IEnumerable<string> lines)
+        {
+            IFormData form = null;
+            ISheetData sheet = null;
+            foreach (var line in lines.Where(l => l.Trim().Length > 0 && !l.StartsWith("#")))
+            {
+                var parts = line.Trim().Split(new[] { ' ' }, 2);
+                var pair = parts[1].Split(new[] { '=' }, 2);
+                var value = pair.Length > 1 ? RuntimeValueProxy<CalcValue>.Proxy.CreateFromMxPrefixedString(pair[1]) : null;
+                switch (parts[0])
+                {
+                    case "form":
+                        var f = parts[1].Split(' ');
+                        form = formset.Forms.GetItem(FormKey.Create(f[0], int.Parse(f[1])), true);
+                        form.MasterId = FormMasterId.Create(2025, f[2]);
+                        sheet = null;
+                        break;
+                    case "sheet":
+                        sheet = form.Sheets.GetItem(parts[1], true);
+                        break;
+                    case "meta":
+                        var key = MetadataTypeDescriptorRegistry.Parse(pair[0]) ?? MetadataTypeDescriptorRegistry.GenerateDynamicDescriptor<Variant>(pair[0]);
+                        var metadata = sheet != null ? sheet.MetadataValues : form != null ? form.MetadataValues : formset.MetadataValues;
+                        metadata.GetItem(key, true).Value = Variant.FromRawValue(value);
+                        break;
+                    case "cell":
+                        var cell = sheet != null ? (INamedCellData)sheet.Cells.GetItem(pair[0], true)
+                            : form != null ? (INamedCellData)form.Cells.GetItem(pair[0], true) : formset.Cells.GetItem(pair[0], true);
+                        cell.Value = value;
+                        break;
+                }
+            }
+        }
+
+        private static void PrintFormset(IFormsetData formset)
+        {
+            using (var xml = XmlWriter.Create(Console.Out, new XmlWriterSettings { Indent = true, OmitXmlDeclaration = true }))
+                new FormsetDataXmlWriter(xml).Write(formset);
+            Console.WriteLine();
+        }
+
+        /// <summary>
+        /// Writes a static formula's components in order as text.
+        /// </summary>
+        private class StaticFormulaText : IStaticFormulaVisitor
+        {
+            private readonly List<string> _parts = new List<string>();
+
+            public void VisitFormula(int numComponents) { _parts.Add("[" + numComponents + "]"); }
+
+            public FlowControl VisitValue(CalcValue value) { _parts.Add(RuntimeValueProxy<CalcValue>.Proxy.AsMxPrefixedString(value)); return null; }
+
+            public FlowControl VisitReference(IReference reference) { _parts.Add(reference.ReferenceType + ":" + reference.ReferenceUniformId.ToCanonicalString()); return null; }
+
+            public FlowControl VisitFunction(FunctionId functionId, int numArguments) { _parts.Add("fn" + functionId.IdNumber + "/" + numArguments); return null; }
+
+            public FlowControl VisitFlowControl(FlowControl flow) { _parts.Add(flow.Op + "(" + flow.TrueSpan + "," + flow.FalseSpan + ")"); return null; }
+
+            public override string ToString() { return string.Join(" ", _parts); }
         }
 
         private static ServerInfoAdapter ServerInfo(string serverList)

@@ -108,9 +108,9 @@ namespace Sollavo.Core.UniformId
 
         public static bool IsEqualTo(this IUniformIdSegment segment1, IUniformIdSegment segment2)
         {
-            // Axes are matched by reference; the value is matched with Equals, so a null value in
-            // segment1 throws.
-            return segment1.Axis == segment2.Axis && segment1.Value.Equals(segment2.Value);
+            // Axes are matched by reference; the value is matched with Equals. Segments of the
+            // value-less (relative) axes hold null and match each other.
+            return segment1.Axis == segment2.Axis && Equals(segment1.Value, segment2.Value);
         }
 
         public static bool IsEqualTo(this IUniformId id1, IUniformId id2)

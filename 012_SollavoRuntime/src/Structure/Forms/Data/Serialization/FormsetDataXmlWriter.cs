@@ -23,6 +23,8 @@ namespace Sollavo.Runtime.Structure.Forms.Data.Serialization
         public void Write(IFormsetData data)
         {
             _writer.WriteStartDocument();
+            // One root holds the formset's cells and its forms.
+            _writer.WriteStartElement("Formset");
 
             // Formset-level cells are written first, then the "Forms" element with the forms in
             // the order data.Forms.Items yields them.
@@ -37,6 +39,7 @@ namespace Sollavo.Runtime.Structure.Forms.Data.Serialization
 
             _writer.WriteEndElement();
 
+            _writer.WriteEndElement();
             _writer.WriteEndDocument();
         }
 
@@ -110,6 +113,7 @@ namespace Sollavo.Runtime.Structure.Forms.Data.Serialization
 
         private void WriteCell(INamedCellData cell)
         {
+            _writer.WriteStartElement("Cell");
             WriteAttribute("Id", cell.Id);
 
             // Unset entered values produce no "EnteredValue" attribute. Other values are converted
@@ -119,6 +123,7 @@ namespace Sollavo.Runtime.Structure.Forms.Data.Serialization
                 var value = RuntimeValueProxy.Proxy.AsMxPrefixedString(cell.EnteredValue);
                 WriteAttribute("EnteredValue", value);
             }
+            _writer.WriteEndElement();
         }
     }
 }
