@@ -113,7 +113,7 @@ namespace DesktopHost
             stream.Position = 0;
             var copy = factory.Create(formset.Id);
             copy.ReadFromStream(stream, null);
-            int compared = new FormsetDataComparer().Compare(formset, copy);
+            int compared = new FormsetDataComparer { DeeperCompare = true }.Compare(formset, copy);
             Console.WriteLine("read back; compared: {0}", compared == 0 ? "equal" : "different (" + compared + ")");
             Console.WriteLine("formset metadata: " + string.Join(", ", copy.MetadataValues.SortedItems.Select(m => m.Id.Name + "=" + m.Value.AsString)));
             foreach (var form in copy.Forms.SortedItems)
