@@ -29,6 +29,7 @@ namespace Sollavo.Core.Values
         DataArrayContainer = 34,
         ArrayRef = 35,
         Array = 37,
+        // A range value; no value proxy reports this kind.
         Range = 39,
     }
 }
