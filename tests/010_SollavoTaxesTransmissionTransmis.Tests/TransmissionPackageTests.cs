@@ -139,6 +139,28 @@ namespace Sollavo.Taxes.Transmission.TransmissionPackage.Tests
             }
         }
 
+        [Theory]
+        [InlineData("OG1041", ServiceCenterClassType.Ogden1041)]
+        [InlineData("", ServiceCenterClassType.UnknownCenter)]
+        public void EveryServiceCenter_GoesIntoTheManifest_AndComesBack(string irsSite, ServiceCenterClassType inManifest)
+        {
+            TransmissionPackage package = new PackageFactory().CreatePackage("C", Product.TWD, "1");
+            ServiceCenter center = ServiceCenter.ParseIrsProcessingSite(irsSite);
+            package.AddReturnBundle("123456789", "x", "1", "2025").AddEfileItem(Jurisdiction.Federal, center, AldenoReturnType.IndividualReturn,
+                Period.Annual, Data("<Return/>"), "SUB-1", "192.0.2.1", new DateTime(2026, 2, 1), "00-11", "P0001", new DateTime(2026, 2, 1, 10, 0, 0));
+            byte[] bytes = Build(package);
+
+            using (ZipFile zip = ZipFile.Read(new MemoryStream(bytes)))
+            {
+                var manifest = new MemoryStream();
+                zip["manifest.xml"].Extract(manifest);
+                manifest.Position = 0;
+                Assert.Equal(inManifest, ((TransmissionManifest)new XmlSerializer(typeof(TransmissionManifest)).Deserialize(manifest)).ReturnBundle.Single().EFile.Single().ServiceCenter);
+            }
+            EfileItem loaded = TransmissionPackage.LoadPackage(new MemoryStream(bytes)).ReturnBundles.Single().ReturnBundleItems.OfType<EfileItem>().Single();
+            Assert.Equal(center, loaded.ServiceCenter);
+        }
+
         [Fact]
         public void Lookups_MapTheDesktopIds()
         {

@@ -613,7 +613,7 @@ namespace Sollavo.Taxes.Transmission.TransmissionPackage.PackageItems
                 Jurisdiction = JurisdictionType.ParseDescription(this.Jurisdiction.Description).AldenoType,
                 JurisdictionReturnId = this.JurisdictionReturnId,
                 ArchiveFilename = this.ArchiveFilename,
-                ServiceCenter = ServiceCenterType.ParseName(this.ServiceCenter.Name).AldenoType,
+                ServiceCenter = ServiceCenterType.ParseId(this.ServiceCenter.Id).AldenoType,
                 ServiceCenterSpecified = ServiceCenter != null,
                 EFIN = this.Efin,
                 InfoReturnCount = _infoReturnCount,
