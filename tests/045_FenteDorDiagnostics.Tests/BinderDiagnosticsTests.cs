@@ -16,6 +16,9 @@ namespace FenteDor.Diagnostics.Tests
 
         readonly IBinderDiagnostics _diagnostics = new LorviLinBinderDiagnostics();
 
+        /// <summary>What the SSN checks of an individual binder say where no SSN database is installed.</summary>
+        const string NoSSNDatabase = "SSNWarning: SSN diagnostics are not available: the SSN database was not found.";
+
         static Binder Individual()
         {
             return new Binder().Add(new Return("US", "Federal")).Add(new Return("CA", "California"));
@@ -41,7 +44,24 @@ namespace FenteDor.Diagnostics.Tests
             Assert.Equal(BinderStatus.EFile, result.Status);
             Assert.Equal(EFileAgencyTarget.StateMefOnly, result["CA"].EFileAgencyTarget);
             Assert.Equal("0CAEFILE", result["CA"].PatternFormName);
-            Assert.Empty(result.Results2);
+            Assert.Equal(new[] { NoSSNDatabase }, Messages(result));
+        }
+
+        [Fact]
+        public void AFederalReturnAloneIsEFiledUnderMef()
+        {
+            var result = _diagnostics.Diagnose(new Binder().Add(new Return("US", "Federal")));
+
+            Assert.Equal(BinderStatus.EFile, result.Status);
+            Assert.Equal(EFileAgencyTarget.FampMef, result["US"].EFileAgencyTarget);
+            Assert.Equal("0EFILE", result["US"].PatternFormName);
+        }
+
+        [Fact]
+        public void OnlyAnIndividualBinderGetsTheSSNChecks()
+        {
+            Assert.Contains(NoSSNDatabase, Messages(_diagnostics.Diagnose(Individual())));
+            Assert.DoesNotContain(NoSSNDatabase, Messages(_diagnostics.Diagnose(Corporation())));
         }
 
         [Fact]
@@ -77,7 +97,7 @@ namespace FenteDor.Diagnostics.Tests
             Assert.Equal(BinderStatus.EFile, result.Status);
             Assert.Equal(EFileStatus.ExtensionAccepted, result["US"].EFileStatus);
             Assert.Equal(EFileAgencyTarget.StateMefOnly, result["CA"].EFileAgencyTarget);
-            Assert.Equal(new[] { "Error: The Federal extension has already been accepted." }, Messages(result));
+            Assert.Equal(new[] { "Error: The Federal extension has already been accepted.", NoSSNDatabase }, Messages(result));
         }
 
         [Fact]
@@ -148,16 +168,16 @@ namespace FenteDor.Diagnostics.Tests
 
             var result = _diagnostics.Diagnose(binder);
 
-            Assert.Equal(BinderStatus.Paper, result.Status);
+            Assert.Equal(EFileAgencyTarget.FederalLegacy, result["US"].EFileAgencyTarget);
             Assert.Equal(EFileAgencyTarget.None, result["CA"].EFileAgencyTarget);
-            Assert.Empty(result.Results2);
+            Assert.Equal(new[] { NoSSNDatabase }, Messages(result));
         }
 
         [Theory]
-        [InlineData(true, true, false, BinderStatus.Error, new[] { "Error: Filing status missing.", "Error: SSN missing.", "Warning: PTIN missing." })]
-        [InlineData(true, false, false, BinderStatus.Error, new[] { "Error: Filing status missing.", "Error: SSN missing." })]
-        [InlineData(false, true, false, BinderStatus.EFile, new[] { "Warning: PTIN missing." })]
-        [InlineData(true, true, true, BinderStatus.EFile, new[] { "Error: Filing status missing.", "Error: SSN missing.", "Warning: PTIN missing." })]
+        [InlineData(true, true, false, BinderStatus.Error, new[] { "Error: Filing status missing.", "Error: SSN missing.", "Warning: PTIN missing.", NoSSNDatabase })]
+        [InlineData(true, false, false, BinderStatus.Error, new[] { "Error: Filing status missing.", "Error: SSN missing.", NoSSNDatabase })]
+        [InlineData(false, true, false, BinderStatus.EFile, new[] { "Warning: PTIN missing.", NoSSNDatabase })]
+        [InlineData(true, true, true, BinderStatus.EFile, new[] { "Error: Filing status missing.", "Error: SSN missing.", "Warning: PTIN missing.", NoSSNDatabase })]
         public void ActiveExclusionsAreErrorsAndActiveWarningsAreWarnings(bool exclusions, bool warnings, bool devMode, BinderStatus status, string[] messages)
         {
             var binder = Individual();
@@ -179,7 +199,7 @@ namespace FenteDor.Diagnostics.Tests
             var binder = Individual();
             binder.Returns[0].Exclusions.Add(2);
 
-            var link = (IEntryLink)_diagnostics.Diagnose(binder).Results2.Single().Link;
+            var link = (IEntryLink)_diagnostics.Diagnose(binder).Results2.First().Link;
 
             Assert.Equal("US", link.ModuleName);
             Assert.Equal("F1", link.Form.Name);
@@ -211,7 +231,7 @@ namespace FenteDor.Diagnostics.Tests
             var result = _diagnostics.Diagnose(binder);
 
             Assert.Equal(BinderStatus.Error, result.Status);
-            var message = result.Results2.Single();
+            var message = result.Results2.First();
             Assert.Equal("This entry may not be filled in for an electronically filed return.", message.Message);
             Assert.True(((IEntryLink)message.Link).IsRestricted);
         }

@@ -12,7 +12,7 @@ namespace FenteDor.Diagnostics.Tax
         }
 
         /// <summary>
-        /// Sets the pattern form name and e-file target for a state or other agency in an
+        /// Sets the pattern form name and e-file target for a federal, state or other agency in an
         /// individual package.
         /// </summary>
         private void HandleIndividualAgency()
@@ -84,15 +84,11 @@ namespace FenteDor.Diagnostics.Tax
             }
         }
 
-        /// <summary>
-        /// Federal agencies fall outside both branches, so their target and pattern form name are
-        /// left as they were.
-        /// </summary>
         protected internal override void InternalPerform()
         {
             AgencyType agencyType = TaxUtilities.GetAgencyType(this.ReturnContext);
 
-            if (agencyType == AgencyType.Other || agencyType == AgencyType.State)
+            if (agencyType == AgencyType.Federal || agencyType == AgencyType.Other || agencyType == AgencyType.State)
             {
                 if (agencyType == AgencyType.Other)
                 {

@@ -98,6 +98,7 @@ namespace FenteDor.Diagnostics.Tax
             // Aggregate the efile status of the binder from the all return contexts
             diagnosticSteps.Add(new FinalizeEfileTypes(binderContext));
             diagnosticSteps.Add( new AssignBinderEFileStatus( binderContext ) );
+            diagnosticSteps.Add(new SSNDiagnostics.SSNDiagnosticsStep(binderContext, IsInIndividualPackages));
 
             return diagnosticSteps;
         }
