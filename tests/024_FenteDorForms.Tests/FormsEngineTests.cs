@@ -149,6 +149,16 @@ namespace FenteDorForms.Tests
         }
 
         [Theory]
+        [InlineData("IsMonthDay", "13/1", "value 13 is not in in range The value is not a valid Month")]
+        [InlineData("IsEIN", "00-0000000", "value 0 is in range 0 - 0")]
+        [InlineData("IsSSN", "000-00-0000", "value 000000000 is one of [\t000-00-0000,\n")]
+        [InlineData("IsMonthDay", "2/30", "the day 30 is not valid for month 2 and year")]
+        public void ARejectedValueIsToldWhy(string validator, string value, string message)
+        {
+            Assert.Contains(ValidatorFactory.GetValidator(validator).Validate(value).Messages, m => m.StartsWith(message));
+        }
+
+        [Theory]
         [InlineData("123456789", true, "123-45-6789")]
         [InlineData("12345678A", false, "123-45-678")]
         [InlineData("12345", false, "123-45-")]

@@ -420,7 +420,7 @@ namespace FenteDor.Forms.Properties {
         }
         
         /// <summary>
-        ///   Looks up a localized string similar to value {0} is not in in range {1} - {2}.
+        ///   Looks up a localized string similar to value {0} is not in in range {1}.
         /// </summary>
         internal static string IsInIntegerRangeValidatorNotInValidRange {
             get {

@@ -41,7 +41,7 @@ namespace FenteDor.Forms.Core.DataValidation {
                     int maxDay = DateTime.DaysInMonth(iYear, iMonth);
                     if (iDay > maxDay) {
                         bValidationSuccess = false;
-                        context.InsertMessage(Resources.IsMonthDayInvalidDayForMonthAndYear, iMonth, iDay, iYear);
+                        context.InsertMessage(Resources.IsMonthDayInvalidDayForMonthAndYear, iDay, iMonth, iYear);
                     }
                 }
             }

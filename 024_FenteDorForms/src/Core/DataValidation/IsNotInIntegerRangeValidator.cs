@@ -26,7 +26,7 @@ namespace FenteDor.Forms.Core.DataValidation
                 // Exit with a failure when a match was found.
                 if (IsInRange(intValue, param))
                 {
-                    context.InsertMessage(Resources.IsNotInIntegerRangeValidatorInInvalidRange, intValue);
+                    context.InsertMessage(Resources.IsNotInIntegerRangeValidatorInInvalidRange, intValue, param.RangeLowerBound, param.RangeUpperBound);
                     return false;
                 }
             }

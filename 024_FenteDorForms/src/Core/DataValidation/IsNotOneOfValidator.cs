@@ -32,7 +32,7 @@ namespace FenteDor.Forms.Core.DataValidation {
                 // Equals on the boxed value, so the string "0" does not match the int 0; a null
                 // target throws.
                 if (obj.Equals(param.Value)) {
-                    context.InsertMessage(Resources.IsNotOneOfValidatorMatchFound, OneOfSetToString());
+                    context.InsertMessage(Resources.IsNotOneOfValidatorMatchFound, obj, OneOfSetToString());
                     return false;
                 }
             }
