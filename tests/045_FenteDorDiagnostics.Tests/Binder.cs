@@ -15,6 +15,7 @@ namespace FenteDor.Diagnostics.Tests
     class Binder : ITaxBinderAdaptorExtended
     {
         public readonly List<Return> Returns = new List<Return>();
+        public readonly List<Person> People = new List<Person>();
         public string PackageName { get; set; } = "Individual";
         public bool IsRegistrationValid { get; set; } = true;
         public bool IsAuthorizationValid { get; set; } = true;
@@ -49,7 +50,25 @@ namespace FenteDor.Diagnostics.Tests
         public EfileApproval GetEfileApprovalStatus(string agencyId, string efKind) { return Find(agencyId)?.Approval ?? EfileApproval.NotEligible; }
         public string CrossCheckTIN(PersonRole role, string tin) { return string.Empty; }
         public bool CanCrossCheckTIN { get { return false; } }
-        public IPersonsCollection Persons { get { return null; } }
+        public IPersonsCollection Persons { get { return new Persons(People); } }
+    }
+
+    class Persons : IPersonsCollection
+    {
+        readonly List<Person> _people;
+        public Persons(List<Person> people) { _people = people; }
+        public int Count { get { return _people.Count; } }
+        public IPersonData this[int index] { get { return _people[index]; } }
+    }
+
+    class Person : IPersonData
+    {
+        public Person(PersonRole role, string ssn, string dateOfBirth) { Role = role; SSN = ssn; DateOfBirth = dateOfBirth; }
+        public PersonRole Role { get; set; }
+        public string SSN { get; set; }
+        public string Name { get; set; }
+        public string LastName { get; set; }
+        public string DateOfBirth { get; set; }
     }
 
     class Return : ITaxReturnAdaptorExtended

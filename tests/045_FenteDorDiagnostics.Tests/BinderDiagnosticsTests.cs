@@ -1,6 +1,10 @@
+using System;
+using System.IO;
 using System.Linq;
+using System.Xml.Linq;
 using FenteDor.Diagnostics.Core;
 using FenteDor.Diagnostics.Tax;
+using FenteDor.Diagnostics.Tax.SSNDiagnostics;
 using Sollavo.Taxes.ElectronicFiling;
 using Xunit;
 
@@ -18,6 +22,9 @@ namespace FenteDor.Diagnostics.Tests
 
         /// <summary>What the SSN checks of an individual binder say where no SSN database is installed.</summary>
         const string NoSSNDatabase = "SSNWarning: SSN diagnostics are not available: the SSN database was not found.";
+
+        /// <summary>An SSN of area 400 (Kentucky) whose group 12 SSNData.dat has issued in 1957.</summary>
+        static Person Primary() { return new Person(PersonRole.Primary, "400-12-3456", "1950-03-14"); }
 
         static Binder Individual()
         {
@@ -44,7 +51,7 @@ namespace FenteDor.Diagnostics.Tests
             Assert.Equal(BinderStatus.EFile, result.Status);
             Assert.Equal(EFileAgencyTarget.StateMefOnly, result["CA"].EFileAgencyTarget);
             Assert.Equal("0CAEFILE", result["CA"].PatternFormName);
-            Assert.Equal(new[] { NoSSNDatabase }, Messages(result));
+            Assert.Empty(Messages(result));
         }
 
         [Fact]
@@ -60,8 +67,62 @@ namespace FenteDor.Diagnostics.Tests
         [Fact]
         public void OnlyAnIndividualBinderGetsTheSSNChecks()
         {
-            Assert.Contains(NoSSNDatabase, Messages(_diagnostics.Diagnose(Individual())));
-            Assert.DoesNotContain(NoSSNDatabase, Messages(_diagnostics.Diagnose(Corporation())));
+            var individual = Individual();
+            individual.People.Add(Primary());
+            var corporation = Corporation();
+            corporation.People.Add(Primary());
+
+            Assert.Contains(_diagnostics.Diagnose(individual).Results2, m => m.Type == MessageType.SSNInformation);
+            Assert.DoesNotContain(_diagnostics.Diagnose(corporation).Results2, m => m.Type == MessageType.SSNInformation);
+        }
+
+        [Fact]
+        public void AnSSNIsFlaggedWhenItsAreaOrGroupWasNeverIssuedOrItWasIssuedBeforeTheBirth()
+        {
+            var binder = Individual();
+            binder.People.Add(Primary());
+            binder.People.Add(new Person(PersonRole.Spouse, "545-99-1234", "1952-07-01"));
+            binder.People.Add(new Person(PersonRole.Dependent, "545-10-0001", "1990-05-20"));
+            binder.People.Add(new Person(PersonRole.Dependent, "900-10-1000", "2000-01-01"));
+
+            var result = _diagnostics.Diagnose(binder);
+
+            Assert.Equal(BinderStatus.EFile, result.Status);
+            Assert.Equal(new[] { "400-12-3456 Kentucky 1957-1957", "545-99-1234 California 2006-0", "545-10-0001 California 1956-1956", "900-10-1000 !UNKNOWN STATE! 0-0" },
+                result.Results2.Select(m => m.Link).OfType<ISSNInformation>().Select(i => i.SSN + " " + i.StateIssued + " " + i.YearIssuedStart + "-" + i.YearIssuedEnd));
+            Assert.Equal(new[] {
+                "SSNWarning: SSN 545-99-1234: no issuance period could be determined.",
+                "SSNWarning: The SSN was issued in 1956; SSN 545-10-0001 was issued before the year of birth 1990.",
+                "SSNWarning: SSN 900-10-1000: the issuance year could not be determined.",
+                "SSNWarning: SSN 900-10-1000: no issuance period could be determined." },
+                Messages(result).Where(m => m.StartsWith("SSNWarning")));
+        }
+
+        [Fact]
+        public void WithoutTheSSNDatabaseTheSSNChecksSayTheyAreNotAvailable()
+        {
+            // The database is read once a process domain, so a domain whose settings name a folder without it.
+            string config = Path.GetTempFileName();
+            new XElement("configuration", new XElement("appSettings",
+                new XElement("add", new XAttribute("key", "SSNDatabase Path"), new XAttribute("value", "NoSSNDatabase")))).Save(config);
+            var domain = AppDomain.CreateDomain("NoSSNDatabase", null, new AppDomainSetup { ApplicationBase = AppDomain.CurrentDomain.BaseDirectory, ConfigurationFile = config });
+            try
+            {
+                domain.DoCallBack(DiagnoseAnIndividualBinder);
+                Assert.Equal(new[] { NoSSNDatabase }, (string[])domain.GetData("messages"));
+            }
+            finally
+            {
+                AppDomain.Unload(domain);
+                File.Delete(config);
+            }
+        }
+
+        static void DiagnoseAnIndividualBinder()
+        {
+            var binder = Individual();
+            binder.People.Add(Primary());
+            AppDomain.CurrentDomain.SetData("messages", Messages(new LorviLinBinderDiagnostics().Diagnose(binder)));
         }
 
         [Fact]
@@ -97,7 +158,7 @@ namespace FenteDor.Diagnostics.Tests
             Assert.Equal(BinderStatus.EFile, result.Status);
             Assert.Equal(EFileStatus.ExtensionAccepted, result["US"].EFileStatus);
             Assert.Equal(EFileAgencyTarget.StateMefOnly, result["CA"].EFileAgencyTarget);
-            Assert.Equal(new[] { "Error: The Federal extension has already been accepted.", NoSSNDatabase }, Messages(result));
+            Assert.Equal(new[] { "Error: The Federal extension has already been accepted." }, Messages(result));
         }
 
         [Fact]
@@ -170,14 +231,14 @@ namespace FenteDor.Diagnostics.Tests
 
             Assert.Equal(EFileAgencyTarget.FederalLegacy, result["US"].EFileAgencyTarget);
             Assert.Equal(EFileAgencyTarget.None, result["CA"].EFileAgencyTarget);
-            Assert.Equal(new[] { NoSSNDatabase }, Messages(result));
+            Assert.Empty(Messages(result));
         }
 
         [Theory]
-        [InlineData(true, true, false, BinderStatus.Error, new[] { "Error: Filing status missing.", "Error: SSN missing.", "Warning: PTIN missing.", NoSSNDatabase })]
-        [InlineData(true, false, false, BinderStatus.Error, new[] { "Error: Filing status missing.", "Error: SSN missing.", NoSSNDatabase })]
-        [InlineData(false, true, false, BinderStatus.EFile, new[] { "Warning: PTIN missing.", NoSSNDatabase })]
-        [InlineData(true, true, true, BinderStatus.EFile, new[] { "Error: Filing status missing.", "Error: SSN missing.", "Warning: PTIN missing.", NoSSNDatabase })]
+        [InlineData(true, true, false, BinderStatus.Error, new[] { "Error: Filing status missing.", "Error: SSN missing.", "Warning: PTIN missing." })]
+        [InlineData(true, false, false, BinderStatus.Error, new[] { "Error: Filing status missing.", "Error: SSN missing." })]
+        [InlineData(false, true, false, BinderStatus.EFile, new[] { "Warning: PTIN missing." })]
+        [InlineData(true, true, true, BinderStatus.EFile, new[] { "Error: Filing status missing.", "Error: SSN missing.", "Warning: PTIN missing." })]
         public void ActiveExclusionsAreErrorsAndActiveWarningsAreWarnings(bool exclusions, bool warnings, bool devMode, BinderStatus status, string[] messages)
         {
             var binder = Individual();

@@ -35,10 +35,12 @@ namespace DesktopHost
             }
             string binderFile = Path.GetFullPath(args[0]);
             string help = Path.Combine(Path.GetDirectoryName(binderFile), (string)XElement.Load(binderFile).Attribute("help") ?? "HELP");
-            // The desktop program's configuration names the folder of the message files.
+            // The desktop program's configuration: its own settings (the SSN database's folder) and
+            // the folder of the message files.
             string config = Path.GetTempFileName();
-            new XElement("configuration", new XElement("appSettings",
-                new XElement("add", new XAttribute("key", "Exclusions Path"), new XAttribute("value", help)))).Save(config);
+            XElement settings = XElement.Load(AppDomain.CurrentDomain.SetupInformation.ConfigurationFile).Element("appSettings");
+            settings.Add(new XElement("add", new XAttribute("key", "Exclusions Path"), new XAttribute("value", help)));
+            new XElement("configuration", settings).Save(config);
             var domain = AppDomain.CreateDomain(method, null, new AppDomainSetup { ApplicationBase = AppDomain.CurrentDomain.BaseDirectory, ConfigurationFile = config });
             try
             {
@@ -85,6 +87,8 @@ namespace DesktopHost
                 return string.Format(" [{0} {1}#{2} {3}#{4} {5}]", entry.ModuleName, entry.Form.Name, entry.Form.Copy, entry.Entry.Name, entry.Entry.Copy, entry.Entry.ElementReference);
             if (link is IModuleLink module)
                 return " [" + module.ModuleName + "]";
+            if (link is ISSNInformation ssn)
+                return string.Format("SSN {0} of {1} {2}, born {3}: issued {4}-{5} in {6}", ssn.SSN, ssn.Name, ssn.LastName, ssn.YearBorn, ssn.YearIssuedStart, ssn.YearIssuedEnd, ssn.StateIssued);
             return string.Empty;
         }
 
@@ -177,10 +181,41 @@ namespace DesktopHost
             public bool IsFormActive(string moduleName, string formName) { return Flag(Form(moduleName, f => (string)f.Attribute("name") == formName) ?? new XElement("form"), "active"); }
             public EfileApproval GetEfileApprovalStatus(string agencyId, string efKind) { return Return(agencyId) == null ? EfileApproval.NotEligible : Enum(Return(agencyId), "approval", EfileApproval.Approved); }
 
-            // The desktop program's TIN cross-check, of persons the binder file does not list.
+            // The desktop program's TIN cross-check, of other binders the binder file does not list.
             public string CrossCheckTIN(PersonRole role, string tin) { return string.Empty; }
             public bool CanCrossCheckTIN { get { return false; } }
-            public IPersonsCollection Persons { get { return null; } }
+            public IPersonsCollection Persons { get { return new PersonsAdaptor(_binder.Elements("person").Select(p => new PersonAdaptor(p)).ToList()); } }
+        }
+
+        /// <summary>
+        /// The binder's taxpayers and dependents, from its person elements.
+        /// </summary>
+        sealed class PersonsAdaptor : IPersonsCollection
+        {
+            readonly List<PersonAdaptor> _persons;
+
+            public PersonsAdaptor(List<PersonAdaptor> persons) { _persons = persons; }
+
+            public int Count { get { return _persons.Count; } }
+            public IPersonData this[int index] { get { return _persons[index]; } }
+        }
+
+        sealed class PersonAdaptor : IPersonData
+        {
+            public PersonAdaptor(XElement person)
+            {
+                Role = Enum(person, "role", PersonRole.None);
+                SSN = (string)person.Attribute("ssn");
+                Name = (string)person.Attribute("name");
+                LastName = (string)person.Attribute("lastName");
+                DateOfBirth = (string)person.Attribute("dateOfBirth");
+            }
+
+            public PersonRole Role { get; set; }
+            public string SSN { get; set; }
+            public string Name { get; set; }
+            public string LastName { get; set; }
+            public string DateOfBirth { get; set; }
         }
 
         /// <summary>
