@@ -101,6 +101,34 @@ namespace FenteDorLorviLinClientConnectSer.Tests
         }
 
         [Fact]
+        public void SafetyNetPackage_IsAckedAgainAfterResetDownload()
+        {
+            var submitted = _client.SubmitTWOSafetyNetPackage(new PackageInfo { ClientId = 1001, Efin = "123456", Data = Encoding.UTF8.GetBytes("RETURN 1") });
+            var request = new AckRequest { ClientId = 1001, Efin = "123456", Type = AckRequestType.TWOSafetyNetPackage };
+            var first = _client.RequestAcks(request);
+
+            _client.ResetDownload(new ClientInfo { ClientId = 1001, Efin = "123456" }, (int)first.DownloadId);
+            var again = _client.RequestAcks(request);
+
+            Assert.Equal(SubmissionStatus.Accepted, submitted.SubmissionStatus);
+            Assert.StartsWith(submitted.SubmissionReceipt + " ", Encoding.UTF8.GetString(first.ResponseData));
+            Assert.Equal(first.ResponseData, again.ResponseData);
+        }
+
+        [Fact]
+        public void ApprovalDownloadsAndUpdates_AnswerForTheClient()
+        {
+            var client = new ClientInfo { ClientId = 1001, Efin = "123456" };
+
+            Assert.Equal(ClientStatus.Enabled, _client.RequestClientApproval(client).ClientStatus);
+            Assert.Equal(ClientStatus.InvalidEFIN, _client.RequestClientApproval(new ClientInfo { ClientId = 1001, Efin = "654321" }).ClientStatus);
+            Assert.Equal(RequestStatus.Successful, _client.RequestDownloads(new AckRequest { ClientId = 1001, Efin = "123456", Type = AckRequestType.Acks }).RequestStatus);
+            var updates = _client.PrepareUpdates(1001, "IND:0:2024", "1.0.0.0");
+            Assert.Equal(ClientStatus.Enabled, updates.ClientStatus);
+            Assert.Empty(updates.UpdateUrls);
+        }
+
+        [Fact]
         public void SystemStatusAndTWOAlive_AreOnline()
         {
             Assert.Equal(FenteDor.LorviLin.ClientConnectServiceHelper.AldenoServiceRef.SystemStatus.Online, _client.RequestSystemStatus());

@@ -58,6 +58,48 @@ namespace DesktopHost
             });
         }
 
+        /// <summary>RequestClientApproval ClientId Efin</summary>
+        public static int RequestClientApproval(string[] args)
+        {
+            return Call(c => c.RequestClientApproval(new ClientInfo { ClientId = int.Parse(args[0]), Efin = args[1] }));
+        }
+
+        /// <summary>SubmitTWOSafetyNetPackage ClientId Efin PackageFile</summary>
+        public static int SubmitTWOSafetyNetPackage(string[] args)
+        {
+            return Call(c => c.SubmitTWOSafetyNetPackage(new PackageInfo { ClientId = int.Parse(args[0]), Efin = args[1], Data = File.ReadAllBytes(args[2]) }));
+        }
+
+        /// <summary>RequestDownloads ClientId Efin: prints the response, then the response files it carries.</summary>
+        public static int RequestDownloads(string[] args)
+        {
+            return Call(c =>
+            {
+                var response = c.RequestDownloads(new AckRequest { ClientId = int.Parse(args[0]), Efin = args[1], Type = AckRequestType.Acks });
+                return response + (response.ResponseData == null ? "" : Environment.NewLine + System.Text.Encoding.UTF8.GetString(response.ResponseData));
+            });
+        }
+
+        /// <summary>ResetDownload ClientId Efin DownloadId: the packages of that download are acked again by the next RequestAcks.</summary>
+        public static int ResetDownload(string[] args)
+        {
+            return Call(c =>
+            {
+                c.ResetDownload(new ClientInfo { ClientId = int.Parse(args[0]), Efin = args[1] }, int.Parse(args[2]));
+                return "ResetDownload " + args[2] + ": done";
+            });
+        }
+
+        /// <summary>PrepareUpdates ClientId ModuleVersions: prints the response, then its update URLs.</summary>
+        public static int PrepareUpdates(string[] args)
+        {
+            return Call(c =>
+            {
+                var response = c.PrepareUpdates(int.Parse(args[0]), args[1], typeof(AldenoServiceClient).Assembly.GetName().Version.ToString());
+                return response + "UpdateUrls: (" + string.Join(", ", response.UpdateUrls ?? new List<string>()) + ")";
+            });
+        }
+
         public static int RequestSystemStatus(string[] args)
         {
             return Call(c => c.RequestSystemStatus());
