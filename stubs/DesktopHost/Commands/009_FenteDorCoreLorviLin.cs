@@ -17,7 +17,10 @@ namespace DesktopHost
         [DllImport("delphistream")] static extern IntPtr HostStreamAllocator();
         [DllImport("delphistream")] static extern void HostStreamFree(IntPtr stream);
 
-        /// <summary>CoreCipher encrypt|decrypt passPhrase inputFile outputFile</summary>
+        /// <summary>
+        /// CoreCipher encrypt|decrypt passPhrase inputFile outputFile, or
+        /// CoreCipher scramble|unscramble offset inputFile outputFile (in place on the native bytes).
+        /// </summary>
         public static int CoreCipher(string[] args)
         {
             ICipher cipher = new CoreServicesFactory().GetCipher();
@@ -28,15 +31,28 @@ namespace DesktopHost
             {
                 Marshal.StructureToPtr(new HostStream(), stream, false);
                 Marshal.Copy(input, 0, data, input.Length);
-                if (args[0] == "encrypt")
-                    cipher.Encrypt(args[1], data, input.Length, HostStreamAllocator(), stream);
+                byte[] output;
+                if (args[0] == "scramble" || args[0] == "unscramble")
+                {
+                    if (args[0] == "scramble")
+                        cipher.Scramble(data, input.Length, byte.Parse(args[1]));
+                    else
+                        cipher.Unscramble(data, input.Length, byte.Parse(args[1]));
+                    output = new byte[input.Length];
+                    Marshal.Copy(data, output, 0, output.Length);
+                }
                 else
-                    cipher.Decrypt(args[1], data, input.Length, HostStreamAllocator(), stream);
-                var written = (HostStream)Marshal.PtrToStructure(stream, typeof(HostStream));
-                var output = new byte[written.Size];
-                Marshal.Copy(written.Memory, output, 0, output.Length);
+                {
+                    if (args[0] == "encrypt")
+                        cipher.Encrypt(args[1], data, input.Length, HostStreamAllocator(), stream);
+                    else
+                        cipher.Decrypt(args[1], data, input.Length, HostStreamAllocator(), stream);
+                    var written = (HostStream)Marshal.PtrToStructure(stream, typeof(HostStream));
+                    output = new byte[written.Size];
+                    Marshal.Copy(written.Memory, output, 0, output.Length);
+                }
                 File.WriteAllBytes(args[3], output);
-                Console.WriteLine(args[0] + "ed " + args[2] + " -> " + args[3] + " (" + output.Length + " bytes)");
+                Console.WriteLine(args[0].TrimEnd('e') + "ed " + args[2] + " -> " + args[3] + " (" + output.Length + " bytes)");
             }
             finally
             {
