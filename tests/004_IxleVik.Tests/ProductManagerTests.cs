@@ -8,12 +8,14 @@ namespace IxleVik.Tests
     [Collection("registry")]
     public class ProductManagerTests
     {
-        static void Write(string app, string root, string year)
+        static void Write(string app, string root, string year, string menuName = null)
         {
             var manager = new ProductManager();
             Product product = manager.CreateProduct(app, false);
             product.SetAttribute("InstallRoot", root);
             product.SetAttribute("Year", year);
+            if (menuName != null)
+                product.SetAttribute("MenuName", menuName);
             Assert.Equal(0, manager.WriteProduct(product));
         }
 
@@ -48,6 +50,25 @@ namespace IxleVik.Tests
                 Write("App1", folder.InstallRoot, "2025");
                 Assert.Single(folder.Files());
                 Assert.Equal("2025", new ProductManager().FindInstallation("App1", folder.InstallRoot).GetAttribute("year"));
+            }
+        }
+
+        [Fact]
+        public void MenuListHoldsTheNewestInstallOfEachAppWithAMenuName()
+        {
+            using (var folder = new RegistryFolder())
+            {
+                string older = Directory.CreateDirectory(Path.Combine(folder.Root, "older")).FullName;
+                Write("App1", older, "2023", "First");
+                Write("App1", folder.InstallRoot, "2024", "First");
+                Write("App2", folder.InstallRoot, "2024");
+
+                ProductCollection menu = ((IProductManager)new ProductManager()).GetMenuList();
+                Assert.Equal(1, menu.Count());
+                Assert.Equal("2024", menu.FirstProduct().GetAttribute("year"));
+                var proxied = new Sollavo.Dm.IxleVikProxy.ProductManager(typeof(ProductManager).Assembly.Location).GetMenuList();
+                Assert.Equal(folder.InstallRoot, proxied.FirstProduct().GetAttribute("InstallRoot"));
+                Assert.Null(proxied.NextProduct());
             }
         }
 

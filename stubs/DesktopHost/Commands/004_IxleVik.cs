@@ -17,6 +17,17 @@ namespace DesktopHost
             return 0;
         }
 
+        /// <summary>ProductMenu: GetMenuList, the newest install of each app that has a MenuName.</summary>
+        public static int ProductMenu(string[] args)
+        {
+            IProductManager manager = new ProductManager();
+            ProductCollection products = manager.GetMenuList();
+            Console.WriteLine(products.Count() + " menu product(s)");
+            for (Product product = products.FirstProduct(); product != null; product = products.NextProduct())
+                Print(product);
+            return 0;
+        }
+
         /// <summary>ProductFind app installRoot: FindInstallation.</summary>
         public static int ProductFind(string[] args)
         {

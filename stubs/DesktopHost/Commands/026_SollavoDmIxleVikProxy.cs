@@ -22,6 +22,15 @@ namespace DesktopHost
             return 0;
         }
 
+        /// <summary>ProxyProductMenu: GetMenuList through the proxy</summary>
+        public static int ProxyProductMenu(string[] args)
+        {
+            ProductCollection products = Manager().GetMenuList();
+            for (Product product = products.FirstProduct(); product != null; product = products.NextProduct())
+                Print(product);
+            return 0;
+        }
+
         /// <summary>ProxyProductFind app installRoot</summary>
         public static int ProxyProductFind(string[] args)
         {
