@@ -7,7 +7,7 @@ namespace DesktopHost
 {
     public static class AppInsightsCommands
     {
-        /// <summary>Telemetry usage.txt: context, form and event lines, sent through a TelemetryWrapper made as COM makes it.</summary>
+        /// <summary>Telemetry usage.txt: context(s), form and event lines, sent through a TelemetryWrapper made as COM makes it.</summary>
         public static int Telemetry(string[] args)
         {
             using (ITelemetryWrapper wrapper = new TelemetryWrapper())
@@ -21,6 +21,10 @@ namespace DesktopHost
                         case "context":
                             var pair = rest.Split(new[] { '=' }, 2);
                             wrapper.SetContextProperty(new TelemetryProperty { Name = pair[0], Value = pair[1] });
+                            break;
+                        case "contexts":
+                            wrapper.SetContextProperties(rest.Split(' ').Select(w => w.Split(new[] { '=' }, 2))
+                                .Select(p => (ITelemetryProperty)new TelemetryProperty { Name = p[0], Value = p[1] }).ToArray());
                             break;
                         case "form":
                             var form = rest.Split('|');
