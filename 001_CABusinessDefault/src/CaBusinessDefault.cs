@@ -126,6 +126,7 @@ namespace CA.Business.Default
                         styleSheetUri,
                         new System.Xml.Xsl.XsltArgumentList(),
                         new System.Xml.Xsl.XsltSettings());
+                    submissionManifest.Save(transformedManifest);
 
                     Log.Debug("Adding manifest to package.");
                     var manifestPath = GetManifestPath(path);

@@ -3,6 +3,7 @@ using System.IO;
 using System.Linq;
 using System.Text;
 using System.Xml.Linq;
+using System.Xml.Xsl;
 using Sollavo.Taxes.ElectronicFiling.Proxy;
 using Sollavo.Taxes.ElectronicFiling.ZipArchiver;
 using Xunit;
@@ -91,6 +92,51 @@ namespace Sollavo.Taxes.ElectronicFiling.SubmissionPackager.Core.Tests
             Assert.Equal("CAST", (string)manifest.Element(Ftb + "GovernmentCode"));
             Assert.Equal(returnType, (string)manifest.Element(Ftb + "SubmissionType"));
             Assert.Equal(manifestCategory, (string)manifest.Element(Ftb + "SubmissionCategory"));
+        }
+
+        [Theory]
+        [InlineData(false)]
+        [InlineData(true)]
+        public void CaliforniaBusinessReturnIsPackagedWithTheTransformsOfItsFolder(bool compiled)
+        {
+            var folder = Path.Combine(Path.GetTempPath(), Path.GetRandomFileName());
+            Directory.CreateDirectory(folder);
+            foreach (var kind in new[] { "Manifest", "Efile" })
+            {
+                File.WriteAllText(Path.Combine(folder, "CA.Business.Default.Submission." + kind + ".xslt"),
+                    "<xsl:stylesheet version=\"1.0\" xmlns:xsl=\"http://www.w3.org/1999/XSL/Transform\">"
+                    + "<xsl:template match=\"@*|node()\"><xsl:copy><xsl:apply-templates select=\"@*|node()\"/></xsl:copy></xsl:template>"
+                    + "<xsl:template match=\"/*\"><xsl:copy><xsl:attribute name=\"transform\">" + kind + "</xsl:attribute><xsl:apply-templates select=\"@*|node()\"/></xsl:copy></xsl:template>"
+                    + "</xsl:stylesheet>");
+            }
+            IXmlTransformerHelper transforms = new XmlTransformerHelper(folder);
+            var package = new SubmissionPackagerCorePackageFactory().GetSubmissionPackage("CA", "Default", "CCorp");
+            ITwEfile efile = Efile("CA", GovernmentCodeType.CAST, "100", SubmissionCategoryType.CORP);
+            var manifestXslt = transforms.GetManifestTransformFileName("CA", "CCorp", "Default");
+            var efileXslt = transforms.GetEfileTransformFileName("CA", "CCorp", "Default");
+
+            Assert.True(transforms.DoesManifestTransformExist("CA", "CCorp", "Default") && transforms.DoesEfileTransformExist("CA", "CCorp", "Default"));
+            Assert.False(transforms.DoesManifestTransformExist("CA", "Individual", "Default"));
+            if (compiled)
+            {
+                var manifestTransform = new XslCompiledTransform();
+                manifestTransform.Load(manifestXslt);
+                var efileTransform = new XslCompiledTransform();
+                efileTransform.Load(efileXslt);
+                package.AddManifest(SubmissionPackagePaths.ManifestRootPath, efile, manifestTransform);
+                package.AddEfile(SubmissionPackagePaths.EfileRootPath, efile, efileTransform);
+            }
+            else
+            {
+                package.AddManifest(SubmissionPackagePaths.ManifestRootPath, efile, manifestXslt);
+                package.AddEfile(SubmissionPackagePaths.EfileRootPath, efile, efileXslt);
+            }
+            var zip = new ZipArchiveExtractor(new MemoryStream(package.ToByteArray()));
+
+            var manifest = Manifest(zip);
+            Assert.Equal("Manifest", (string)manifest.Attribute("transform"));
+            Assert.Equal("100", (string)manifest.Element(Ftb + "SubmissionType"));
+            Assert.Equal("Efile", (string)XDocument.Load(zip.GetFileStream("xml/12345620243500000001.xml")).Root.Attribute("transform"));
         }
 
         [Fact]

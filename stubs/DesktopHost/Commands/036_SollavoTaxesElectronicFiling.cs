@@ -12,14 +12,16 @@ namespace DesktopHost
     /// <summary>
     /// What the desktop program hands the e-file parts, read from an input file:
     /// &lt;Submission agencyId returnKind package&gt; holding &lt;Efile file="return.xml"&gt; (its children set
-    /// the TwEfile members of the same name), &lt;Attachment file DocumentName DocumentType Description/&gt;
-    /// and &lt;FederalEfiles folder/&gt;. Paths are relative to the input file.
+    /// the TwEfile members of the same name), &lt;Attachment file DocumentName DocumentType Description/&gt;,
+    /// &lt;FederalAttachment .../&gt; (the same, for the federal return) and &lt;FederalEfiles folder/&gt;.
+    /// Paths are relative to the input file.
     /// </summary>
     public class SubmissionInput
     {
         public string AgencyId, ReturnKind, Package, FederalEfilesFolder;
         public TwEfile Efile = new TwEfile();
         public BinaryAttachmentCollection Attachments = new BinaryAttachmentCollection();
+        public BinaryAttachmentCollection FederalAttachments = new BinaryAttachmentCollection();
 
         public static SubmissionInput Read(string path)
         {
@@ -34,9 +36,9 @@ namespace DesktopHost
                 property.SetValue(input.Efile, TypeDescriptor.GetConverter(property.PropertyType).ConvertFromInvariantString(member.Value));
             }
             input.Efile.AddStateChoiceItemElements();
-            foreach (var attachment in root.Elements("Attachment"))
+            foreach (var attachment in root.Elements("Attachment").Concat(root.Elements("FederalAttachment")))
             {
-                input.Attachments.Add(new BinaryAttachment { DocumentName = (string)attachment.Attribute("DocumentName"), DocumentType = (string)attachment.Attribute("DocumentType"), Description = (string)attachment.Attribute("Description"), Data = File.ReadAllBytes(Path.Combine(dir, (string)attachment.Attribute("file"))) });
+                (attachment.Name == "Attachment" ? input.Attachments : input.FederalAttachments).Add(new BinaryAttachment { DocumentName = (string)attachment.Attribute("DocumentName"), DocumentType = (string)attachment.Attribute("DocumentType"), Description = (string)attachment.Attribute("Description"), Data = File.ReadAllBytes(Path.Combine(dir, (string)attachment.Attribute("file"))) });
             }
             var federal = root.Element("FederalEfiles");
             if (federal != null)
