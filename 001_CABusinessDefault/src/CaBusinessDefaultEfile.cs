@@ -10,7 +10,7 @@ namespace CA.Business.Default
     /// <summary>
     /// Represents all of the properties on the submission server WS (for 2011)
     /// </summary>
-    public class CaBusinessDefaultEfile : ITwEfile, IEfile
+    public class CaBusinessDefaultEfile : ITwEfile, IEfile, ICABusinessEfile
     {
         private ITwEfile efile;
         private GovernmentCodeType govtCodeType;
@@ -87,6 +87,11 @@ namespace CA.Business.Default
         /// Gets or sets EFIN
         /// </summary>
         public string Efin { get; set; }
+
+        /// <summary>
+        /// The COM interface's name for Efin.
+        /// </summary>
+        string ICABusinessEfile.EFIN { get { return Efin; } set { Efin = value; } }
 
         /// <summary>
         /// Typed with the CA proxy enum; the interface member of the same name is implemented
