@@ -31,6 +31,9 @@ namespace WebServiceComms
     
     /// <remarks/>
     public TransmissionManifestReturnBundleEFileDemographicInfo DemographicInfo;
+
+    /// <remarks/>
+    public TransmissionManifestReturnBundleEFileLeadsSupplyData LeadsSupplyData;
     
     /// <remarks/>
     [XmlAttributeAttribute()]

@@ -139,6 +139,33 @@ namespace Sollavo.Taxes.Transmission.TransmissionPackage.Tests
             }
         }
 
+        [Fact]
+        public void LeadsSupplyData_GoesIntoTheEfilesManifest_AndReadsBack()
+        {
+            TransmissionPackage package = new PackageFactory().CreatePackage("C", Product.TWD, "1");
+            EfileItem efile = package.AddReturnBundle("123456789", "x", "1", "2025").AddEfileItem(Jurisdiction.Federal, ServiceCenter.Austin,
+                AldenoReturnType.IndividualReturn, Period.Annual, Data("<Return/>"), "SUB-1", "192.0.2.1", new DateTime(2026, 2, 1), "00-11", "P0001", new DateTime(2026, 2, 1, 10, 0, 0));
+            efile.AddLeadsSupplyDataItem(new LeadsParams());
+            byte[] bytes = Build(package);
+
+            using (ZipFile zip = ZipFile.Read(new MemoryStream(bytes)))
+            {
+                var manifest = new MemoryStream();
+                zip["manifest.xml"].Extract(manifest);
+                manifest.Position = 0;
+                TransmissionManifestReturnBundleEFileLeadsSupplyData leads = ((TransmissionManifest)new XmlSerializer(typeof(TransmissionManifest)).Deserialize(manifest))
+                    .ReturnBundle.Single().EFile.Single().LeadsSupplyData;
+                Assert.Equal("leads.json", leads.Filename);
+                var data = new MemoryStream();
+                zip[leads.ArchiveFilename].Extract(data);
+                Assert.Equal("{\"clientID\":\"C1\"}", System.Text.Encoding.UTF8.GetString(data.ToArray()));
+            }
+            EfileItem loaded = TransmissionPackage.LoadPackage(new MemoryStream(bytes)).ReturnBundles.Single().ReturnBundleItems.OfType<EfileItem>().Single();
+            LeadsSupplyDataItem item = loaded.GetFirstPackageItem<LeadsSupplyDataItem>();
+            Assert.Equal("leads.json", item.Name);
+            Assert.Equal("{\"clientID\":\"C1\"}", System.Text.Encoding.UTF8.GetString(item.ItemData));
+        }
+
         [Theory]
         [InlineData("OG1041", ServiceCenterClassType.Ogden1041)]
         [InlineData("", ServiceCenterClassType.UnknownCenter)]
@@ -214,6 +241,12 @@ namespace Sollavo.Taxes.Transmission.TransmissionPackage.Tests
         class MailParams : ParamInterfaces.IMailItemParams
         {
             public IInAdaptor ItemData => Data("mail");
+        }
+
+        class LeadsParams : ParamInterfaces.ILeadsSupplyDataItemParams
+        {
+            public string Name => "leads.json";
+            public IInAdaptor ItemData => Data("{\"clientID\":\"C1\"}");
         }
 
         class MiscParams : ParamInterfaces.IMiscellaneousFileItemParams

@@ -26,8 +26,8 @@ namespace Sollavo.Taxes.Transmission.TransmissionPackage.PackageItems
         /// </summary>
         private VersionItemList _versionItems = new VersionItemList();
         /// <summary>
-        /// Holds attachments and bank apps together; the typed getters and manifest builders filter
-        /// this one list by runtime type.
+        /// Holds attachments, bank apps and leads data together; the typed getters and manifest
+        /// builders filter this one list by runtime type.
         /// </summary>
         private PackageItemList _packageItems = new PackageItemList();
 
@@ -601,6 +601,23 @@ namespace Sollavo.Taxes.Transmission.TransmissionPackage.PackageItems
             _packageItems.Add(bankApp);
         }
 
+        public LeadsSupplyDataItem AddLeadsSupplyDataItem(ILeadsSupplyDataItemParams itemParams)
+        {
+            return AddLeadsSupplyDataItem(itemParams.Name, itemParams.ItemData);
+        }
+
+        public LeadsSupplyDataItem AddLeadsSupplyDataItem(string name, IInAdaptor itemData)
+        {
+            LeadsSupplyDataItem leadsItem = new LeadsSupplyDataItem(name, itemData);
+            _packageItems.Add(leadsItem);
+            return leadsItem;
+        }
+
+        internal void AddLeadsSupplyDataItem(WebServiceComms.TransmissionManifestReturnBundleEFileLeadsSupplyData manifest, IArchiveExtractorWrapper archive)
+        {
+            _packageItems.Add(new LeadsSupplyDataItem(manifest, archive));
+        }
+
         /// <summary>
         /// Flags for the booleans and amounts are always true, so defaults are sent as explicit
         /// values. Jurisdiction and service center are dereferenced before any null check.
@@ -648,7 +665,8 @@ namespace Sollavo.Taxes.Transmission.TransmissionPackage.PackageItems
                 Attachment = GetAttachmentManifests(),
                 VersionData = GetVersionManifests(),
                 DemographicInfo = DemographicInfo == null ? null : DemographicInfo.ToDemographicInformationManifest(),
-                BankApp = _packageItems.GetFirstBundleItemManifest<WebServiceComms.TransmissionManifestReturnBundleEFileBankApp, BankAppItem>()
+                BankApp = _packageItems.GetFirstBundleItemManifest<WebServiceComms.TransmissionManifestReturnBundleEFileBankApp, BankAppItem>(),
+                LeadsSupplyData = _packageItems.GetFirstBundleItemManifest<WebServiceComms.TransmissionManifestReturnBundleEFileLeadsSupplyData, LeadsSupplyDataItem>()
             };
         }
 

@@ -316,8 +316,8 @@ namespace Sollavo.Taxes.Transmission.TransmissionPackage.PackageItems
 
         internal void AddEFileItems(TransmissionManifestReturnBundleEFile[] manifest, IArchiveExtractorWrapper archive)
         {
-            // Attachments and the bank app are added to each efile item before the item joins the
-            // bundle, so they stay nested under their own efile.
+            // Attachments, the bank app and the leads data are added to each efile item before the
+            // item joins the bundle, so they stay nested under their own efile.
             foreach (var efileManifest in manifest)
             {
                 var item = new EfileItem(efileManifest, archive);
@@ -331,6 +331,10 @@ namespace Sollavo.Taxes.Transmission.TransmissionPackage.PackageItems
                 if (efileManifest.BankApp != null)
                 {
                     item.AddBankAppItem(efileManifest.BankApp, archive);
+                }
+                if (efileManifest.LeadsSupplyData != null)
+                {
+                    item.AddLeadsSupplyDataItem(efileManifest.LeadsSupplyData, archive);
                 }
                 returnBundleItems.Add(item);
             }
