@@ -89,6 +89,7 @@ namespace DesktopHost
                             case "DemographicInformation": efile.AddDemographicInformation(ip); break;
                             case "Attachment": efile.AddAttachmentItem(ip); break;
                             case "BankApp": efile.AddBankAppItem(ip); break;
+                            case "LeadsSupplyData": efile.AddLeadsSupplyDataItem(ip); break;
                             default: throw new ArgumentException("unknown efile item " + i.Name);
                         }
                     }
@@ -128,6 +129,8 @@ namespace DesktopHost
                         foreach (VersionItem v in efile.VersionItems) Console.WriteLine("      VersionItem" + Describe(v));
                         foreach (PackageItem a in efile.Attachments) Console.WriteLine("      " + a.GetType().Name + Describe(a));
                         if (efile.BankAppItem != null) Console.WriteLine("      BankAppItem" + Describe(efile.BankAppItem));
+                        LeadsSupplyDataItem leads = efile.GetFirstPackageItem<LeadsSupplyDataItem>();
+                        if (leads != null) Console.WriteLine("      LeadsSupplyDataItem" + Describe(leads));
                     }
                 }
                 foreach (PackageItem item in package.PackageItems)
@@ -179,7 +182,7 @@ namespace DesktopHost
 
         /// <summary>The I*Params the desktop program hands in, read from one input element's attributes.</summary>
         class Params : IPackageParams, IReturnBundleParams, IEfileParams, IPiggybackStateParams, IVersionItemParams, IDemographicInfomration,
-            IAttachmentItemParams, IBankAppItemParams, IPackageItemParams, ICheckPrintItemParams, IMiscellaneousFileItemParams
+            IAttachmentItemParams, IBankAppItemParams, ILeadsSupplyDataItemParams, IPackageItemParams, ICheckPrintItemParams, IMiscellaneousFileItemParams
         {
             readonly XElement _e;
             internal readonly string Dir;
