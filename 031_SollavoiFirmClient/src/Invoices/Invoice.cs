@@ -1,3 +1,5 @@
+using System.Collections.Generic;
+
 namespace Sollavo.iFirm.Client.Invoices
 {
     ///<summary>
@@ -5,5 +7,11 @@ namespace Sollavo.iFirm.Client.Invoices
     ///</summary>
     public class Invoice
     {
+        public Invoice()
+        {
+            Items = new List<InvoiceLine>();
+        }
+
+        public IList<InvoiceLine> Items { get; set; }
     }
 }

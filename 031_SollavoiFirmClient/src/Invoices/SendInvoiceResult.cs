@@ -5,5 +5,9 @@ namespace Sollavo.iFirm.Client.Invoices
     ///</summary>
     public class SendInvoiceResult
     {
+        ///<summary>
+        ///Whether the site saved the invoice.
+        ///</summary>
+        public bool Success { get; set; }
     }
 }
