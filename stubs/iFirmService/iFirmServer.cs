@@ -4,7 +4,8 @@
 // the firm's contacts (optionally loaded from a JSON array file), answers look-ups by TIN and
 // name searches from them, stores the contacts it is sent (POST creates and numbers them, PUT
 // replaces the one with the same TIN), answers whether the client portal is on, and keeps the
-// documents uploaded to a contact's portal folder.
+// documents uploaded to a contact's portal folder, and the invoices it is sent (it saves one that
+// has charges, each of a positive amount, and refuses any other).
 // Run: mono iFirmService.exe <port> <consumer key> <api key> [contacts.json] [portal: on|off]
 using System;
 using System.Collections.Generic;
@@ -34,6 +35,7 @@ namespace iFirmService
         readonly string consumerKey, apiKey;
         readonly List<JObject> contacts = new List<JObject>();
         public readonly List<Document> Documents = new List<Document>();
+        public readonly List<JObject> Invoices = new List<JObject>();
         public bool PortalEnabled = true;
 
         public iFirmServer(int port, string consumerKey, string apiKey, IEnumerable<JObject> firmContacts = null)
@@ -163,6 +165,17 @@ namespace iFirmService
                         lock (Documents) Documents.Add(document);
                         Console.WriteLine("document for contact " + contactId + ": " + document.FileName + " (" + document.MediaType + ", " + document.Content.Length + " bytes) " + document.Query);
                         return 201;
+                    case "invoice":
+                        if (method != "POST" || segments.Length != 1)
+                            return 404;
+                        var invoice = JObject.Parse(Encoding.UTF8.GetString(body));
+                        var items = (invoice.GetValue("Items", StringComparison.OrdinalIgnoreCase) as JArray ?? new JArray()).Cast<JObject>().ToList();
+                        var saved = items.Count > 0 && items.All(i => (decimal?)i.GetValue("Amount", StringComparison.OrdinalIgnoreCase) > 0);
+                        if (saved)
+                            lock (Invoices) Invoices.Add(invoice);
+                        Console.WriteLine("invoice " + (saved ? "saved" : "refused") + ": " + string.Join("; ", items.Select(i => Field(i, "Description") + " " + Field(i, "Amount"))));
+                        reply = new JObject { ["success"] = saved };
+                        return 200;
                 }
             }
             return 404;
