@@ -168,6 +168,36 @@ namespace SollavoLorviLinIFirm.Tests
             Assert.Equal("text/plain", sent[1].MediaType);
         }
 
+        static IInvoiceItemCollection Items(params string[] descriptionsAndAmounts)
+        {
+            IInvoiceItemCollection items = new InvoiceItemCollection();
+            for (int i = 0; i < descriptionsAndAmounts.Length; i += 2)
+                items.Add(new InvoiceItem { Description = descriptionsAndAmounts[i], Amount = descriptionsAndAmounts[i + 1] });
+            return items;
+        }
+
+        [Fact]
+        public void InvoiceItemsAreSentSignedToTheInvoiceUrlOnTheSiteOrAsGiven()
+        {
+            ITWInvoice invoice = new TWInvoice();
+            Assert.True(invoice.SendInvoice(Items("Federal return", "325.00", "E-file fee", "25"), "crm/api/1.0/invoice", Return(), settings.ApiKey, settings.SiteUrl, settings.ProxyUrl, settings.ConsumerKey));
+            Assert.True(invoice.SendInvoice(Items("State return", "95.5"), "http://127.0.0.1:" + port + "/crm/api/1.0/invoice", Return(), settings.ApiKey, settings.SiteUrl, settings.ProxyUrl, settings.ConsumerKey, true));
+
+            var sent = firm.Invoices.Select(i => string.Join("; ", i["Items"].Select(l => (string)l["Description"] + " " + (double)l["Amount"]))).ToList();
+            Assert.Equal(new[] { "Federal return 325; E-file fee 25", "State return 95.5" }, sent);
+        }
+
+        [Fact]
+        public void InvoicesTheSiteRefusesOrWithAnAmountThatIsNoNumberAreNotSaved()
+        {
+            ITWInvoice invoice = new TWInvoice();
+            Assert.False(invoice.SendInvoice(Items("Discount", "0"), "crm/api/1.0/invoice", Return(), settings.ApiKey, settings.SiteUrl, settings.ProxyUrl, settings.ConsumerKey));
+            Assert.Throws<FormatException>(() => invoice.SendInvoice(Items("Federal return", "325,00 USD"), "crm/api/1.0/invoice", Return(), settings.ApiKey, settings.SiteUrl, settings.ProxyUrl, settings.ConsumerKey));
+            var e = Assert.Throws<AggregateException>(() => invoice.SendInvoice(Items("Federal return", "325"), "crm/api/1.0/invoice", Return(), "KEY-2", settings.SiteUrl, settings.ProxyUrl, settings.ConsumerKey));
+            Assert.Contains("401", e.InnerException.Message);
+            Assert.Empty(firm.Invoices);
+        }
+
         [Fact]
         public void RequestsSignedWithAnotherApiKeyAreRefused()
         {
