@@ -8,7 +8,7 @@ using Sollavo.LorviLin.IFirm.Model;
 namespace DesktopHost
 {
     /// <summary>
-    /// iFirm contact sync and client portal as the desktop program runs them: a TwSettings filled
+    /// iFirm contact sync, client portal and invoices as the desktop program runs them: a TwSettings filled
     /// from SETTINGS.txt (Name=value lines of ITwSettings; MapFilePath is taken beside the file),
     /// and for the sync the open return, an ITaxReturnBinder read from RETURN.txt
     /// (PackageTypeStr=..., then Form name|Entry name=value lines).
@@ -64,6 +64,23 @@ namespace DesktopHost
             return 0;
         }
 
+        /// <summary>
+        /// IFirmSendInvoice SETTINGS.txt RETURN.txt ITEMS.txt: sends the invoice of ITEMS.txt (Description=amount
+        /// lines) to SETTINGS.txt's InvoiceUrl, with its ApiKey, SiteUrl, ProxyUrl, ConsumerKey and UseProxy.
+        /// </summary>
+        public static int IFirmSendInvoice(string[] args)
+        {
+            ITwSettings settings = ReadSettings(args[0]);
+            var invoiceUrl = File.ReadAllLines(args[0]).Select(l => l.Split(new[] { '=' }, 2)).Single(p => p[0].Trim() == "InvoiceUrl")[1].Trim();
+            IInvoiceItemCollection items = new InvoiceItemCollection();
+            foreach (var pair in File.ReadAllLines(args[2]).Where(l => l.Contains("=")).Select(l => l.Split(new[] { '=' }, 2)))
+                items.Add(new InvoiceItem { Description = pair[0].Trim(), Amount = pair[1].Trim() });
+            ITWInvoice invoice = new TWInvoice();
+            bool sent = invoice.SendInvoice(items, invoiceUrl, new TaxReturnBinder(args[1]), settings.ApiKey, settings.SiteUrl, settings.ProxyUrl, settings.ConsumerKey, settings.UseProxy);
+            Console.WriteLine("invoice sent: " + sent + " (" + items.Count + " items)");
+            return sent ? 0 : 1;
+        }
+
         /// <summary>IFirmInvoiceHelp: the invoice screen's Help button.</summary>
         public static int IFirmInvoiceHelp(string[] args)
         {
@@ -79,6 +96,8 @@ namespace DesktopHost
             foreach (var pair in File.ReadAllLines(path).Where(l => l.Contains("=")).Select(l => l.Split(new[] { '=' }, 2)))
             {
                 var property = typeof(ITwSettings).GetProperty(pair[0].Trim());
+                if (property == null)
+                    continue; // InvoiceUrl, read by IFirmSendInvoice
                 var value = pair[1].Trim();
                 if (property.Name == nameof(ITwSettings.MapFilePath))
                     value = Path.Combine(Path.GetDirectoryName(Path.GetFullPath(path)), value);
