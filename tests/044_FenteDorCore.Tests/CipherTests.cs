@@ -1,3 +1,4 @@
+using System.Linq;
 using System.Security.Cryptography;
 using System.Text;
 using Xunit;
@@ -23,7 +24,11 @@ namespace FenteDor.Core.Tests
         {
             var cipher = new Cipher();
             byte[] encrypted = cipher.Encrypt("pass phrase", Plain);
-            Assert.Throws<CryptographicException>(() => cipher.Decrypt("other phrase", encrypted));
+            // Mostly the padding check refuses the wrong key; when the padding happens to look right
+            // (the salt is random), the bytes are garbage and may throw otherwise: never the plain text.
+            byte[] decrypted = null;
+            var error = Record.Exception(() => decrypted = cipher.Decrypt("other phrase", encrypted));
+            Assert.False(error == null && Plain.SequenceEqual(decrypted));
         }
 
         [Fact]
