@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Data.Odbc;
 using System.IO;
 using System.Linq;
 using System.Reflection;
@@ -18,6 +19,11 @@ namespace FenteDorLorviLinReports.Tests
         readonly StringWriter printed = new StringWriter();
         readonly TextWriter console = Console.Out;
         readonly List<string> seen = new List<string>();
+        readonly string workingFolder = Environment.CurrentDirectory;
+        /// <summary>The button pressed on the label criteria screen (Close when null), and what the
+        /// press threw.</summary>
+        string labelButton;
+        Exception thrown;
 
         public LorviLinReportsTests()
         {
@@ -32,6 +38,7 @@ namespace FenteDorLorviLinReports.Tests
         public void Dispose()
         {
             Console.SetOut(console);
+            Environment.CurrentDirectory = workingFolder;
             Environment.SetEnvironmentVariable("LORVILIN_WKST", null);
             File.Delete(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "setup.7"));
         }
@@ -46,7 +53,7 @@ namespace FenteDorLorviLinReports.Tests
         /// <summary>Runs SelectReport while the user answers each screen: OK on report selection
         /// (or cancelButton), OK on the criteria, closes the viewer and message boxes; what each
         /// screen showed is kept in seen.</summary>
-        bool SelectReport(string package, string reportType, string userName, bool training, bool autoPrint, bool cancel = false)
+        bool SelectReport(string package, string reportType, string userName, bool training, bool autoPrint, bool cancel = false, string tin = "123-45-6789")
         {
             var user = new Timer { Interval = 100 };
             user.Tick += (s, e) =>
@@ -65,7 +72,14 @@ namespace FenteDorLorviLinReports.Tests
                         var copies = (TextBox)labels.Controls.Find("copiesTextBox", true)[0];
                         seen.Add(labels.Controls.Find("labelStyleComboBox", true)[0].Text + " x" + copies.Text);
                         copies.Text = "3";
-                        Click(form, "&Close");
+                        if (labelButton == null)
+                            Click(form, "&Close");
+                        else
+                            form.BeginInvoke((Action)(() =>
+                            {
+                                try { form.Controls.OfType<Button>().First(b => b.Text == labelButton).PerformClick(); }
+                                catch (Exception ex) { thrown = ex; form.Close(); }
+                            }));
                     }
                     else if (form is ReportViewer viewer)
                     {
@@ -80,7 +94,7 @@ namespace FenteDorLorviLinReports.Tests
                 }
             };
             user.Start();
-            try { return ((IReportInterface)new LorviLinReports()).SelectReport(package, reportType, "123-45-6789", userName, training, autoPrint); }
+            try { return ((IReportInterface)new LorviLinReports()).SelectReport(package, reportType, tin, userName, training, autoPrint); }
             finally { user.Stop(); }
         }
 
@@ -149,6 +163,52 @@ namespace FenteDorLorviLinReports.Tests
                 Assert.Contains("PrintPhone=False", saved);
             }
             finally { Directory.Delete(Path.GetDirectoryName(setup), true); }
+        }
+
+        /// <summary>The year's database that .ci/odbc-database makes; the part opens it by file
+        /// name in the working folder.</summary>
+        const string DatabaseFolder = "/var/lib/lorvilin";
+
+        [Fact]
+        public void SelectReport_QueryLabels_Store_TheDatabaseAnswersTheLabelQuery_ItsReadingStopsAtAddress()
+        {
+            // The TIN argument names the form table of the label query (FROM {0}); its US row is
+            // found, and the reading then asks for Address, which the query does not select.
+            Environment.CurrentDirectory = DatabaseFolder;
+            labelButton = "&Store";
+
+            Assert.False(SelectReport("US", "querylabels", "Labeler", false, false, tin: "Forms"));
+
+            Assert.IsType<IndexOutOfRangeException>(thrown);
+            Assert.Equal("Address", thrown.Message);
+        }
+
+        [Fact]
+        public void PopulateUnprocessedJFileTable_ListsEachJFileWithItsFilersEFINAndNames()
+        {
+            Environment.CurrentDirectory = DatabaseFolder;
+            LorviLinReports.RepSettings.UserIsTraining = false;
+            var proforma = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Proforma");
+            Directory.CreateDirectory(proforma);
+            // JE and the TIN 123456789 in the part's base 32, least significant symbol first.
+            File.WriteAllText(Path.Combine(proforma, "JEPCNRP7.ipo"), string.Empty);
+            try
+            {
+                LorviLinReports.PopulateUnprocessedJFileTable();
+
+                using (var conn = new OdbcConnection("Driver={SQLite3};Database=LorviLin2025.db"))
+                {
+                    conn.Open();
+                    var cmd = conn.CreateCommand();
+                    cmd.CommandText = "SELECT Wkst_Id, TIN, File_Name, TP_Name, Spouse_Name, RMO_EFIN FROM IPOFiles";
+                    var rows = new List<string>();
+                    using (var reader = cmd.ExecuteReader())
+                        while (reader.Read())
+                            rows.Add(string.Join("|", Enumerable.Range(0, 6).Select(reader.GetString)));
+                    Assert.Equal(new[] { "0|123456789|JEPCNRP7.ipo|JOHN|MARY|123456" }, rows);
+                }
+            }
+            finally { Directory.Delete(proforma, true); }
         }
 
         [Fact]
