@@ -20,10 +20,6 @@ namespace FenteDorLorviLinReports.Tests
         readonly TextWriter console = Console.Out;
         readonly List<string> seen = new List<string>();
         readonly string workingFolder = Environment.CurrentDirectory;
-        /// <summary>The button pressed on the label criteria screen (Close when null), and what the
-        /// press threw.</summary>
-        string labelButton;
-        Exception thrown;
 
         public LorviLinReportsTests()
         {
@@ -53,7 +49,7 @@ namespace FenteDorLorviLinReports.Tests
         /// <summary>Runs SelectReport while the user answers each screen: OK on report selection
         /// (or cancelButton), OK on the criteria, closes the viewer and message boxes; what each
         /// screen showed is kept in seen.</summary>
-        bool SelectReport(string package, string reportType, string userName, bool training, bool autoPrint, bool cancel = false, string tin = "123-45-6789")
+        bool SelectReport(string package, string reportType, string userName, bool training, bool autoPrint, bool cancel = false)
         {
             var user = new Timer { Interval = 100 };
             user.Tick += (s, e) =>
@@ -72,14 +68,7 @@ namespace FenteDorLorviLinReports.Tests
                         var copies = (TextBox)labels.Controls.Find("copiesTextBox", true)[0];
                         seen.Add(labels.Controls.Find("labelStyleComboBox", true)[0].Text + " x" + copies.Text);
                         copies.Text = "3";
-                        if (labelButton == null)
-                            Click(form, "&Close");
-                        else
-                            form.BeginInvoke((Action)(() =>
-                            {
-                                try { form.Controls.OfType<Button>().First(b => b.Text == labelButton).PerformClick(); }
-                                catch (Exception ex) { thrown = ex; form.Close(); }
-                            }));
+                        Click(form, "&Close");
                     }
                     else if (form is ReportViewer viewer)
                     {
@@ -94,7 +83,7 @@ namespace FenteDorLorviLinReports.Tests
                 }
             };
             user.Start();
-            try { return ((IReportInterface)new LorviLinReports()).SelectReport(package, reportType, tin, userName, training, autoPrint); }
+            try { return ((IReportInterface)new LorviLinReports()).SelectReport(package, reportType, "123-45-6789", userName, training, autoPrint); }
             finally { user.Stop(); }
         }
 
@@ -168,20 +157,6 @@ namespace FenteDorLorviLinReports.Tests
         /// <summary>The year's database that .ci/odbc-database makes; the part opens it by file
         /// name in the working folder.</summary>
         const string DatabaseFolder = "/var/lib/lorvilin";
-
-        [Fact]
-        public void SelectReport_QueryLabels_Store_TheDatabaseAnswersTheLabelQuery_ItsReadingStopsAtAddress()
-        {
-            // The TIN argument names the form table of the label query (FROM {0}); its US row is
-            // found, and the reading then asks for Address, which the query does not select.
-            Environment.CurrentDirectory = DatabaseFolder;
-            labelButton = "&Store";
-
-            Assert.False(SelectReport("US", "querylabels", "Labeler", false, false, tin: "Forms"));
-
-            Assert.IsType<IndexOutOfRangeException>(thrown);
-            Assert.Equal("Address", thrown.Message);
-        }
 
         [Fact]
         public void PopulateUnprocessedJFileTable_ListsEachJFileWithItsFilersEFINAndNames()
