@@ -44,6 +44,16 @@ namespace Sollavo.Runtime.Tests
             Assert.True(engine.EvaluateFormula("=missing").IsUnset);
         }
 
+        [Fact]
+        public void ARangeEnumeratesItsCellsButReadsNoEntryAsOneValue()
+        {
+            var engine = Engine("C4=1", "C5=2", "Source=5");
+            Assert.Equal(5.0, engine.EvaluateFormula("=SUMSQ(C4:C5)").AsDouble);
+            var value = engine.EvaluateFormula("=C4:C5");
+            Assert.True(value.IsError);
+            Assert.Equal(CalcValueError.InvalidValue, value.AsError);
+        }
+
         [Theory]
         [InlineData("=1+", CalcValueError.ParseError)]
         [InlineData("=(1+2", CalcValueError.ParseError)]

@@ -142,8 +142,8 @@ namespace Sollavo.Runtime.Transformation
         {
             var parentId = reference.ReferenceUniformId.GetParentId(UniformId.SimpleContainerUniformIdAxis); // data pool axis
             // A reference without a pool parent, such as a lambda argument, cannot be resolved
-            // here.
-            if (parentId == null)
+            // here; nor a range, whose id is its pool's own (it only enumerates).
+            if (parentId == null || reference.ReferenceType == ReferenceType.MatrixRange)
             {
                 result = RuntimeValueProxy<CalcValue>.RuntimeErrorInvalidReference;
                 return false;
