@@ -58,6 +58,7 @@ namespace Sollavo.Runtime.Tests
         [InlineData("=1+", CalcValueError.ParseError)]
         [InlineData("=(1+2", CalcValueError.ParseError)]
         [InlineData("=1/0", CalcValueError.DivideByZero)]
+        [InlineData("=PRODUCT(\"abc\")", CalcValueError.InvalidValue)]
         public void ErrorsComeBackAsErrorValues(string formula, CalcValueError error)
         {
             var value = Engine().EvaluateFormula(formula);

@@ -33,9 +33,9 @@ namespace Sollavo.Runtime.Forms.Functions
             var gotError = false;
             var nums = context.ResolveAndConvertToDoubles(arguments, () => gotError=true);
             // The product is built before the error check, so any conversion failure discards it.
-            // Aggregate with no seed multiplies from the first element, so a single number is
-            // returned as it is.
-            var result = context.CreateValue(nums.Aggregate((v1, v2) => v1 * v2));
+            // Seeded with 1, so no number left (every argument failed to convert) still gives a
+            // product and the error check below answers.
+            var result = context.CreateValue(nums.Aggregate(1.0, (v1, v2) => v1 * v2));
             // One unconvertible argument turns the whole result into an invalid-value error.
             if (gotError)
                 return RuntimeValueProxy<TValue>.RuntimeErrorInvalidValue;
