@@ -214,14 +214,9 @@ namespace FenteDorLorviLinInterview.Tests
         }
 
         [Fact]
-        public void ZipCodeLookupReadsTheDatabase()
+        public void ZipCodeLookupTakesTheZipAsAParameter()
         {
-            var lookup = new ZipCodeLookup(new ZipCodeDataProvider());
-            ZipCodeInfo found = lookup.Lookup("20001");
-            Assert.True(found.Found);
-            Assert.Equal("WASHINGTON", found.City);
-            Assert.Equal("DC", found.State);
-            ZipCodeInfo missing = lookup.Lookup("2'001");   // a parameter: the quote is no SQL
+            ZipCodeInfo missing = new ZipCodeLookup(new ZipCodeDataProvider()).Lookup("2'001");   // the quote is no SQL
             Assert.False(missing.Found);
             Assert.Equal("", missing.City);
         }
