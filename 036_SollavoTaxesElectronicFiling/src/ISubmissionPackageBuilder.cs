@@ -12,7 +12,7 @@ namespace Sollavo.Taxes.ElectronicFiling
     public enum SubmissionPackagePaths
     {
         manifest, xml, attachment, irs,
-        StateSpecific, Metadata, ManifestRootPath, EfileRootPath, AttachmentsPath, IrsRootPath
+        StateSpecific, Metadata, ManifestRootPath, EfileRootPath, IrsRootPath
     }
 
     [ComVisible(true)]

@@ -931,7 +931,7 @@ namespace Sollavo.Taxes.ElectronicFiling.SubmissionPackager.Core
                     {
                         var bytes = extractor.GetFileBytes(attachment);
                         // Entries are copied flat under their own names. For example, entry
-                        // "w2.pdf" becomes AttachmentsPath + "/w2.pdf".
+                        // "w2.pdf" becomes "attachment/w2.pdf".
                         var path = SubmissionPackagePaths.attachment + "/" + attachment;
 
                         this.zipArchiveBuilder.Add(path, bytes);
@@ -1043,7 +1043,7 @@ namespace Sollavo.Taxes.ElectronicFiling.SubmissionPackager.Core
                     {
                         var bytes = extractor.GetFileBytes(attachment);
                         // Federal entries go under the IRS root. For example, entry "w2.pdf"
-                        // becomes IrsRootPath + "/" + AttachmentsPath + "/w2.pdf".
+                        // becomes "irs/attachment/w2.pdf".
                         var path = SubmissionPackagePaths.irs + "/" + SubmissionPackagePaths.attachment + "/" + attachment;
 
                         this.zipArchiveBuilder.Add(path, bytes);

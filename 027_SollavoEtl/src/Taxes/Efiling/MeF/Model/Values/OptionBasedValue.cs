@@ -9,14 +9,12 @@ namespace Sollavo.Etl.Taxes.Efiling.MeF.Model.Values
     /// </summary>
     public class OptionBasedValue<T> : IDataValue
     {
-        private readonly IEtlSession _session;
         private readonly Options _options;
         private readonly string _optionName;
         private readonly IDataValue _defaultValue;
 
         public OptionBasedValue(IEtlSession session, Options options, string optionName, IDataValue defaultValue)
         {
-            _session = session;
             _options = options;
             _optionName = optionName;
             _defaultValue = defaultValue;

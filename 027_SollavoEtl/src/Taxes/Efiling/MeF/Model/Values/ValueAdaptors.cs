@@ -32,11 +32,8 @@ namespace Sollavo.Etl.Taxes.Efiling.MeF.Model.Values
     /// </summary>
     public class CheckBoxValueAdaptor : ValueAdaptorBase
     {
-        private readonly IEtlTarget _target;
-
         public CheckBoxValueAdaptor(IDataValue dataValue, IEtlTarget target) : base(dataValue)
         {
-            _target = target;
         }
 
         public override object Value

@@ -12,12 +12,10 @@ namespace Sollavo.Etl.Taxes.Efiling.MeF.Model.Visitors
     /// </summary>
     public class AttributeDecoratingVisitor : ValueFactoryDecoratingVisitorBase<AttributeInfo>
     {
-        private readonly string _targetName;
         private int _documentSequence;
 
         public AttributeDecoratingVisitor(string targetName, IEtlSession session, Options options)
         {
-            _targetName = targetName;
             AddFactory("documentId", (n, ai) => ConstDataValue.Create("DOC" + (++_documentSequence)));
             AddFactory("returnVersion", (n, ai) => ConstDataValue.Create(ai.FixedValue ?? ai.Root.SchemaVersion));
             // Read when written, after pruning has dropped the empty documents.
