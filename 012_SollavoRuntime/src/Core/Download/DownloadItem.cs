@@ -24,7 +24,6 @@ namespace Sollavo.Core.Download
         {
             ServerPath = serverPath;
             LocalPath = localPath;
-            Size = size;
             Name = serverPath;
             Result = DownloadResult.Failed;
         }
@@ -32,11 +31,6 @@ namespace Sollavo.Core.Download
         public string ServerPath { get; private set; }
 
         public string LocalPath { get; private set; }
-
-        /// <summary>
-        /// The expected size in bytes; 0 when not known.
-        /// </summary>
-        public uint Size { get; private set; }
 
         public string Name { get; set; }
 

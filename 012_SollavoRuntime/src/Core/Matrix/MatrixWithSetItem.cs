@@ -9,10 +9,6 @@ namespace Sollavo.Core.Matrix
     /// </summary>
     public interface IMatrix<T>
     {
-        int Width { get; }
-
-        int Height { get; }
-
         /// <summary>
         /// The item at the position, or the default when none is there.
         /// </summary>
