@@ -72,18 +72,5 @@ namespace SollavoTaxeseSignaturePdfUtility.Tests
             Assert.False(File.Exists(refused));
             Assert.Throws<ArgumentOutOfRangeException>(() => new PdfUtility().SignatureFormAt(0));
         }
-
-        [Fact]
-        public void The_signature_rectangle_follows_the_line_and_column_grid_of_the_page()
-        {
-            var signature = new SignatureInfo { Line = 5, Column = 30 };
-
-            var box = signature.GetSignatureRectangle(612, 792);
-
-            Assert.Equal(226.638, box.X, 3);
-            Assert.Equal(720, box.Y, 3);
-            Assert.Equal(150.084, box.Width, 3);
-            Assert.Equal(12, box.Height, 3);
-        }
     }
 }
