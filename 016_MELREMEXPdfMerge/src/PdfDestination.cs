@@ -7,14 +7,6 @@ namespace MELREMEX.PdfMerge
     {
         private PDFObject self;
 
-        public PdfDestination(PdfPage Page)
-        {
-            PDFArray array = new PDFArray();
-            array.Add(Page.PageObject);
-            array.Add(DestinationDisplayType.Fit.ToString());
-            self = array;
-        }
-
         private PdfDestination(PDFObject Source)
         {
             self = Source;

@@ -45,14 +45,11 @@ namespace MELREMEX.PdfMerge
 
         /// <summary>
         /// The text the page's content shows, one word for each text operator (Tj, TJ, ' and "),
-        /// in content order. Positions follow the text and line moves (Tm, Td, TD, T*, TL); the
-        /// text matrix's scaling is not applied.
+        /// in content order.
         /// </summary>
         public List<PdfWord> ExtractText(double DpiX, double DpiY)
         {
             List<PdfWord> words = new List<PdfWord>();
-            double pageHeight = MediaBox == null ? 792 : MediaBox.Height;
-            double lineX = 0, lineY = 0, leading = 0;
 
             PdfPageParser parser = new PdfPageParser(new StreamReader(ReadContents(), Encoding.GetEncoding(28591)));
             List<object> command;
@@ -61,36 +58,13 @@ namespace MELREMEX.PdfMerge
                 string op = command[command.Count - 1] as string;
                 switch (op)
                 {
-                    case "BT":
-                        lineX = lineY = 0;
-                        break;
-                    case "Tm":
-                        lineX = (double)command[4];
-                        lineY = (double)command[5];
-                        break;
-                    case "TD":
-                        leading = -(double)command[1];
-                        lineX += (double)command[0];
-                        lineY += (double)command[1];
-                        break;
-                    case "Td":
-                        lineX += (double)command[0];
-                        lineY += (double)command[1];
-                        break;
-                    case "TL":
-                        leading = (double)command[0];
-                        break;
-                    case "T*":
-                        lineY -= leading;
-                        break;
                     case "'":
                     case "\"":
-                        lineY -= leading;
-                        words.Add(new PdfWord(ShownText((string)command[command.Count - 2]), lineX * DpiX / 72, (pageHeight - lineY) * DpiY / 72));
+                        words.Add(new PdfWord(ShownText((string)command[command.Count - 2])));
                         break;
                     case "Tj":
                     case "TJ":
-                        words.Add(new PdfWord(ShownText((string)command[0]), lineX * DpiX / 72, (pageHeight - lineY) * DpiY / 72));
+                        words.Add(new PdfWord(ShownText((string)command[0])));
                         break;
                 }
             }

@@ -84,7 +84,7 @@ namespace MELREMEXPdfMerge.Tests
         }
 
         [Fact]
-        public void ExtractText_gives_each_shown_text_with_its_position_at_the_resolution_asked()
+        public void ExtractText_gives_each_shown_text_in_content_order()
         {
             const string content = "BT /F1 12 Tf 14 TL 72 700 Td (Form 8879 \\(2025\\)) Tj [(Part) -250 ( II)] TJ 0 -20 Td (Line\\0402) Tj (Next) ' ET";
             string pdf = "%PDF-1.4\n1 0 obj\n<< /Type /Catalog /Pages 2 0 R >>\nendobj\n2 0 obj\n<< /Type /Pages /Kids [3 0 R] /Count 1 >>\nendobj\n"
@@ -95,10 +95,6 @@ namespace MELREMEXPdfMerge.Tests
             var words = document.RetrievePage(0).ExtractText(144, 144);
 
             Assert.Equal(new[] { "Form 8879 (2025)", "Part II", "Line 2", "Next" }, words.ConvertAll(w => w.Text));
-            Assert.Equal(144, words[0].X);
-            Assert.Equal(184, words[0].Y);
-            Assert.Equal(224, words[2].Y);
-            Assert.Equal(252, words[3].Y);
         }
 
         [Fact]
