@@ -247,10 +247,7 @@ namespace FenteDor.Forms.Engine
         CalculationDataValue PopValue();
         object PopObject();
         TypeCode PeekDataType(int depth);
-        TypeCode PeekDataType();
-        void ClearStack();
         void Interpret(FenteDor.Forms.Core.Code.Calculation calculation, DataResolver dataResolver, CalculationContext calcContext);
         void Interpret(FenteDor.Forms.Core.Code.Calculation calculation, DataResolver dataResolver, CalculationContext calcContext, CalculationConstraint constraint);
-        void Clear();
     }
 }

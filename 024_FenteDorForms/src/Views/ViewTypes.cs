@@ -63,8 +63,6 @@ namespace FenteDor.Forms.Views
             Tables.Add(_families);
             Tables.Add(_modules);
             Tables.Add(_members);
-            Relations.Add("FamilyModules", _families.Columns["Id"], _modules.Columns["FamilyId"]);
-            Relations.Add("FamilyMembers", _families.Columns["Id"], _members.Columns["FamilyId"]);
         }
 
         public ViewFamiliesDataTable ViewFamilies { get { return _families; } }
@@ -136,7 +134,6 @@ namespace FenteDor.Forms.Views
         {
             internal ViewFamilyModulesRow(DataRowBuilder builder) : base(builder) { }
             public Guid FamilyId { get { return (Guid)this["FamilyId"]; } }
-            public string ModuleName { get { return (string)this["ModuleName"]; } }
         }
 
         public class ViewFamilyMembersDataTable : DataTable
@@ -164,8 +161,6 @@ namespace FenteDor.Forms.Views
         public class ViewFamilyMembersRow : DataRow
         {
             internal ViewFamilyMembersRow(DataRowBuilder builder) : base(builder) { }
-            public Guid Id { get { return (Guid)this["Id"]; } }
-            public ViewDescriptor Descriptor { get { return (ViewDescriptor)this["Descriptor"]; } }
             public ViewDefinition ViewDefinition { get { return (ViewDefinition)this["ViewDefinition"]; } }
         }
     }
