@@ -1,8 +1,8 @@
 // Stand-in for the iFirm site (crm/api/1.0/...) and its proxy (api/1.0/...) that
-// Sollavo.iFirm.Client calls: it checks each request's OAuth 1.0 HMAC-SHA1 signature (consumer
-// key, the secret the site derives from its host and the API key, the API key as token), keeps
-// the firm's contacts (optionally loaded from a JSON array file), answers look-ups by TIN and
-// name searches from them, stores the contacts it is sent (POST creates and numbers them, PUT
+// Sollavo.iFirm.Client and 014's iFirmHttp call: it checks each request's OAuth 1.0 HMAC-SHA1
+// signature (consumer key, the secret the site derives from its host and the API key, the API key
+// as token) or 014's PLAINTEXT one, keeps the firm's contacts (optionally loaded from a JSON array
+// file), answers look-ups by TIN and searches by name or TIN from them, stores the contacts it is sent (POST creates and numbers them, PUT
 // replaces the one with the same TIN), answers whether the client portal is on, and keeps the
 // documents uploaded to a contact's portal folder, and the invoices it is sent (it saves one that
 // has charges, each of a positive amount, and refuses any other).
@@ -129,7 +129,7 @@ namespace iFirmService
                             var query = request.QueryString["query"] ?? string.Empty;
                             var entityType = request.QueryString["entityType"];
                             reply = new JObject { ["contacts"] = new JArray(contacts.Where(c =>
-                                Name(c).IndexOf(query, StringComparison.OrdinalIgnoreCase) >= 0
+                                (Name(c).IndexOf(query, StringComparison.OrdinalIgnoreCase) >= 0 || Tin(c) == query.Replace("-", string.Empty))
                                 && (string.IsNullOrEmpty(entityType) || Field(c, "EntityType") == entityType))) };
                             return 200;
                         }
@@ -205,23 +205,36 @@ namespace iFirmService
         bool IsSigned(HttpListenerRequest request)
         {
             var header = request.Headers["Authorization"];
-            if (header == null || !header.StartsWith("OAuth "))
+            if (header == null || !header.StartsWith("OAuth ", StringComparison.OrdinalIgnoreCase))
                 return false;
             var oauth = Regex.Matches(header.Substring(6), "([a-z_]+)=\"([^\"]*)\"").Cast<Match>()
                 .ToDictionary(m => m.Groups[1].Value, m => Uri.UnescapeDataString(m.Groups[2].Value));
             string signature;
-            if (!oauth.TryGetValue("oauth_signature", out signature) || oauth.GetValueOrDefault("oauth_consumer_key") != consumerKey
-                || oauth.GetValueOrDefault("oauth_token") != apiKey || oauth.GetValueOrDefault("oauth_signature_method") != "HMAC-SHA1")
+            if (!oauth.TryGetValue("oauth_signature", out signature) || oauth.GetValueOrDefault("oauth_consumer_key") != consumerKey)
                 return false;
-            string secret;
-            using (var sha256 = SHA256.Create())
-                secret = Regex.Replace(Convert.ToBase64String(sha256.ComputeHash(Encoding.UTF8.GetBytes(request.Url.Host + apiKey.ToUpperInvariant()))), "[^a-zA-Z0-9 -]", string.Empty);
+            if (oauth.GetValueOrDefault("oauth_signature_method") == "PLAINTEXT")
+            {
+                // 014: the secret hashes the host with its port and the key as given; the lowercased
+                // key's first 16 characters are the token, the rest the token secret.
+                var key = apiKey.ToLowerInvariant();
+                return key.Length > 16 && oauth.GetValueOrDefault("oauth_token") == key.Substring(0, 16)
+                    && signature == Secret(Encoding.Default.GetBytes(request.Url.Authority + apiKey)) + "&" + key.Substring(16);
+            }
+            if (oauth.GetValueOrDefault("oauth_token") != apiKey || oauth.GetValueOrDefault("oauth_signature_method") != "HMAC-SHA1")
+                return false;
+            var secret = Secret(Encoding.UTF8.GetBytes(request.Url.Host + apiKey.ToUpperInvariant()));
             var parameters = oauth.Where(p => p.Key != "oauth_signature")
                 .Concat(request.QueryString.AllKeys.Where(k => k != null).Select(k => new KeyValuePair<string, string>(k, request.QueryString[k])))
                 .Select(p => Escape(p.Key) + "=" + Escape(p.Value)).OrderBy(p => p, StringComparer.Ordinal);
             var signatureBase = request.HttpMethod + "&" + Escape(request.Url.GetLeftPart(UriPartial.Path)) + "&" + Escape(string.Join("&", parameters));
             using (var hmac = new HMACSHA1(Encoding.ASCII.GetBytes(Escape(secret) + "&")))
                 return Convert.ToBase64String(hmac.ComputeHash(Encoding.ASCII.GetBytes(signatureBase))) == signature;
+        }
+
+        static string Secret(byte[] hostAndKey)
+        {
+            using (var sha256 = SHA256.Create())
+                return Regex.Replace(Convert.ToBase64String(sha256.ComputeHash(hostAndKey)), "[^a-zA-Z0-9 -]", string.Empty);
         }
 
         static string Escape(string value)

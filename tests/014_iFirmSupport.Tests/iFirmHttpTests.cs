@@ -1,7 +1,7 @@
 using System;
 using System.Configuration;
 using System.Linq;
-using FirmContactsService;
+using iFirmService;
 using Xunit;
 
 namespace iFirmSupport.Tests
@@ -23,7 +23,7 @@ namespace iFirmSupport.Tests
         [Fact]
         public void CreateAddsTheContactOnceAndThenReportsItExists()
         {
-            using (new FirmContactsServer(Port, ConsumerKey, ApiKey))
+            using (new iFirmServer(Port, ConsumerKey, ApiKey))
             {
                 var firm = NewFirm();
                 Assert.True(firm.CreateiFirmHttp("127.0.0.1", ConsumerKey, ApiKey));
@@ -36,7 +36,7 @@ namespace iFirmSupport.Tests
         [Fact]
         public void WrongCredentialsOrNoSiteFailTheConnection()
         {
-            using (new FirmContactsServer(Port, ConsumerKey, ApiKey))
+            using (new iFirmServer(Port, ConsumerKey, ApiKey))
                 Assert.False(NewFirm().CreateiFirmHttp("127.0.0.1", "other", ApiKey));
             Assert.False(NewFirm().CreateiFirmHttp("127.0.0.1", ConsumerKey, ApiKey));
             Assert.Throws<ArgumentException>(() => NewFirm().CreateiFirmHttp("127.0.0.1", "", ApiKey));
