@@ -35,7 +35,7 @@ namespace AldenoService
         private readonly List<Package> _packages = new List<Package>();
         private long _lastDownloadId;
 
-        public SystemStatus Status { get; set; } = SystemStatus.Online;
+        public SystemStatus Status { get; } = SystemStatus.Online;
 
         public AldenoServiceStandIn(IEnumerable<string> clientLines)
         {
@@ -79,9 +79,7 @@ namespace AldenoService
         private SubmissionResponse Submit(PackageInfo packageInfo, bool safetyNet)
         {
             var response = new SubmissionResponse { ClientId = packageInfo.ClientId, ClientStatus = Check(packageInfo), SystemStatus = Status };
-            if (Status != SystemStatus.Online)
-                response.SubmissionStatus = SubmissionStatus.SystemOffline;
-            else if (response.ClientStatus != ClientStatus.Enabled)
+            if (response.ClientStatus != ClientStatus.Enabled)
                 response.SubmissionStatus = SubmissionStatus.InvalidClient;
             else if (packageInfo.Data == null || packageInfo.Data.Length == 0)
                 response.SubmissionStatus = SubmissionStatus.InvalidPackage;
@@ -113,9 +111,7 @@ namespace AldenoService
         public AckResponse RequestAcks(AckRequest ackRequest)
         {
             var response = new AckResponse { ClientId = ackRequest.ClientId, ClientStatus = Check(ackRequest), SystemStatus = Status };
-            if (Status == SystemStatus.Offline)
-                response.RequestStatus = RequestStatus.SystemOffline;
-            else if (response.ClientStatus != ClientStatus.Enabled)
+            if (response.ClientStatus != ClientStatus.Enabled)
                 response.RequestStatus = RequestStatus.NonEnabledClient;
             else
             {
