@@ -9,12 +9,7 @@ namespace FenteDor.Interop.Core
         /// </summary>
         public static void Copy(Stream source, Stream destination)
         {
-            byte[] buffer = new byte[10000];
-            int read;
-            while ((read = source.Read(buffer, 0, buffer.Length)) > 0)
-            {
-                destination.Write(buffer, 0, read);
-            }
+            source.CopyTo(destination);
         }
     }
 }
