@@ -2,11 +2,12 @@
 // Sollavo.iFirm.Client and 014's iFirmHttp call: it checks each request's OAuth 1.0 HMAC-SHA1
 // signature (consumer key, the secret the site derives from its host and the API key, the API key
 // as token) or 014's PLAINTEXT one, keeps the firm's contacts (optionally loaded from a JSON array
-// file), answers look-ups by TIN and searches by name or TIN from them, stores the contacts it is sent (POST creates and numbers them, PUT
-// replaces the one with the same TIN), answers whether the client portal is on, and keeps the
-// documents uploaded to a contact's portal folder, and the invoices it is sent (it saves one that
-// has charges, each of a positive amount, and refuses any other).
-// Run: mono iFirmService.exe <port> <consumer key> <api key> [contacts.json] [portal: on|off]
+// file), answers look-ups by TIN and searches by name or TIN from them, stores the contacts it is
+// sent (POST creates and numbers them, PUT replaces the one with the same TIN), answers that the
+// client portal is on, and keeps the documents uploaded to a contact's portal folder, and the
+// invoices it is sent (it saves one that has charges, each of a positive amount, and refuses any
+// other).
+// Run: mono iFirmService.exe <port> <consumer key> <api key> [contacts.json]
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -36,7 +37,6 @@ namespace iFirmService
         readonly List<JObject> contacts = new List<JObject>();
         public readonly List<Document> Documents = new List<Document>();
         public readonly List<JObject> Invoices = new List<JObject>();
-        public bool PortalEnabled = true;
 
         public iFirmServer(int port, string consumerKey, string apiKey, IEnumerable<JObject> firmContacts = null)
         {
@@ -54,7 +54,7 @@ namespace iFirmService
         public static int Main(string[] args)
         {
             var seed = args.Length > 3 ? JArray.Parse(File.ReadAllText(args[3])).Cast<JObject>() : null;
-            using (var server = new iFirmServer(int.Parse(args[0]), args[1], args[2], seed) { PortalEnabled = args.Length <= 4 || args[4] != "off" })
+            using (new iFirmServer(int.Parse(args[0]), args[1], args[2], seed))
             {
                 Console.WriteLine("iFirm stand-in on http://127.0.0.1:" + args[0] + "/");
                 Thread.Sleep(Timeout.Infinite);
@@ -143,13 +143,13 @@ namespace iFirmService
                         }
                         return 404;
                     case "portal":
-                        reply = new JObject { ["enabled"] = PortalEnabled };
+                        reply = new JObject { ["enabled"] = true };
                         return 200;
                     case "portaldocument":
                         int contactId;
                         if (method != "POST" || segments.Length != 2 || !int.TryParse(segments[1], out contactId))
                             return 404;
-                        if (!PortalEnabled || !contacts.Any(c => (int?)c.GetValue("Id", StringComparison.OrdinalIgnoreCase) == contactId))
+                        if (!contacts.Any(c => (int?)c.GetValue("Id", StringComparison.OrdinalIgnoreCase) == contactId))
                             return 404;
                         var content = new ByteArrayContent(body);
                         content.Headers.ContentType = MediaTypeHeaderValue.Parse(request.ContentType);
