@@ -1,12 +1,13 @@
 // Stand-in for the iFirm site (crm/api/1.0/...) and its proxy (api/1.0/...) that
-// Sollavo.iFirm.Client calls: it checks each request's OAuth 1.0 HMAC-SHA1 signature (consumer
-// key, the secret the site derives from its host and the API key, the API key as token), keeps
-// the firm's contacts (optionally loaded from a JSON array file), answers look-ups by TIN and
-// name searches from them, stores the contacts it is sent (POST creates and numbers them, PUT
-// replaces the one with the same TIN), answers whether the client portal is on, and keeps the
-// documents uploaded to a contact's portal folder, and the invoices it is sent (it saves one that
-// has charges, each of a positive amount, and refuses any other).
-// Run: mono iFirmService.exe <port> <consumer key> <api key> [contacts.json] [portal: on|off]
+// Sollavo.iFirm.Client and 014's iFirmHttp call: it checks each request's OAuth 1.0 HMAC-SHA1
+// signature (consumer key, the secret the site derives from its host and the API key, the API key
+// as token) or 014's PLAINTEXT one, keeps the firm's contacts (optionally loaded from a JSON array
+// file), answers look-ups by TIN and searches by name or TIN from them, stores the contacts it is
+// sent (POST creates and numbers them, PUT replaces the one with the same TIN), answers that the
+// client portal is on, and keeps the documents uploaded to a contact's portal folder, and the
+// invoices it is sent (it saves one that has charges, each of a positive amount, and refuses any
+// other).
+// Run: mono iFirmService.exe <port> <consumer key> <api key> [contacts.json]
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -36,7 +37,6 @@ namespace iFirmService
         readonly List<JObject> contacts = new List<JObject>();
         public readonly List<Document> Documents = new List<Document>();
         public readonly List<JObject> Invoices = new List<JObject>();
-        public bool PortalEnabled = true;
 
         public iFirmServer(int port, string consumerKey, string apiKey, IEnumerable<JObject> firmContacts = null)
         {
@@ -54,7 +54,7 @@ namespace iFirmService
         public static int Main(string[] args)
         {
             var seed = args.Length > 3 ? JArray.Parse(File.ReadAllText(args[3])).Cast<JObject>() : null;
-            using (var server = new iFirmServer(int.Parse(args[0]), args[1], args[2], seed) { PortalEnabled = args.Length <= 4 || args[4] != "off" })
+            using (new iFirmServer(int.Parse(args[0]), args[1], args[2], seed))
             {
                 Console.WriteLine("iFirm stand-in on http://127.0.0.1:" + args[0] + "/");
                 Thread.Sleep(Timeout.Infinite);
@@ -129,7 +129,7 @@ namespace iFirmService
                             var query = request.QueryString["query"] ?? string.Empty;
                             var entityType = request.QueryString["entityType"];
                             reply = new JObject { ["contacts"] = new JArray(contacts.Where(c =>
-                                Name(c).IndexOf(query, StringComparison.OrdinalIgnoreCase) >= 0
+                                (Name(c).IndexOf(query, StringComparison.OrdinalIgnoreCase) >= 0 || Tin(c) == query.Replace("-", string.Empty))
                                 && (string.IsNullOrEmpty(entityType) || Field(c, "EntityType") == entityType))) };
                             return 200;
                         }
@@ -143,13 +143,13 @@ namespace iFirmService
                         }
                         return 404;
                     case "portal":
-                        reply = new JObject { ["enabled"] = PortalEnabled };
+                        reply = new JObject { ["enabled"] = true };
                         return 200;
                     case "portaldocument":
                         int contactId;
                         if (method != "POST" || segments.Length != 2 || !int.TryParse(segments[1], out contactId))
                             return 404;
-                        if (!PortalEnabled || !contacts.Any(c => (int?)c.GetValue("Id", StringComparison.OrdinalIgnoreCase) == contactId))
+                        if (!contacts.Any(c => (int?)c.GetValue("Id", StringComparison.OrdinalIgnoreCase) == contactId))
                             return 404;
                         var content = new ByteArrayContent(body);
                         content.Headers.ContentType = MediaTypeHeaderValue.Parse(request.ContentType);
@@ -205,23 +205,36 @@ namespace iFirmService
         bool IsSigned(HttpListenerRequest request)
         {
             var header = request.Headers["Authorization"];
-            if (header == null || !header.StartsWith("OAuth "))
+            if (header == null || !header.StartsWith("OAuth ", StringComparison.OrdinalIgnoreCase))
                 return false;
             var oauth = Regex.Matches(header.Substring(6), "([a-z_]+)=\"([^\"]*)\"").Cast<Match>()
                 .ToDictionary(m => m.Groups[1].Value, m => Uri.UnescapeDataString(m.Groups[2].Value));
             string signature;
-            if (!oauth.TryGetValue("oauth_signature", out signature) || oauth.GetValueOrDefault("oauth_consumer_key") != consumerKey
-                || oauth.GetValueOrDefault("oauth_token") != apiKey || oauth.GetValueOrDefault("oauth_signature_method") != "HMAC-SHA1")
+            if (!oauth.TryGetValue("oauth_signature", out signature) || oauth.GetValueOrDefault("oauth_consumer_key") != consumerKey)
                 return false;
-            string secret;
-            using (var sha256 = SHA256.Create())
-                secret = Regex.Replace(Convert.ToBase64String(sha256.ComputeHash(Encoding.UTF8.GetBytes(request.Url.Host + apiKey.ToUpperInvariant()))), "[^a-zA-Z0-9 -]", string.Empty);
+            if (oauth.GetValueOrDefault("oauth_signature_method") == "PLAINTEXT")
+            {
+                // 014: the secret hashes the host with its port and the key as given; the lowercased
+                // key's first 16 characters are the token, the rest the token secret.
+                var key = apiKey.ToLowerInvariant();
+                return key.Length > 16 && oauth.GetValueOrDefault("oauth_token") == key.Substring(0, 16)
+                    && signature == Secret(Encoding.Default.GetBytes(request.Url.Authority + apiKey)) + "&" + key.Substring(16);
+            }
+            if (oauth.GetValueOrDefault("oauth_token") != apiKey || oauth.GetValueOrDefault("oauth_signature_method") != "HMAC-SHA1")
+                return false;
+            var secret = Secret(Encoding.UTF8.GetBytes(request.Url.Host + apiKey.ToUpperInvariant()));
             var parameters = oauth.Where(p => p.Key != "oauth_signature")
                 .Concat(request.QueryString.AllKeys.Where(k => k != null).Select(k => new KeyValuePair<string, string>(k, request.QueryString[k])))
                 .Select(p => Escape(p.Key) + "=" + Escape(p.Value)).OrderBy(p => p, StringComparer.Ordinal);
             var signatureBase = request.HttpMethod + "&" + Escape(request.Url.GetLeftPart(UriPartial.Path)) + "&" + Escape(string.Join("&", parameters));
             using (var hmac = new HMACSHA1(Encoding.ASCII.GetBytes(Escape(secret) + "&")))
                 return Convert.ToBase64String(hmac.ComputeHash(Encoding.ASCII.GetBytes(signatureBase))) == signature;
+        }
+
+        static string Secret(byte[] hostAndKey)
+        {
+            using (var sha256 = SHA256.Create())
+                return Regex.Replace(Convert.ToBase64String(sha256.ComputeHash(hostAndKey)), "[^a-zA-Z0-9 -]", string.Empty);
         }
 
         static string Escape(string value)
