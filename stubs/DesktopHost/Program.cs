@@ -3,6 +3,8 @@
 // class *Commands under Commands/) creates a part's entry class as the desktop program would,
 // hands in what the desktop program would hand in, and prints what comes back.
 using System;
+using System.Collections.Generic;
+using System.IO;
 using System.Linq;
 using System.Reflection;
 
@@ -33,6 +35,18 @@ namespace DesktopHost
                 Console.Error.WriteLine(e.InnerException);
                 return 1;
             }
+        }
+
+        /// <summary>The Name=value lines of a file (split at the first '=', both sides trimmed); other lines are skipped.</summary>
+        public static IEnumerable<KeyValuePair<string, string>> Pairs(string path) =>
+            File.ReadAllLines(path).Where(l => l.Contains("=")).Select(l => l.Split(new[] { '=' }, 2))
+                .Select(p => new KeyValuePair<string, string>(p[0].Trim(), p[1].Trim()));
+
+        /// <summary>Sets the property NAME of TYPE (the interface or class the file's names are of) on TARGET to VALUE, converted to its type.</summary>
+        public static void Set(Type type, object target, string name, string value)
+        {
+            var property = type.GetProperty(name) ?? throw new ArgumentException(type.Name + " has no property " + name);
+            property.SetValue(target, Convert.ChangeType(value, property.PropertyType), null);
         }
     }
 }

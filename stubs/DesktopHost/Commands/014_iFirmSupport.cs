@@ -1,5 +1,4 @@
 using System;
-using System.IO;
 using System.Linq;
 using iFirmSupport;
 
@@ -11,12 +10,8 @@ namespace DesktopHost
         public static int iFirmCreate(string[] args)
         {
             IContact contact = new Contact();
-            foreach (var line in File.ReadAllLines(args[0]).Where(l => l.Contains("=")))
-            {
-                var pair = line.Split(new[] { '=' }, 2);
-                var property = typeof(IContact).GetProperty(pair[0].Trim());
-                property.SetValue(contact, Convert.ChangeType(pair[1].Trim(), property.PropertyType), null);
-            }
+            foreach (var pair in Program.Pairs(args[0]))
+                Program.Set(typeof(IContact), contact, pair.Key, pair.Value);
             // The desktop program creates the COM class by its class id.
             var type = typeof(IiFirmHttp).Assembly.GetTypes().Single(t => t.GUID == new Guid("72CA6BFF-57FF-4E35-9658-1FD4C28FB6A3"));
             var firm = (IiFirmHttp)Activator.CreateInstance(type, true);

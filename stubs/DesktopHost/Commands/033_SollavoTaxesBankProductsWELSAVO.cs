@@ -1,6 +1,4 @@
 using System;
-using System.IO;
-using System.Linq;
 using Sollavo.Taxes.BankProducts.WELSAVO;
 
 namespace DesktopHost
@@ -11,11 +9,8 @@ namespace DesktopHost
         public static int OpenCardAccount(string[] args)
         {
             var account = new CBNewAccount();
-            foreach (var line in File.ReadAllLines(args[0]).Where(l => l.Contains("=")))
-            {
-                var pair = line.Split(new[] { '=' }, 2);
-                typeof(ICBNewAccount).GetProperty(pair[0].Trim()).SetValue(account, pair[1].Trim(), null);
-            }
+            foreach (var pair in Program.Pairs(args[0]))
+                Program.Set(typeof(ICBNewAccount), account, pair.Key, pair.Value);
             IFCProcessor processor = new FCProcessor();
             ICBRequestResponse response = processor.BuildAndSendRequest(account, args[1]);
             Console.WriteLine("EnvelopeStatus: " + response.EnvelopeStatus);

@@ -1,6 +1,5 @@
 using System;
 using System.IO;
-using System.Linq;
 using Sollavo.Taxes.Leads;
 
 namespace DesktopHost
@@ -11,10 +10,9 @@ namespace DesktopHost
         public static int ProduceLeads(string[] args)
         {
             ILeadsDataSupply supply = new DefaultLeadsDataSupplyFactory().CreateLeadsDataSupply();
-            foreach (var line in File.ReadAllLines(args[0]).Where(l => l.Contains("=")))
+            foreach (var pair in Program.Pairs(args[0]))
             {
-                var pair = line.Split(new[] { '=' }, 2);
-                string name = pair[0].Trim(), value = pair[1].Trim();
+                string name = pair.Key, value = pair.Value;
                 if (name == "ResidentState") supply.AddFullYearResidentState(value);
                 else if (name == "PartYearState") supply.AddPartYearResidentState(value);
                 else if (name == "NonResidentState") supply.AddNonResidentState(value);
@@ -24,10 +22,7 @@ namespace DesktopHost
                     supply.AddDeviceInfoInstance(new DeviceInfoInstance { IPAddress = d[0], DeviceID = d[1], IPTimeStamp = d[2], IPPort = d[3] });
                 }
                 else
-                {
-                    var property = typeof(ILeadsDataSupply).GetProperty(name);
-                    property.SetValue(supply, Convert.ChangeType(value, property.PropertyType), null);
-                }
+                    Program.Set(typeof(ILeadsDataSupply), supply, name, value);
             }
             ILeadsDataProvider provider = new LorviLinLeadsDataProvider();
             provider.AddLeadsData(args[1], supply);

@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
-using System.Linq;
 using Sollavo.LorviLin.IFirm;
 using Sollavo.LorviLin.IFirm.Model;
 
@@ -70,11 +69,11 @@ namespace DesktopHost
         /// </summary>
         public static int IFirmSendInvoice(string[] args)
         {
-            ITwSettings settings = ReadSettings(args[0]);
-            var invoiceUrl = File.ReadAllLines(args[0]).Select(l => l.Split(new[] { '=' }, 2)).Single(p => p[0].Trim() == "InvoiceUrl")[1].Trim();
+            string invoiceUrl;
+            ITwSettings settings = ReadSettings(args[0], out invoiceUrl);
             IInvoiceItemCollection items = new InvoiceItemCollection();
-            foreach (var pair in File.ReadAllLines(args[2]).Where(l => l.Contains("=")).Select(l => l.Split(new[] { '=' }, 2)))
-                items.Add(new InvoiceItem { Description = pair[0].Trim(), Amount = pair[1].Trim() });
+            foreach (var pair in Program.Pairs(args[2]))
+                items.Add(new InvoiceItem { Description = pair.Key, Amount = pair.Value });
             ITWInvoice invoice = new TWInvoice();
             bool sent = invoice.SendInvoice(items, invoiceUrl, new TaxReturnBinder(args[1]), settings.ApiKey, settings.SiteUrl, settings.ProxyUrl, settings.ConsumerKey, settings.UseProxy);
             Console.WriteLine("invoice sent: " + sent + " (" + items.Count + " items)");
@@ -92,16 +91,23 @@ namespace DesktopHost
 
         static ITwSettings ReadSettings(string path)
         {
+            string invoiceUrl;
+            return ReadSettings(path, out invoiceUrl);
+        }
+
+        /// <summary>The settings of ITwSettings, and InvoiceUrl (the invoice's address, which ITwSettings lacks).</summary>
+        static ITwSettings ReadSettings(string path, out string invoiceUrl)
+        {
             ITwSettings settings = new TwSettings();
-            foreach (var pair in File.ReadAllLines(path).Where(l => l.Contains("=")).Select(l => l.Split(new[] { '=' }, 2)))
+            invoiceUrl = null;
+            foreach (var pair in Program.Pairs(path))
             {
-                var property = typeof(ITwSettings).GetProperty(pair[0].Trim());
-                if (property == null)
-                    continue; // InvoiceUrl, read by IFirmSendInvoice
-                var value = pair[1].Trim();
-                if (property.Name == nameof(ITwSettings.MapFilePath))
-                    value = Path.Combine(Path.GetDirectoryName(Path.GetFullPath(path)), value);
-                property.SetValue(settings, property.PropertyType == typeof(bool) ? (object)bool.Parse(value) : value, null);
+                if (pair.Key == "InvoiceUrl")
+                    invoiceUrl = pair.Value;
+                else if (pair.Key == nameof(ITwSettings.MapFilePath))
+                    settings.MapFilePath = Path.Combine(Path.GetDirectoryName(Path.GetFullPath(path)), pair.Value);
+                else
+                    Program.Set(typeof(ITwSettings), settings, pair.Key, pair.Value);
             }
             return settings;
         }
@@ -113,12 +119,12 @@ namespace DesktopHost
 
             public TaxReturnBinder(string path)
             {
-                foreach (var pair in File.ReadAllLines(path).Where(l => l.Contains("=")).Select(l => l.Split(new[] { '=' }, 2)))
+                foreach (var pair in Program.Pairs(path))
                 {
-                    if (pair[0].Trim() == nameof(PackageTypeStr))
-                        PackageTypeStr = pair[1].Trim();
+                    if (pair.Key == nameof(PackageTypeStr))
+                        PackageTypeStr = pair.Value;
                     else
-                        entries[pair[0].Trim()] = pair[1].Trim();
+                        entries[pair.Key] = pair.Value;
                 }
             }
 

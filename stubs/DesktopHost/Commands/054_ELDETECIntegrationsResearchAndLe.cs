@@ -1,5 +1,4 @@
 using System;
-using System.IO;
 using System.Linq;
 using ELDETEC.Integrations.ResearchAndLearning.Interop;
 
@@ -16,11 +15,8 @@ namespace DesktopHost
         static IResearchAndLearningBuilder Open(string settingsFile)
         {
             var settings = new ResearchAndLearningSettings();
-            foreach (var line in File.ReadAllLines(settingsFile).Where(l => l.Contains("=")))
-            {
-                var pair = line.Split(new[] { '=' }, 2);
-                typeof(ResearchAndLearningSettings).GetProperty(pair[0].Trim()).SetValue(settings, pair[1].Trim(), null);
-            }
+            foreach (var pair in Program.Pairs(settingsFile))
+                Program.Set(typeof(ResearchAndLearningSettings), settings, pair.Key, pair.Value);
             IResearchAndLearningBuilder builder = new ResearchAndLearning();
             builder.Initialize(settings);
             return builder;
