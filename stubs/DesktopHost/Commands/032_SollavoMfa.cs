@@ -1,7 +1,5 @@
 using System;
 using System.Collections.Generic;
-using System.Drawing;
-using System.Drawing.Imaging;
 using System.IO;
 using System.Linq;
 using System.Windows.Forms;
@@ -136,7 +134,7 @@ namespace DesktopHost
                 if (form == null)
                     return;
                 _seen.Add(form);
-                var controls = All(form).ToList();
+                var controls = Screens.All(form).ToList();
                 if (_opts.Codes.Count > 0)
                     controls.OfType<TextBox>().First(t => !t.ReadOnly).Text = _opts.Codes.Dequeue();
                 foreach (var box in controls.OfType<CheckBox>())
@@ -145,13 +143,7 @@ namespace DesktopHost
                 if (_opts.Shot != null)
                 {
                     var file = _shots++ == 0 ? _opts.Shot : Path.ChangeExtension(_opts.Shot, null) + "-" + _shots + ".png";
-                    using (var bitmap = new Bitmap(form.Width, form.Height))
-                    using (var g = Graphics.FromImage(bitmap))
-                    {
-                        form.Refresh();
-                        g.CopyFromScreen(form.Location, Point.Empty, form.Size);
-                        bitmap.Save(file, ImageFormat.Png);
-                    }
+                    Screens.Shot(form, file);
                     Console.WriteLine("screen " + form.Name + ": " + file);
                 }
                 var button = controls.OfType<Button>().FirstOrDefault(b => b.Text == _opts.Press);
@@ -163,9 +155,6 @@ namespace DesktopHost
                 if (form.Visible)
                     form.Close(); // nothing left to do there: the user closes the window
             }
-
-            private static IEnumerable<Control> All(Control parent) =>
-                parent.Controls.Cast<Control>().SelectMany(c => new[] { c }.Concat(All(c)));
         }
 
         private class FixedClock : TimeProvider

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Globalization;
 using System.IO;
 using System.Linq;
-using System.Reflection;
 using System.Windows.Forms;
 using Sollavo.Taxes.BankProducts.Xr.XRProcessor;
 
@@ -21,7 +20,7 @@ namespace DesktopHost
             {
                 foreach (var form in Application.OpenForms.Cast<Form>().ToList())
                 {
-                    var text = form.GetType().GetField("msgbox_text", BindingFlags.NonPublic | BindingFlags.Instance)?.GetValue(form) ?? form.Text;
+                    var text = Screens.MessageText(form) ?? form.Text;
                     Console.WriteLine("MessageBox: " + text);
                     form.Close();
                 }

@@ -2,8 +2,6 @@
 using System;
 using System.Collections.Generic;
 using System.ComponentModel;
-using System.Drawing;
-using System.Drawing.Imaging;
 using System.IO;
 using System.Linq;
 using System.Text;
@@ -93,11 +91,11 @@ namespace DesktopHost
                 window.Close();
                 return;
             }
-            var screen = All(window).OfType<FenteDor.LorviLin.Interview.UI.Screens.TitleInterviewPanel>().FirstOrDefault();
+            var screen = Screens.All(window).OfType<FenteDor.LorviLin.Interview.UI.Screens.TitleInterviewPanel>().FirstOrDefault();
             if (screen != null)
                 Console.WriteLine("screen " + screen.GetType().Name + ": " + screen.Title.Trim().Replace(Environment.NewLine, " "));
             var action = actions.Dequeue();
-            var controls = All(window).ToList();
+            var controls = Screens.All(window).ToList();
             Control Find(string name) => controls.First(c => c.Name == name || c.AccessibleDescription == name);
             switch (action.Key)
             {
@@ -132,14 +130,7 @@ namespace DesktopHost
                     Console.WriteLine(window.Text + ": checked " + action.Value);
                     break;
                 case "--shot":
-                    window.Refresh();
-                    Application.DoEvents();
-                    using (var bitmap = new Bitmap(window.Width, window.Height))
-                    using (var g = Graphics.FromImage(bitmap))
-                    {
-                        g.CopyFromScreen(window.Location, Point.Empty, window.Size);
-                        bitmap.Save(action.Value, ImageFormat.Png);
-                    }
+                    Screens.Shot(window, action.Value);
                     Console.WriteLine(window.Text + ": picture " + action.Value);
                     break;
             }
@@ -150,15 +141,12 @@ namespace DesktopHost
         {
             if (window == LorviLinInterview.mainForm)
                 return string.Empty;
-            var texts = All(window).Where(c => c is Label || c is TextBox).Select(c => c.Text).Where(t => t.Length > 0);
+            var texts = Screens.All(window).Where(c => c is Label || c is TextBox).Select(c => c.Text).Where(t => t.Length > 0);
             return " (" + string.Join(" / ", texts) + ")";
         }
 
         /// <summary>What the user's leaving a box raises (validation, then Leave).</summary>
         private static void Raise(Control control, string method, EventArgs e) =>
             typeof(Control).GetMethod(method, System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).Invoke(control, new object[] { e });
-
-        private static IEnumerable<Control> All(Control parent) =>
-            parent.Controls.Cast<Control>().SelectMany(c => new[] { c }.Concat(All(c)));
     }
 }

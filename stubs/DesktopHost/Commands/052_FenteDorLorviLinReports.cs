@@ -52,14 +52,13 @@ namespace DesktopHost
                 Console.WriteLine(viewer.Text + ": " + viewer.twCrystalReportViewer.PageText);
             if (actions.Count == 0 || window is ReportViewer)
             {
-                // A message's text is kept in the form Mono shows it with.
-                var message = window.GetType().GetField("msgbox_text", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance);
-                Console.WriteLine("closed " + window.Text + (message == null ? string.Empty : ": " + message.GetValue(window)));
+                var message = Screens.MessageText(window);
+                Console.WriteLine("closed " + window.Text + (message == null ? string.Empty : ": " + message));
                 window.Close();
                 return;
             }
             var action = actions.Dequeue();
-            var controls = All(window).ToList();
+            var controls = Screens.All(window).ToList();
             if (action[0] == "--type")
             {
                 string[] nameText = action[1].Split(new[] { '=' }, 2);
@@ -78,8 +77,5 @@ namespace DesktopHost
                 }));
             }
         }
-
-        private static IEnumerable<Control> All(Control parent) =>
-            parent.Controls.Cast<Control>().SelectMany(c => new[] { c }.Concat(All(c)));
     }
 }
