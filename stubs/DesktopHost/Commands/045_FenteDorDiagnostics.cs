@@ -28,11 +28,6 @@ namespace DesktopHost
 
         static int Run(string[] args, string method)
         {
-            if (args.Length < 1)
-            {
-                Console.Error.WriteLine("usage: " + method + " <binder.xml>");
-                return 2;
-            }
             string binderFile = Path.GetFullPath(args[0]);
             string help = Path.Combine(Path.GetDirectoryName(binderFile), (string)XElement.Load(binderFile).Attribute("help") ?? "HELP");
             // The desktop program's configuration: its own settings (the SSN database's folder) and
@@ -46,8 +41,8 @@ namespace DesktopHost
             {
                 domain.SetData("binder", binderFile);
                 domain.SetData("method", method);
-                domain.DoCallBack(DiagnoseInDomain);
-                return (int)domain.GetData("rc");
+                domain.DoCallBack(DiagnoseInDomain); // what it throws comes back here
+                return 0;
             }
             finally
             {
@@ -78,7 +73,6 @@ namespace DesktopHost
             {
                 Console.WriteLine("  {0}: {1}{2}", message.Type, message.Message, Describe(message.Link));
             }
-            AppDomain.CurrentDomain.SetData("rc", 0);
         }
 
         static string Describe(IDiagnosticLink link)

@@ -11,11 +11,6 @@ namespace DesktopHost
         /// </summary>
         public static int TaxFileProperties(string[] args)
         {
-            if (args.Length < 2)
-            {
-                Console.Error.WriteLine("usage: TaxFileProperties <config file> <file of names, one a line>");
-                return 2;
-            }
             var setup = new AppDomainSetup { ApplicationBase = AppDomain.CurrentDomain.BaseDirectory, ConfigurationFile = Path.GetFullPath(args[0]) };
             var domain = AppDomain.CreateDomain("TaxFileProperties", null, setup);
             domain.SetData("names", File.ReadAllLines(args[1]));
