@@ -6,15 +6,11 @@ namespace DesktopHost
 {
     public static class Barcode2DCommands
     {
-        /// <summary>Produce2DBarcode data.txt out.bmp [symbology compaction level terminator]: the form's barcode text from data.txt; defaults PDF417 Auto 5 false.</summary>
+        /// <summary>Produce2DBarcode data.txt out.bmp: the form's barcode text from data.txt, as PDF417, compaction Auto, level 5, no terminator.</summary>
         public static int Produce2DBarcode(string[] args)
         {
-            string symbology = args.Length > 2 ? args[2] : "PDF417";
-            string compaction = args.Length > 3 ? args[3] : "Auto";
-            int level = args.Length > 4 ? int.Parse(args[4]) : 5;
-            bool terminator = args.Length > 5 && bool.Parse(args[5]);
             IBarcode2DInterface generator = new Barcode2DGenerator();
-            byte[] image = generator.Produce2DBarcode(symbology, File.ReadAllText(args[0]), compaction, level, terminator);
+            byte[] image = generator.Produce2DBarcode("PDF417", File.ReadAllText(args[0]), "Auto", 5, false);
             if (image == null)
             {
                 Console.WriteLine("No image");
