@@ -1,6 +1,7 @@
+extern alias Interactive;
 using System.Collections.Generic;
 using System.Linq;
-using EnumerableEx = System.Linq.EnumerableEx;
+using EnumerableEx = Interactive::System.Linq.EnumerableEx;
 using Sollavo.Core.Collections;
 using Sollavo.Core.UniformId;
 using Sollavo.Core.UniformId.Implementation;
