@@ -51,9 +51,25 @@ namespace Sollavo.Core
 
     public static class Optional
     {
-        public static IOptional<T> Create<T>(T value)
+        public static Optional<T> Create<T>(T value)
         {
             return new Optional<T>(true, value);
+        }
+
+        /// <summary>
+        /// An explicit reset: it holds a value, the default (null for a reference).
+        /// </summary>
+        public static Optional<T> CreateNull<T>()
+        {
+            return new Optional<T>(true, default(T));
+        }
+
+        /// <summary>
+        /// No value: "no change".
+        /// </summary>
+        public static Optional<T> CreateEmpty<T>()
+        {
+            return Optional<T>.Empty;
         }
     }
 }

@@ -1,4 +1,6 @@
 using System;
+using System.Diagnostics;
+using System.Runtime.CompilerServices;
 using NLog;
 using Sollavo.Core.Collections;
 
@@ -12,7 +14,21 @@ namespace Sollavo.Core.Diagnostics
     {
         public static ILog Create<T>()
         {
-            return LogManager.GetLogger(typeof(T).FullName);
+            return Create(typeof(T));
+        }
+
+        public static ILog Create(Type type)
+        {
+            return LogManager.GetLogger(type.FullName);
+        }
+
+        /// <summary>
+        /// The logger named after the class that calls this.
+        /// </summary>
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        public static ILog GetCurrentClassLogger()
+        {
+            return Create(new StackFrame(1, false).GetMethod().DeclaringType);
         }
     }
 

@@ -39,16 +39,6 @@ namespace Sollavo.Core.IO
             throw new FormatException("Bad 7-bit encoded integer.");
         }
 
-        public static void Write7BitEncodedInt(this BinaryWriter writer, int value)
-        {
-            writer.Write7BitEncodedUInt((uint)value);
-        }
-
-        public static int Read7BitEncodedInt(this BinaryReader reader)
-        {
-            return (int)reader.Read7BitEncodedUInt();
-        }
-
         public static bool ReadBool(this BinaryReader reader)
         {
             return reader.ReadBoolean();

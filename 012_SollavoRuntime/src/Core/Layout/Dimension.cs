@@ -1,13 +1,23 @@
 using System;
 using System.IO;
+using Sollavo.Core.Values.Proxy;
+using Sollavo.Runtime.DataModel.Serialization;
 
 namespace Sollavo.Core.Layout
 {
     /// <summary>
     /// A length on a page, kept as an integer count of the finest unit (full precision).
     /// </summary>
-    public struct Dimension : IEquatable<Dimension>
+    public struct Dimension : IEquatable<Dimension>, IComparable<Dimension>
     {
+        /// <summary>
+        /// Full-precision units in an inch: a twip (1/1440 inch), so that points (20 units) and
+        /// WPF's device-independent pixels (1/96 inch, 15 units) are whole counts.
+        /// </summary>
+        public const int UnitsPerInch = 1440;
+
+        public static readonly Dimension Zero = new Dimension(0);
+
         private Dimension(int fullPrecision)
         {
             FullPrecision = fullPrecision;
@@ -19,6 +29,29 @@ namespace Sollavo.Core.Layout
         {
             return new Dimension(value);
         }
+
+        public static Dimension FromInches(double inches)
+        {
+            return new Dimension((int)Math.Round(inches * UnitsPerInch));
+        }
+
+        /// <summary>
+        /// From typographic points, 72 to the inch.
+        /// </summary>
+        public static Dimension FromPoints(double points)
+        {
+            return FromInches(points / 72);
+        }
+
+        /// <summary>
+        /// From WPF's device-independent pixels, 96 to the inch.
+        /// </summary>
+        public static Dimension FromWpf(double wpf)
+        {
+            return FromInches(wpf / 96);
+        }
+
+        public int CompareTo(Dimension other) { return FullPrecision.CompareTo(other.FullPrecision); }
 
         public bool Equals(Dimension other) { return FullPrecision == other.FullPrecision; }
 
@@ -32,8 +65,18 @@ namespace Sollavo.Core.Layout
     /// <summary>
     /// A rectangle on a page.
     /// </summary>
-    public struct RectDimension : IEquatable<RectDimension>
+    public struct RectDimension : IEquatable<RectDimension>, IComparable<RectDimension>
     {
+        /// <summary>
+        /// The rectangle of a thing not placed yet: negative width and height.
+        /// </summary>
+        public static readonly RectDimension Invalid = new RectDimension(Dimension.Zero, Dimension.Zero, Dimension.FromFullPrecision(-1), Dimension.FromFullPrecision(-1));
+
+        public RectDimension(RectDimension other)
+            : this(other.Left, other.Top, other.Width, other.Height)
+        {
+        }
+
         private RectDimension(Dimension left, Dimension top, Dimension width, Dimension height)
         {
             Left = left;
@@ -72,6 +115,25 @@ namespace Sollavo.Core.Layout
         public override bool Equals(object obj) { return obj is RectDimension && Equals((RectDimension)obj); }
 
         public override int GetHashCode() { return (int)CombineHashCode(2166136261u); }
+
+        /// <summary>
+        /// Reading order: top, then left, then width and height.
+        /// </summary>
+        public int CompareTo(RectDimension other)
+        {
+            int comparison;
+            if ((comparison = Top.CompareTo(other.Top)) != 0)
+                return comparison;
+            if ((comparison = Left.CompareTo(other.Left)) != 0)
+                return comparison;
+            if ((comparison = Width.CompareTo(other.Width)) != 0)
+                return comparison;
+            return Height.CompareTo(other.Height);
+        }
+
+        public static bool operator ==(RectDimension left, RectDimension right) { return left.Equals(right); }
+
+        public static bool operator !=(RectDimension left, RectDimension right) { return !left.Equals(right); }
     }
 
     /// <summary>
@@ -112,6 +174,16 @@ namespace Sollavo.Core.Layout
         public RowColId ColPos { get; }
 
         /// <summary>
+        /// The id of a thing that is no grid cell (a graphic, a free-placed cell): section -1,
+        /// which no layout section has, the kind as the index and the thing's own two numbers as
+        /// the records.
+        /// </summary>
+        public static ViewPosId CreateSpecial(byte kind, int id, int subId = 0)
+        {
+            return new ViewPosId(new RowColId(-1, kind, id), new RowColId(-1, kind, subId));
+        }
+
+        /// <summary>
         /// Mixes the six parts into an FNV hash begun with seed.
         /// </summary>
         public uint CombineHashCode(uint seed)
@@ -129,8 +201,21 @@ namespace Sollavo.Core.Layout
         public override int GetHashCode() { return RowPos.GetHashCode() * 397 ^ ColPos.GetHashCode(); }
     }
 
+    /// <summary>
+    /// Lengths travel as their full-precision int (a BinaryWriter's are in System.IO).
+    /// </summary>
     public static class LayoutBinaryExtensions
     {
+        public static void Write(this IStreamWriter<CalcValue> writer, Dimension dimension)
+        {
+            writer.Write(dimension.FullPrecision);
+        }
+
+        public static Dimension ReadDimension(this IStreamReader<CalcValue> reader)
+        {
+            return Dimension.FromFullPrecision(reader.ReadInt());
+        }
+
         public static void Write(this BinaryWriter writer, RectDimension rect)
         {
             writer.Write(rect.Left.FullPrecision);

@@ -5,10 +5,14 @@ using System.Linq;
 namespace Sollavo.Core.Matrix
 {
     /// <summary>
-    /// A sparse grid of items by position.
+    /// A sparse grid of items by position. Positions are 1-based, as MatrixPos is.
     /// </summary>
     public interface IMatrix<T>
     {
+        int NumRows { get; }
+
+        int NumCols { get; }
+
         /// <summary>
         /// The item at the position, or the default when none is there.
         /// </summary>
@@ -23,6 +27,12 @@ namespace Sollavo.Core.Matrix
         /// The items that are present, row by row.
         /// </summary>
         IEnumerable<T> Items { get; }
+
+        /// <summary>
+        /// The positions of the range row by row with their items; the handling says what comes
+        /// where there is no item.
+        /// </summary>
+        IEnumerable<IItemWithMatrixPos<T>> ItemsInRangeWithPosition(MatrixRange range, MissingItemHandling missingItemHandling);
     }
 
     public interface IMatrixWithSetItem<T> : IMatrix<T>
@@ -37,17 +47,17 @@ namespace Sollavo.Core.Matrix
         private readonly Func<MatrixPos, T> _create;
         private readonly Func<T, bool> _isPresent;
 
-        public MatrixWithSetItem(int width, int height, Func<MatrixPos, T> create, Func<T, bool> isPresent)
+        public MatrixWithSetItem(int numRows, int numCols, Func<MatrixPos, T> create, Func<T, bool> isPresent)
         {
-            Width = width;
-            Height = height;
+            NumRows = numRows;
+            NumCols = numCols;
             _create = create;
             _isPresent = isPresent;
         }
 
-        public int Width { get; }
+        public int NumRows { get; }
 
-        public int Height { get; }
+        public int NumCols { get; }
 
         public T GetItem(MatrixPos pos)
         {
@@ -60,7 +70,7 @@ namespace Sollavo.Core.Matrix
             T item;
             if (!_items.TryGetValue(pos, out item))
             {
-                if (pos.Row < 0 || pos.Column < 0 || pos.Row >= Height || pos.Column >= Width)
+                if (pos.Row < 1 || pos.Column < 1 || pos.Row > NumRows || pos.Column > NumCols)
                     throw new ArgumentOutOfRangeException("pos");
                 item = _create(pos);
                 _items.Add(pos, item);
@@ -76,6 +86,24 @@ namespace Sollavo.Core.Matrix
         public IEnumerable<T> Items
         {
             get { return _items.Values.Where(_isPresent); }
+        }
+
+        public IEnumerable<IItemWithMatrixPos<T>> ItemsInRangeWithPosition(MatrixRange range, MissingItemHandling missingItemHandling)
+        {
+            if (missingItemHandling == MissingItemHandling.SkipItem)
+            {
+                // A copy, so that the caller may set items while it walks.
+                return _items.Where(pair => range.Contains(pair.Key) && _isPresent(pair.Value))
+                    .Select(pair => (IItemWithMatrixPos<T>)new ItemWithMatrixPos<T>(pair.Key, pair.Value))
+                    .ToList();
+            }
+            return range.Cells.Select(pos =>
+            {
+                T item;
+                if (!_items.TryGetValue(pos, out item) || !_isPresent(item))
+                    item = missingItemHandling == MissingItemHandling.NullItem ? default(T) : GetOrCreateItem(pos);
+                return (IItemWithMatrixPos<T>)new ItemWithMatrixPos<T>(pos, item);
+            });
         }
     }
 }

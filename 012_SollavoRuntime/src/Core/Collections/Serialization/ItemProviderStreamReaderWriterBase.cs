@@ -53,7 +53,7 @@ namespace Sollavo.Core.Collections.Serialization
     /// <summary>
     /// Reads the items of a matrix: the key of each is its position.
     /// </summary>
-    public abstract class MatrixItemReaderBase<TValue, TItem> : ItemProviderStreamReaderBase<TValue, MatrixPos, TItem>
+    public abstract class MatrixItemReaderBase<TValue, TItem> : ItemProviderStreamReaderBase<TValue, MatrixPos, TItem>, IMatrixItemReader<TItem>
         where TItem : IIdentifiable<MatrixPos>
     {
         protected MatrixItemReaderBase(IStreamReader<TValue> reader)
@@ -78,7 +78,7 @@ namespace Sollavo.Core.Collections.Serialization
         }
     }
 
-    public abstract class MatrixItemWriterBase<TValue, TItem> : ItemProviderStreamWriterBase<TValue, MatrixPos, TItem>
+    public abstract class MatrixItemWriterBase<TValue, TItem> : ItemProviderStreamWriterBase<TValue, MatrixPos, TItem>, IMatrixItemWriter<TItem>
         where TItem : IIdentifiable<MatrixPos>
     {
         protected MatrixItemWriterBase(IStreamWriter<TValue> writer)

@@ -8,6 +8,8 @@ namespace Sollavo.Core.UniformId
     /// </summary>
     public class UniformIdEqualityComparer : IEqualityComparer<IUniformId>
     {
+        public static readonly UniformIdEqualityComparer Default = new UniformIdEqualityComparer();
+
         #region IEqualityComparer<IUniformId> Members
 
         public bool Equals(IUniformId x, IUniformId y)

@@ -1,6 +1,8 @@
+extern alias Interactive;
 using System;
 using System.Collections.Generic;
 using System.Xml;
+using Interactive::System.Linq;
 using Sollavo.Core;
 using Sollavo.Core.Metadata;
 using Sollavo.Core.Matrix;

@@ -35,6 +35,7 @@ namespace Sollavo.Core.Values.Proxy
         public static CalcValue Create(bool value) { return ValueProxy<CalcValue>.Create(value); }
         public static CalcValue Create(double value) { return ValueProxy<CalcValue>.Create(value); }
         public static CalcValue Create(string value) { return ValueProxy<CalcValue>.Create(value); }
+        public static CalcValue Create(byte[] value) { return ValueProxy<CalcValue>.Create(value); }
         public static CalcValue Create(IEnumerable<CalcValue> values) { return ValueProxy<CalcValue>.CreateFromList(values); }
         public static CalcValue Create(EnhancedValue<CalcValue> value) { return ValueProxy<CalcValue>.Create(value); }
         public static CalcValue Create(AppDefinedValue<CalcValue> value) { return ValueProxy<CalcValue>.Create(value); }
@@ -47,6 +48,12 @@ namespace Sollavo.Core.Values.Proxy
         public bool IsSet { get { return ValueProxy<CalcValue>.IsSet(this); } }
         public bool IsUnset { get { return ValueProxy<CalcValue>.IsUnset(this); } }
         public bool IsEmpty { get { return ValueProxy<CalcValue>.IsEmpty(this); } }
+        public object AsObject { get { return ValueProxy<CalcValue>.ActualValue<object>(this); } }
+
+        /// <summary>
+        /// The kind, as the proxy for CalcValue numbers it (the runtime's once it is set up).
+        /// </summary>
+        public RawValueType ValueType { get { return (RawValueType)ValueProxy<CalcValue>.Proxy.GetValueType(this).TypeNum; } }
 
         public object InnerValue
         {

@@ -31,5 +31,14 @@ namespace Sollavo.Core.Values
         Array = 37,
         // A range value; no value proxy reports this kind.
         Range = 39,
+        // A date without its time; no value proxy reports this kind either.
+        Date = 40,
+
+        // The names the presentation code gives the same kinds.
+        Blank = Empty,
+        Double = RawValue,
+        Int = Digit,
+        String = Text,
+        Bool = YesNo,
     }
 }

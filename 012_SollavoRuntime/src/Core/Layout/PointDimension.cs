@@ -1,0 +1,25 @@
+using System;
+
+namespace Sollavo.Core.Layout
+{
+    /// <summary>
+    /// A point on a page: its X and Y as page lengths.
+    /// </summary>
+    public struct PointDimension : IEquatable<PointDimension>
+    {
+        public PointDimension(Dimension x, Dimension y)
+        {
+            X = x;
+            Y = y;
+        }
+
+        public Dimension X { get; }
+        public Dimension Y { get; }
+
+        public bool Equals(PointDimension other) { return X.Equals(other.X) && Y.Equals(other.Y); }
+
+        public override bool Equals(object obj) { return obj is PointDimension && Equals((PointDimension)obj); }
+
+        public override int GetHashCode() { return X.GetHashCode() * 397 ^ Y.GetHashCode(); }
+    }
+}

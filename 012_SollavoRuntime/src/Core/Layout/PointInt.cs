@@ -1,0 +1,17 @@
+namespace Sollavo.Core.Layout
+{
+    /// <summary>
+    /// A point in whole screen pixels.
+    /// </summary>
+    public struct PointInt
+    {
+        public PointInt(int x, int y)
+        {
+            X = x;
+            Y = y;
+        }
+
+        public int X { get; }
+        public int Y { get; }
+    }
+}

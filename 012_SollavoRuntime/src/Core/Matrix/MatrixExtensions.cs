@@ -1,0 +1,85 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+
+namespace Sollavo.Core.Matrix
+{
+    public static class MatrixExtensions
+    {
+        /// <summary>
+        /// The whole matrix, 1-based.
+        /// </summary>
+        public static MatrixRange Extent<T>(this IMatrix<T> matrix)
+        {
+            return new MatrixRange(1, 1, matrix.NumRows, matrix.NumCols);
+        }
+
+        /// <summary>
+        /// The present items of the range, row by row.
+        /// </summary>
+        public static IEnumerable<T> ItemsInRange<T>(this IMatrix<T> matrix, MatrixRange range)
+        {
+            return matrix.ItemsInRangeWithPosition(range, MissingItemHandling.SkipItem).Select(item => item.Item);
+        }
+
+        /// <summary>
+        /// The items of the whole matrix with their positions; by default only the present ones.
+        /// </summary>
+        public static IEnumerable<IItemWithMatrixPos<T>> ItemsWithPosition<T>(this IMatrix<T> matrix, MissingItemHandling missingItemHandling = MissingItemHandling.SkipItem)
+        {
+            return matrix.ItemsInRangeWithPosition(matrix.Extent(), missingItemHandling);
+        }
+
+        /// <summary>
+        /// Pairs the items of two matrices by position, row by row. With intersection only the
+        /// positions where both hold an item come; else every position where either does, and the
+        /// handling of the side without an item says what it gives (SkipItem leaves the pair out).
+        /// </summary>
+        public static IEnumerable<Tuple<IItemWithMatrixPos<T1>, IItemWithMatrixPos<T2>>> Zipper<T1, T2>(
+            bool intersection,
+            IMatrix<T1> matrix1, MissingItemHandling missingItemHandling1,
+            IMatrix<T2> matrix2, MissingItemHandling missingItemHandling2)
+        {
+            var items1 = matrix1.ItemsWithPosition().ToDictionary(item => item.Position);
+            var items2 = matrix2.ItemsWithPosition().ToDictionary(item => item.Position);
+            var positions = intersection
+                ? items1.Keys.Where(items2.ContainsKey)
+                : items1.Keys.Union(items2.Keys);
+            foreach (var pos in positions.OrderBy(pos => pos.Row).ThenBy(pos => pos.Column).ToList())
+            {
+                var item1 = Find(matrix1, items1, pos, missingItemHandling1);
+                var item2 = Find(matrix2, items2, pos, missingItemHandling2);
+                if (item1 != null && item2 != null)
+                    yield return Tuple.Create(item1, item2);
+            }
+        }
+
+        /// <summary>
+        /// A matrix over the extent holding each item at the position it gives.
+        /// </summary>
+        public static IMatrix<T> ToMatrix<T>(this IEnumerable<T> items, Func<T, MatrixPos> position, MatrixRange extent)
+        {
+            var matrix = new MatrixWithSetItem<T>(extent.Row2, extent.Column2,
+                pos => { throw new InvalidOperationException(); }, item => item != null);
+            foreach (var item in items)
+                matrix.SetItem(position(item), item);
+            return matrix;
+        }
+
+        private static IItemWithMatrixPos<T> Find<T>(IMatrix<T> matrix, Dictionary<MatrixPos, IItemWithMatrixPos<T>> items, MatrixPos pos, MissingItemHandling missingItemHandling)
+        {
+            IItemWithMatrixPos<T> item;
+            if (items.TryGetValue(pos, out item))
+                return item;
+            switch (missingItemHandling)
+            {
+                case MissingItemHandling.SkipItem:
+                    return null;
+                case MissingItemHandling.NullItem:
+                    return new ItemWithMatrixPos<T>(pos, default(T));
+                default:
+                    return new ItemWithMatrixPos<T>(pos, matrix.GetOrCreateItem(pos));
+            }
+        }
+    }
+}
