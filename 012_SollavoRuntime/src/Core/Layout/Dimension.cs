@@ -53,6 +53,10 @@ namespace Sollavo.Core.Layout
 
         public int CompareTo(Dimension other) { return FullPrecision.CompareTo(other.FullPrecision); }
 
+        public static bool operator ==(Dimension left, Dimension right) { return left.Equals(right); }
+
+        public static bool operator !=(Dimension left, Dimension right) { return !left.Equals(right); }
+
         public bool Equals(Dimension other) { return FullPrecision == other.FullPrecision; }
 
         public override bool Equals(object obj) { return obj is Dimension && Equals((Dimension)obj); }

@@ -55,6 +55,18 @@ namespace Sollavo.Core.Matrix
         }
 
         /// <summary>
+        /// Whether both matrices hold items at the same positions, and equal ones.
+        /// </summary>
+        public static bool IsEqualTo<T>(this IMatrix<T> left, IMatrix<T> right, Func<T, T, bool> equal)
+        {
+            var leftItems = left.ItemsWithPosition().ToList();
+            var rightItems = right.ItemsWithPosition().ToList();
+            if (leftItems.Count != rightItems.Count)
+                return false;
+            return leftItems.Zip(rightItems, (l, r) => l.Position == r.Position && equal(l.Item, r.Item)).All(same => same);
+        }
+
+        /// <summary>
         /// A matrix over the extent holding each item at the position it gives.
         /// </summary>
         public static IMatrix<T> ToMatrix<T>(this IEnumerable<T> items, Func<T, MatrixPos> position, MatrixRange extent)

@@ -1,65 +1,50 @@
-using System;
 using System.Collections.Generic;
-using System.Linq;
 using Sollavo.Core.Collections;
 using Sollavo.Core.Values;
 
 namespace Sollavo.Core.Metadata
 {
     /// <summary>
-    /// Shows a metadata collection as an item provider of its values by key.
+    /// Shows an item provider of metadata values by key as a metadata collection (the other way
+    /// round from MetadataItemProviderAdapter).
     /// </summary>
-    public class MetadataAdapter : IItemProvider<MetadataKey, IMetadataValue>
+    public class MetadataAdapter : MetadataBase<Variant>
     {
-        private readonly IMetadata _metadata;
+        private readonly IItemProvider<MetadataKey, IMetadataValue> _items;
 
-        public MetadataAdapter(IMetadata metadata)
+        public MetadataAdapter(IItemProvider<MetadataKey, IMetadataValue> items)
         {
-            _metadata = metadata;
+            _items = items;
         }
 
-        public int Count { get { return _metadata.Count(); } }
-
-        public IEnumerable<IMetadataValue> Items { get { return _metadata; } }
-
-        public IEnumerable<IMetadataValue> SortedItems { get { return _metadata.OrderBy(v => v.Id); } }
-
-        public IEnumerable<KeyValuePair<MetadataKey, IMetadataValue>> SortedItemsWithKey
+        public override IEnumerator<IMetadataValue> GetEnumerator()
         {
-            get { return SortedItems.Select(v => new KeyValuePair<MetadataKey, IMetadataValue>(v.Id, v)); }
+            return _items.Items.GetEnumerator();
         }
 
-        public void Clear() { _metadata.Clear(); }
-
-        public IMetadataValue GetItem(MetadataKey key)
+        protected override IMetadataValue GetMetadataValue(MetadataKey key, bool createIfNotFound)
         {
-            return _metadata.HasValue(key) ? _metadata.GetMetadataValue(key) : null;
+            return _items.GetItem(key, createIfNotFound);
         }
 
-        public IMetadataValue GetOrCreateItem(MetadataKey key, out bool created)
+        protected override IMetadataValue CreateMetadataValue(MetadataKey key)
         {
-            created = !_metadata.HasValue(key);
-            return created ? _metadata.SetValue(key, Variant.EmptyValue) : _metadata.GetMetadataValue(key);
+            return _items.GetItem(key, true);
         }
 
-        public bool ChangeKey(MetadataKey oldKey, MetadataKey newKey)
+        protected override void DoDeleteValue(MetadataKey key)
         {
-            throw new NotSupportedException("Metadata keys may not be changed");
+            _items.Delete(key);
         }
 
-        public bool Delete(MetadataKey key)
+        public override bool HasValue(MetadataKey key)
         {
-            bool had = _metadata.HasValue(key);
-            _metadata.DeleteValue(key);
-            return had;
+            return _items.GetItem(key) != null;
         }
-    }
 
-    public static class MetadataAdapterExtensions
-    {
-        public static IItemProvider<MetadataKey, IMetadataValue> AsItemProvider(this IMetadata metadata)
+        public override void Clear()
         {
-            return new MetadataAdapter(metadata);
+            _items.Clear();
         }
     }
 }

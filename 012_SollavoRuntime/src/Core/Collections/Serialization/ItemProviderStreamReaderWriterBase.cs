@@ -51,21 +51,30 @@ namespace Sollavo.Core.Collections.Serialization
     }
 
     /// <summary>
-    /// Reads the items of a matrix: the key of each is its position.
+    /// Reads the items of a matrix from a value stream: a count, then the position and the item
+    /// of each. The matrix gives the positions, so the items need not know theirs.
     /// </summary>
-    public abstract class MatrixItemReaderBase<TValue, TItem> : ItemProviderStreamReaderBase<TValue, MatrixPos, TItem>, IMatrixItemReader<TItem>
-        where TItem : IIdentifiable<MatrixPos>
+    public abstract class MatrixItemReaderBase<TValue, TItem> : IMatrixItemReader<TItem>
     {
         protected MatrixItemReaderBase(IStreamReader<TValue> reader)
-            : base(reader)
         {
+            Reader = reader;
         }
 
-        public override MatrixPos ReadKey()
+        public IStreamReader<TValue> Reader { get; }
+
+        public int ReadCount()
+        {
+            return Reader.ReadInt();
+        }
+
+        public MatrixPos ReadKey()
         {
             int row = Reader.ReadInt();
             return new MatrixPos(row, Reader.ReadInt());
         }
+
+        public abstract void ReadItem(TItem item);
 
         /// <summary>
         /// Reads what MatrixItemWriterBase.Write wrote into the matrix.
@@ -78,19 +87,27 @@ namespace Sollavo.Core.Collections.Serialization
         }
     }
 
-    public abstract class MatrixItemWriterBase<TValue, TItem> : ItemProviderStreamWriterBase<TValue, MatrixPos, TItem>, IMatrixItemWriter<TItem>
-        where TItem : IIdentifiable<MatrixPos>
+    public abstract class MatrixItemWriterBase<TValue, TItem> : IMatrixItemWriter<TItem>
     {
         protected MatrixItemWriterBase(IStreamWriter<TValue> writer)
-            : base(writer)
         {
+            Writer = writer;
         }
 
-        public override void WriteKey(MatrixPos key)
+        public IStreamWriter<TValue> Writer { get; }
+
+        public void WriteCount(int count)
+        {
+            Writer.Write(count);
+        }
+
+        public void WriteKey(MatrixPos key)
         {
             Writer.Write(key.Row);
             Writer.Write(key.Column);
         }
+
+        public abstract void WriteItem(TItem item);
 
         /// <summary>
         /// Whether an item of the matrix is written at all.
@@ -98,16 +115,17 @@ namespace Sollavo.Core.Collections.Serialization
         public abstract bool ShouldWriteItem(TItem item);
 
         /// <summary>
-        /// Writes the count of the items to write, then each one's position and the item.
+        /// Writes the count of the items to write, then each one's position and the item, row by
+        /// row.
         /// </summary>
         public void Write(IMatrix<TItem> matrix)
         {
-            var items = matrix.Items.Where(ShouldWriteItem).ToList();
+            var items = matrix.ItemsWithPosition().Where(item => ShouldWriteItem(item.Item)).ToList();
             WriteCount(items.Count);
             foreach (var item in items)
             {
-                WriteKey(item.Id);
-                WriteItem(item);
+                WriteKey(item.Position);
+                WriteItem(item.Item);
             }
         }
     }
