@@ -1,7 +1,6 @@
 namespace Sollavo.Runtime.Presentation;
 
 using System;
-using Bridge;
 
 /// <summary>
 /// Hands out shared instances for black borders so that common borders are not allocated again.

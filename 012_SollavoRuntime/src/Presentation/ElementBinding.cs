@@ -7,7 +7,6 @@ using Core;
 using Core.Matrix;
 using Core.UniformId;
 using Structure.Forms.Active;
-using Structure.Active.Functions.MatrixFunctions;
 
 /// <summary>
 /// Tracks a binding id and the id it last resolved to. Equality, ordering and hashing use both ids,

@@ -1,10 +1,6 @@
 using System;
 using Sollavo.Core.Collections;
-using Sollavo.Core.Log;
 using Sollavo.Core.Values;
-using Sollavo.Runtime.Model.Values;
-using Sollavo.Runtime.Presentation.Layout.Text;
-using Sollavo.Runtime.Queries;
 
 namespace Sollavo.Runtime.Presentation
 {

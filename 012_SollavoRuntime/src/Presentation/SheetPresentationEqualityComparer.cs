@@ -5,10 +5,8 @@ using Sollavo.Core;
 using Sollavo.Core.Collections;
 using Sollavo.Core.Diagnostics;
 using Sollavo.Core.Matrix;
-using Sollavo.Core.Reflection;
 using Sollavo.Core.UniformId;
 using Sollavo.Runtime.Presentation.Delta;
-using Sollavo.Runtime.Presentation.Extensions;
 using TextFormat = Sollavo.Runtime.Presentation.TextFormat;
 
 namespace Sollavo.Runtime.Presentation

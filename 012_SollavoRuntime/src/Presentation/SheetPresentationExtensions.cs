@@ -6,10 +6,8 @@ using Sollavo.Core.Collections;
 using Sollavo.Core.Collections.Spans;
 using Sollavo.Core.Diagnostics;
 using Sollavo.Core.Matrix;
-using Sollavo.Core.Reflection;
 using Sollavo.Core.UniformId;
 using Sollavo.Runtime.Presentation.Delta;
-using Sollavo.Runtime.Presentation.Extensions;
 
 namespace Sollavo.Runtime.Presentation
 {

@@ -1,6 +1,5 @@
 using Sollavo.Core.Layout;
 using Sollavo.Core.Matrix;
-using Sollavo.Runtime.Calculation.Conversion;
 using Sollavo.Runtime.Calculation.Formatting;
 using Sollavo.Runtime.Calculation.Values;
 using Sollavo.Runtime.Presentation.Delta;

@@ -1,7 +1,6 @@
 using System.Windows.Media;
 using Sollavo.Core;
 using Sollavo.Core.Layout;
-using Sollavo.Runtime.Presentation.Organization;
 using Color=Sollavo.Runtime.Presentation.Color;
 
 namespace Sollavo.Runtime.Presentation.Standard

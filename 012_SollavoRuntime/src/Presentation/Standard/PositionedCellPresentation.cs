@@ -1,6 +1,5 @@
 using Sollavo.Core;
 using Sollavo.Core.Layout;
-using Sollavo.Runtime.Presentation.Organization;
 using Sollavo.Core.Matrix;
 using Sollavo.Core.UniformId;
 using Sollavo.Runtime.Structure.Forms.Common;

@@ -1,0 +1,14 @@
+using Sollavo.Core.Layout;
+
+namespace Sollavo.Runtime.Presentation
+{
+    /// <summary>
+    /// A cell placed by a rectangle instead of a grid position.
+    /// </summary>
+    public interface IPositionedCellPresentation : ICellPresentation
+    {
+        RectDimension Position { get; set; }
+
+        ViewPosId SheetUniqueId { get; }
+    }
+}
