@@ -23,9 +23,9 @@ namespace Sollavo.Runtime.Presentation
         #region Forms
 
         public static ISheetPresentation GetSheet(this IFormPresentation formPresentation, string name,
-                                                  bool createIfNotFound)
+                                                  bool create)
         {
-            return formPresentation.Sheets.GetItem(name, createIfNotFound);
+            return formPresentation.Sheets.GetItem(name, create);
         }
 
 
@@ -138,6 +138,24 @@ namespace Sollavo.Runtime.Presentation
             }
         }
 
+
+        /// <summary>
+        /// Does nothing when CellChanges is absent. Otherwise it hands each change, with the grid
+        /// cell at its position (made when missing), to applyDelta.
+        /// </summary>
+        public static void ApplyDelta(this IMatrix<IMatrixCellPresentation> cells, MatrixCellDelta delta,
+                                      Action<IMatrixCellPresentation, MatrixCellPresentationDelta> applyDelta)
+        {
+            if (!delta.CellChanges.HasValue)
+            {
+                return;
+            }
+
+            foreach (var cellDelta in delta.CellChanges.Value)
+            {
+                applyDelta(cells.GetOrCreateItem(cellDelta.CellPosition), cellDelta);
+            }
+        }
 
         static void ApplySpreadsheetCellsDelta(IMatrixCellPresentation arg1, MatrixCellPresentationDelta arg2)
         {
@@ -327,5 +345,10 @@ namespace Sollavo.Runtime.Presentation
     {
         public MatrixPosUniformId(MatrixPos id, UniformIdAxis axis)
             : base(id, axis) { }
+
+        public override IUniformId CreateChildId(IUniformIdSegment segment)
+        {
+            return new UniformId(this, segment);
+        }
     }
 }

@@ -4,7 +4,6 @@ using Sollavo.Core.Collections;
 using Sollavo.Core.Layout;
 using Sollavo.Core.Matrix;
 using Sollavo.Core.UniformId;
-using Sollavo.Runtime.Calculation.Formatting;
 
 namespace Sollavo.Runtime.Presentation
 {
