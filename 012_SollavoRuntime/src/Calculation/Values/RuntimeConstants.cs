@@ -5,6 +5,6 @@ namespace Sollavo.Runtime.Calculation.Values
       /// <summary>
       /// Shared, created once at type initialisation.
       /// </summary>
-      public static Sollavo.Core.Values.RawValue ReflectedFieldName = RuntimeValueProxy.Create(@"Reflected");
+      public static RawValue ReflectedFieldName = RawValue.Create(@"Reflected");
    }
 }

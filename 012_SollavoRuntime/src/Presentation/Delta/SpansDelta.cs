@@ -1,7 +1,6 @@
 using System.Runtime.Serialization;
 using Sollavo.Core.Collections;
 using Sollavo.Core.Matrix;
-using Sollavo.Core.Optimisation;
 using Sollavo.Runtime.Structure.Forms.Common;
 
 namespace Sollavo.Runtime.Presentation.Delta

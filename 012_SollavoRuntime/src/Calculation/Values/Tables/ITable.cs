@@ -1,0 +1,12 @@
+using Sollavo.Core.Matrix;
+
+namespace Sollavo.Runtime.Calculation.Values.Tables
+{
+    /// <summary>
+    /// A table value: rows and columns of elements, numbered from 1.
+    /// </summary>
+    public interface ITable : IHasRowsAndColumns
+    {
+        IRuntimeElement GetElement(int row, int column);
+    }
+}

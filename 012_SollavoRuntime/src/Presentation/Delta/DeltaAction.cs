@@ -1,0 +1,11 @@
+namespace Sollavo.Runtime.Presentation.Delta
+{
+    /// <summary>
+    /// What a collection change did with the item it names.
+    /// </summary>
+    public enum DeltaAction
+    {
+        Add,
+        Remove,
+    }
+}
