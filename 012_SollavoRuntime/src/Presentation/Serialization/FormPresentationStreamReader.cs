@@ -1,12 +1,9 @@
 using System.Collections.Generic;
 using System.IO;
-using Sollavo.Core.Collections.Common;
 using Sollavo.Core.Collections.Serialization;
 using Sollavo.Core.IO;
 using Sollavo.Core.UniformId;
 using Sollavo.Core.Values;
-using Sollavo.Runtime.Calculation.Evaluation;
-using Sollavo.Runtime.Calculation.Graph;
 using Sollavo.Runtime.Presentation.Standard;
 using Sollavo.Runtime.Structure.Forms.Common;
 

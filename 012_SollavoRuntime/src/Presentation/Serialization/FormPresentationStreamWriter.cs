@@ -3,10 +3,8 @@ using Sollavo.Core.Collections.Serialization;
 using Sollavo.Core.IO;
 using Sollavo.Core.UniformId;
 using Sollavo.Core.Values;
-using Sollavo.Runtime.Calculation.Graph;
 using Sollavo.Runtime.Structure.Forms.Common;
 using System.Linq;
-using Sollavo.Runtime.Calculation.Evaluation;
 using Sollavo.Core;
 
 namespace Sollavo.Runtime.Presentation.Serialization

@@ -1,4 +1,5 @@
 using System;
+using System.IO;
 using Sollavo.Core;
 using Sollavo.Core.Collections;
 using Sollavo.Core.Collections.Serialization;

@@ -1,6 +1,6 @@
 namespace Sollavo.Runtime.Presentation.Serialization
 {
-    public class SpreadsheetCellsReader : Sollavo.Core.Collections.Serialization.MatrixItemReaderBase<Sollavo.Core.Values.RawValue, IMatrixCellPresentation>
+    public class SpreadsheetCellsReader : Sollavo.Core.Collections.Serialization.MatrixItemReaderBase<RawValue, IMatrixCellPresentation>
     {
         private readonly FormPresentationStreamReader _formReader;
 
@@ -10,7 +10,7 @@ namespace Sollavo.Runtime.Presentation.Serialization
         /// The uniform id cache is accepted here but not kept; reading resolves cells through the
         /// form and sheet readers only.
         /// </summary>
-        public SpreadsheetCellsReader(FormPresentationStreamReader formReader, SheetPresentationStreamReader sheetReader, Sollavo.Core.IO.IStreamReader<Sollavo.Core.Values.RawValue> reader, Sollavo.Runtime.Structure.Forms.Common.UniformIdCache uniformIdCache) : base(reader)
+        public SpreadsheetCellsReader(FormPresentationStreamReader formReader, SheetPresentationStreamReader sheetReader, IStreamReader<RawValue> reader, Sollavo.Runtime.Structure.Forms.Common.UniformIdCache uniformIdCache) : base(reader)
         {
             _formReader = formReader;
             _sheetReader = sheetReader;

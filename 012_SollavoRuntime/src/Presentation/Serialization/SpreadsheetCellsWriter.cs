@@ -1,10 +1,10 @@
 namespace Sollavo.Runtime.Presentation.Serialization
 {
-    public class SpreadsheetCellsWriter : Sollavo.Core.Collections.Serialization.MatrixItemWriterBase<Sollavo.Core.Values.RawValue, IMatrixCellPresentation>
+    public class SpreadsheetCellsWriter : Sollavo.Core.Collections.Serialization.MatrixItemWriterBase<RawValue, IMatrixCellPresentation>
     {
         private readonly Sollavo.Runtime.Structure.Forms.Common.UniformIdCache _uniformIdCache;
 
-        public SpreadsheetCellsWriter(Sollavo.Core.IO.IStreamWriter<Sollavo.Core.Values.RawValue> writer, Sollavo.Runtime.Structure.Forms.Common.UniformIdCache uniformIdCache) : base(writer)
+        public SpreadsheetCellsWriter(IStreamWriter<RawValue> writer, Sollavo.Runtime.Structure.Forms.Common.UniformIdCache uniformIdCache) : base(writer)
         {
             _uniformIdCache = uniformIdCache;
         }
