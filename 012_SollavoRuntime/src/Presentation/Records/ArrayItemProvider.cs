@@ -8,7 +8,7 @@ namespace Sollavo.Runtime.Presentation.Records
 {
     /// <summary>
     /// Read-only item provider that forwards counts, items and lookups to an array adaptor. Key
-    /// changes and deletes are rejected.
+    /// changes, deletes and clearing are rejected.
     /// </summary>
     public class ArrayItemProvider<TKey, TValue> : IItemProvider<TKey, TValue>
         where TKey : IComparable<TKey>, IEquatable<TKey>
@@ -39,6 +39,11 @@ namespace Sollavo.Runtime.Presentation.Records
             get { return Items.OrderBy(i => i.Id); }
         }
 
+        public IEnumerable<KeyValuePair<TKey, TValue>> SortedItemsWithKey
+        {
+            get { return SortedItems.Select(i => new KeyValuePair<TKey, TValue>(i.Id, i)); }
+        }
+
         public TValue GetItem(TKey key)
         {
             return _adaptor.GetItem(key);
@@ -60,6 +65,11 @@ namespace Sollavo.Runtime.Presentation.Records
         }
 
         public bool Delete(TKey key)
+        {
+            throw new InvalidOperationException();
+        }
+
+        public void Clear()
         {
             throw new InvalidOperationException();
         }

@@ -1,4 +1,5 @@
 using System.IO;
+using Sollavo.Core.IO;
 
 namespace Sollavo.Runtime.Presentation.Records
 {

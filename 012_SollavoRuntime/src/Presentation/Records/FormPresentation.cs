@@ -7,7 +7,6 @@ using Sollavo.Runtime.Calculation.Formatting;
 using Sollavo.Runtime.Presentation.Delta;
 using Sollavo.Runtime.Structure.Forms.Common;
 using Sollavo.Core.Collections;
-using Sollavo.Runtime.Structure.Forms.Instructions;
 
 namespace Sollavo.Runtime.Presentation.Records
 {

@@ -2,6 +2,7 @@ using Sollavo.Core;
 using System;
 using System.IO;
 using System.Text;
+using Sollavo.Core.IO;
 
 namespace Sollavo.Runtime.Presentation.Records
 {

@@ -6,15 +6,12 @@ using System.Text;
 using Sollavo.Core;
 using Sollavo.Core.Collections;
 using Sollavo.Core.Collections.Spans;
-using Sollavo.Core.Extensions;
 using Sollavo.Core.IO;
 using Sollavo.Core.Matrix;
 using Sollavo.Core.UniformId;
 using Sollavo.Runtime.Calculation.Formatting;
 using Sollavo.Runtime.Structure.Forms.Common;
 using Sollavo.Runtime.Structure.Forms.Data.Serialization;
-using Sollavo.Runtime.Structure.Forms.Meta.Common;
-using Sollavo.Runtime.Structure.Forms.Presentation.Create;
 
 namespace Sollavo.Runtime.Presentation.Records
 {

@@ -1,6 +1,7 @@
 using System;
 using System.IO;
 using Sollavo.Core;
+using Sollavo.Core.IO;
 using Sollavo.Core.Layout;
 using Sollavo.Core.Matrix;
 using Sollavo.Core.UniformId;
@@ -15,7 +16,7 @@ namespace Sollavo.Runtime.Presentation.Records
 	/// A read-only cell presentation loaded from a record; it serves as its own uniform id and id
 	/// segment.
 	/// </summary>
-	public struct MatrixCellPresentationRecord : IUniformId, IRecordReader, IRecordWriter, IMatrixCellPresentation
+	public struct MatrixCellPresentationRecord : IUniformId, IUniformIdSegment, IRecordReader, IRecordWriter, IMatrixCellPresentation
 	{
 		#region Private data members
 		/// <summary>

@@ -2,6 +2,7 @@ namespace Sollavo.Runtime.Presentation.Records
 {
     using System;
     using System.IO;
+    using Sollavo.Core.IO;
 
     public static class RecordHelper
     {

@@ -8,7 +8,6 @@ namespace Sollavo.Runtime.Presentation.Records
     using Sollavo.Core;
     using Sollavo.Core.Collections;
     using Sollavo.Core.Collections.Spans;
-    using Sollavo.Core.I18N.Translation;
     using Sollavo.Core.Layout;
     using Sollavo.Core.Matrix;
     using Sollavo.Core.UniformId;

@@ -1,4 +1,5 @@
 using System.IO;
+using Sollavo.Core.IO;
 using Sollavo.Core.Layout;
 
 namespace Sollavo.Runtime.Presentation.Records

@@ -1,4 +1,5 @@
 using System.IO;
+using Sollavo.Core.IO;
 
 namespace Sollavo.Runtime.Presentation.Records
 {
@@ -16,8 +17,8 @@ namespace Sollavo.Runtime.Presentation.Records
             this.Id = reader.ReadString();
             // Both enums are cast from raw ints with no range check. Their stored order,
             // orientation before section type, must match Write.
-            this.Orientation = (Sollavo.Runtime.Presentation.Records.SectionOrientation)reader.Read7BitEncodedInt();
-            this.SectionType = (Sollavo.Runtime.Presentation.Records.SheetSectionType)reader.Read7BitEncodedInt();
+            this.Orientation = (SectionOrientation)reader.Read7BitEncodedInt();
+            this.SectionType = (SheetSectionType)reader.Read7BitEncodedInt();
             // The counts Start, Stride, MinVisibleRecords, MaxVisibleRecords and BoundArray are
             // not checked against one another here. For example, Min may exceed Max.
             this.Start = reader.Read7BitEncodedInt();
@@ -56,8 +57,8 @@ namespace Sollavo.Runtime.Presentation.Records
         }
 
         public string Id;
-        public Sollavo.Runtime.Presentation.Records.SectionOrientation Orientation;
-        public Sollavo.Runtime.Presentation.Records.SheetSectionType SectionType;
+        public SectionOrientation Orientation;
+        public SheetSectionType SectionType;
         public int Start;
         public int Stride;
         public int MinVisibleRecords;
