@@ -11,6 +11,7 @@ namespace Sollavo.Runtime.Presentation.Records
     using Sollavo.Core.Layout;
     using Sollavo.Core.Matrix;
     using Sollavo.Core.UniformId;
+    using Sollavo.Core.UniformId.Implementation;
     using Sollavo.Runtime.Presentation.Standard;
     using Sollavo.Runtime.Structure.Forms.Common;
 
