@@ -8,10 +8,10 @@ namespace Sollavo.Runtime.Presentation.Records
     using Sollavo.Core;
     using Sollavo.Core.Collections;
     using Sollavo.Core.Collections.Spans;
-    using Sollavo.Core.I18N.Translation;
     using Sollavo.Core.Layout;
     using Sollavo.Core.Matrix;
     using Sollavo.Core.UniformId;
+    using Sollavo.Core.UniformId.Implementation;
     using Sollavo.Runtime.Presentation.Standard;
     using Sollavo.Runtime.Structure.Forms.Common;
 
