@@ -2,7 +2,6 @@ namespace Sollavo.Runtime.Presentation;
 
 using Calculation.Values;
 using Core;
-using Core.Matrix.Tables;
 using Core.UniformId;
 using Core.Values;
 using Sollavo.Core;

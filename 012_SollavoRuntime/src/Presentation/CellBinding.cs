@@ -2,7 +2,6 @@ namespace Sollavo.Runtime.Presentation;
 
 using Calculation.Values;
 using Calculation.Values.Tables;
-using Core.Matrix.Tables;
 using Core.UniformId;
 
 /// <summary>

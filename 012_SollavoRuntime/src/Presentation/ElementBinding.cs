@@ -2,7 +2,6 @@ namespace Sollavo.Runtime.Presentation;
 
 using Calculation.Values;
 using Calculation.ValueArray;
-using Calculation.ValueArray.Standard;
 using Core;
 using Core.Matrix;
 using Core.UniformId;
