@@ -2,7 +2,6 @@ using Sollavo.Core;
 using System;
 using System.IO;
 using System.Text;
-using Sollavo.Core.IO;
 
 namespace Sollavo.Runtime.Presentation.Records
 {

@@ -1,5 +1,4 @@
 using System.IO;
-using Sollavo.Core.IO;
 
 namespace Sollavo.Runtime.Presentation.Records
 {

@@ -1,5 +1,4 @@
 using System.IO;
-using Sollavo.Core.IO;
 using Sollavo.Core.Layout;
 
 namespace Sollavo.Runtime.Presentation.Records

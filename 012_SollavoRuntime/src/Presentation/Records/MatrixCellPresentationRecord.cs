@@ -1,7 +1,6 @@
 using System;
 using System.IO;
 using Sollavo.Core;
-using Sollavo.Core.IO;
 using Sollavo.Core.Layout;
 using Sollavo.Core.Matrix;
 using Sollavo.Core.UniformId;

@@ -2,7 +2,6 @@ namespace Sollavo.Runtime.Presentation.Records
 {
     using System;
     using System.IO;
-    using Sollavo.Core.IO;
 
     public static class RecordHelper
     {
