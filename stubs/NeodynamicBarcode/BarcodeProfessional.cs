@@ -1,5 +1,5 @@
 // Stand-in for the commercial Neodynamic barcode SDK's BarcodeProfessional (Neodynamic.SDK.Barcode),
-// with only the members the 2D barcode part calls. Its licence check stays in force: no licence
+// with only the members the 2D barcode part (and 012's barcode presentation) call. Its licence check stays in force: no licence
 // can be verified here, so it draws nothing and refuses.
 using System;
 using System.Drawing.Imaging;
@@ -40,6 +40,8 @@ namespace Neodynamic.SDK.Barcode
         public Margin BarcodePadding { get; set; }
         public float QuietZoneWidth { get; set; }
         public bool Monochrome { get; set; }
+        // Whether the code is printed as text under the bars (read by 012's presentation records).
+        public bool DisplayCode { get; set; }
 
         /// <summary>The symbol of Code as an image. The SDK draws only under a licence it verifies;
         /// this stand-in can verify no licence (the code sets placeholders), so it always refuses.</summary>
