@@ -47,8 +47,11 @@ namespace Sollavo.Runtime.Presentation
                 case GraphicType.Line:
                     comparison = CompareTo((ILineGraphic) x, (ILineGraphic) y);
                     break;
+                case GraphicType.Image:
+                    comparison = CompareTo((IImageGraphic) x, (IImageGraphic) y);
+                    break;
                 default:
-                    // Any GraphicType other than Text or Line throws, so a new graphic type must
+                    // Any GraphicType other than Text, Line or Image throws, so a new graphic type must
                     // be added here before graphics of that type are compared.
                     throw new ArgumentOutOfRangeException();
             }
@@ -103,6 +106,23 @@ namespace Sollavo.Runtime.Presentation
             if ((comparison = x.Width.CompareTo(y.Width)) != 0)
                 return comparison;
             return 0;
+        }
+
+        /// <summary>
+        /// Position and size first, then the image's bytes (by length, then byte by byte).
+        /// </summary>
+        public static int CompareTo(this IImageGraphic x, IImageGraphic y)
+        {
+            int comparison;
+            if ((comparison = x.TopLeft.CompareTo(y.TopLeft)) != 0)
+                return comparison;
+            if ((comparison = x.Width.CompareTo(y.Width)) != 0)
+                return comparison;
+            if ((comparison = x.Height.CompareTo(y.Height)) != 0)
+                return comparison;
+            if ((comparison = x.Source.Length.CompareTo(y.Source.Length)) != 0)
+                return comparison;
+            return ((System.Collections.IStructuralComparable) x.Source).CompareTo(y.Source, System.Collections.Generic.Comparer<byte>.Default);
         }
 
         /// <summary>

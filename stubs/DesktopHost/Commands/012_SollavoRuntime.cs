@@ -15,6 +15,11 @@ using Sollavo.Runtime.Calculation.Formulas.Static;
 using Sollavo.Runtime.Forms.Functions;
 using Sollavo.Runtime.Forms.Parser;
 using Sollavo.Runtime.Functions;
+using Sollavo.Runtime.Presentation;
+using Sollavo.Runtime.Presentation.Delta;
+using Sollavo.Runtime.Presentation.Records;
+using Sollavo.Runtime.Presentation.Serialization;
+using Sollavo.Runtime.Presentation.Standard;
 using Sollavo.Runtime.Parser;
 using Sollavo.Runtime.Reference;
 using Sollavo.Runtime.Structure.Forms;
@@ -195,6 +200,172 @@ namespace DesktopHost
             }
             return 0;
         }
+
+        /// <summary>
+        /// PresentationRoundTrip form.txt: builds a form's presentation with the part's factory
+        /// from the lines of the file (sheets, row and column sizes, cells with their text, cell,
+        /// text and value formats, merges, lines, images, print areas), writes it with
+        /// FormPresentationStreamWriter (the sheets through SheetPresentationStreamWriter), reads
+        /// it back into a new presentation, converts that to the Records model and reads the
+        /// record's bytes back; compares both copies with the original. Then applies the lines
+        /// after "changes" to another copy read from the stream and prints the delta of each cell
+        /// and graphic that differs.
+        /// </summary>
+        public static int PresentationRoundTrip(string[] args)
+        {
+            var lines = File.ReadAllLines(args[0]).Where(l => l.Trim().Length > 0 && !l.StartsWith("#")).Select(l => l.Trim()).ToList();
+            int changes = lines.IndexOf("changes");
+            var folder = Path.GetDirectoryName(Path.GetFullPath(args[0]));
+            var factory = new StandardFormPresentationFactory();
+            var form = factory.Create(Path.GetFileNameWithoutExtension(args[0]));
+            FillPresentation(form, changes < 0 ? lines : lines.Take(changes), folder);
+
+            var stream = new MemoryStream();
+            new FormPresentationStreamWriter(new PackedBinaryStreamWriter(new NoCloseBinaryWriter(stream), null)).Write(form);
+            stream.Position = 0;
+            var read = factory.Create(null);
+            new FormPresentationStreamReader(new PackedBinaryStreamReader(stream, null, null)).Read(read);
+            var records = new MemoryStream();
+            new FormPresentationRecordConverter().Convert(read).Write(records);
+            var record = RecordBasedFormPresentationFactory.Create(records.ToArray());
+            Console.WriteLine("stream: {0} bytes, read back: {1}", stream.Length, Compared(form, read));
+            Console.WriteLine("records: {0} bytes, read back: {1}", records.Length, Compared(form, record));
+
+            stream.Position = 0;
+            var changed = factory.Create(null);
+            new FormPresentationStreamReader(new PackedBinaryStreamReader(stream, null, null)).Read(changed);
+            FillPresentation(changed, changes < 0 ? new string[0] : lines.Skip(changes + 1), folder);
+            Console.WriteLine("changed copy: {0}", Compared(form, changed));
+            foreach (var sheet in form.Sheets.SortedItems)
+            {
+                var other = changed.GetSheet(sheet.Name, false);
+                foreach (var cell in other.SpreadsheetCells.Items.Where(c => sheet.SpreadsheetCells.GetItem(c.CellPosition)?.CompareTo(c) != 0))
+                {
+                    Console.WriteLine("  {0}!{1}:", sheet.Name, cell.CellPosition);
+                    PrintDelta("TextFormat", cell.TextFormat.ToDelta(), "    ");
+                    PrintDelta("ValueFormat", cell.ValueFormat.ToDelta(), "    ");
+                    if (cell.GetFormattedText(false) != null) PrintDelta("FormattedText", cell.GetFormattedText(false).ToDelta(), "    ");
+                }
+                foreach (var graphic in other.Graphics.Where(g => !sheet.Graphics.Any(o => o.CompareTo(g) == 0)))
+                    PrintDelta(sheet.Name + " graphic " + graphic.Id, graphic is ILineGraphic line ? line.ToDelta() : (object)graphic.ToDelta(), "  ");
+            }
+            return Compared(form, read) == "equal" && Compared(form, record) == "equal" ? 0 : 1;
+        }
+
+        private static string Compared(IFormPresentation left, IFormPresentation right)
+        {
+            if (FormPresentationEqualityComparer.Default.Equals(left, right)) return "equal";
+            var different = left.Sheets.SortedItems.Where(s => right.GetSheet(s.Name, false) == null || !SheetPresentationEqualityComparer.Default.Equals(s, right.GetSheet(s.Name, false)));
+            return "different (" + string.Join(", ", different.Select(s => s.Name).DefaultIfEmpty("the form")) + ")";
+        }
+
+        /// <summary>
+        /// Prints the members of a delta that carry a value (an Optional with a value), nested deltas
+        /// indented.
+        /// </summary>
+        private static void PrintDelta(string name, object delta, string indent)
+        {
+            Console.WriteLine(indent + name + ":");
+            foreach (var property in delta.GetType().GetProperties().Where(p => p.PropertyType.IsGenericType && p.PropertyType.GetGenericTypeDefinition() == typeof(Sollavo.Core.Optional<>)))
+            {
+                dynamic optional = property.GetValue(delta);
+                if (optional == null || !optional.HasValue) continue;
+                object value = optional.Value;
+                if (value != null && value.GetType().Namespace == typeof(CellPresentationDelta).Namespace)
+                    PrintDelta(property.Name, value, indent + "  ");
+                else
+                    Console.WriteLine("{0}  {1} = {2}", indent, property.Name, Text(value));
+            }
+        }
+
+        private static string Text(object value)
+        {
+            if (value is Array array) return string.Join(", ", array.Cast<object>().Select(Text));
+            if (value is Sollavo.Core.Layout.Dimension size) return (size.FullPrecision / 20.0) + "pt";
+            if (value is Sollavo.Core.Layout.PointDimension point) return "(" + Text(point.X) + ", " + Text(point.Y) + ")";
+            return Convert.ToString(value);
+        }
+
+        /// <summary>
+        /// Fills a form's presentation from lines; each applies to the sheet last named:
+        /// "sheet NAME WIDTH HEIGHT" (points), "rows|cols FIRST LAST SIZE" (points), "cell A1 TEXT",
+        /// "format A1 ALIGNMENT PATTERN PATTERNARGB BORDER BORDERARGB" (the border on all four
+        /// sides; a pattern None stores no colour and reads back black), "font A1 FAMILY POINTS [bold] [italic]", "value A1 TYPE FORMAT", "bind A1 C4"
+        /// (the calculation's cell it shows), "merge A1:B1", "line X1 Y1 X2 Y2 WIDTH ARGB", "image X Y
+        /// WIDTH HEIGHT FILE", "printarea NAME A1:B9 PAPER TITLE".
+        /// </summary>
+        private static void FillPresentation(IFormPresentation form, IEnumerable<string> lines, string folder)
+        {
+            ISheetPresentation sheet = null;
+            foreach (var line in lines)
+            {
+                var f = line.Split(' ');
+                var cell = new[] { "cell", "format", "font", "value", "bind" }.Contains(f[0]) ? sheet.SpreadsheetCells.GetOrCreateItem(new MatrixPos(f[1])) : null;
+                // The stream names a cell's format by its index in the form's table, which the
+                // shared default format has no place in: a new cell takes the table's copy.
+                if (cell != null && cell.CellFormat == form.DefaultCellFormat) cell.SetCellFormat(form.DefaultCellFormat);
+                switch (f[0])
+                {
+                    case "sheet":
+                        sheet = form.GetSheet(f[1], true);
+                        sheet.Width = Points(f[2]);
+                        sheet.Height = Points(f[3]);
+                        break;
+                    case "rows":
+                        sheet.RowFormats.ApplyFormat(int.Parse(f[1]), int.Parse(f[2]), new RowFormat(Points(f[3])));
+                        break;
+                    case "cols":
+                        sheet.ColFormats.ApplyFormat(int.Parse(f[1]), int.Parse(f[2]), new ColFormat(Points(f[3])));
+                        break;
+                    case "cell":
+                        cell.GetFormattedText(true).Text = line.Split(new[] { ' ' }, 3)[2];
+                        break;
+                    case "format":
+                        var border = CellBorders.Create(Parse<CellBorderStyle>(f[5]), Argb(f[6]));
+                        cell.SetCellFormat(form.AddUniqueCellFormat(new MutableCellFormat
+                        {
+                            HorizontalAlignment = Parse<HorizontalAlignment>(f[2]), PatternStyle = Parse<CellPatternStyle>(f[3]),
+                            PatternForegroundColor = Argb(f[4]), PatternBackgroundColor = Color.White,
+                            LeftBorder = border, RightBorder = border, TopBorder = border, BottomBorder = border
+                        }));
+                        break;
+                    case "font":
+                        cell.ApplyTextFormat(new TextFormatDelta
+                        {
+                            Family = Sollavo.Core.Optional.Create(f[2]), Size = Sollavo.Core.Optional.Create(Points(f[3])),
+                            Weight = Sollavo.Core.Optional.Create(f.Contains("bold") ? 700 : 400), Italic = Sollavo.Core.Optional.Create(f.Contains("italic"))
+                        });
+                        break;
+                    case "value":
+                        cell.ApplyValueFormat(new ValueFormatDelta().WithValueFormatType(Parse<Sollavo.Runtime.Calculation.Formatting.ValueFormatType>(f[2])).WithFormat(f[3]));
+                        break;
+                    case "bind":
+                        cell.BoundCellId = new MatrixPosUniformId(new MatrixPos(f[2]), FormsetUniformIdAxis.MatrixCell);
+                        break;
+                    case "merge":
+                        sheet.Merge(new MatrixRange(f[1]));
+                        break;
+                    case "line":
+                        sheet.CreateLine(new Sollavo.Core.Layout.PointDimension(Points(f[1]), Points(f[2])), new Sollavo.Core.Layout.PointDimension(Points(f[3]), Points(f[4])), Points(f[5]), Argb(f[6]));
+                        break;
+                    case "image":
+                        sheet.CreateImage(new Sollavo.Core.Layout.PointDimension(Points(f[1]), Points(f[2])), Points(f[3]), Points(f[4]), File.ReadAllBytes(Path.Combine(folder, f[5])));
+                        break;
+                    case "printarea":
+                        var area = sheet.PrintAreas.GetItem(f[1], true);
+                        area.PrintArea = new MatrixRange(f[2]);
+                        area.PaperSize = Parse<PaperSize>(f[3]);
+                        area.Title = line.Split(new[] { ' ' }, 5)[4];
+                        break;
+                }
+            }
+        }
+
+        private static Sollavo.Core.Layout.Dimension Points(string text) => Sollavo.Core.Layout.Dimension.FromPoints(double.Parse(text, System.Globalization.CultureInfo.InvariantCulture));
+
+        private static Color Argb(string hex) => Color.FromArgb(uint.Parse(hex, System.Globalization.NumberStyles.HexNumber));
+
+        private static T Parse<T>(string name) => (T)Enum.Parse(typeof(T), name);
 
         /// <summary>
         /// Fills a formset from lines: "meta NAME=VALUE", "cell NAME=VALUE" (values in the legacy

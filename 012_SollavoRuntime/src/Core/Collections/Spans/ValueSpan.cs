@@ -11,7 +11,7 @@ namespace Sollavo.Core.Collections.Spans
     /// <summary>
     /// A run of positions with its value; immutable, so a span list replaces it when it changes.
     /// </summary>
-    public class ValueSpan<T> : IValueSpan<T>
+    public class ValueSpan<T> : IValueSpan<T>, System.IComparable
     {
         public ValueSpan(int start, int length, T value)
         {
@@ -24,5 +24,17 @@ namespace Sollavo.Core.Collections.Spans
         public int Length { get; }
         public int End { get { return Start + Length - 1; } }
         public T Value { get; }
+
+        /// <summary>
+        /// By start, then length, then value: the order in which the format span comparer walks
+        /// two span lists.
+        /// </summary>
+        public int CompareTo(object obj)
+        {
+            var other = (IValueSpan<T>)obj;
+            int result = Start.CompareTo(other.Start);
+            if (result == 0) result = Length.CompareTo(other.Length);
+            return result != 0 ? result : System.Collections.Generic.Comparer<T>.Default.Compare(Value, other.Value);
+        }
     }
 }
