@@ -2,12 +2,10 @@ namespace Sollavo.Runtime.Presentation;
 
 using Calculation.Values;
 using Calculation.ValueArray;
-using Calculation.ValueArray.Standard;
 using Core;
 using Core.Matrix;
 using Core.UniformId;
 using Structure.Forms.Active;
-using Structure.Active.Functions.MatrixFunctions;
 
 /// <summary>
 /// Tracks a binding id and the id it last resolved to. Equality, ordering and hashing use both ids,
