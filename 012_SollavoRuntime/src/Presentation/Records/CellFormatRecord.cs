@@ -43,12 +43,12 @@ namespace Sollavo.Runtime.Presentation.Records
 
         public int CompareTo(ICellFormat other)
         {
-            throw new NotImplementedException();
+            return CellFormatComparer.Default.Compare(this, other);
         }
 
         public bool Equals(ICellFormat other)
         {
-            throw new NotImplementedException();
+            return CompareTo(other) == 0;
         }
 
         public ICellBorder LeftBorder
