@@ -79,6 +79,7 @@ namespace SollavoRuntime.Forms.Tests
 
             Assert.True(FormPresentationEqualityComparer.Default.Equals(form, read));
             Assert.True(FormPresentationEqualityComparer.Default.Equals(form, record));
+            Assert.True(FormPresentationEqualityComparer.Default.Equals(record, form));
             Assert.Equal("Wages", record.GetSheet("Page1", false).SpreadsheetCells.GetItem(new MatrixPos("A1")).GetFormattedText(false).Text);
         }
 

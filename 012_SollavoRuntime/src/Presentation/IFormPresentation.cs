@@ -31,12 +31,6 @@ namespace Sollavo.Runtime.Presentation
 
         void SetDefaultValueFormat(ValueFormat format);
 
-        void SetDefaultRowFormat(RowFormat format);
-
-        void SetDefaultColFormat(ColFormat format);
-
-        void MoveSheet(string name, int newPosition);
-
         int CellFormatCount { get; }
 
         ICellFormat GetCellFormatByIndex(int formatIndex);
@@ -63,6 +57,5 @@ namespace Sollavo.Runtime.Presentation
 
         IEnumerable<DropTable> DropTables { get; }
 
-        void AddDropTables(IEnumerable<DropTable> dropTables);
     }
 }

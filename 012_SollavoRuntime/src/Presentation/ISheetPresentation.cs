@@ -49,8 +49,6 @@ namespace Sollavo.Runtime.Presentation
 
         void Merge(MatrixRange range);
 
-        void Unmerge(MatrixPos position);
-
         void AddRowColVisibilityBinding(RowColVisibilityBinding binding);
 
         ITextGraphic CreateTextGraphic();
@@ -66,6 +64,5 @@ namespace Sollavo.Runtime.Presentation
         /// </summary>
         IObservable<IMatrixCellPresentation> MatrixCellChanges(IEnumerable<MatrixRange> toWatch);
 
-        IObservable<IPositionedCellPresentation> PositionedCellChanges();
     }
 }

@@ -122,7 +122,7 @@ namespace Sollavo.Runtime.Presentation
                 return comparison;
             if ((comparison = x.Source.Length.CompareTo(y.Source.Length)) != 0)
                 return comparison;
-            return ((System.Collections.IStructuralComparable) x.Source).CompareTo(y.Source, System.Collections.Generic.Comparer<byte>.Default);
+            return x.Source.SequenceCompare(y.Source, (a, b) => a.CompareTo(b));
         }
 
         /// <summary>

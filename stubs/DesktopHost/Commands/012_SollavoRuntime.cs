@@ -228,8 +228,9 @@ namespace DesktopHost
             var records = new MemoryStream();
             new FormPresentationRecordConverter().Convert(read).Write(records);
             var record = RecordBasedFormPresentationFactory.Create(records.ToArray());
-            Console.WriteLine("stream: {0} bytes, read back: {1}", stream.Length, Compared(form, read));
-            Console.WriteLine("records: {0} bytes, read back: {1}", records.Length, Compared(form, record));
+            var compared = new[] { Compared(form, read), Compared(form, record) };
+            Console.WriteLine("stream: {0} bytes, read back: {1}", stream.Length, compared[0]);
+            Console.WriteLine("records: {0} bytes, read back: {1}", records.Length, compared[1]);
 
             stream.Position = 0;
             var changed = factory.Create(null);
@@ -249,7 +250,7 @@ namespace DesktopHost
                 foreach (var graphic in other.Graphics.Where(g => !sheet.Graphics.Any(o => o.CompareTo(g) == 0)))
                     PrintDelta(sheet.Name + " graphic " + graphic.Id, graphic is ILineGraphic line ? line.ToDelta() : (object)graphic.ToDelta(), "  ");
             }
-            return Compared(form, read) == "equal" && Compared(form, record) == "equal" ? 0 : 1;
+            return compared.All(c => c == "equal") ? 0 : 1;
         }
 
         private static string Compared(IFormPresentation left, IFormPresentation right)

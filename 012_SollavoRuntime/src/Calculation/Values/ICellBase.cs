@@ -1,14 +1,9 @@
-using Sollavo.Core.UniformId;
-
 namespace Sollavo.Runtime.Calculation.Values
 {
     /// <summary>
-    /// A cell of the calculation model: an element with an id and a formula.
+    /// A cell of the calculation model.
     /// </summary>
     public interface ICellBase : IRuntimeElement
     {
-        IUniformId UniformId { get; }
-
-        string Formula { get; set; }
     }
 }

@@ -6,18 +6,8 @@ namespace Sollavo.Runtime.Calculation.Values
     /// An element of the calculation model that holds a value: a cell, or an element of a
     /// table or array value. Value is the entered value when there is one, else the calculated one.
     /// </summary>
-    public interface IRuntimeElement : IHasMetadata
+    public interface IRuntimeElement
     {
-        RuntimeValue EnteredValue { get; }
-
-        RuntimeValue CalculatedValue { get; set; }
-
-        RuntimeValue Value { get; set; }
-
-        bool IsOverridden { get; }
-
-        bool IsCalculated { get; }
-
-        void ClearOverride();
+        RuntimeValue Value { get; }
     }
 }

@@ -5,7 +5,5 @@ namespace Sollavo.Runtime.Presentation.Delta
     /// </summary>
     public enum DeltaAction
     {
-        Add,
-        Remove,
     }
 }
