@@ -10,6 +10,13 @@ namespace Sollavo.Core.Values
     /// </summary>
     public static class RawValueExtensions
     {
+        extension(CalcValue value)
+        {
+            public RawValueType ValueType => value.GetValueType();
+
+            public object AsObject => value.ActualValue<object>();
+        }
+
         public static T ActualValue<T>(this CalcValue value)
         {
             return RuntimeValueProxy<CalcValue>.Proxy.ActualValue<T>(value);

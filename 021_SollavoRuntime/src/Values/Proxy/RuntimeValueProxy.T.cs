@@ -82,11 +82,6 @@ namespace Sollavo.Runtime.Values.Proxy
         {
             return ReferenceEquals(value, SentinalValue);
         }
-        public static TValue Create(string value)
-        {
-            return Proxy.CreateValue(value);
-        }
-
         /// <summary>
         /// Turns the proxy's error flag into an exception, for callers that cannot continue with an
         /// error value.

@@ -13,12 +13,6 @@ namespace Sollavo.Core.Collections.Spans
         int SpanCount { get; }
         IEnumerable<IValueSpan<T>> Spans { get; }
 
-        /// <summary>
-        /// Gives the positions start to start + length - 1 the value, cutting the spans that were
-        /// there.
-        /// </summary>
-        void SetSpan(int start, int length, T value);
-
         void Clear();
     }
 }

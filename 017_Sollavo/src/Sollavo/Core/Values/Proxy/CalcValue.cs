@@ -48,12 +48,6 @@ namespace Sollavo.Core.Values.Proxy
         public bool IsSet { get { return ValueProxy<CalcValue>.IsSet(this); } }
         public bool IsUnset { get { return ValueProxy<CalcValue>.IsUnset(this); } }
         public bool IsEmpty { get { return ValueProxy<CalcValue>.IsEmpty(this); } }
-        public object AsObject { get { return ValueProxy<CalcValue>.ActualValue<object>(this); } }
-
-        /// <summary>
-        /// The kind, as the proxy for CalcValue numbers it (the runtime's once it is set up).
-        /// </summary>
-        public RawValueType ValueType { get { return (RawValueType)ValueProxy<CalcValue>.Proxy.GetValueType(this).TypeNum; } }
 
         public object InnerValue
         {
