@@ -9,12 +9,6 @@ namespace Melrilix.SyncCore
     /// </summary>
     public interface IApiProvider
     {
-        IRemoteDatasource DataSource { get; }
-
-        ISettings Settings { get; }
-
-        bool CheckConnection();
-
         IList<IContactBuilder> GetChangedContacts();
     }
 }

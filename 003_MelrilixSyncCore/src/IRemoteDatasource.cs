@@ -1,7 +1,6 @@
 namespace Melrilix.SyncCore
 {
     using System;
-    using System.Collections.Specialized;
     using System.IO;
 
     /// <summary>
@@ -10,10 +9,6 @@ namespace Melrilix.SyncCore
     public interface IRemoteDatasource
     {
         int ReadStream(Uri address, Stream responseBody);
-
-        void WriteStream(Uri address, Stream body, NameValueCollection extraData = null);
-
-        string ReadString(Uri address, Stream requestBody);
 
         string ReadString(Uri address);
     }

@@ -42,7 +42,7 @@ namespace CrystalDecisions.CrystalReports.Engine
             PrintOptions.PageMargins = new PageMargins((int?)report.Attribute("leftMargin") ?? 0, (int?)report.Attribute("topMargin") ?? 0, 0, 0);
             foreach (var p in report.Elements("Parameter"))
                 parameters[(string)p.Attribute("name")] = null;
-            Database.Tables.AddRange(report.Elements("Table").Select(t => new Table { Name = (string)t.Attribute("name") }));
+            Database.Tables.AddRange(report.Elements("Table").Select(t => new Table()));
             ReportDefinition.Sections.AddRange(report.Elements("Section").Select(s => new Section { Name = (string)s.Attribute("name"), TableName = (string)s.Attribute("table"), Text = s.Value }));
             IsLoaded = true;
         }
@@ -121,14 +121,11 @@ namespace CrystalDecisions.CrystalReports.Engine
         readonly List<Table> tables = new List<Table>();
 
         internal void AddRange(IEnumerable<Table> items) => tables.AddRange(items);
-        public int Count => tables.Count;
-        public Table this[int index] => tables[index];
         public IEnumerator GetEnumerator() => tables.GetEnumerator();
     }
 
     public class Table
     {
-        public string Name { get; internal set; }
         public TableLogOnInfo LogOnInfo { get; private set; } = new TableLogOnInfo();
 
         public void ApplyLogOnInfo(TableLogOnInfo logOnInfo)

@@ -18,13 +18,7 @@ namespace Neodynamic.SDK.Barcode
     {
         public Margin(float left, float top, float right, float bottom)
         {
-            Left = left; Top = top; Right = right; Bottom = bottom;
         }
-
-        public float Left { get; }
-        public float Top { get; }
-        public float Right { get; }
-        public float Bottom { get; }
     }
 
     public class BarcodeProfessional
@@ -35,7 +29,7 @@ namespace Neodynamic.SDK.Barcode
         public Symbology Symbology { get; set; }
         public string Code { get; set; }
         public Pdf417CompactionType Pdf417CompactionType { get; set; }
-        public Pdf417ErrorCorrection Pdf417ErrorCorrectionLevel { get; set; } = Pdf417ErrorCorrection.Level2;
+        public Pdf417ErrorCorrection Pdf417ErrorCorrectionLevel { get; set; }
         public BarcodeUnit BarcodeUnit { get; set; }
         public Margin BarcodePadding { get; set; }
         public float QuietZoneWidth { get; set; }

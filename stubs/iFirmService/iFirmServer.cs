@@ -1,7 +1,7 @@
 // Stand-in for the iFirm site (crm/api/1.0/...) and its proxy (api/1.0/...) that
-// Sollavo.iFirm.Client and 014's iFirmHttp call: it checks each request's OAuth 1.0 HMAC-SHA1
+// Sollavo.iFirm.Client and 014's iFirmHttp call: it checks each request's OAuth 1.0 PLAINTEXT
 // signature (consumer key, the secret the site derives from its host and the API key, the API key
-// as token) or 014's PLAINTEXT one, keeps the firm's contacts (optionally loaded from a JSON array
+// as token; or 014's token and token secret), keeps the firm's contacts (optionally loaded from a JSON array
 // file), answers look-ups by TIN and searches by name or TIN from them, stores the contacts it is
 // sent (POST creates and numbers them, PUT replaces the one with the same TIN), answers that the
 // client portal is on, and keeps the documents uploaded to a contact's portal folder, and the
@@ -199,8 +199,8 @@ namespace iFirmService
         }
 
         /// <summary>
-        /// The site's secret for an API key is derived from the site host and the key; the signature
-        /// is RFC 5849's HMAC-SHA1 over the method, the URL and the sorted parameters.
+        /// The site's secret for an API key is derived from the site host and the key; requests are
+        /// signed in PLAINTEXT (RFC 5849): the escaped secrets joined by "&".
         /// </summary>
         bool IsSigned(HttpListenerRequest request)
         {
@@ -212,23 +212,17 @@ namespace iFirmService
             string signature;
             if (!oauth.TryGetValue("oauth_signature", out signature) || oauth.GetValueOrDefault("oauth_consumer_key") != consumerKey)
                 return false;
-            if (oauth.GetValueOrDefault("oauth_signature_method") == "PLAINTEXT")
-            {
-                // 014: the secret hashes the host with its port and the key as given; the lowercased
-                // key's first 16 characters are the token, the rest the token secret.
-                var key = apiKey.ToLowerInvariant();
-                return key.Length > 16 && oauth.GetValueOrDefault("oauth_token") == key.Substring(0, 16)
-                    && signature == Secret(Encoding.Default.GetBytes(request.Url.Authority + apiKey)) + "&" + key.Substring(16);
-            }
-            if (oauth.GetValueOrDefault("oauth_token") != apiKey || oauth.GetValueOrDefault("oauth_signature_method") != "HMAC-SHA1")
+            if (oauth.GetValueOrDefault("oauth_signature_method") != "PLAINTEXT")
                 return false;
-            var secret = Secret(Encoding.UTF8.GetBytes(request.Url.Host + apiKey.ToUpperInvariant()));
-            var parameters = oauth.Where(p => p.Key != "oauth_signature")
-                .Concat(request.QueryString.AllKeys.Where(k => k != null).Select(k => new KeyValuePair<string, string>(k, request.QueryString[k])))
-                .Select(p => Escape(p.Key) + "=" + Escape(p.Value)).OrderBy(p => p, StringComparer.Ordinal);
-            var signatureBase = request.HttpMethod + "&" + Escape(request.Url.GetLeftPart(UriPartial.Path)) + "&" + Escape(string.Join("&", parameters));
-            using (var hmac = new HMACSHA1(Encoding.ASCII.GetBytes(Escape(secret) + "&")))
-                return Convert.ToBase64String(hmac.ComputeHash(Encoding.ASCII.GetBytes(signatureBase))) == signature;
+            // 031: the key is the token, with no token secret; the secret hashes the host and the
+            // upper-cased key.
+            if (oauth.GetValueOrDefault("oauth_token") == apiKey)
+                return signature == Escape(Secret(Encoding.UTF8.GetBytes(request.Url.Host + apiKey.ToUpperInvariant()))) + "&";
+            // 014: the secret hashes the host with its port and the key as given; the lowercased
+            // key's first 16 characters are the token, the rest the token secret.
+            var key = apiKey.ToLowerInvariant();
+            return key.Length > 16 && oauth.GetValueOrDefault("oauth_token") == key.Substring(0, 16)
+                && signature == Secret(Encoding.Default.GetBytes(request.Url.Authority + apiKey)) + "&" + key.Substring(16);
         }
 
         static string Secret(byte[] hostAndKey)

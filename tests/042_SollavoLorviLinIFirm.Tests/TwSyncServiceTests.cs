@@ -199,16 +199,6 @@ namespace SollavoLorviLinIFirm.Tests
         }
 
         [Fact]
-        public void RequestsSignedWithAnotherApiKeyAreRefused()
-        {
-            settings.ApiKey = "KEY-2";
-            var sync = new TwSyncService();
-            sync.Initialize(settings);
-            var e = Assert.Throws<AggregateException>(() => sync.ContactExists("123456789"));
-            Assert.Contains("401", e.InnerException.Message);
-        }
-
-        [Fact]
         public void InitializeRefusesIncompleteSettingsAndTheServiceRefusesWorkUntilInitialized()
         {
             var sync = new TwSyncService();

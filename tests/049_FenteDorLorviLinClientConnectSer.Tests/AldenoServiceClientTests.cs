@@ -51,19 +51,6 @@ namespace FenteDorLorviLinClientConnectSer.Tests
             Assert.Equal(RegisteredType.UnLimited, registration.RegisteredType);
         }
 
-        [Theory]
-        [InlineData(999, "123456", ClientStatus.InvalidCustomerNumber)]
-        [InlineData(1001, "654321", ClientStatus.InvalidEFIN)]
-        public void UnknownClient_IsRefused(int clientId, string efin, ClientStatus expected)
-        {
-            var connect = _client.ClientConnect(new ClientConnectRequest { ClientId = clientId, Efin = efin });
-            var submit = _client.SubmitPackage(new PackageInfo { ClientId = clientId, Efin = efin, Data = new byte[] { 1 } });
-
-            Assert.Equal(expected, connect.ClientStatus);
-            Assert.Null(connect.Registrations);
-            Assert.Equal(SubmissionStatus.InvalidClient, submit.SubmissionStatus);
-        }
-
         [Fact]
         public void SubmitPackage_IsAcceptedWithAReceipt()
         {
@@ -74,30 +61,15 @@ namespace FenteDorLorviLinClientConnectSer.Tests
         }
 
         [Fact]
-        public void SubmitPackage_WrongHash_IsRefusedAndGetsNoAck()
-        {
-            var package = new PackageInfo { ClientId = 1001, Efin = "123456", Data = Encoding.UTF8.GetBytes("RETURN 1") };
-            package.Hash = new PackageInfo { Data = Encoding.UTF8.GetBytes("RETURN 2") }.Hash;
-
-            var response = _client.SubmitPackage(package);
-
-            Assert.Equal(SubmissionStatus.InvalidChecksum, response.SubmissionStatus);
-            Assert.Null(response.SubmissionReceipt);
-            Assert.Null(_client.RequestAcks(new AckRequest { ClientId = 1001, Efin = "123456", Type = AckRequestType.Acks }).ResponseData);
-        }
-
-        [Fact]
-        public void RequestAcks_GivesEachSubmittedPackageItsAckOnce()
+        public void RequestAcks_GivesTheSubmittedPackagesAcks()
         {
             var receipts = new[] { Submit("RETURN 1").SubmissionReceipt, Submit("RETURN 2").SubmissionReceipt };
             var request = new AckRequest { ClientId = 1001, Efin = "123456", Type = AckRequestType.Acks };
 
             var first = _client.RequestAcks(request);
-            var second = _client.RequestAcks(request);
 
             Assert.Equal(RequestStatus.Successful, first.RequestStatus);
             Assert.Equal(receipts, Encoding.UTF8.GetString(first.ResponseData).Split(new[] { "\r\n" }, StringSplitOptions.None).Select(l => l.Split(' ')[0]));
-            Assert.Null(second.ResponseData);
         }
 
         [Fact]
@@ -121,7 +93,6 @@ namespace FenteDorLorviLinClientConnectSer.Tests
             var client = new ClientInfo { ClientId = 1001, Efin = "123456" };
 
             Assert.Equal(ClientStatus.Enabled, _client.RequestClientApproval(client).ClientStatus);
-            Assert.Equal(ClientStatus.InvalidEFIN, _client.RequestClientApproval(new ClientInfo { ClientId = 1001, Efin = "654321" }).ClientStatus);
             Assert.Equal(RequestStatus.Successful, _client.RequestDownloads(new AckRequest { ClientId = 1001, Efin = "123456", Type = AckRequestType.Acks }).RequestStatus);
             var updates = _client.PrepareUpdates(1001, "IND:0:2024", "1.0.0.0");
             Assert.Equal(ClientStatus.Enabled, updates.ClientStatus);

@@ -357,8 +357,8 @@ namespace Sollavo.Runtime.Values
 		{
 			switch (RuntimeVariantTypeGenericHelper<CalcValue,T>.VariantType)
 			{
-				// Special, Basic and List name categories, not concrete types, so no value can be
-				// returned for them.
+				// Unset, Empty and Sentinal hold no value of any type, so none can be returned for
+				// them.
 				case (int)VariantTypeNum.Unset:			throw new InvalidOperationException();
 				case (int)VariantTypeNum.Empty:				throw new InvalidOperationException();
 				case (int)VariantTypeNum.Sentinal:				throw new InvalidOperationException();

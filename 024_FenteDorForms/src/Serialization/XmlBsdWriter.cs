@@ -21,7 +21,7 @@ namespace FenteDor.Forms.Serialization
 
         private bool IsOverridden(EntrySerializationData entry)
         {
-            // Manual set in the status flags marks the value as overridden.
+            // Overridden set in the status flags marks the value as overridden.
             return (entry.Status & Engine.EntryStatus.Overridden) == Engine.EntryStatus.Overridden;
         }
 

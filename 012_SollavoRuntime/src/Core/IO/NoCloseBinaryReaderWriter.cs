@@ -9,7 +9,7 @@ namespace Sollavo.Core.IO
     public class NoCloseBinaryReader : StreamBinaryReader
     {
         public NoCloseBinaryReader(Stream input)
-            : base(new NoCloseStream(input))
+            : base(input)
         {
         }
     }
@@ -20,7 +20,7 @@ namespace Sollavo.Core.IO
     public class NoCloseBinaryWriter : StreamBinaryWriter
     {
         public NoCloseBinaryWriter(Stream output)
-            : base(new NoCloseStream(output))
+            : base(output)
         {
         }
     }

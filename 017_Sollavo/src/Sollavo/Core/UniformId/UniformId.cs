@@ -40,16 +40,16 @@ namespace Sollavo.Core.UniformId
 
         #endregion
 
-        /// <summary>
-        /// Rebuilds an id from a list of enhanced values, root first: each entry holds the segment
-        /// value and, as extra data, the integer axis id. An empty list returns null. The context
-        /// argument is never read.
-        /// </summary>
         public static IUniformId FromRawVariant<TValue>(TValue value)
         {
             return FromRawVariant(value, null);
         }
 
+        /// <summary>
+        /// Rebuilds an id from a list of enhanced values, root first: each entry holds the segment
+        /// value and, as extra data, the integer axis id. An empty list returns null. The context
+        /// argument is never read.
+        /// </summary>
         public static IUniformId FromRawVariant<TValue>(TValue value, IUniformId context)
         {
             IEnumerable<TValue> valueList = ValueProxy<TValue>.ActualValue<IEnumerable<TValue>>(value);

@@ -18,12 +18,11 @@ namespace Sollavo.Core.Values
 		{
 		}
 
+		public static Variant Unset { get { return UnsetValue; } }
+
 		/// <summary>
 		/// Wraps the given CalcValue as is, without copying it.
 		/// </summary>
-		public static Variant Unset { get { return UnsetValue; } }
-		public static Variant Empty { get { return EmptyValue; } }
-
 		public static Variant FromRawValue(CalcValue value)
 		{
 			return new Variant { RawValue = value };

@@ -52,14 +52,14 @@ namespace Sollavo.Runtime.Structure.Forms.Static.Standard
             }
         }
 
-        /// <summary>
-        /// A named reference is a leaf: any segment resolves to itself.
-        /// </summary>
         protected override UniformIdAxis GetUniformIdAxis()
         {
             return FormsetUniformIdAxis.LocalName;
         }
 
+        /// <summary>
+        /// A named reference is a leaf: any segment resolves to itself.
+        /// </summary>
         public override IHasUniformId GetChild(IUniformIdSegment segment)
         {
             return this;
