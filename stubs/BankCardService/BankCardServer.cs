@@ -13,14 +13,14 @@ using System.Text;
 using System.Text.RegularExpressions;
 using System.Threading;
 using System.Xml.Linq;
+using Stubs;
 
 namespace BankCardService
 {
-    public sealed class BankCardServer : IDisposable
+    public sealed class BankCardServer : ListenerServer
     {
         static readonly XNamespace Req = "mtvnCWSvcReq";
         static readonly XNamespace Res = "mtvnCWSvcRes";
-        readonly HttpListener listener = new HttpListener();
         readonly string userId, password;
         long nextAccount;
 
@@ -28,42 +28,29 @@ namespace BankCardService
         {
             this.userId = userId;
             this.password = password;
-            listener.Prefixes.Add("http://127.0.0.1:" + port + "/");
-            listener.Start();
-            new Thread(Serve) { IsBackground = true }.Start();
+            Start(port);
         }
 
         public static int Main(string[] args)
         {
-            using (new BankCardServer(int.Parse(args[0]), args[1], args[2]))
-            {
-                Console.WriteLine("bank stand-in on http://127.0.0.1:" + args[0] + "/");
-                Thread.Sleep(Timeout.Infinite);
-            }
-            return 0;
+            return Run(new BankCardServer(int.Parse(args[0]), args[1], args[2]), "bank stand-in on http://127.0.0.1:" + args[0] + "/");
         }
 
-        void Serve()
+        protected override void Handle(HttpListenerContext context)
         {
-            while (listener.IsListening)
+            string body = new StreamReader(context.Request.InputStream, Encoding.UTF8).ReadToEnd();
+            XDocument reply;
+            try { reply = Answer(XDocument.Parse(body)); }
+            catch (System.Xml.XmlException)
             {
-                HttpListenerContext context;
-                try { context = listener.GetContext(); }
-                catch (Exception) { return; }
-                string body = new StreamReader(context.Request.InputStream, Encoding.UTF8).ReadToEnd();
-                XDocument reply;
-                try { reply = Answer(XDocument.Parse(body)); }
-                catch (System.Xml.XmlException)
-                {
-                    context.Response.StatusCode = 400;
-                    context.Response.Close();
-                    continue;
-                }
-                byte[] bytes = Encoding.UTF8.GetBytes(reply.ToString());
-                context.Response.ContentType = "text/xml";
-                context.Response.OutputStream.Write(bytes, 0, bytes.Length);
+                context.Response.StatusCode = 400;
                 context.Response.Close();
+                return;
             }
+            byte[] bytes = Encoding.UTF8.GetBytes(reply.ToString());
+            context.Response.ContentType = "text/xml";
+            context.Response.OutputStream.Write(bytes, 0, bytes.Length);
+            context.Response.Close();
         }
 
         XDocument Answer(XDocument request)
@@ -152,11 +139,6 @@ namespace BankCardService
         long NextNumber()
         {
             return Interlocked.Increment(ref nextAccount);
-        }
-
-        public void Dispose()
-        {
-            listener.Close();
         }
     }
 }

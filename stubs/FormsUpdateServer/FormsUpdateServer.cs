@@ -6,59 +6,40 @@
 using System;
 using System.IO;
 using System.Net;
-using System.Threading;
+using Stubs;
 
 namespace FormsUpdateServer
 {
-    public sealed class FormsUpdateServer : IDisposable
+    public sealed class FormsUpdateServer : ListenerServer
     {
-        readonly HttpListener listener = new HttpListener();
         readonly string root;
 
         public FormsUpdateServer(string root, int port)
         {
             this.root = Path.GetFullPath(root);
-            listener.Prefixes.Add("http://127.0.0.1:" + port + "/");
-            listener.Start();
-            new Thread(Serve) { IsBackground = true }.Start();
+            Start(port);
         }
 
         public static int Main(string[] args)
         {
-            using (new FormsUpdateServer(args[0], int.Parse(args[1])))
-            {
-                Console.WriteLine("forms update stand-in on http://127.0.0.1:" + args[1] + "/ serving " + args[0]);
-                Thread.Sleep(Timeout.Infinite);
-            }
-            return 0;
+            return Run(new FormsUpdateServer(args[0], int.Parse(args[1])), "forms update stand-in on http://127.0.0.1:" + args[1] + "/ serving " + args[0]);
         }
 
-        void Serve()
+        protected override void Handle(HttpListenerContext context)
         {
-            while (listener.IsListening)
+            var response = context.Response;
+            var file = Path.GetFullPath(Path.Combine(root, Uri.UnescapeDataString(context.Request.Url.AbsolutePath).TrimStart('/')));
+            if (context.Request.HttpMethod != "GET")
+                response.StatusCode = 405;
+            else if (!file.StartsWith(root + Path.DirectorySeparatorChar) || !File.Exists(file))
+                response.StatusCode = 404;
+            else
             {
-                HttpListenerContext context;
-                try { context = listener.GetContext(); }
-                catch (Exception) { return; }
-                var response = context.Response;
-                var file = Path.GetFullPath(Path.Combine(root, Uri.UnescapeDataString(context.Request.Url.AbsolutePath).TrimStart('/')));
-                if (context.Request.HttpMethod != "GET")
-                    response.StatusCode = 405;
-                else if (!file.StartsWith(root + Path.DirectorySeparatorChar) || !File.Exists(file))
-                    response.StatusCode = 404;
-                else
-                {
-                    var bytes = File.ReadAllBytes(file);
-                    response.ContentLength64 = bytes.Length;
-                    response.OutputStream.Write(bytes, 0, bytes.Length);
-                }
-                response.Close();
+                var bytes = File.ReadAllBytes(file);
+                response.ContentLength64 = bytes.Length;
+                response.OutputStream.Write(bytes, 0, bytes.Length);
             }
-        }
-
-        public void Dispose()
-        {
-            listener.Close();
+            response.Close();
         }
     }
 }

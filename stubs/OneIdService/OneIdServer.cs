@@ -11,14 +11,13 @@ using System.IO;
 using System.Linq;
 using System.Net;
 using System.Text;
-using System.Threading;
 using System.Web;
+using Stubs;
 
 namespace OneIdService
 {
-    public sealed class OneIdServer : IDisposable
+    public sealed class OneIdServer : ListenerServer
     {
-        readonly HttpListener listener = new HttpListener();
         readonly Dictionary<string, KeyValuePair<string, HashSet<int>>> users = new Dictionary<string, KeyValuePair<string, HashSet<int>>>();
         readonly Dictionary<string, string> userByToken = new Dictionary<string, string>();
 
@@ -31,38 +30,25 @@ namespace OneIdService
                 var pubs = parts.Length > 2 ? parts[2].Split(new[] { ',' }, StringSplitOptions.RemoveEmptyEntries).Select(int.Parse) : Enumerable.Empty<int>();
                 this.users[parts[0]] = new KeyValuePair<string, HashSet<int>>(parts[1], new HashSet<int>(pubs));
             }
-            listener.Prefixes.Add("http://127.0.0.1:" + port + "/oneid/");
-            listener.Start();
-            new Thread(Serve) { IsBackground = true }.Start();
+            Start(port, "/oneid/");
         }
 
         public static int Main(string[] args)
         {
-            using (new OneIdServer(int.Parse(args[0]), args.Skip(1).ToArray()))
-            {
-                Console.WriteLine("OneId stand-in on http://127.0.0.1:" + args[0] + "/oneid/");
-                Thread.Sleep(Timeout.Infinite);
-            }
-            return 0;
+            return Run(new OneIdServer(int.Parse(args[0]), args.Skip(1).ToArray()), "OneId stand-in on http://127.0.0.1:" + args[0] + "/oneid/");
         }
 
-        void Serve()
+        protected override void Handle(HttpListenerContext context)
         {
-            while (listener.IsListening)
-            {
-                HttpListenerContext context;
-                try { context = listener.GetContext(); }
-                catch (Exception) { return; }
-                int status;
-                string reply;
-                lock (userByToken)
-                    status = Answer(context.Request, out reply);
-                var bytes = Encoding.UTF8.GetBytes(reply);
-                context.Response.StatusCode = status;
-                context.Response.ContentType = "application/json";
-                context.Response.OutputStream.Write(bytes, 0, bytes.Length);
-                context.Response.Close();
-            }
+            int status;
+            string reply;
+            lock (userByToken)
+                status = Answer(context.Request, out reply);
+            var bytes = Encoding.UTF8.GetBytes(reply);
+            context.Response.StatusCode = status;
+            context.Response.ContentType = "application/json";
+            context.Response.OutputStream.Write(bytes, 0, bytes.Length);
+            context.Response.Close();
         }
 
         int Answer(HttpListenerRequest request, out string reply)
@@ -100,11 +86,6 @@ namespace OneIdService
         {
             reply = "{\"error\":\"" + error + "\",\"error_description\":\"" + description + "\"}";
             return 400;
-        }
-
-        public void Dispose()
-        {
-            listener.Close();
         }
     }
 }

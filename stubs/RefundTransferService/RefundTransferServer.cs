@@ -14,59 +14,46 @@ using System.Text.RegularExpressions;
 using System.Threading;
 using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;
+using Stubs;
 
 namespace RefundTransferService
 {
-    public sealed class RefundTransferServer : IDisposable
+    public sealed class RefundTransferServer : ListenerServer
     {
-        readonly HttpListener listener = new HttpListener();
         long nextRecord = 700000;
 
         public RefundTransferServer(int port)
         {
-            listener.Prefixes.Add("http://127.0.0.1:" + port + "/");
-            listener.Start();
-            new Thread(Serve) { IsBackground = true }.Start();
+            Start(port);
         }
 
         public static int Main(string[] args)
         {
-            using (new RefundTransferServer(int.Parse(args[0])))
-            {
-                Console.WriteLine("refund-transfer stand-in on http://127.0.0.1:" + args[0] + "/");
-                Thread.Sleep(Timeout.Infinite);
-            }
-            return 0;
+            return Run(new RefundTransferServer(int.Parse(args[0])), "refund-transfer stand-in on http://127.0.0.1:" + args[0] + "/");
         }
 
-        void Serve()
+        protected override void Handle(HttpListenerContext context)
         {
-            while (listener.IsListening)
+            var response = context.Response;
+            if (context.Request.HttpMethod != "POST" || context.Request.Url.AbsolutePath != "/api/melrilix")
             {
-                HttpListenerContext context;
-                try { context = listener.GetContext(); }
-                catch (Exception) { return; }
-                var response = context.Response;
-                if (context.Request.HttpMethod != "POST" || context.Request.Url.AbsolutePath != "/api/melrilix")
-                {
-                    response.StatusCode = 404;
-                    response.Close();
-                    continue;
-                }
-                JObject request;
-                try { request = JObject.Parse(new StreamReader(context.Request.InputStream, Encoding.UTF8).ReadToEnd()); }
-                catch (JsonReaderException)
-                {
-                    response.StatusCode = 400;
-                    response.StatusDescription = "Body is not JSON";
-                    response.Close();
-                    continue;
-                }
-                byte[] bytes = Encoding.UTF8.GetBytes(Answer(request).ToString());
-                response.ContentType = "application/json";
-                response.OutputStream.Write(bytes, 0, bytes.Length);
+                response.StatusCode = 404;
                 response.Close();
+                return;
             }
+            JObject request;
+            try { request = JObject.Parse(new StreamReader(context.Request.InputStream, Encoding.UTF8).ReadToEnd()); }
+            catch (JsonReaderException)
+            {
+                response.StatusCode = 400;
+                response.StatusDescription = "Body is not JSON";
+                response.Close();
+                return;
+            }
+            byte[] bytes = Encoding.UTF8.GetBytes(Answer(request).ToString());
+            response.ContentType = "application/json";
+            response.OutputStream.Write(bytes, 0, bytes.Length);
+            response.Close();
         }
 
         JObject Answer(JObject request)
@@ -91,11 +78,6 @@ namespace RefundTransferService
                 ["URL"] = null,
                 ["PDF_filename"] = null
             };
-        }
-
-        public void Dispose()
-        {
-            listener.Close();
         }
     }
 }

@@ -10,20 +10,17 @@ using System.IO.Compression;
 using System.Linq;
 using System.Net;
 using System.Text;
-using System.Threading;
+using Stubs;
 
 namespace TelemetryIngestion
 {
-    public sealed class IngestionServer : IDisposable
+    public sealed class IngestionServer : ListenerServer
     {
-        readonly HttpListener listener = new HttpListener();
         readonly List<string> items = new List<string>();
 
         public IngestionServer(int port)
         {
-            listener.Prefixes.Add("http://127.0.0.1:" + port + "/");
-            listener.Start();
-            new Thread(Serve) { IsBackground = true }.Start();
+            Start(port);
         }
 
         /// <summary>Every item received so far, as the JSON line it came in.</summary>
@@ -33,42 +30,27 @@ namespace TelemetryIngestion
 
         public static int Main(string[] args)
         {
-            using (var server = new IngestionServer(int.Parse(args[0])))
-            {
-                server.Received += Console.WriteLine;
-                Console.WriteLine("telemetry ingestion stand-in on http://127.0.0.1:" + args[0] + "/");
-                Thread.Sleep(Timeout.Infinite);
-            }
-            return 0;
+            var server = new IngestionServer(int.Parse(args[0]));
+            server.Received += Console.WriteLine;
+            return Run(server, "telemetry ingestion stand-in on http://127.0.0.1:" + args[0] + "/");
         }
 
-        void Serve()
+        protected override void Handle(HttpListenerContext context)
         {
-            while (listener.IsListening)
-            {
-                HttpListenerContext context;
-                try { context = listener.GetContext(); }
-                catch (Exception) { return; }
-                Stream body = context.Request.InputStream;
-                if (string.Equals(context.Request.Headers["Content-Encoding"], "gzip", StringComparison.OrdinalIgnoreCase))
-                    body = new GZipStream(body, CompressionMode.Decompress);
-                var lines = new StreamReader(body, Encoding.UTF8).ReadToEnd()
-                    .Split(new[] { '\n' }, StringSplitOptions.RemoveEmptyEntries).Select(l => l.Trim()).ToList();
-                var accepted = lines.Where(l => l.StartsWith("{") && l.EndsWith("}")).ToList();
-                lock (items) items.AddRange(accepted);
-                foreach (var item in accepted)
-                    Received?.Invoke(item);
-                var reply = Encoding.UTF8.GetBytes("{\"itemsReceived\":" + lines.Count + ",\"itemsAccepted\":" + accepted.Count + ",\"errors\":[]}");
-                context.Response.StatusCode = accepted.Count == lines.Count ? 200 : 206;
-                context.Response.ContentType = "application/json";
-                context.Response.OutputStream.Write(reply, 0, reply.Length);
-                context.Response.Close();
-            }
-        }
-
-        public void Dispose()
-        {
-            listener.Close();
+            Stream body = context.Request.InputStream;
+            if (string.Equals(context.Request.Headers["Content-Encoding"], "gzip", StringComparison.OrdinalIgnoreCase))
+                body = new GZipStream(body, CompressionMode.Decompress);
+            var lines = new StreamReader(body, Encoding.UTF8).ReadToEnd()
+                .Split(new[] { '\n' }, StringSplitOptions.RemoveEmptyEntries).Select(l => l.Trim()).ToList();
+            var accepted = lines.Where(l => l.StartsWith("{") && l.EndsWith("}")).ToList();
+            lock (items) items.AddRange(accepted);
+            foreach (var item in accepted)
+                Received?.Invoke(item);
+            var reply = Encoding.UTF8.GetBytes("{\"itemsReceived\":" + lines.Count + ",\"itemsAccepted\":" + accepted.Count + ",\"errors\":[]}");
+            context.Response.StatusCode = accepted.Count == lines.Count ? 200 : 206;
+            context.Response.ContentType = "application/json";
+            context.Response.OutputStream.Write(reply, 0, reply.Length);
+            context.Response.Close();
         }
     }
 }

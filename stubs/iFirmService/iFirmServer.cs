@@ -18,12 +18,12 @@ using System.Net.Http.Headers;
 using System.Security.Cryptography;
 using System.Text;
 using System.Text.RegularExpressions;
-using System.Threading;
 using Newtonsoft.Json.Linq;
+using Stubs;
 
 namespace iFirmService
 {
-    public sealed class iFirmServer : IDisposable
+    public sealed class iFirmServer : ListenerServer
     {
         public sealed class Document
         {
@@ -32,7 +32,6 @@ namespace iFirmService
             public byte[] Content;
         }
 
-        readonly HttpListener listener = new HttpListener();
         readonly string consumerKey, apiKey;
         readonly List<JObject> contacts = new List<JObject>();
         public readonly List<Document> Documents = new List<Document>();
@@ -44,9 +43,7 @@ namespace iFirmService
             this.apiKey = apiKey;
             if (firmContacts != null)
                 contacts.AddRange(firmContacts);
-            listener.Prefixes.Add("http://127.0.0.1:" + port + "/");
-            listener.Start();
-            new Thread(Serve) { IsBackground = true }.Start();
+            Start(port);
         }
 
         public IEnumerable<JObject> Contacts { get { lock (contacts) return contacts.ToList(); } }
@@ -54,43 +51,27 @@ namespace iFirmService
         public static int Main(string[] args)
         {
             var seed = args.Length > 3 ? JArray.Parse(File.ReadAllText(args[3])).Cast<JObject>() : null;
-            using (new iFirmServer(int.Parse(args[0]), args[1], args[2], seed))
-            {
-                Console.WriteLine("iFirm stand-in on http://127.0.0.1:" + args[0] + "/");
-                Thread.Sleep(Timeout.Infinite);
-            }
-            return 0;
+            return Run(new iFirmServer(int.Parse(args[0]), args[1], args[2], seed), "iFirm stand-in on http://127.0.0.1:" + args[0] + "/");
         }
 
-        public void Dispose()
+        protected override void Handle(HttpListenerContext context)
         {
-            listener.Close();
-        }
-
-        void Serve()
-        {
-            while (listener.IsListening)
+            var request = context.Request;
+            byte[] body;
+            using (var buffer = new MemoryStream()) { request.InputStream.CopyTo(buffer); body = buffer.ToArray(); }
+            int status;
+            JObject reply = null;
+            try { status = IsSigned(request) ? Answer(request, body, out reply) : 401; }
+            catch (Exception e) { status = 400; reply = new JObject { ["message"] = e.Message }; }
+            Console.WriteLine(request.HttpMethod + " " + request.Url.PathAndQuery + " -> " + status);
+            context.Response.StatusCode = status;
+            if (reply != null)
             {
-                HttpListenerContext context;
-                try { context = listener.GetContext(); }
-                catch (Exception) { return; }
-                var request = context.Request;
-                byte[] body;
-                using (var buffer = new MemoryStream()) { request.InputStream.CopyTo(buffer); body = buffer.ToArray(); }
-                int status;
-                JObject reply = null;
-                try { status = IsSigned(request) ? Answer(request, body, out reply) : 401; }
-                catch (Exception e) { status = 400; reply = new JObject { ["message"] = e.Message }; }
-                Console.WriteLine(request.HttpMethod + " " + request.Url.PathAndQuery + " -> " + status);
-                context.Response.StatusCode = status;
-                if (reply != null)
-                {
-                    var bytes = Encoding.UTF8.GetBytes(reply.ToString());
-                    context.Response.ContentType = "application/json";
-                    context.Response.OutputStream.Write(bytes, 0, bytes.Length);
-                }
-                context.Response.Close();
+                var bytes = Encoding.UTF8.GetBytes(reply.ToString());
+                context.Response.ContentType = "application/json";
+                context.Response.OutputStream.Write(bytes, 0, bytes.Length);
             }
+            context.Response.Close();
         }
 
         int Answer(HttpListenerRequest request, byte[] body, out JObject reply)
