@@ -3,9 +3,10 @@ using System;
 namespace Sollavo.Core.Storage
 {
     /// <summary>
-    /// Reports the keys of items added to and deleted from a container.
+    /// Reports the keys of items added to and deleted from a container. Disposing it stops the
+    /// reports.
     /// </summary>
-    public interface IContainerObservableChanges<TKey>
+    public interface IContainerObservableChanges<TKey> : IDisposable
     {
         IObservable<TKey> ItemsAdded { get; }
 

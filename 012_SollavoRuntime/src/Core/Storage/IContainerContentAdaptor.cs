@@ -1,0 +1,16 @@
+namespace Sollavo.Core.Storage
+{
+    /// <summary>
+    /// Reads and writes one content as a typed object.
+    /// </summary>
+    public interface IContainerContentAdaptor<T>
+    {
+        ContainerKey Id { get; }
+
+        IContainer Parent { get; }
+
+        T Read();
+
+        void Write(T item);
+    }
+}
