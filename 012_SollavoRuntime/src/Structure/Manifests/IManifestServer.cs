@@ -1,5 +1,4 @@
 using Sollavo.Core;
-using Sollavo.Runtime.IO;
 using Sollavo.Runtime.Structure.Forms.Masters;
 using Sollavo.Runtime.Structure.Forms.Masters.Storage;
 using Sollavo.Runtime.Structure.Generic.StoredItem;

@@ -44,5 +44,14 @@ namespace System.IO
         {
             return source.GetBytes( source.Length );
         }
+
+        /// <summary>
+        /// Everything the writer has written, flushed first, from the start of its stream.
+        /// </summary>
+        public static byte[] GetBytes( this BinaryWriter writer )
+        {
+            writer.Flush();
+            return writer.BaseStream.GetBytes();
+        }
     }
 }

@@ -10,14 +10,14 @@ namespace Sollavo.Runtime.Structure.Forms.Masters.Storage
     public class ContainerBasedFormMasterAdaptor : IStoredFormMaster
     {
         private readonly IContainer _container;
-        private readonly Calculation.FunctionSupport.IRuntimeFunctionLibrary _functionLibrary;
+        private readonly IRuntimeFunctionLibrary _functionLibrary;
         private readonly Func<Presentation.IFormPresentation> _presentationFactory;
         private readonly Func<FormMasterId, Static.IStaticCalcForm> _calcFactory;
         private readonly FormMasterId _id;
         private readonly Calculation.Values.Services.IArrayCreator _arrayCreator;
 
         public ContainerBasedFormMasterAdaptor(IContainer container,
-            Calculation.FunctionSupport.IRuntimeFunctionLibrary functionLibrary,
+            IRuntimeFunctionLibrary functionLibrary,
             Func<Presentation.IFormPresentation> presentationFactory,
             Func<FormMasterId, Static.IStaticCalcForm> calcFactory,
             Calculation.Values.Services.IArrayCreator arrayCreator)

@@ -16,7 +16,7 @@ namespace Sollavo.Runtime.Structure.Forms.Masters.Storage
         private const string ItemType = "Master";
         private readonly IContainer _container;
         private readonly IContainerObservableChanges<ContainerKey> _containerObservable;
-        private readonly Calculation.FunctionSupport.IRuntimeFunctionLibrary _functionLibrary;
+        private readonly IRuntimeFunctionLibrary _functionLibrary;
         private readonly Func<Presentation.IFormPresentation> _formPresentationFactory;
         private readonly Func<FormMasterId, IStaticCalcForm> _calcFactory;
         private readonly IArrayCreator _arrayCreator;
@@ -25,7 +25,7 @@ namespace Sollavo.Runtime.Structure.Forms.Masters.Storage
 
         public ContainerBasedFormMasterRepository(IContainer container,
             IContainerObservableChanges<ContainerKey> containerObservable,
-            Calculation.FunctionSupport.IRuntimeFunctionLibrary functionLibrary,
+            IRuntimeFunctionLibrary functionLibrary,
             Func<Presentation.IFormPresentation> formPresentationFactory,
             Func<FormMasterId, IStaticCalcForm> calcFactory,
             IArrayCreator arrayCreator)

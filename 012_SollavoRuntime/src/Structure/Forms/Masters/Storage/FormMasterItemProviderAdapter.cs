@@ -1,7 +1,7 @@
 using System;
 using Sollavo.Core.Collections;
 using Sollavo.Core.Storage;
-using Sollavo.Runtime.Calculation.FunctionSupport;
+using Sollavo.Runtime.Functions;
 using Sollavo.Runtime.Calculation.Values.Services;
 using Sollavo.Runtime.Presentation;
 using Sollavo.Runtime.Structure.Forms.Static;

@@ -5,7 +5,7 @@ using Sollavo.Core.Storage;
 using Sollavo.Core.Storage.FileSystem;
 using Sollavo.Core.Storage.Zip;
 using Sollavo.Core.Values;
-using Sollavo.Runtime.Calculation.FunctionSupport;
+using Sollavo.Runtime.Functions;
 using Sollavo.Runtime.Calculation.Values.Services;
 using Sollavo.Runtime.Presentation;
 using Sollavo.Runtime.Presentation.Standard;

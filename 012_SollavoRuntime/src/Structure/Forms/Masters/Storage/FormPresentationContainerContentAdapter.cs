@@ -2,7 +2,7 @@ using System;
 using System.IO;
 using Sollavo.Core.Diagnostics;
 using Sollavo.Core.Storage;
-using Sollavo.Runtime.Calculation.Reference;
+using Sollavo.Runtime.Reference;
 using Sollavo.Runtime.Presentation;
 using Sollavo.Runtime.Presentation.Records;
 using Sollavo.Runtime.Presentation.Serialization;

@@ -1,7 +1,7 @@
 using System;
 using System.IO;
 using Sollavo.Core.Storage;
-using Sollavo.Runtime.Calculation.FunctionSupport;
+using Sollavo.Runtime.Functions;
 using Sollavo.Runtime.Calculation.Values.Services;
 using Sollavo.Runtime.Structure.Forms.Common;
 using Sollavo.Runtime.Structure.Forms.Data;

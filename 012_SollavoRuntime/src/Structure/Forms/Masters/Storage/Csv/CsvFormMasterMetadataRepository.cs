@@ -104,7 +104,7 @@ namespace Sollavo.Runtime.Structure.Forms.Masters.Storage.Csv
                     // An empty value on the other side never clears a value held here; only
                     // non-empty strings overwrite.
                     if(mdn.Length > 0)
-                        myDescriptor.Metadata.SetValue(md.Key, (Variant)mdn);
+                        myDescriptor.Metadata.SetValue(md.Id, (Variant)mdn);
                 }
             }
         }
