@@ -20,6 +20,8 @@ namespace Sollavo.Core.Values
 
 		public static Variant Unset { get { return UnsetValue; } }
 
+		public static Variant Empty { get { return EmptyValue; } }
+
 		/// <summary>
 		/// Wraps the given CalcValue as is, without copying it.
 		/// </summary>
