@@ -1,11 +1,8 @@
 using System;
-using Sollavo.Core.Extensions;
-using Sollavo.Core.Interpreting;
 using Sollavo.Core.IO;
 using Sollavo.Core.Metadata;
 using Sollavo.Core.Storage;
 using Sollavo.Core.Values;
-using Sollavo.Core.Exceptions;
 using Sollavo.Runtime.Structure.Forms.Data;
 
 namespace Sollavo.Runtime.Structure.Forms.StoredFormset

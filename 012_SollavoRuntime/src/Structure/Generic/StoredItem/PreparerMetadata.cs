@@ -1,6 +1,4 @@
 using Sollavo.Core.Metadata;
-using Sollavo.Core.Metadata.BasicKeys;
-using Sollavo.Runtime.Structure.Generic.Formset;
 
 
 namespace Sollavo.Runtime.Structure.Generic.StoredItem

@@ -43,6 +43,12 @@ namespace Sollavo.Runtime.Structure.Forms.Client.ActiveAdaptor
       }
 
 
+      public MetadataKey MetadataType
+      {
+         get { return _namedValue.MetadataType; }
+      }
+
+
    }
 
 

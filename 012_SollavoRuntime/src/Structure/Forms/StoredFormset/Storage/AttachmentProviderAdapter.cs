@@ -1,6 +1,4 @@
 using Sollavo.Core.Collections;
-using Sollavo.Core.Extensions;
-using Sollavo.Core.Interpreting;
 using Sollavo.Core.IO;
 using Sollavo.Core.Storage;
 using Sollavo.Core.Values;
@@ -49,7 +47,7 @@ namespace Sollavo.Runtime.Structure.Forms.StoredFormset.Storage
             content.WriteData(data);
         }
 
-        public Sollavo.Core.Metadata.IMetadata Metadata
+        public IMetadata Metadata
         {
             get
             {

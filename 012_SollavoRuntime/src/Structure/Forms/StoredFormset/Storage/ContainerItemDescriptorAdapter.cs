@@ -1,7 +1,5 @@
 using System.Linq;
 using Sollavo.Core.Collections;
-using Sollavo.Core.Extensions;
-using Sollavo.Core.Interpreting;
 using Sollavo.Core.IO;
 using Sollavo.Core.Metadata;
 using Sollavo.Core.Storage;

@@ -15,7 +15,17 @@ namespace Sollavo.Runtime.Structure.Forms.StoredFormset.Storage
             Inner = inner;
         }
 
-        public IItemProvider<Variant, IAttachment> Inner { get; }
+        public IItemProvider<Variant, IAttachment> Inner { get; private set; }
+
+        /// <summary>
+        /// Changes go straight through to the inner provider, so none wait here to be committed.
+        /// </summary>
+        public void CommitToInnerProvider() { }
+
+        /// <summary>
+        /// Works on another provider from now on (the store the attachments were copied into).
+        /// </summary>
+        public void Reset(IItemProvider<Variant, IAttachment> inner) { Inner = inner; }
 
         public int Count { get { return Inner.Count; } }
 

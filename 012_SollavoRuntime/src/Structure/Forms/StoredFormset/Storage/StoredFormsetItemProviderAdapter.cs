@@ -1,5 +1,4 @@
 using Sollavo.Core.Collections;
-using Sollavo.Core.Extensions;
 using Sollavo.Core.Storage;
 using Sollavo.Core.Values;
 using Sollavo.Runtime.Structure.Forms.Client;

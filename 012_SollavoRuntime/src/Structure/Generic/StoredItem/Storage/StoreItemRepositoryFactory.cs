@@ -519,7 +519,7 @@ namespace Sollavo.Runtime.Structure.Generic.StoredItem.Storage
 				IAttachment physicalAttachment = Attachments.GetItem (a.Id, true);
 				physicalAttachment.WriteData (a.ReadData ());
 				a.Metadata.ForEach (v => {
-					physicalAttachment.Metadata[v.Key] = v.Value;
+					physicalAttachment.Metadata[v.Id] = v.Value;
 				});
 				physicalAttachment.SaveMetadata ();
 			}
