@@ -329,7 +329,7 @@ namespace Sollavo.Runtime.Backup
                         new
                             {
                                 id,
-                                descriptors = backupDescriptors.Where(k => IdToVariant(k.Id) == id).OrderBy(k => k.Version)
+                                descriptors = backupDescriptors.Where(k => IdToVariant(k.Id) == id).OrderBy(k => GetBackedUpItemVersionCount(k.Metadata))
                             });
 
                 return queries.Select(r => r.descriptors);
@@ -345,7 +345,7 @@ namespace Sollavo.Runtime.Backup
         {
             var backupDescriptors = GetBackupDescriptors().ToList();
 
-            var retVal = backupDescriptors.Where(k => ItemIdQuery(k).Contains(id)).OrderBy(k => k.Version);
+            var retVal = backupDescriptors.Where(k => ItemIdQuery(k).Contains(id)).OrderBy(k => GetBackedUpItemVersionCount(k.Metadata));
             return retVal;
         }
 

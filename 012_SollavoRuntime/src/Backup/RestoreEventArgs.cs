@@ -1,11 +1,11 @@
-using Sollavo.Core.Data;
+using System;
 
 namespace Sollavo.Runtime.Backup
 {
 	/// <summary>
 	/// Raised per item during restore; Action records the chosen outcome.
 	/// </summary>
-	public class RestoreEventArgs<T> : DataEventArgs<T>
+	public class RestoreEventArgs<T> : EventArgs<T>
 	{
 		public RestoreEventArgs(T data) : base(data)
 		{

@@ -1,0 +1,23 @@
+using System;
+using System.Collections.Generic;
+using System.Collections.ObjectModel;
+
+namespace Sollavo.Runtime.Backup
+{
+	/// <summary>
+	/// Backs up live items into a backup repository and restores them, one result per id.
+	/// </summary>
+	public interface IBackupService<TDescriptor, TId>
+		where TId : IComparable<TId>, IEquatable<TId>
+	{
+		ObservableCollection<ServiceResult<TId, Object>> Results { get; }
+
+		IEnumerable<TDescriptor> AvailableForBackup { get; }
+
+		IEnumerable<TDescriptor> AvailableForRestore { get; }
+
+		void Backup(IEnumerable<TId> ids);
+
+		void Restore(IEnumerable<TId> ids);
+	}
+}

@@ -1,0 +1,10 @@
+namespace Sollavo.Runtime.Backup
+{
+	/// <summary>
+	/// Builds a backup service from a configuration string.
+	/// </summary>
+	public interface IBackupServiceBuilder
+	{
+		void Build(string configuration);
+	}
+}

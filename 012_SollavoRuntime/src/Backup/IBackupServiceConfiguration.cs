@@ -1,0 +1,15 @@
+namespace Sollavo.Runtime.Backup
+{
+	/// <summary>
+	/// How many backup versions an item keeps, whether backup ids carry the version, and what a
+	/// restore over a live item does when nobody is asked.
+	/// </summary>
+	public interface IBackupServiceConfiguration
+	{
+		int MaxVersionCount { get; set; }
+
+		ServiceAction DefaultRestoreAction { get; set; }
+
+		bool UseVersionedId { get; set; }
+	}
+}
