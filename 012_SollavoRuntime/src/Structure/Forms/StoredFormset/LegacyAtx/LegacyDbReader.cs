@@ -40,9 +40,9 @@ namespace Sollavo.Runtime.Structure.Forms.StoredFormset.LegacyAtx
 			conn.ConnectionString = "Driver={Microsoft Access Driver (*.mdb)};Dbq=" + fileDatabase + ";Uid=Admin;Password=DATABASE_PASSWORD_PLACEHOLDER";
 			conn.CursorLocation = CursorLocationEnum.adUseServer;
 
-			// The first call probes the shared database; once the mode becomes CopyLocal, later
-			// calls skip the probe and go straight to the copy.
-			if (dbContext.AccessMode == LegacyDbAccessMode.Unknown)
+			// While the context is read-only (as it starts), each call probes the shared database;
+			// once the mode becomes CopyLocal, later calls skip the probe and go straight to the copy.
+			if (dbContext.AccessMode == LegacyDbAccessMode.ReadOnly)
 			{
 				try
 				{
