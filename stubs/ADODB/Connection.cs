@@ -29,10 +29,11 @@ namespace ADODB
         public void Open(string ConnectionString = "", string UserID = "", string Password = "", int Options = -1)
         {
             if (!string.IsNullOrEmpty(ConnectionString)) this.ConnectionString = ConnectionString;
-            var builder = new OdbcConnectionStringBuilder(this.ConnectionString);
-            if (!string.IsNullOrEmpty(UserID)) builder["Uid"] = UserID;
-            if (!string.IsNullOrEmpty(Password)) builder["Pwd"] = Password;
-            var connection = new OdbcConnection(builder.ConnectionString);
+            // The string goes to the driver as written: a driver may read its keys case-sensitively.
+            var connectionString = this.ConnectionString;
+            if (!string.IsNullOrEmpty(UserID)) connectionString += ";Uid=" + UserID;
+            if (!string.IsNullOrEmpty(Password)) connectionString += ";Pwd=" + Password;
+            var connection = new OdbcConnection(connectionString);
             connection.Open();
             _connection = connection;
         }
