@@ -1,6 +1,6 @@
 using System;
 using Sollavo.Core.Storage;
-using Sollavo.Core.Storage.Delta;
+using Sollavo.Core.Metadata;
 
 namespace Sollavo.Runtime.Structure.Forms.Masters.Storage
 {

@@ -1,6 +1,7 @@
 using System;
 using System.Linq;
 using System.Reactive.Subjects;
+using Sollavo.Core.Metadata;
 using Sollavo.Core.Storage;
 using Sollavo.Runtime.Calculation.Values.Services;
 using Sollavo.Runtime.Structure.Forms.Static;
