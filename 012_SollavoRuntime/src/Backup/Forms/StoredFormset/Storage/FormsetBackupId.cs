@@ -1,4 +1,7 @@
 using System;
+using System.Globalization;
+using System.Text.RegularExpressions;
+using Sollavo.Core.Values;
 using Sollavo.Runtime.Structure.Forms.Client;
 
 namespace Sollavo.Runtime.Backup.Forms.StoredFormset.Storage
@@ -32,6 +35,30 @@ namespace Sollavo.Runtime.Backup.Forms.StoredFormset.Storage
 
         public Int32 Version { get; private set; }
         public String Name { get; private set; }
+
+        /// <summary>
+        /// The key a backup copy is stored under, the VersionedId of its Guid, name and version
+        /// ("Name=n.Id=guid.Version=v", no Version part when it has none), so each version of a
+        /// formset's backup is kept apart.
+        /// </summary>
+        public Variant ToVersionedId()
+        {
+            return new VersionedId(Id, Name, Version).Id;
+        }
+
+        private static readonly Regex VersionedIdFormat =
+            new Regex(@"^Name=(?<name>.*)\.Id=(?<id>[0-9a-fA-F]{32})(\.Version=(?<version>-?\d+))?$");
+
+        /// <summary>
+        /// The backup id a stored key names, or null for a key that is no versioned id.
+        /// </summary>
+        public static FormsetBackupId FromVersionedId(string key)
+        {
+            var match = VersionedIdFormat.Match(key ?? string.Empty);
+            if (!match.Success) return null;
+            var version = match.Groups["version"].Success ? int.Parse(match.Groups["version"].Value, CultureInfo.InvariantCulture) : -1;
+            return new FormsetBackupId(new FormsetId(Guid.ParseExact(match.Groups["id"].Value, "N")), match.Groups["name"].Value, version);
+        }
 
         #endregion
     }
