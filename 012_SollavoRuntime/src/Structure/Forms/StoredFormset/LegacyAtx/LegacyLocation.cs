@@ -1,6 +1,8 @@
+extern alias Interactive;
 using System;
 using Sollavo.Runtime.Structure.Forms.Common;
 using System.IO;
+using Interactive::System.Linq;
 
 namespace Sollavo.Runtime.Structure.Forms.StoredFormset.LegacyAtx
 {

@@ -1,9 +1,11 @@
+extern alias Interactive;
 using System;
 using System.Collections.Generic;
 using System.Linq;
 using Sollavo.Core.Metadata;
 using Sollavo.Core.Values;
 using ADODB;
+using Interactive::System.Linq;
 
 namespace Sollavo.Runtime.Structure.Forms.StoredFormset.LegacyAtx
 {
