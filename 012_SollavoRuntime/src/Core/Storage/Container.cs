@@ -51,15 +51,10 @@ namespace Sollavo.Core.Storage
 
         public IContainerContext ContainerContext { get; private set; }
 
-        public ContainerDefinition Definition
-        {
-            get { return _definition; }
-        }
-
         /// <summary>
         /// Where this container keeps its contents, metadata and children.
         /// </summary>
-        public IContainerStore Store { get; private set; }
+        internal IContainerStore Store { get; private set; }
 
         internal IObservable<ContainerKey> ChildAdded
         {

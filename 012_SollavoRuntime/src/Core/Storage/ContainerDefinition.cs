@@ -27,12 +27,12 @@ namespace Sollavo.Core.Storage
 
         public IDescriptorWriter MetadataWriter { get; private set; }
 
-        public IDictionary<string, ContainerDefinition> ContainerTypes
+        internal IDictionary<string, ContainerDefinition> ContainerTypes
         {
             get { return _containerTypes; }
         }
 
-        public IDictionary<string, ContentDefinition> ContentTypes
+        internal IDictionary<string, ContentDefinition> ContentTypes
         {
             get { return _contentTypes; }
         }
