@@ -26,7 +26,9 @@ using Sollavo.Runtime.Structure.Forms.Static;
 using Sollavo.Runtime.Structure.Forms.Static.Serialization;
 using Sollavo.Runtime.Structure.Forms.Static.Standard;
 using Sollavo.Runtime.Structure.Manifests;
+using Sollavo.Runtime.Structure.Manifests.App;
 using Sollavo.Runtime.Transformation;
+using Sollavo.Runtime.Values.Proxy;
 using Xunit;
 
 namespace SollavoRuntime.Forms.Tests
@@ -198,9 +200,9 @@ namespace SollavoRuntime.Forms.Tests
         {
             var manifests = Directory.CreateDirectory(Path.Combine(dir, "Years", "2025", "Manifests")).FullName;
             File.WriteAllText(Path.Combine(manifests, "AppManifest.csv"),
-                "Year,Type,ServerFileName,Version\n2024,FRMFT,Forms2024,7\n2025,FRMFT,Forms2025,42\n");
+                "Year,Type,ServerFileName,ServerPath,Version\n2024,FRMFT,Forms2024,Forms/2024,7\n2025,FRMFT,Forms2025,Forms/2025,42\n");
             var server = new ManifestServer("2025", "AppManifest.csv", dir);
-            Assert.Equal("Forms2025", server.AppRecord("2025", AppManifestRecords.Forms, true).Metadata[Sollavo.Runtime.Structure.Manifests.App.AppManifestMetadata.ServerFileName].AsString);
+            Assert.Equal("Forms2025", server.AppRecord("2025", AppManifestRecords.Forms, true).Metadata[AppManifestMetadata.ServerFileName].AsString);
             Assert.Null(server.AppRecord("2025", AppManifestRecords.Forms, false));
             Assert.Null(server.FormMasterMetadataRepository());
 

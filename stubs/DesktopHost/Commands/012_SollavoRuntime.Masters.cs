@@ -66,8 +66,9 @@ namespace DesktopHost
             {
                 var calcs = BuildStaticCalcs(m.Item1, File.ReadAllLines(Path.Combine(folder, m.Item2[0])), library);
                 var presentation = new StandardFormPresentationFactory().Create(m.Item1.Name);
-                var lines = File.ReadAllLines(Path.Combine(folder, m.Item2[1])).Where(l => l.Trim().Length > 0 && !l.StartsWith("#")).Select(l => l.Trim());
-                Shared("FillPresentation").Invoke(null, new object[] { presentation, lines, folder });
+                var file = Path.Combine(folder, m.Item2[1]);
+                var lines = File.ReadAllLines(file).Where(l => l.Trim().Length > 0 && !l.StartsWith("#")).Select(l => l.Trim());
+                Shared("FillPresentation").Invoke(null, new object[] { presentation, lines.TakeWhile(l => l != "changes"), Path.GetDirectoryName(file) });
                 foreach (var repository in repositories)
                 {
                     var master = repository.Masters.GetOrCreateItem(m.Item1, out _);

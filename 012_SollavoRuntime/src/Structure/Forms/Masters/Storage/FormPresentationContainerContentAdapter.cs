@@ -1,6 +1,7 @@
 using System;
 using System.IO;
 using Sollavo.Core.Diagnostics;
+using Sollavo.Core.IO;
 using Sollavo.Core.Storage;
 using Sollavo.Runtime.Reference;
 using Sollavo.Runtime.Presentation;
@@ -75,7 +76,7 @@ namespace Sollavo.Runtime.Structure.Forms.Masters.Storage
                 }
                 else
                 {
-                    using (var memoryStream = new BinaryReader(new MemoryStream(input)))
+                    using (var memoryStream = new NoCloseBinaryReader(new MemoryStream(input)))
                     {
                         var streamReader = new PackedBinaryStreamReader(memoryStream, null, PackedReferenceReader);
                         var reader = new FormPresentationStreamReader(streamReader);

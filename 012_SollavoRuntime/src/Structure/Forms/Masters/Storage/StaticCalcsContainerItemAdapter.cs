@@ -1,5 +1,6 @@
 using System;
 using System.IO;
+using Sollavo.Core.IO;
 using Sollavo.Core.Storage;
 using Sollavo.Runtime.Functions;
 using Sollavo.Runtime.Calculation.Values.Services;
@@ -50,7 +51,7 @@ namespace Sollavo.Runtime.Structure.Forms.Masters.Storage
             // Empty content yields the blank form from the factory.
             if (contentData.Length == 0) return ret;
 
-            using (var memoryStream = new BinaryReader(new MemoryStream(contentData)))
+            using (var memoryStream = new NoCloseBinaryReader(new MemoryStream(contentData)))
             {
                 // The same helper resolves packed references in the stream and serves cached ids
                 // to the form reader, so both share one id cache.
@@ -67,7 +68,7 @@ namespace Sollavo.Runtime.Structure.Forms.Masters.Storage
         {
             if (item == null) throw new ArgumentNullException("item");
 
-            using (var memoryStream = new BinaryWriter(new MemoryStream()))
+            using (var memoryStream = new NoCloseBinaryWriter(new MemoryStream()))
             {
                 // The same cache goes to the packed writer and to the form writer, so the ids
                 // written match the ones cached.

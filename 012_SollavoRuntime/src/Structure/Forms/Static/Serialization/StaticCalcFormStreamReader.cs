@@ -2,6 +2,7 @@ using Sollavo.Core.Collections;
 using Sollavo.Core.Collections.Serialization;
 using Sollavo.Core.IO;
 using Sollavo.Core.Metadata;
+using Sollavo.Core.UniformId;
 using Sollavo.Core.Values;
 using Sollavo.Runtime.Reference;
 using Sollavo.Runtime.Structure.Forms.Common;
@@ -21,6 +22,11 @@ namespace Sollavo.Runtime.Structure.Forms.Static.Serialization
 
         public StaticCalcFormStreamReader(IStreamReader<RawValue> reader, IRuntimeFunctionLibrary functionLibrary, CachedIdHelper cachedIdHelper)
         {
+            // The id table names its axes by number (the formset's, and the plain ids' such as a
+            // reference's container): they must be registered first.
+            _ = FormsetUniformIdAxis.Formset;
+            _ = UniformId.SimpleRootUniformIdAxis;
+
             _reader = reader;
             _functionLibrary = functionLibrary;
             _cachedIdHelper = cachedIdHelper;

@@ -42,7 +42,7 @@ namespace Sollavo.Runtime.Structure.Forms.Masters.Storage.Csv
 					var list = new List<IStoredItemDescriptor>();
 					foreach (var set in metadataSets)
 					{
-						var masterName = set.GetValue(FormMasterMetadata.MasterName);
+						var masterName = set.GetValueOrDefault(FormMasterMetadata.MasterName, null);
 						if (masterName != null)
 						{
 							list.Add(new StoredItemDescriptor(masterName, set));
