@@ -457,7 +457,7 @@ namespace Sollavo.Runtime.Backup
             {
                 var metadata = k.Metadata.GetMetadataValue(StandardMetadataTypes.Name);
                 if (metadata != null)
-                    names.Add(((IValue<Variant>)metadata.Value).Value.AsString);
+                    names.Add(((IValue<Variant>)metadata).Value.AsString);
             });
 
             // The shared suggestor's name list is replaced on every call, so each suggestion only

@@ -16,6 +16,16 @@ namespace Sollavo.Runtime.Backup
 
 		IEnumerable<TDescriptor> AvailableForRestore { get; }
 
+		/// <summary>
+		/// The items never backed up, or saved more often than their newest backup was.
+		/// </summary>
+		IEnumerable<TDescriptor> NeedsBackingUp { get; }
+
+		/// <summary>
+		/// Asked before a backup is restored over a live item; the handler sets the action.
+		/// </summary>
+		event EventHandler<RestoreEventArgs<TId>> DuplicatingRestore;
+
 		void Backup(IEnumerable<TId> ids);
 
 		void Restore(IEnumerable<TId> ids);
