@@ -5,20 +5,25 @@ using Sollavo.Core;
 using Sollavo.Core.Metadata;
 using Sollavo.Core.Storage;
 using Sollavo.Core.Storage.FileSystem;
+using Sollavo.Core.Storage.Zip;
 using Sollavo.Core.Values;
 using Sollavo.Runtime.Backup;
 using Sollavo.Runtime.Backup.Forms.StoredFormset.Storage;
+using Sollavo.Runtime.Backup.Generic.StoredItem.Storage;
 using Sollavo.Runtime.Structure.Forms.Client;
 using Sollavo.Runtime.Structure.Forms.Common;
 using Sollavo.Runtime.Structure.Forms.Data.Standard;
 using Sollavo.Runtime.Structure.Forms.StoredFormset;
 using Sollavo.Runtime.Structure.Forms.StoredFormset.Storage;
+using Sollavo.Runtime.Structure.Generic.StoredItem;
+using Sollavo.Runtime.Structure.Generic.StoredItem.Storage;
 
 namespace DesktopHost
 {
     /// <summary>
     /// Backup and restore of stored formsets (ClientStoredFormsetBackupService) over the formset
-    /// store FormsetStore keeps in a folder. The desktop program builds the service through its
+    /// store FormsetStore keeps in a folder, and of stored items (ClientStoredItemBackupService)
+    /// over the preparers StoredItems keeps. The desktop program builds the service through its
     /// builder: the backups go into zip containers (the builder's default), one archive a backup
     /// version in the backup folder, and each formset keeps its three newest backups.
     /// </summary>
@@ -36,7 +41,7 @@ namespace DesktopHost
                 ? args.Skip(2).Select(a => new FormsetId(Guid.Parse(a))).ToList()
                 : service.NeedsBackingUp.Select(d => d.Id).ToList();
             service.Backup(ids);
-            PrintResults(service);
+            PrintResults(service.Results, Describe);
             foreach (var backup in service.AvailableForRestore.OrderBy(d => d.Id.Id).ThenBy(d => ((FormsetBackupId)d.Id).Version))
                 Console.WriteLine("backup {0} \"{1}\" version {2}", backup.Id, ((FormsetBackupId)backup.Id).Name, ((FormsetBackupId)backup.Id).Version);
             return service.Results.All(r => (bool)r.Result) ? 0 : 1;
@@ -69,7 +74,7 @@ namespace DesktopHost
                 ids.Add(id ?? new FormsetId(guid));
             }
             service.Restore(ids);
-            PrintResults(service);
+            PrintResults(service.Results, Describe);
             var live = SollavoRuntimeStoredCommands.OpenFormsetRepository(args[0]);
             foreach (var stored in live.StoredFormsets.Items.ToList().OrderBy(f => f.Id.Id))
             {
@@ -78,6 +83,69 @@ namespace DesktopHost
                     string.Join(", ", data.Cells.SortedItems.Select(c => c.Id + "=" + Variant.FromRawValue(c.Value).AsString)));
             }
             return service.Results.All(r => (bool)r.Result || r.Action == ServiceAction.RestoreCancel) ? 0 : 1;
+        }
+
+        /// <summary>
+        /// StoredItemBackup folder backupFolder [id...]: backs up the preparers (stored items) that
+        /// StoredItems keeps in the folder (ClientStoredItemBackupService; all that need it when
+        /// no id is given), each backup a zip container in the backup folder, three kept an item;
+        /// prints each result and then the backups kept.
+        /// </summary>
+        public static int StoredItemBackup(string[] args)
+        {
+            var service = ItemService(args[0], args[1]);
+            var ids = args.Length > 2 ? args.Skip(2).Select(a => (Variant)a).ToList() : service.NeedsBackingUp.Select(d => d.Id).ToList();
+            service.Backup(ids);
+            PrintResults(service.Results, id => id.AsString);
+            foreach (var backup in service.AvailableForRestore.OrderBy(d => d.Id.AsString))
+                Console.WriteLine("backup {0} of {1}", backup.Id.AsString, BackupOf(backup));
+            return service.Results.All(r => (bool)r.Result) ? 0 : 1;
+        }
+
+        /// <summary>
+        /// StoredItemRestore folder backupFolder restore|copy|skip|cancel id[:version]...: restores
+        /// the newest backup (or the version given) of each stored item, as FormsetRestore does;
+        /// prints each result and then the items stored.
+        /// </summary>
+        public static int StoredItemRestore(string[] args)
+        {
+            var service = ItemService(args[0], args[1]);
+            var action = Actions[args[2]];
+            service.DuplicatingRestore += (sender, e) =>
+            {
+                Console.WriteLine("{0} {1} is in the store: {2}", e.ItemType, e.Data.AsString, action);
+                e.Action = action;
+            };
+            var backups = service.AvailableForRestore.ToList();
+            var ids = new List<Variant>();
+            foreach (var arg in args.Skip(3))
+            {
+                var parts = arg.Split(':');
+                var versions = backups.Where(d => d.Metadata.GetValue(StorageMetadata.BackupId).AsString == parts[0])
+                    .OrderBy(d => d.Metadata.GetValue(StorageMetadata.BackupVersionCount).AsInt32).ToList();
+                var backup = parts.Length > 1
+                    ? versions.FirstOrDefault(d => d.Metadata.GetValue(StorageMetadata.BackupVersionCount).AsInt32 == int.Parse(parts[1]))
+                    : versions.LastOrDefault();
+                ids.Add(backup != null ? backup.Id : (Variant)arg);
+            }
+            service.Restore(ids);
+            PrintResults(service.Results, id => id.AsString);
+            foreach (var descriptor in service.AvailableForBackup.OrderBy(d => d.Id.AsString))
+                Console.WriteLine("stored {0}, saved {1} times", descriptor.Id.AsString, descriptor.Metadata.GetValue(StorageMetadata.SavedCount).AsString);
+            return service.Results.All(r => (bool)r.Result || r.Action == ServiceAction.RestoreCancel) ? 0 : 1;
+        }
+
+        private static ClientStoredItemBackupService<BasicStoredItem> ItemService(string folder, string backupFolder)
+        {
+            var folders = new FileBasedContainerBuilder();
+            var items = StoredItemRepositoryFactory<BasicStoredItem>.Create("Preparer", new ContainerContext((Variant)folder, false), folders, folders);
+            var backups = StoredItemRepositoryFactory<BasicStoredItem>.Create("Preparer", new ContainerContext((Variant)backupFolder, false), folders, new ZipBasedContainerBuilder());
+            return new ClientStoredItemBackupService<BasicStoredItem>("Preparer", new BackupServiceConfiguration(3), items, backups);
+        }
+
+        private static string BackupOf(IStoredItemDescriptor backup)
+        {
+            return backup.Metadata.GetValue(StorageMetadata.BackupId).AsString + ", version " + backup.Metadata.GetValue(StorageMetadata.BackupVersionCount).AsString;
         }
 
         private static readonly Dictionary<string, ServiceAction> Actions = new Dictionary<string, ServiceAction>
@@ -99,12 +167,18 @@ namespace DesktopHost
             return builder.BackupService;
         }
 
-        private static void PrintResults(IBackupService<IFormsetDescriptor, FormsetId> service)
+        private static void PrintResults<TId>(IEnumerable<ServiceResult<TId, object>> results, Func<TId, string> describe)
+            where TId : IComparable<TId>, IEquatable<TId>
         {
-            foreach (var result in service.Results)
-                Console.WriteLine("{0} {1}{2}{3}: {4}", result.Action, result.Id, result.Id is FormsetBackupId ? " version " + ((FormsetBackupId)result.Id).Version : "",
-                    string.IsNullOrEmpty(result.Name) ? "" : " \"" + result.Name + "\"",
+            foreach (var result in results)
+                Console.WriteLine("{0} {1}{2}: {3}", result.Action, describe(result.Id), string.IsNullOrEmpty(result.Name) ? "" : " \"" + result.Name + "\"",
                     result.Result.Match(message => message.ToString(), exception => "failed, " + exception.Message));
+        }
+
+        private static string Describe(FormsetId id)
+        {
+            var backupId = id as FormsetBackupId;
+            return backupId == null ? id.ToString() : id + " version " + backupId.Version;
         }
 
         private static string Name(IMetadata<Variant> metadata)
