@@ -12,11 +12,14 @@ using Sollavo.Core.Values;
 using Sollavo.Core.Values.Proxy;
 using Sollavo.Runtime.Backup;
 using Sollavo.Runtime.Backup.Forms.StoredFormset.Storage;
+using Sollavo.Runtime.Backup.Generic.StoredItem.Storage;
 using Sollavo.Runtime.Structure.Forms.Client;
 using Sollavo.Runtime.Structure.Forms.Common;
 using Sollavo.Runtime.Structure.Forms.Data.Standard;
 using Sollavo.Runtime.Structure.Forms.StoredFormset;
 using Sollavo.Runtime.Structure.Forms.StoredFormset.Storage;
+using Sollavo.Runtime.Structure.Generic.StoredItem;
+using Sollavo.Runtime.Structure.Generic.StoredItem.Storage;
 using Xunit;
 
 namespace SollavoRuntime.Forms.Tests
@@ -262,6 +265,38 @@ namespace SollavoRuntime.Forms.Tests
             Resave(okafor, 3);
             var newcomer = Save("Nguyen", 4);
             Assert.Equal(new[] { okafor, newcomer }.OrderBy(i => i.Id), service.NeedsBackingUp.Select(d => d.Id).OrderBy(i => i.Id));
+        }
+
+        [Fact]
+        public void StoredItemBackup_ThenRestore_BringsTheBackedUpItemBack()
+        {
+            var folders = new FileBasedContainerBuilder();
+            var items = StoredItemRepositoryFactory<BasicStoredItem>.Create("Preparer", new ContainerContext((Variant)Path.Combine(_folder, "items"), false), folders, folders);
+            var backups = StoredItemRepositoryFactory<BasicStoredItem>.Create("Preparer", new ContainerContext((Variant)Path.Combine(_folder, "itembackups"), false), folders, new ZipBasedContainerBuilder());
+            var service = new ClientStoredItemBackupService<BasicStoredItem>("Preparer", new BackupServiceConfiguration(2), items, backups);
+            var item = new BasicStoredItem();
+            // Items are found by their key as the store reads it back, text; a restore writes the
+            // key back from the Guid, which reads as these 32 digits.
+            Variant id = item.Id.ToString("N");
+            bool created;
+            for (int i = 1; i <= 3; i++)
+            {
+                item.MetadataValues.GetItem(StandardMetadataTypes.Name, true).Value = "Doe " + i;
+                items.Items.GetOrCreateItem(id, out created).Save(item);
+                service.Backup(new[] { id });
+            }
+
+            // Two versions kept, renumbered: the second and third saves.
+            var kept = backups.Descriptors.ToList().OrderBy(d => d.Metadata.GetValue(StorageMetadata.BackupVersionCount).AsInt32).ToList();
+            Assert.Equal(new[] { "1 Doe 2", "2 Doe 3" }, kept.Select(d => d.Metadata.GetValue(StorageMetadata.BackupVersionCount).AsString + " " + d.Metadata.GetValue(StandardMetadataTypes.Name).AsString));
+
+            service.DuplicatingRestore += (s, e) => e.Action = ServiceAction.Restore;
+            service.Restore(new[] { kept[0].Id });
+
+            Assert.Equal(ServiceAction.Restore, service.Results.Single().Action);
+            var restored = items.Descriptors.ToList().Single();
+            Assert.Equal(id, restored.Id);
+            Assert.Equal("Doe 2", restored.Metadata.GetValue(StandardMetadataTypes.Name).AsString);
         }
 
         sealed class NameFilter : IRestoreFilter<IFormsetDescriptor, FormsetId>
