@@ -131,6 +131,7 @@ namespace SollavoRuntime.Forms.Tests
 
             var backups = BackupIds();
             Assert.Equal(new[] { 1, 2 }, backups.Select(b => b.Version));
+            Assert.Equal(backups, service.AvailableForRestoreOrderedGrouped.Single().Select(d => (FormsetBackupId)d.Id));
             Assert.Equal(new[] { "2", "3" }, backups.Select(b => Wages(_backups.StoredFormsets.GetItem(b))));
             Assert.Equal(new[] { 1, 2 }, _backups.FormsetDescriptors.ToList().OrderBy(d => ((FormsetBackupId)d.Id).Version)
                 .Select(d => d.Metadata.GetValue(StorageMetadata.BackupVersionCount).AsInt32));

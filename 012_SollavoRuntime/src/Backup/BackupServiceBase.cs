@@ -329,7 +329,7 @@ namespace Sollavo.Runtime.Backup
                         new
                             {
                                 id,
-                                descriptors = backupDescriptors.Where(k => IdToVariant(k.Id) == id).OrderBy(k => GetBackedUpItemVersionCount(k.Metadata))
+                                descriptors = backupDescriptors.Where(k => IdToVariant(k.Id).Equals(id)).OrderBy(k => GetBackedUpItemVersionCount(k.Metadata))
                             });
 
                 return queries.Select(r => r.descriptors);

@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;
+using System.Linq;
 
 namespace Sollavo.Runtime.Backup
 {
@@ -15,6 +16,11 @@ namespace Sollavo.Runtime.Backup
 		IEnumerable<TDescriptor> AvailableForBackup { get; }
 
 		IEnumerable<TDescriptor> AvailableForRestore { get; }
+
+		/// <summary>
+		/// The backups, a group an item, each ordered by version.
+		/// </summary>
+		IEnumerable<IOrderedEnumerable<TDescriptor>> AvailableForRestoreOrderedGrouped { get; }
 
 		/// <summary>
 		/// The items never backed up, or saved more often than their newest backup was.

@@ -42,7 +42,7 @@ namespace DesktopHost
                 : service.NeedsBackingUp.Select(d => d.Id).ToList();
             service.Backup(ids);
             PrintResults(service.Results, Describe);
-            foreach (var backup in service.AvailableForRestore.OrderBy(d => d.Id.Id).ThenBy(d => ((FormsetBackupId)d.Id).Version))
+            foreach (var backup in service.AvailableForRestoreOrderedGrouped.OrderBy(g => g.First().Id.Id).SelectMany(g => g))
                 Console.WriteLine("backup {0} \"{1}\" version {2}", backup.Id, ((FormsetBackupId)backup.Id).Name, ((FormsetBackupId)backup.Id).Version);
             return service.Results.All(r => (bool)r.Result) ? 0 : 1;
         }
