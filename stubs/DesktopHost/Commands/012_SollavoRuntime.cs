@@ -2,43 +2,59 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
+using System.Security.Authentication;
+using System.Text;
 using System.Threading;
 using System.Xml;
+using Sollavo.Core;
 using Sollavo.Core.Collections;
 using Sollavo.Core.IO;
 using Sollavo.Core.Matrix;
 using Sollavo.Core.Metadata;
+using Sollavo.Core.Storage;
+using Sollavo.Core.Storage.FileSystem;
+using Sollavo.Core.Storage.Zip;
 using Sollavo.Core.UniformId;
 using Sollavo.Core.Values;
 using Sollavo.Core.Values.Proxy;
+using Sollavo.Runtime.Backup;
+using Sollavo.Runtime.Backup.Forms.StoredFormset.Storage;
+using Sollavo.Runtime.Backup.Generic.StoredItem.Storage;
 using Sollavo.Runtime.Calculation.Formulas.Static;
 using Sollavo.Runtime.Forms.Functions;
 using Sollavo.Runtime.Forms.Parser;
 using Sollavo.Runtime.Functions;
+using Sollavo.Runtime.Parser;
 using Sollavo.Runtime.Presentation;
 using Sollavo.Runtime.Presentation.Delta;
 using Sollavo.Runtime.Presentation.Records;
 using Sollavo.Runtime.Presentation.Serialization;
 using Sollavo.Runtime.Presentation.Standard;
-using Sollavo.Runtime.Parser;
 using Sollavo.Runtime.Reference;
 using Sollavo.Runtime.Structure.Forms;
+using Sollavo.Runtime.Structure.Forms.Client;
 using Sollavo.Runtime.Structure.Forms.Common;
 using Sollavo.Runtime.Structure.Forms.Data;
 using Sollavo.Runtime.Structure.Forms.Data.LegacyAtxSerialization;
 using Sollavo.Runtime.Structure.Forms.Data.Serialization;
 using Sollavo.Runtime.Structure.Forms.Data.Standard;
+using Sollavo.Runtime.Structure.Forms.Masters;
+using Sollavo.Runtime.Structure.Forms.Masters.Storage;
 using Sollavo.Runtime.Structure.Forms.Static;
 using Sollavo.Runtime.Structure.Forms.Static.Serialization;
 using Sollavo.Runtime.Structure.Forms.Static.Standard;
-using Sollavo.Runtime.Transformation;
-using Sollavo.Runtime.Values.Proxy;
-using Sollavo.Runtime.Structure.Forms.Masters;
+using Sollavo.Runtime.Structure.Forms.StoredFormset;
+using Sollavo.Runtime.Structure.Forms.StoredFormset.Storage;
+using Sollavo.Runtime.Structure.Generic.StoredItem;
+using Sollavo.Runtime.Structure.Generic.StoredItem.Storage;
+using Sollavo.Runtime.Structure.Manifests;
 using Sollavo.Runtime.Structure.Manifests.App;
 using Sollavo.Runtime.Structure.Manifests.App.Storage.Csv;
+using Sollavo.Runtime.Transformation;
 using Sollavo.Runtime.Updating;
 using Sollavo.Runtime.Updating.Server;
 using Sollavo.Runtime.Updating.Server.Storage.Csv;
+using Sollavo.Runtime.Values.Proxy;
 
 namespace DesktopHost
 {
@@ -46,7 +62,10 @@ namespace DesktopHost
     /// The forms update of the forms runtime (Sollavo.Runtime.Forms): the desktop program hands
     /// the updaters its server list (a CSV of Year,Server,ServerType; the "http" entry names the
     /// update server, e.g. the stand-in stubs/FormsUpdateServer on 127.0.0.1) and its folders, and
-    /// reports each download's progress and result.
+    /// reports each download's progress and result. It keeps the form masters in a folder of
+    /// master folders or of ".sfsfmz" zip files and opens them through FormMasterRepositoryFactory;
+    /// it keeps stored formsets and stored items in folders, one container (folder) a formset or
+    /// item with its metadata in container.meta, and backs them up into zip containers.
     /// </summary>
     public static class SollavoRuntimeFormsCommands
     {
@@ -148,26 +167,10 @@ namespace DesktopHost
         public static int StaticCalcRoundTrip(string[] args)
         {
             var library = new LightFunctionLibrary<CalcValue>();
-            var engine = new TransformationEngine();
-            engine.SetContext("Source", "Destination");
-            engine.ExecuteRules(new string[0]);
-            var parsingHost = new EvaluationEngineParsingHost(engine, library, new FormsAstParser(), StaticModelReferenceCreator.Creator);
-
-            StaticCalcForm form = null;
-            IStaticCalcSheet sheet = null;
-            foreach (var line in File.ReadAllLines(args[0]).Where(l => l.Trim().Length > 0 && !l.StartsWith("#")))
-            {
-                var parts = line.Trim().Split(new[] { ' ' }, 3);
-                if (parts[0] == "master") form = new StaticCalcForm(FormMasterId.Create(int.Parse(parts[2]), parts[1]));
-                else if (parts[0] == "sheet") sheet = form.Sheets.GetItem(parts[1], true);
-                else
-                {
-                    var cell = sheet.SpreadsheetCells.GetOrCreateItem(new MatrixPos(parts[0]));
-                    cell.DataBindingName = FormsetUniformId.CurrentForm.CreateChildId(FormsetUniformIdAxis.NamedCell, parts[1]);
-                    if (!parsingHost.Parse((INavigableByUniformId)cell, cell.PrimaryFormula.GetFormulaBuilder(), parts[2]))
-                        Console.WriteLine("{0}: parse error in {1}", parts[0], parts[2]);
-                }
-            }
+            var lines = File.ReadAllLines(args[0]);
+            var master = lines.First(l => l.StartsWith("master ")).Split(' ');
+            var form = new StaticCalcForm(FormMasterId.Create(int.Parse(master[2]), master[1]));
+            var sheet = ParseStaticCells(form, lines, library);
 
             // The id table comes first, so the reader knows every id a cell names.
             var cache = new UniformIdCache();
@@ -381,6 +384,11 @@ namespace DesktopHost
             {
                 var parts = line.Trim().Split(new[] { ' ' }, 2);
                 var pair = parts[1].Split(new[] { '=' }, 2);
+                if (parts[0] == "attach")
+                {
+                    formset.Attachments.GetItem(pair[0], true).WriteData(Encoding.UTF8.GetBytes(pair[1]));
+                    continue;
+                }
                 var value = pair.Length > 1 ? RuntimeValueProxy<CalcValue>.Proxy.CreateFromMxPrefixedString(pair[1]) : null;
                 switch (parts[0])
                 {
@@ -432,6 +440,504 @@ namespace DesktopHost
             public FlowControl VisitFlowControl(FlowControl flow) { _parts.Add(flow.Op + "(" + flow.TrueSpan + "," + flow.FalseSpan + ")"); return null; }
 
             public override string ToString() { return string.Join(" ", _parts); }
+        }
+
+        /// <summary>
+        /// MastersBuild masters.txt dir: builds each master of the file (its static calcs, its
+        /// presentation and its descriptor) and saves it through the repositories of
+        /// FormMasterRepositoryFactory, as master folders under dir/folder and as zip containers
+        /// under dir/zip; prints the files written.
+        /// </summary>
+        public static int MastersBuild(string[] args)
+        {
+            var folder = Path.GetDirectoryName(Path.GetFullPath(args[0]));
+            var library = new LightFunctionLibrary<CalcValue>();
+            var repositories = new[]
+            {
+                FormMasterRepositoryFactory.CreateWithDirectoryMasters(Directory.CreateDirectory(Path.Combine(args[1], "folder")), library, null),
+                FormMasterRepositoryFactory.CreateWithZipMasters(Directory.CreateDirectory(Path.Combine(args[1], "zip")), library, null)
+            };
+            var masters = new List<Tuple<FormMasterId, string[], IMetadata<Variant>>>();
+            foreach (var line in File.ReadAllLines(args[0]).Where(l => l.Trim().Length > 0 && !l.StartsWith("#")).Select(l => l.Trim()))
+            {
+                var f = line.Split(' ');
+                if (f[0] == "master")
+                    masters.Add(Tuple.Create(FormMasterId.Create(int.Parse(f[2]), f[1], int.Parse(f[3]), int.Parse(f[4])), new[] { f[5], f[6] }, (IMetadata<Variant>)new DictionaryMetadata<Variant>()));
+                else if (f[0] == "meta")
+                {
+                    var pair = line.Substring(5).Split(new[] { '=' }, 2);
+                    var key = MetadataTypeDescriptorRegistry.Parse(pair[0]) ?? MetadataTypeDescriptorRegistry.GenerateDynamicDescriptor<string>(pair[0]);
+                    masters.Last().Item3.SetValue(key, (Variant)pair[1]);
+                }
+            }
+            foreach (var m in masters)
+            {
+                var calcs = new StandardStaticCalcFactory().Create(m.Item1);
+                ParseStaticCells(calcs, File.ReadAllLines(Path.Combine(folder, m.Item2[0])), library);
+                var presentation = new StandardFormPresentationFactory().Create(m.Item1.Name);
+                var file = Path.Combine(folder, m.Item2[1]);
+                var lines = File.ReadAllLines(file).Where(l => l.Trim().Length > 0 && !l.StartsWith("#")).Select(l => l.Trim());
+                FillPresentation(presentation, lines.TakeWhile(l => l != "changes"), Path.GetDirectoryName(file));
+                foreach (var repository in repositories)
+                {
+                    var master = repository.Masters.GetOrCreateItem(m.Item1, out _);
+                    master.SaveStaticCalcs(calcs);
+                    master.SaveFormPresentation(presentation);
+                    master.UpdateDescriptor(new FormMasterDescriptorAdaptor(m.Item1, m.Item3));
+                }
+                Console.WriteLine("master {0}: {1} static cells, {2} presentation sheets", m.Item1,
+                    calcs.Sheets.Items.Sum(s => s.SpreadsheetCells.Items.Count()), presentation.Sheets.Count);
+            }
+            foreach (var repository in repositories) repository.Dispose();
+            foreach (var file in Directory.GetFiles(args[1], "*", SearchOption.AllDirectories).OrderBy(p => p, StringComparer.Ordinal))
+                Console.WriteLine("  {0} ({1} bytes)", file.Substring(args[1].Length).TrimStart(Path.DirectorySeparatorChar), new FileInfo(file).Length);
+            return 0;
+        }
+
+        /// <summary>
+        /// MastersList dir: opens dir/folder with CreateWithDirectoryMasters and dir/zip with
+        /// CreateWithZipMasters; lists each repository's descriptors, loads every master's static
+        /// calcs and presentation and prints them, and resolves each master's calcs by name alone
+        /// (any year, period and version) the way the formsets do.
+        /// </summary>
+        public static int MastersList(string[] args)
+        {
+            var library = new LightFunctionLibrary<CalcValue>();
+            var repositories = new Dictionary<string, IFormMasterRepository>
+            {
+                { "folder", FormMasterRepositoryFactory.CreateWithDirectoryMasters(new DirectoryInfo(Path.Combine(args[0], "folder")), library, null) },
+                { "zip", FormMasterRepositoryFactory.CreateWithZipMasters(new DirectoryInfo(Path.Combine(args[0], "zip")), library, null) }
+            };
+            foreach (var pair in repositories)
+            {
+                Console.WriteLine("{0}:", pair.Key);
+                foreach (var descriptor in pair.Value.Descriptors.ToList().OrderBy(d => d.Id))
+                    Console.WriteLine("  descriptor {0}: {1}", descriptor.Id,
+                        string.Join(", ", descriptor.Metadata.OrderBy(m => m.Id.Name).Select(m => m.Id.Name + "=" + m.Value.AsString)));
+                foreach (var master in pair.Value.Masters.Items.OrderBy(m => m.Id))
+                {
+                    var calcs = master.LoadStaticCalcs();
+                    foreach (var sheet in calcs.Sheets.SortedItems)
+                    {
+                        Console.WriteLine("  {0} static sheet {1}:", master.Id.Name, sheet.Name);
+                        foreach (var cell in sheet.SpreadsheetCells.ItemsWithPosition())
+                        {
+                            var text = new StaticFormulaText();
+                            cell.Item.PrimaryFormula.Formula?.Accept(text);
+                            Console.WriteLine("    {0} {1}: {2}", cell.Position, cell.Item.DataBindingName.ToCanonicalString(), text);
+                        }
+                    }
+                    var presentation = master.LoadFormPresentation();
+                    foreach (var sheet in presentation.Sheets.SortedItems)
+                        Console.WriteLine("  {0} presentation sheet {1}: {2}", master.Id.Name, sheet.Name,
+                            string.Join(" | ", sheet.SpreadsheetCells.ItemsWithPosition().Where(c => c.Item.GetFormattedText(false) != null)
+                                .Select(c => c.Position + " " + c.Item.GetFormattedText(false).Text)));
+                }
+                var resolver = new DefaultMasterRepositoryStaticCalcFormResolver(pair.Value);
+                foreach (var name in pair.Value.Masters.Items.Select(m => m.Id.Name.ToLowerInvariant()).OrderBy(n => n))
+                {
+                    var calcs = resolver.Resolve(FormMasterId.Create(0, name));
+                    Console.WriteLine("  resolved {0}: {1}, {2} cells", name, calcs.Id, calcs.Sheets.Items.Sum(s => s.SpreadsheetCells.Items.Count()));
+                }
+                pair.Value.Dispose();
+            }
+            return 0;
+        }
+
+        /// <summary>
+        /// ManifestServerList root year [manifestName]: the manifest server of the year (its
+        /// manifests under root/Years/year/Manifests, the app manifest named manifestName,
+        /// AppManifest.csv by default) prints the app manifest's forms record (current and
+        /// working) and the form masters that the forms manifest of that record's version lists.
+        /// </summary>
+        public static int ManifestServerList(string[] args)
+        {
+            var server = new ManifestServer(args[1], args.Length > 2 ? args[2] : "AppManifest.csv", args[0]);
+            foreach (var current in new[] { true, false })
+            {
+                var record = server.AppRecord(args[1], AppManifestRecords.Forms, current);
+                Console.WriteLine("{0} forms record: {1}", current ? "current" : "working",
+                    record == null ? "none" : string.Join(", ", record.Metadata.Select(m => m.Id.Name + "=" + m.Value.AsString)));
+            }
+            var repository = server.FormMasterMetadataRepository();
+            if (repository == null)
+            {
+                Console.WriteLine("no forms manifest");
+                return 1;
+            }
+            foreach (var descriptor in repository.Descriptors)
+                Console.WriteLine("master {0}: {1}", descriptor.Id.AsString,
+                    string.Join(", ", descriptor.Metadata.Select(m => m.Id.Name + "=" + m.Value.AsString)));
+            return 0;
+        }
+
+        /// <summary>
+        /// Fills a static calc form from lines: "sheet NAME", then one line a cell, "CELL name
+        /// =formula" (the name its value is bound to; the formula parsed by the formula language);
+        /// "master" lines are the caller's. Returns the sheet last named.
+        /// </summary>
+        private static IStaticCalcSheet ParseStaticCells(IStaticCalcForm form, IEnumerable<string> lines, LightFunctionLibrary<CalcValue> library)
+        {
+            var engine = new TransformationEngine();
+            engine.SetContext("Source", "Destination");
+            engine.ExecuteRules(new string[0]);
+            var parsingHost = new EvaluationEngineParsingHost(engine, library, new FormsAstParser(), StaticModelReferenceCreator.Creator);
+            IStaticCalcSheet sheet = null;
+            foreach (var parts in lines.Where(l => l.Trim().Length > 0 && !l.StartsWith("#")).Select(l => l.Trim().Split(new[] { ' ' }, 3)))
+            {
+                if (parts[0] == "sheet") sheet = form.Sheets.GetItem(parts[1], true);
+                else if (parts[0] != "master")
+                {
+                    var cell = sheet.SpreadsheetCells.GetOrCreateItem(new MatrixPos(parts[0]));
+                    cell.DataBindingName = FormsetUniformId.CurrentForm.CreateChildId(FormsetUniformIdAxis.NamedCell, parts[1]);
+                    if (!parsingHost.Parse((INavigableByUniformId)cell, cell.PrimaryFormula.GetFormulaBuilder(), parts[2]))
+                        Console.WriteLine("{0}: parse error in {1}", parts[0], parts[2]);
+                }
+            }
+            return sheet;
+        }
+
+
+
+        /// <summary>
+        /// The formset store in a folder: a "Formset" container for each formset, holding its
+        /// "FormsetData" and an "Attachments" container of "AttachmentData" contents (the layout
+        /// StoredFormsetContainerAdapter and AttachmentAdapter read and write).
+        /// </summary>
+        public static StoredFormsetRepositoryContainer OpenFormsetRepository(string folder)
+        {
+            var builder = new FileBasedContainerBuilder(path => true);
+            var reader = builder.GetContainerMetadataReader("container.meta");
+            var writer = builder.GetContainerMetadataWriter("container.meta");
+            var attachments = new ContainerDefinition(builder.ContainerFactory, reader, writer);
+            attachments.AddContentType("AttachmentData", new ContentDefinition(builder.SameContainerContentFactory));
+            var formset = new ContainerDefinition(builder.ContainerFactory, reader, writer);
+            formset.AddContentType("FormsetData", new ContentDefinition(builder.SameContainerContentFactory));
+            formset.AddContainerType("Attachments", attachments);
+            var formsets = new ContainerDefinition(builder.ContainerFactory, reader, writer);
+            formsets.AddContainerType("Formset", formset);
+            var root = new Container(null, ContainerKey.Create("Formsets", "Formsets"), new ContainerContext((Variant)folder, false), formsets);
+            return new StoredFormsetRepositoryContainer(new FormsetDataFactory(), root, builder.GetContainerObservableSubjectHost(root), null);
+        }
+
+        /// <summary>
+        /// FormsetStore formsets.txt folder password: saves each formset of the file into the
+        /// store in the folder and gives it the password, lists the stored formsets, loads each
+        /// back with the password and prints it; a wrong password is refused.
+        /// </summary>
+        public static int FormsetStore(string[] args)
+        {
+            var factory = new FormsetDataFactory();
+            using (var repository = OpenFormsetRepository(args[1]))
+            {
+                repository.ItemsAdded.Subscribe(id => Console.WriteLine("added {0}", id));
+                foreach (var block in Blocks(File.ReadAllLines(args[0]), "formset"))
+                {
+                    var id = FormsetId.New();
+                    var data = factory.Create(id.ToString());
+                    FillFormset(data, block);
+                    repository.Save(new PersistableFormsetData(id, data));
+                    var descriptor = repository.GetDescriptorById(id);
+                    descriptor.SetPassword(null, args[2]);
+                    repository.UpdateFormsetDescriptor(descriptor);
+                }
+                foreach (var descriptor in repository.FormsetDescriptors.ToList().OrderBy(d => Text(d.Metadata, "ClientName")))
+                    Console.WriteLine("stored {0}: {1}, saved {2} times", descriptor.Id, Text(descriptor.Metadata, "ClientName"), Text(descriptor.Metadata, "SavedCount"));
+                int refused = 0;
+                foreach (var stored in repository.StoredFormsets.Items.ToList())
+                {
+                    var data = stored.Load(args[2]);
+                    Console.WriteLine("loaded {0}: {1}; cells {2}; attachments {3}", stored.Id, Text(data.AsMetadata(), "ClientName"),
+                        string.Join(", ", data.Cells.SortedItems.Select(c => c.Id + "=" + Variant.FromRawValue(c.Value).AsString)),
+                        string.Join(", ", data.Attachments.Items.Select(a => a.Id.AsString + " (" + Encoding.UTF8.GetString(a.ReadData()) + ")")));
+                    try
+                    {
+                        stored.Load(args[2] + "?");
+                        Console.WriteLine("wrong password accepted for {0}", stored.Id);
+                    }
+                    catch (InvalidCredentialException)
+                    {
+                        refused++;
+                    }
+                }
+                Console.WriteLine("wrong password refused for {0} of {1}", refused, repository.StoredFormsets.Count);
+                return refused == repository.StoredFormsets.Count ? 0 : 1;
+            }
+        }
+
+        /// <summary>
+        /// StoredItems preparers.txt folder: saves each preparer of the file as a stored item
+        /// (StoredItemRepositoryFactory), lists the descriptors, changes one descriptor's value and
+        /// loads that item (which takes the change in), then deletes the other items.
+        /// </summary>
+        public static int StoredItems(string[] args)
+        {
+            // The program registers its metadata keys, so that values read back by name are these.
+            MetadataTypeDescriptorRegistry.RegisterDescriptors(typeof(PreparerMetadata).GetFields()
+                .Select(f => f.GetValue(null)).OfType<MetadataTypeDescriptor>().ToList());
+            var builder = new FileBasedContainerBuilder(path => true);
+            var repository = StoredItemRepositoryFactory<BasicStoredItem>.Create("Preparer", new ContainerContext((Variant)args[1], false), builder, builder);
+            repository.ItemsAdded.Subscribe(id => Console.WriteLine("added {0}", id.AsString));
+            repository.ItemsDeleted.Subscribe(id => Console.WriteLine("deleted {0}", id.AsString));
+            foreach (var block in Blocks(File.ReadAllLines(args[0]), "item"))
+            {
+                var item = new BasicStoredItem();
+                foreach (var pair in block.Select(l => l.Split(new[] { '=' }, 2)))
+                    item.MetadataValues.GetItem(MetadataTypeDescriptorRegistry.Parse(pair[0]), true).Value = Value(pair[1]);
+                bool created;
+                repository.Items.GetOrCreateItem(item.Id.ToString(), out created).Save(item);
+            }
+            var descriptors = repository.Descriptors.ToList().OrderBy(d => d.GetValue(PreparerMetadata.PreparerLastNameName).AsString).ToList();
+            foreach (var descriptor in descriptors)
+                Console.WriteLine("stored {0}: {1} {2}, ERO {3}, DCN {4}", descriptor.Id.AsString, descriptor.GetValue(PreparerMetadata.PreparerFirstNameName).AsString,
+                    descriptor.GetValue(PreparerMetadata.PreparerLastNameName).AsString, descriptor.GetValue(PreparerMetadata.PreparerIsEROName).AsString,
+                    descriptor.GetValue(PreparerMetadata.PreparerDCNCounterName).AsString);
+            Console.WriteLine("EROs: {0}", string.Join(", ", repository.Descriptors.Where(d => d.Equals(PreparerMetadata.PreparerIsEROName, true))
+                .Select(d => d.GetValue(PreparerMetadata.PreparerLastNameName).AsString)));
+
+            var first = repository.GetDescriptorById(descriptors[0].Id);
+            first.Metadata[PreparerMetadata.PreparerDCNCounter] = first.Metadata[PreparerMetadata.PreparerDCNCounter].AsInt32 + 1;
+            repository.UpdateDescriptor(first);
+            var loaded = repository.Items.GetItem(first.Id).Load();
+            Console.WriteLine("loaded {0}: {1}", loaded.Id, string.Join(", ", loaded.MetadataValues.SortedItems.Select(v => v.Id.Name + "=" + v.Value.AsString)));
+            foreach (var descriptor in descriptors.Skip(1))
+                repository.Items.GetItem(descriptor.Id).Delete();
+            Console.WriteLine("items left: {0}", repository.Descriptors.Count());
+            return 0;
+        }
+
+        /// <summary>
+        /// The lines after each line that is the word given (comments and blank lines left out).
+        /// </summary>
+        private static IEnumerable<List<string>> Blocks(IEnumerable<string> lines, string start)
+        {
+            List<string> block = null;
+            foreach (var line in lines.Select(l => l.Trim()).Where(l => l.Length > 0 && !l.StartsWith("#")))
+            {
+                if (line == start || line.StartsWith(start + " "))
+                {
+                    if (block != null) yield return block;
+                    block = new List<string>();
+                }
+                else block.Add(line);
+            }
+            if (block != null) yield return block;
+        }
+
+
+        private static Variant Value(string text)
+        {
+            bool flag;
+            int number;
+            if (bool.TryParse(text, out flag)) return flag;
+            if (int.TryParse(text, out number)) return number;
+            return text;
+        }
+
+        private static string Text(IMetadata<Variant> metadata, string name)
+        {
+            var key = MetadataTypeDescriptorRegistry.Parse(name);
+            return key != null && metadata.HasValue(key) ? metadata.GetValue(key).AsString : "";
+        }
+
+
+        /// <summary>
+        /// FormsetBackup folder backupFolder [id...]: backs up the formsets with the ids (their
+        /// Guids as FormsetStore prints them), or, with no id, those that need backing up; prints
+        /// each result and then the backups kept.
+        /// </summary>
+        public static int FormsetBackup(string[] args)
+        {
+            var service = BuildService(args[0], args[1]);
+            var ids = args.Length > 2
+                ? args.Skip(2).Select(a => new FormsetId(Guid.Parse(a))).ToList()
+                : service.NeedsBackingUp.Select(d => d.Id).ToList();
+            service.Backup(ids);
+            PrintResults(service.Results, Describe);
+            foreach (var backup in service.AvailableForRestoreOrderedGrouped.OrderBy(g => g.First().Id.Id).SelectMany(g => g))
+                Console.WriteLine("backup {0} \"{1}\" version {2}", backup.Id, ((FormsetBackupId)backup.Id).Name, ((FormsetBackupId)backup.Id).Version);
+            return service.Results.All(r => (bool)r.Result) ? 0 : 1;
+        }
+
+        /// <summary>
+        /// FormsetRestore folder backupFolder restore|copy|skip|cancel id[:version]...: restores the
+        /// newest backup (or the version given) of each formset; where the formset is still in the
+        /// store the second argument says what to do (overwrite it, restore a copy under a new
+        /// id and name, skip it, cancel it). Prints each result and then the formsets stored.
+        /// </summary>
+        public static int FormsetRestore(string[] args)
+        {
+            var service = BuildService(args[0], args[1]);
+            var action = Actions[args[2]];
+            service.DuplicatingRestore += (sender, e) =>
+            {
+                Console.WriteLine("{0} \"{1}\" is in the store: {2}", e.ItemType, e.ItemName, action);
+                e.Action = action;
+            };
+            var backups = service.AvailableForRestore.ToList();
+            var ids = new List<FormsetId>();
+            foreach (var arg in args.Skip(3))
+            {
+                var parts = arg.Split(':');
+                var guid = Guid.Parse(parts[0]);
+                var versions = backups.Select(d => (FormsetBackupId)d.Id).Where(i => i.Id == guid).OrderBy(i => i.Version).ToList();
+                var id = parts.Length > 1 ? versions.FirstOrDefault(i => i.Version == int.Parse(parts[1])) : versions.LastOrDefault();
+                // An id with no backup is handed on as it is, and the service reports it.
+                ids.Add(id ?? new FormsetId(guid));
+            }
+            service.Restore(ids);
+            PrintResults(service.Results, Describe);
+            var live = OpenFormsetRepository(args[0]);
+            foreach (var stored in live.StoredFormsets.Items.ToList().OrderBy(f => f.Id.Id))
+            {
+                var data = stored.LoadSecure();
+                Console.WriteLine("stored {0} \"{1}\", saved {2} times; cells {3}", stored.Id, Name(data.AsMetadata()), data.AsMetadata().GetValue(StorageMetadata.SavedCount).AsString,
+                    string.Join(", ", data.Cells.SortedItems.Select(c => c.Id + "=" + Variant.FromRawValue(c.Value).AsString)));
+            }
+            return service.Results.All(r => (bool)r.Result || r.Action == ServiceAction.RestoreCancel) ? 0 : 1;
+        }
+
+        /// <summary>
+        /// StoredItemBackup folder backupFolder [id...]: backs up the preparers (stored items) that
+        /// StoredItems keeps in the folder (ClientStoredItemBackupService; all that need it when
+        /// no id is given), each backup a zip container in the backup folder, three kept an item;
+        /// prints each result and then the backups kept.
+        /// </summary>
+        public static int StoredItemBackup(string[] args)
+        {
+            var service = ItemService(args[0], args[1]);
+            var ids = args.Length > 2 ? args.Skip(2).Select(a => (Variant)a).ToList() : service.NeedsBackingUp.Select(d => d.Id).ToList();
+            service.Backup(ids);
+            PrintResults(service.Results, id => id.AsString);
+            foreach (var backup in service.AvailableForRestore.OrderBy(d => d.Id.AsString))
+                Console.WriteLine("backup {0} of {1}", backup.Id.AsString, BackupOf(backup));
+            return service.Results.All(r => (bool)r.Result) ? 0 : 1;
+        }
+
+        /// <summary>
+        /// StoredItemRestore folder backupFolder restore|copy|skip|cancel id[:version]...: restores
+        /// the newest backup (or the version given) of each stored item, as FormsetRestore does;
+        /// prints each result and then the items stored.
+        /// </summary>
+        public static int StoredItemRestore(string[] args)
+        {
+            var service = ItemService(args[0], args[1]);
+            var action = Actions[args[2]];
+            service.DuplicatingRestore += (sender, e) =>
+            {
+                Console.WriteLine("{0} {1} is in the store: {2}", e.ItemType, e.Data.AsString, action);
+                e.Action = action;
+            };
+            var backups = service.AvailableForRestore.ToList();
+            var ids = new List<Variant>();
+            foreach (var arg in args.Skip(3))
+            {
+                var parts = arg.Split(':');
+                var versions = backups.Where(d => d.Metadata.GetValue(StorageMetadata.BackupId).AsString == parts[0])
+                    .OrderBy(d => d.Metadata.GetValue(StorageMetadata.BackupVersionCount).AsInt32).ToList();
+                var backup = parts.Length > 1
+                    ? versions.FirstOrDefault(d => d.Metadata.GetValue(StorageMetadata.BackupVersionCount).AsInt32 == int.Parse(parts[1]))
+                    : versions.LastOrDefault();
+                ids.Add(backup != null ? backup.Id : (Variant)arg);
+            }
+            service.Restore(ids);
+            PrintResults(service.Results, id => id.AsString);
+            foreach (var descriptor in service.AvailableForBackup.OrderBy(d => d.Id.AsString))
+                Console.WriteLine("stored {0}, saved {1} times", descriptor.Id.AsString, descriptor.Metadata.GetValue(StorageMetadata.SavedCount).AsString);
+            return service.Results.All(r => (bool)r.Result || r.Action == ServiceAction.RestoreCancel) ? 0 : 1;
+        }
+
+        private static ClientStoredItemBackupService<BasicStoredItem> ItemService(string folder, string backupFolder)
+        {
+            var folders = new FileBasedContainerBuilder();
+            var items = StoredItemRepositoryFactory<BasicStoredItem>.Create("Preparer", new ContainerContext((Variant)folder, false), folders, folders);
+            var backups = StoredItemRepositoryFactory<BasicStoredItem>.Create("Preparer", new ContainerContext((Variant)backupFolder, false), folders, new ZipBasedContainerBuilder());
+            return new ClientStoredItemBackupService<BasicStoredItem>("Preparer", new BackupServiceConfiguration(3), items, backups);
+        }
+
+        private static string BackupOf(IStoredItemDescriptor backup)
+        {
+            return backup.Metadata.GetValue(StorageMetadata.BackupId).AsString + ", version " + backup.Metadata.GetValue(StorageMetadata.BackupVersionCount).AsString;
+        }
+
+        private static readonly Dictionary<string, ServiceAction> Actions = new Dictionary<string, ServiceAction>
+        {
+            { "restore", ServiceAction.Restore },
+            { "copy", ServiceAction.RestoreCopy },
+            { "skip", ServiceAction.RestoreSkip },
+            { "cancel", ServiceAction.RestoreCancel }
+        };
+
+        private static IBackupService<IFormsetDescriptor, FormsetId> BuildService(string folder, string backupFolder)
+        {
+            // The program registers the standard metadata keys, so that a formset's Name reads
+            // back as the Name the backups are keyed and named by.
+            if (MetadataTypeDescriptorRegistry.Parse(StandardMetadataTypes.NameName) == null)
+                MetadataTypeDescriptorRegistry.RegisterDescriptor(StandardMetadataTypes.Name);
+            var builder = new FormsetBackupServiceBuilder(folder);
+            builder.Build(backupFolder);
+            return builder.BackupService;
+        }
+
+        private static void PrintResults<TId>(IEnumerable<ServiceResult<TId, object>> results, Func<TId, string> describe)
+            where TId : IComparable<TId>, IEquatable<TId>
+        {
+            foreach (var result in results)
+                Console.WriteLine("{0} {1}{2}: {3}", result.Action, describe(result.Id), string.IsNullOrEmpty(result.Name) ? "" : " \"" + result.Name + "\"",
+                    result.Result.Match(message => message.ToString(), exception => "failed, " + exception.Message));
+        }
+
+        private static string Describe(FormsetId id)
+        {
+            var backupId = id as FormsetBackupId;
+            return backupId == null ? id.ToString() : id + " version " + backupId.Version;
+        }
+
+        private static string Name(IMetadata<Variant> metadata)
+        {
+            return metadata.HasValue(StandardMetadataTypes.Name) ? metadata.GetValue(StandardMetadataTypes.Name).AsString : "";
+        }
+
+        /// <summary>
+        /// The desktop program's builder of the formset backup service: the store is FormsetStore's
+        /// folder, the configuration names the backup folder. Each backup version is a zip
+        /// archive in that folder, laid out as the store's formsets are.
+        /// </summary>
+        private sealed class FormsetBackupServiceBuilder : BackupServiceBuilderBase<IFormsetDescriptor, FormsetId>
+        {
+            private readonly string _folder;
+
+            public FormsetBackupServiceBuilder(string folder)
+            {
+                _folder = folder;
+            }
+
+            protected override int MaxVersionCount
+            {
+                get { return 3; }
+            }
+
+            protected override IBackupService<IFormsetDescriptor, FormsetId> BuildService(string configuration)
+            {
+                return new ClientStoredFormsetBackupService("Formset", ServiceConfiguration,
+                    OpenFormsetRepository(_folder), OpenBackupRepository(configuration));
+            }
+
+            private StoredFormsetRepositoryContainer OpenBackupRepository(string backupFolder)
+            {
+                var reader = Builder.GetContainerMetadataReader("container.meta");
+                var writer = Builder.GetContainerMetadataWriter("container.meta");
+                var attachments = new ContainerDefinition(Builder.ContainerFactory, reader, writer);
+                attachments.AddContentType("AttachmentData", new ContentDefinition(Builder.SameContainerContentFactory));
+                var formset = new ContainerDefinition(Builder.ContainerFactory, reader, writer);
+                formset.AddContentType("FormsetData", new ContentDefinition(Builder.SameContainerContentFactory));
+                formset.AddContainerType("Attachments", attachments);
+                var folders = new FileBasedContainerBuilder();
+                var backups = new ContainerDefinition(folders.ContainerFactory, folders.GetContainerMetadataReader("container.meta"), folders.GetContainerMetadataWriter("container.meta"));
+                backups.AddContainerType("Formset", formset);
+                var root = new Container(null, ContainerKey.Create("Formsets", "Formsets"), new ContainerContext((Variant)backupFolder, false), backups);
+                return new StoredFormsetRepositoryContainer(new FormsetDataFactory(), root, folders.GetContainerObservableSubjectHost(root), null);
+            }
         }
 
         private static ServerInfoAdapter ServerInfo(string serverList)
