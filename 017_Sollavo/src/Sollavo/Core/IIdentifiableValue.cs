@@ -8,5 +8,6 @@ namespace Sollavo.Core
     /// </summary>
     public interface IIdentifiableValue<TKey, TValue> : IIdentifiable<TKey>, IValue<TValue> where TKey : IComparable<TKey>, IEquatable<TKey>
     {
+        TValue Value { get; set; }
     }
 }
