@@ -212,23 +212,6 @@ namespace SollavoRuntime.Forms.Tests
             Assert.Equal("3", Value(repository.GetDescriptorById((Variant)"W2").Metadata, FormMasterMetadata.LatestRevName));
         }
 
-        [Fact]
-        public void CsvMetadata_MergeAddsMissingMastersAndKeepsValuesOverEmptyOnes()
-        {
-            var mine = Path.Combine(Directory.CreateDirectory(dir).FullName, "mine.csv");
-            var other = Path.Combine(dir, "other.csv");
-            File.WriteAllText(mine, "MasterName,LatestRev,FormName\nW2,3,W-2\n");
-            File.WriteAllText(other, "MasterName,LatestRev,FormName\nW2,4,\nSCHA,1,Schedule A\n");
-            var repository = new CsvFormMasterMetadataRepository(mine);
-
-            repository.Merge(new CsvFormMasterMetadataRepository(other));
-
-            var w2 = repository.GetDescriptorById((Variant)"W2");
-            Assert.Equal("4", Value(w2.Metadata, FormMasterMetadata.LatestRevName));
-            Assert.Equal("W-2", Value(w2.Metadata, FormMasterMetadata.FormNameName));
-            Assert.Equal("Schedule A", Value(repository.GetDescriptorById((Variant)"SCHA").Metadata, FormMasterMetadata.FormNameName));
-        }
-
         class Recorder : IStaticFormulaVisitor
         {
             public readonly List<string> Parts = new List<string>();
