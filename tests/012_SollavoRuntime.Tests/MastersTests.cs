@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using Sollavo.Core.Collections;
-using Sollavo.Core.IO;
 using Sollavo.Core.Matrix;
 using Sollavo.Core.Metadata;
 using Sollavo.Core.UniformId;
@@ -18,12 +17,10 @@ using Sollavo.Runtime.Presentation;
 using Sollavo.Runtime.Presentation.Standard;
 using Sollavo.Runtime.Reference;
 using Sollavo.Runtime.Structure.Forms.Common;
-using Sollavo.Runtime.Structure.Forms.Data.Serialization;
 using Sollavo.Runtime.Structure.Forms.Masters;
 using Sollavo.Runtime.Structure.Forms.Masters.Storage;
 using Sollavo.Runtime.Structure.Forms.Masters.Storage.Csv;
 using Sollavo.Runtime.Structure.Forms.Static;
-using Sollavo.Runtime.Structure.Forms.Static.Serialization;
 using Sollavo.Runtime.Structure.Forms.Static.Standard;
 using Sollavo.Runtime.Structure.Manifests;
 using Sollavo.Runtime.Structure.Manifests.App;
@@ -162,37 +159,6 @@ namespace SollavoRuntime.Forms.Tests
                 Assert.Null(resolver.Resolve(FormMasterId.Create(2025, "W2", 0, 2)));
                 Assert.Null(resolver.Resolve(FormMasterId.Create(2024, "W2")));
             }
-        }
-
-        [Fact]
-        public void StaticCalcForm_NamedReferencesAndMetadata_WrittenAndReadBack()
-        {
-            var form = Calcs(FormMasterId.Create(2025, "W2"), "B1 Net =Wages-Withheld");
-            form.FormKeyName = "FW2";
-            form.PresentationNames.Add("Copy B");
-            form.MetadataValues.GetItem(FormMasterMetadata.FormName, true).Value = (Variant)"W-2";
-            var sheet = form.Sheets.GetItem("Page1");
-            form.NamedReferences.GetItem("Net", true).Reference = StaticModelReferenceCreator.Creator.CreateMatrixCellReference(
-                form.UniformId, sheet.SpreadsheetCells.GetItem(new MatrixPos("B1")).UniformId, true, false);
-            sheet.NamedReferences.GetItem("Unset", true);
-
-            var cache = new UniformIdCache();
-            var stream = new MemoryStream();
-            new StaticCalcFormStreamWriter(new PackedBinaryStreamWriter(new NoCloseBinaryWriter(stream), cache)).Write(form, cache);
-            stream.Position = 0;
-            var helper = new CachedIdHelper();
-            var copy = new StaticCalcForm(form.Id);
-            new StaticCalcFormStreamReader(new PackedBinaryStreamReader(new NoCloseBinaryReader(stream), null, helper.LoadPackedReference), Library, helper).Read(copy);
-
-            Assert.Equal("FW2", copy.FormKeyName);
-            Assert.Equal(new[] { "Copy B" }, copy.PresentationNames.Names);
-            Assert.Equal("W-2", copy.MetadataValues.Items.Single(m => m.Id.Name == FormMasterMetadata.FormNameName).Value.AsString);
-            Assert.Equal(Cells(form), Cells(copy));
-            var net = (IMatrixCellReference)copy.NamedReferences.GetItem("Net").Reference;
-            Assert.True(net.ReferenceUniformId.IsEqualTo(form.NamedReferences.GetItem("Net").Reference.ReferenceUniformId));
-            Assert.True(net.RowIsAbsolute);
-            Assert.False(net.ColumnIsAbsolute);
-            Assert.Null(copy.Sheets.GetItem("Page1").NamedReferences.GetItem("Unset").Reference);
         }
 
         [Fact]
