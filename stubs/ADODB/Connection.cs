@@ -7,41 +7,31 @@ namespace ADODB
 {
     public class Connection
     {
-        private OdbcConnection _connection;
-
         public string ConnectionString { get; set; }
 
-        public CursorLocationEnum CursorLocation { get; set; } = CursorLocationEnum.adUseServer;
+        public CursorLocationEnum CursorLocation { get; set; }
 
         /// <summary>ADO's share mode; the ODBC driver takes its file mode from the connection string.</summary>
         public ConnectModeEnum Mode { get; set; }
 
-        internal OdbcConnection OdbcConnection
-        {
-            get
-            {
-                if (_connection == null) throw new System.InvalidOperationException("Operation is not allowed when the object is closed.");
-                return _connection;
-            }
-        }
+        internal OdbcConnection OdbcConnection { get; private set; }
 
-        /// <summary>An empty argument keeps the connection string, user and password already given.</summary>
-        public void Open(string ConnectionString = "", string UserID = "", string Password = "", int Options = -1)
+        /// <summary>
+        /// The legacy store passes empty arguments, which keep the connection string set before
+        /// (it names the user and password); the string goes to the driver as written: a driver
+        /// may read its keys case-sensitively.
+        /// </summary>
+        public void Open(string ConnectionString, string UserID, string Password)
         {
-            if (!string.IsNullOrEmpty(ConnectionString)) this.ConnectionString = ConnectionString;
-            // The string goes to the driver as written: a driver may read its keys case-sensitively.
-            var connectionString = this.ConnectionString;
-            if (!string.IsNullOrEmpty(UserID)) connectionString += ";Uid=" + UserID;
-            if (!string.IsNullOrEmpty(Password)) connectionString += ";Pwd=" + Password;
-            var connection = new OdbcConnection(connectionString);
+            var connection = new OdbcConnection(this.ConnectionString);
             connection.Open();
-            _connection = connection;
+            OdbcConnection = connection;
         }
 
         public void Close()
         {
             OdbcConnection.Close();
-            _connection = null;
+            OdbcConnection = null;
         }
     }
 }

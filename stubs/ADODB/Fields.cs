@@ -1,5 +1,5 @@
-// Stand-in for ADODB.Fields (ActiveX Data Objects interop): a recordset's columns by name or
-// ordinal; a name the query has not is refused as ADO refuses it.
+// Stand-in for ADODB.Fields (ActiveX Data Objects interop): a recordset's columns by name; a name
+// the query has not is refused (it throws, as ADO does).
 namespace ADODB
 {
     public class Fields
