@@ -8,7 +8,7 @@ namespace Sollavo.Core.Query
 {
     /// <summary>
     /// A queryable whose expression its provider executes: a new query stands for the whole
-    /// source, and each LINQ operator applied to it becomes a new Query over the longer expression.
+    /// source.
     /// </summary>
     public class Query<T> : IOrderedQueryable<T>
     {
@@ -20,14 +20,6 @@ namespace Sollavo.Core.Query
             if (provider == null) throw new ArgumentNullException("provider");
             _provider = provider;
             _expression = Expression.Constant(this);
-        }
-
-        public Query(IQueryProvider provider, Expression expression)
-        {
-            if (provider == null) throw new ArgumentNullException("provider");
-            if (expression == null) throw new ArgumentNullException("expression");
-            _provider = provider;
-            _expression = expression;
         }
 
         public Expression Expression
