@@ -19,16 +19,6 @@ namespace Sollavo.Core.Storage
             _writer = writer;
         }
 
-        public ContainerKey Id
-        {
-            get { return _content.Id; }
-        }
-
-        public IContainer Parent
-        {
-            get { return _content.Parent; }
-        }
-
         public T Read()
         {
             return _reader(_content.ReadData());

@@ -5,10 +5,6 @@ namespace Sollavo.Core.Storage
     /// </summary>
     public interface IContainerContentAdaptor<T>
     {
-        ContainerKey Id { get; }
-
-        IContainer Parent { get; }
-
         T Read();
 
         void Write(T item);
