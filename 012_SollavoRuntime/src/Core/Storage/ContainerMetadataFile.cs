@@ -24,17 +24,17 @@ namespace Sollavo.Core.Storage
             RuntimeHelpers.RunClassConstructor(typeof(StorageMetadata).TypeHandle);
         }
 
+        private readonly string _fileName;
+
         public ContainerMetadataFile(string fileName)
         {
-            FileName = fileName;
+            _fileName = fileName;
         }
-
-        public string FileName { get; private set; }
 
         public IItemProvider<MetadataKey, IMetadataValue> Read(IContainerStore store)
         {
             var metadata = new DictionaryMetadata();
-            byte[] data = store.ReadFile(FileName);
+            byte[] data = store.ReadFile(_fileName);
             if (data != null && data.Length > 0)
             {
                 using (var stream = new MemoryStream(data))
@@ -65,7 +65,7 @@ namespace Sollavo.Core.Storage
                     writer.Write(value.Id.Name);
                     writer.Write(value.Value);
                 }
-                store.WriteFile(FileName, stream.ToArray());
+                store.WriteFile(_fileName, stream.ToArray());
             }
         }
     }

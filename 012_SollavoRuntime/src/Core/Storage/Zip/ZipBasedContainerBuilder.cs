@@ -12,13 +12,13 @@ namespace Sollavo.Core.Storage.Zip
     /// </summary>
     public class ZipBasedContainerBuilder : ContainerBuilderBase, IContainerFactory
     {
+        private readonly string _extension;
+
         public ZipBasedContainerBuilder(string extension = ".zip", Func<string, bool> onWriteFunc = null)
             : base(onWriteFunc)
         {
-            Extension = extension;
+            _extension = extension;
         }
-
-        public string Extension { get; private set; }
 
         public override IContainerFactory ContainerFactory
         {
@@ -33,28 +33,28 @@ namespace Sollavo.Core.Storage.Zip
         public IEnumerable<string> GetNames(IContainerStore parent)
         {
             var names = parent is ZipStore ? parent.FolderNames : parent.FileNames;
-            return names.Where(n => n.EndsWith(Extension, StringComparison.OrdinalIgnoreCase) && n.Length > Extension.Length)
-                        .Select(n => n.Substring(0, n.Length - Extension.Length))
+            return names.Where(n => n.EndsWith(_extension, StringComparison.OrdinalIgnoreCase) && n.Length > _extension.Length)
+                        .Select(n => n.Substring(0, n.Length - _extension.Length))
                         .ToList();
         }
 
         public IContainerStore Get(IContainerStore parent, string name)
         {
             return parent is ZipStore
-                ? parent.GetFolder(name + Extension)
-                : new ZipStore(Path.Combine(parent.Path, name + Extension), null, OnWriteFunc);
+                ? parent.GetFolder(name + _extension)
+                : new ZipStore(Path.Combine(parent.Path, name + _extension), null, OnWriteFunc);
         }
 
         public bool Delete(IContainerStore parent, string name)
         {
-            return parent is ZipStore ? parent.DeleteFolder(name + Extension) : parent.DeleteFile(name + Extension);
+            return parent is ZipStore ? parent.DeleteFolder(name + _extension) : parent.DeleteFile(name + _extension);
         }
 
         public bool Rename(IContainerStore parent, string oldName, string newName)
         {
             return parent is ZipStore
-                ? parent.MoveFolder(oldName + Extension, newName + Extension)
-                : parent.MoveFile(oldName + Extension, newName + Extension);
+                ? parent.MoveFolder(oldName + _extension, newName + _extension)
+                : parent.MoveFile(oldName + _extension, newName + _extension);
         }
     }
 }
