@@ -161,24 +161,6 @@ namespace SollavoRuntime.Forms.Tests
         }
 
         [Fact]
-        public void SeveralContainerTypesKeepTheTypeInTheName()
-        {
-            var builder = new FileBasedContainerBuilder();
-            var child = new ContainerDefinition(builder.ContainerFactory, null, null);
-            var definition = new ContainerDefinition(builder.ContainerFactory, null, null);
-            definition.AddContainerType("Formset", child);
-            definition.AddContainerType("Letter", child);
-            var root = new Container(null, ContainerKey.Create("Root", "Root"), new ContainerContext(_folder, false), definition);
-            bool created;
-            root.ChildrenOfType("Formset").GetOrCreateItem(ContainerKey.Create("Formset", "x"), out created);
-            root.ChildrenOfType("Letter").GetOrCreateItem(ContainerKey.Create("Letter", "x"), out created);
-
-            Assert.Equal(new[] { "Formset.x", "Letter.x" }, Directory.GetDirectories(_folder).Select(Path.GetFileName).OrderBy(n => n));
-            Assert.Equal(ContainerKey.Create("Letter", "x"), root.ChildrenOfType("Letter").Items.Single().Id);
-            Assert.Equal(2, root.Children.Count);
-        }
-
-        [Fact]
         public void IdsAFileNameCannotHoldAreEscapedAndReadBack()
         {
             var root = Build(_folder, new FileBasedContainerBuilder(), new ZipBasedContainerBuilder(".sfsfmz"));

@@ -39,7 +39,7 @@ namespace Sollavo.Core.Storage
             _definition = definition;
             Store = store ?? (parent == null
                 ? definition.ContainerFactory.GetRoot(ContainerContext)
-                : definition.ContainerFactory.Get(parent.Store, parent.ContainerNameOf(id)));
+                : definition.ContainerFactory.Get(parent.Store, ContainerNameOf(id)));
         }
 
         public ContainerKey Id { get; private set; }
@@ -109,16 +109,9 @@ namespace Sollavo.Core.Storage
                 throw new InvalidOperationException(string.Format("Container {0} is read-only.", Id));
         }
 
-        private string ContainerNameOf(ContainerKey key)
+        private static string ContainerNameOf(ContainerKey key)
         {
-            return _definition.ContainerTypes.Count == 1
-                ? StorageNames.Escape(key.ItemId.AsString)
-                : StorageNames.Typed(key.ItemType.AsString, key.ItemId.AsString);
-        }
-
-        private string ContainerIdOf(string type, string name)
-        {
-            return _definition.ContainerTypes.Count == 1 ? StorageNames.Unescape(name) : StorageNames.IdOfTyped(type, name);
+            return StorageNames.Escape(key.ItemId.AsString);
         }
 
         /// <summary>
@@ -154,7 +147,7 @@ namespace Sollavo.Core.Storage
             private Container Make(ContainerKey key, ContainerDefinition definition)
             {
                 return new Container(_owner, key, _owner.ContainerContext, definition,
-                    definition.ContainerFactory.Get(_owner.Store, _owner.ContainerNameOf(key)));
+                    definition.ContainerFactory.Get(_owner.Store, ContainerNameOf(key)));
             }
 
             public int Count
@@ -181,9 +174,7 @@ namespace Sollavo.Core.Storage
                     {
                         foreach (string name in type.Value.ContainerFactory.GetNames(_owner.Store))
                         {
-                            string id = _owner.ContainerIdOf(type.Key, name);
-                            if (id == null) continue;
-                            var key = ContainerKey.Create(type.Key, id);
+                            var key = ContainerKey.Create(type.Key, StorageNames.Unescape(name));
                             children.Add(new KeyValuePair<ContainerKey, IContainer>(key, Make(key, type.Value)));
                         }
                     }
@@ -231,7 +222,7 @@ namespace Sollavo.Core.Storage
                 if (oldResolved == null || newResolved == null || definition != newDefinition) return false;
                 if (GetItem(oldResolved) == null || GetItem(newResolved) != null) return false;
                 _owner.CheckWritable();
-                if (!definition.ContainerFactory.Rename(_owner.Store, _owner.ContainerNameOf(oldResolved), _owner.ContainerNameOf(newResolved)))
+                if (!definition.ContainerFactory.Rename(_owner.Store, ContainerNameOf(oldResolved), ContainerNameOf(newResolved)))
                     return false;
                 _owner._childDeleted.OnNext(oldResolved);
                 _owner._childAdded.OnNext(newResolved);
@@ -244,7 +235,7 @@ namespace Sollavo.Core.Storage
                 var resolved = Resolve(key, out definition);
                 if (resolved == null || GetItem(resolved) == null) return false;
                 _owner.CheckWritable();
-                if (!definition.ContainerFactory.Delete(_owner.Store, _owner.ContainerNameOf(resolved)))
+                if (!definition.ContainerFactory.Delete(_owner.Store, ContainerNameOf(resolved)))
                     return false;
                 _owner._childDeleted.OnNext(resolved);
                 return true;

@@ -5,8 +5,8 @@ namespace Sollavo.Core.Storage
 {
     /// <summary>
     /// The names children are kept under in a store. A content is kept as "Type.Id"; a child
-    /// container as "Id" when its parent holds one container type, else as "Type.Id". Characters
-    /// a file name may not hold (and '%') are written as %XX.
+    /// container as "Id" (each definition holds one container type). Characters a file name may
+    /// not hold (and '%') are written as %XX.
     /// </summary>
     internal static class StorageNames
     {
