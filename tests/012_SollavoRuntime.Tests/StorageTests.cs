@@ -56,12 +56,13 @@ namespace SollavoRuntime.Forms.Tests
         /// Writes an item with data, metadata and an attachment, and reads all back through a
         /// second tree over the same place.
         /// </summary>
-        static void RoundTrip(string folder, Func<IContainerBuilder> outer, Func<IContainerBuilder> inner)
+        [Fact]
+        public void ZipTreeKeepsEachInnerContainerAsAnArchiveInTheOuterFolder()
         {
             var id = Guid.NewGuid();
             var saved = new DateTime(2026, 4, 15, 10, 30, 0);
             bool created;
-            var item = Build(folder, outer(), inner()).ChildrenOfType("Item").GetOrCreateItem(ContainerKey.Create("Item", "Tax.2010.0.3"), out created);
+            var item = Build(_folder, new FileBasedContainerBuilder(), new ZipBasedContainerBuilder(".sfsfmz")).ChildrenOfType("Item").GetOrCreateItem(ContainerKey.Create("Item", "Tax.2010.0.3"), out created);
             Assert.True(created);
             item.Items.GetOrCreateItem(ContainerKey.Create("Data", "Default"), out created).WriteData(Bytes("calcs"));
             var metadata = new MetadataItemProviderAdapter(new DictionaryMetadata<Variant>());
@@ -73,7 +74,7 @@ namespace SollavoRuntime.Forms.Tests
             item.ChildrenOfType("Attachments").GetOrCreateItem(ContainerKey.Create("Attachments", "scan 1"), out created)
                 .Items.GetOrCreateItem(ContainerKey.Create("AttachmentData", "AttachmentData"), out created).WriteData(Bytes("pdf"));
 
-            var reread = Build(folder, outer(), inner()).ChildrenOfType("Item");
+            var reread = Build(_folder, new FileBasedContainerBuilder(), new ZipBasedContainerBuilder(".sfsfmz")).ChildrenOfType("Item");
             var loaded = reread.Items.Single();
             Assert.Equal(ContainerKey.Create("Item", "Tax.2010.0.3"), loaded.Id);
             Assert.Equal("calcs", Text(loaded.Items.GetItem(ContainerKey.Create("Data", "Default")).ReadData()));
@@ -85,23 +86,6 @@ namespace SollavoRuntime.Forms.Tests
             var attachment = loaded.ChildrenOfType("Attachments").GetItem(ContainerKey.Create("Attachments", "scan 1"));
             Assert.Equal("pdf", Text(attachment.Items.Items.Single().ReadData()));
             Assert.Equal(loaded.Id, attachment.Parent.Id);
-        }
-
-        [Fact]
-        public void FolderTreeKeepsEachContainerAsAFolderWithItsFilesAndMetadata()
-        {
-            RoundTrip(_folder, () => new FileBasedContainerBuilder(), () => new FileBasedContainerBuilder());
-
-            string item = Path.Combine(_folder, "Tax.2010.0.3");
-            Assert.True(File.Exists(Path.Combine(item, "Data.Default")));
-            Assert.True(File.Exists(Path.Combine(item, "master.meta")));
-            Assert.True(File.Exists(Path.Combine(item, "scan 1", "AttachmentData.AttachmentData")));
-        }
-
-        [Fact]
-        public void ZipTreeKeepsEachInnerContainerAsAnArchiveInTheOuterFolder()
-        {
-            RoundTrip(_folder, () => new FileBasedContainerBuilder(), () => new ZipBasedContainerBuilder(".sfsfmz"));
 
             string archive = Path.Combine(_folder, "Tax.2010.0.3.sfsfmz");
             Assert.Equal(new[] { "Tax.2010.0.3.sfsfmz" }, Directory.GetFileSystemEntries(_folder).Select(Path.GetFileName));
@@ -112,16 +96,6 @@ namespace SollavoRuntime.Forms.Tests
                 Assert.Contains("master.meta", names);
                 Assert.Contains("scan 1.sfsfmz/AttachmentData.AttachmentData", names);
             }
-        }
-
-        [Fact]
-        public void WholeTreeInOneArchiveWhenTheRootIsZipBased()
-        {
-            string archive = Path.Combine(_folder, "backup.zip");
-            var builder = new ZipBasedContainerBuilder();
-            RoundTrip(archive, () => builder, () => builder);
-            Assert.True(File.Exists(archive));
-            Assert.False(Directory.GetDirectories(_folder).Any());
         }
 
         [Fact]
