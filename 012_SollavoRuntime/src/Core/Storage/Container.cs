@@ -115,9 +115,47 @@ namespace Sollavo.Core.Storage
         }
 
         /// <summary>
+        /// What both providers share: the items come from their sorted pairs, and Clear deletes
+        /// each one.
+        /// </summary>
+        private abstract class ProviderBase<T> : IItemProvider<ContainerKey, T>
+        {
+            public int Count
+            {
+                get { return Items.Count(); }
+            }
+
+            public IEnumerable<T> Items
+            {
+                get { return SortedItemsWithKey.Select(p => p.Value); }
+            }
+
+            public IEnumerable<T> SortedItems
+            {
+                get { return Items; }
+            }
+
+            public abstract IEnumerable<KeyValuePair<ContainerKey, T>> SortedItemsWithKey { get; }
+
+            public void Clear()
+            {
+                foreach (var key in SortedItemsWithKey.Select(p => p.Key))
+                    Delete(key);
+            }
+
+            public abstract T GetItem(ContainerKey key);
+
+            public abstract T GetOrCreateItem(ContainerKey key, out bool created);
+
+            public abstract bool ChangeKey(ContainerKey oldKey, ContainerKey newKey);
+
+            public abstract bool Delete(ContainerKey key);
+        }
+
+        /// <summary>
         /// The child containers of one type (the key's own type ignored), or of every type.
         /// </summary>
-        private class ChildProvider : IItemProvider<ContainerKey, IContainer>
+        private class ChildProvider : ProviderBase<IContainer>
         {
             private readonly Container _owner;
             private readonly string _type;
@@ -150,22 +188,7 @@ namespace Sollavo.Core.Storage
                     definition.ContainerFactory.Get(_owner.Store, ContainerNameOf(key)));
             }
 
-            public int Count
-            {
-                get { return Items.Count(); }
-            }
-
-            public IEnumerable<IContainer> Items
-            {
-                get { return SortedItemsWithKey.Select(p => p.Value); }
-            }
-
-            public IEnumerable<IContainer> SortedItems
-            {
-                get { return Items; }
-            }
-
-            public IEnumerable<KeyValuePair<ContainerKey, IContainer>> SortedItemsWithKey
+            public override IEnumerable<KeyValuePair<ContainerKey, IContainer>> SortedItemsWithKey
             {
                 get
                 {
@@ -182,13 +205,7 @@ namespace Sollavo.Core.Storage
                 }
             }
 
-            public void Clear()
-            {
-                foreach (var key in SortedItemsWithKey.Select(p => p.Key))
-                    Delete(key);
-            }
-
-            public IContainer GetItem(ContainerKey key)
+            public override IContainer GetItem(ContainerKey key)
             {
                 ContainerDefinition definition;
                 var resolved = Resolve(key, out definition);
@@ -197,7 +214,7 @@ namespace Sollavo.Core.Storage
                 return child.Store.Exists ? child : null;
             }
 
-            public IContainer GetOrCreateItem(ContainerKey key, out bool created)
+            public override IContainer GetOrCreateItem(ContainerKey key, out bool created)
             {
                 ContainerDefinition definition;
                 var resolved = Resolve(key, out definition);
@@ -214,7 +231,7 @@ namespace Sollavo.Core.Storage
                 return child;
             }
 
-            public bool ChangeKey(ContainerKey oldKey, ContainerKey newKey)
+            public override bool ChangeKey(ContainerKey oldKey, ContainerKey newKey)
             {
                 ContainerDefinition definition, newDefinition;
                 var oldResolved = Resolve(oldKey, out definition);
@@ -229,7 +246,7 @@ namespace Sollavo.Core.Storage
                 return true;
             }
 
-            public bool Delete(ContainerKey key)
+            public override bool Delete(ContainerKey key)
             {
                 ContainerDefinition definition;
                 var resolved = Resolve(key, out definition);
@@ -245,7 +262,7 @@ namespace Sollavo.Core.Storage
         /// <summary>
         /// The contents of every content type, each kept under "Type.Id".
         /// </summary>
-        private class ContentProvider : IItemProvider<ContainerKey, IContainerContent>
+        private class ContentProvider : ProviderBase<IContainerContent>
         {
             private readonly Container _owner;
 
@@ -270,22 +287,7 @@ namespace Sollavo.Core.Storage
                 return definition.ContentFactory.GetNames(_owner.Store).Contains(NameOf(key));
             }
 
-            public int Count
-            {
-                get { return Items.Count(); }
-            }
-
-            public IEnumerable<IContainerContent> Items
-            {
-                get { return SortedItemsWithKey.Select(p => p.Value); }
-            }
-
-            public IEnumerable<IContainerContent> SortedItems
-            {
-                get { return Items; }
-            }
-
-            public IEnumerable<KeyValuePair<ContainerKey, IContainerContent>> SortedItemsWithKey
+            public override IEnumerable<KeyValuePair<ContainerKey, IContainerContent>> SortedItemsWithKey
             {
                 get
                 {
@@ -305,20 +307,14 @@ namespace Sollavo.Core.Storage
                 }
             }
 
-            public void Clear()
-            {
-                foreach (var key in SortedItemsWithKey.Select(p => p.Key))
-                    Delete(key);
-            }
-
-            public IContainerContent GetItem(ContainerKey key)
+            public override IContainerContent GetItem(ContainerKey key)
             {
                 var definition = DefinitionOf(key);
                 if (definition == null || !Exists(key, definition)) return null;
                 return new ContainerContent(_owner, key, definition, NameOf(key));
             }
 
-            public IContainerContent GetOrCreateItem(ContainerKey key, out bool created)
+            public override IContainerContent GetOrCreateItem(ContainerKey key, out bool created)
             {
                 var definition = DefinitionOf(key);
                 if (definition == null)
@@ -330,7 +326,7 @@ namespace Sollavo.Core.Storage
                 return content;
             }
 
-            public bool ChangeKey(ContainerKey oldKey, ContainerKey newKey)
+            public override bool ChangeKey(ContainerKey oldKey, ContainerKey newKey)
             {
                 var definition = DefinitionOf(oldKey);
                 if (definition == null || definition != DefinitionOf(newKey)) return false;
@@ -339,7 +335,7 @@ namespace Sollavo.Core.Storage
                 return definition.ContentFactory.Rename(_owner.Store, NameOf(oldKey), NameOf(newKey));
             }
 
-            public bool Delete(ContainerKey key)
+            public override bool Delete(ContainerKey key)
             {
                 var definition = DefinitionOf(key);
                 if (definition == null || !Exists(key, definition)) return false;
