@@ -22,24 +22,14 @@ namespace Sollavo.Core.Storage
         private readonly Subject<ContainerKey> _childDeleted = new Subject<ContainerKey>();
 
         public Container(IContainer parent, ContainerKey id, IContainerContext context, ContainerDefinition definition)
-            : this(parent as Container, id, context, definition, null)
         {
-            if (parent != null && _parent == null)
-                throw new ArgumentException("A container's parent must be a Container.", "parent");
-        }
-
-        private Container(Container parent, ContainerKey id, IContainerContext context, ContainerDefinition definition, IContainerStore store)
-        {
-            if (id == null) throw new ArgumentNullException("id");
-            if (definition == null) throw new ArgumentNullException("definition");
-            _parent = parent;
+            _parent = (Container)parent;
             Id = id;
-            ContainerContext = context ?? (parent == null ? null : parent.ContainerContext);
-            if (ContainerContext == null) throw new ArgumentNullException("context");
+            ContainerContext = context;
             _definition = definition;
-            Store = store ?? (parent == null
-                ? definition.ContainerFactory.GetRoot(ContainerContext)
-                : definition.ContainerFactory.Get(parent.Store, ContainerNameOf(id)));
+            Store = parent == null
+                ? definition.ContainerFactory.GetRoot(context)
+                : definition.ContainerFactory.Get(_parent.Store, ContainerNameOf(id));
         }
 
         public ContainerKey Id { get; private set; }
@@ -184,8 +174,7 @@ namespace Sollavo.Core.Storage
 
             private Container Make(ContainerKey key, ContainerDefinition definition)
             {
-                return new Container(_owner, key, _owner.ContainerContext, definition,
-                    definition.ContainerFactory.Get(_owner.Store, ContainerNameOf(key)));
+                return new Container(_owner, key, _owner.ContainerContext, definition);
             }
 
             public override IEnumerable<KeyValuePair<ContainerKey, IContainer>> SortedItemsWithKey
