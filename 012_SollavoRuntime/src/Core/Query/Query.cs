@@ -17,7 +17,6 @@ namespace Sollavo.Core.Query
 
         public Query(IQueryProvider provider)
         {
-            if (provider == null) throw new ArgumentNullException("provider");
             _provider = provider;
             _expression = Expression.Constant(this);
         }

@@ -13,7 +13,6 @@ namespace Sollavo.Core.Storage
 
         protected ContainerContentAdaptorBase(IContainerContent content, Func<byte[], T> reader, Func<T, byte[]> writer)
         {
-            if (content == null) throw new ArgumentNullException("content");
             _content = content;
             _reader = reader;
             _writer = writer;

@@ -1,4 +1,3 @@
-using System;
 using System.Collections.Generic;
 using Sollavo.Core.Values;
 
@@ -15,7 +14,6 @@ namespace Sollavo.Core.Storage
 
         public ContainerDefinition(IContainerFactory containerFactory, IDescriptorReader metadataReader, IDescriptorWriter metadataWriter)
         {
-            if (containerFactory == null) throw new ArgumentNullException("containerFactory");
             ContainerFactory = containerFactory;
             MetadataReader = metadataReader;
             MetadataWriter = metadataWriter;

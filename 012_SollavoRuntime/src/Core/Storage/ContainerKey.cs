@@ -12,8 +12,6 @@ namespace Sollavo.Core.Storage
     {
         public ContainerKey(Variant itemType, Variant itemId)
         {
-            if (itemType == null) throw new ArgumentNullException("itemType");
-            if (itemId == null) throw new ArgumentNullException("itemId");
             ItemType = itemType;
             ItemId = itemId;
         }

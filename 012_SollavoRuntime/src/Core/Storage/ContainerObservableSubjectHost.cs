@@ -15,8 +15,7 @@ namespace Sollavo.Core.Storage
 
         public ContainerObservableSubjectHost(IContainer container)
         {
-            var source = container as Container;
-            if (source == null) throw new ArgumentException("Only a Container reports its changes.", "container");
+            var source = (Container)container;
             _addedSubscription = source.ChildAdded.Subscribe(_itemsAdded);
             _deletedSubscription = source.ChildDeleted.Subscribe(_itemsDeleted);
         }

@@ -1,5 +1,3 @@
-using System;
-
 namespace Sollavo.Core.Storage
 {
     /// <summary>
@@ -9,7 +7,6 @@ namespace Sollavo.Core.Storage
     {
         public ContentDefinition(IContentFactory contentFactory)
         {
-            if (contentFactory == null) throw new ArgumentNullException("contentFactory");
             ContentFactory = contentFactory;
         }
 

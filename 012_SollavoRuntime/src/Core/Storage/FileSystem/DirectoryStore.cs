@@ -14,7 +14,6 @@ namespace Sollavo.Core.Storage.FileSystem
 
         public DirectoryStore(string path, Func<string, bool> onWriteFunc)
         {
-            if (string.IsNullOrEmpty(path)) throw new ArgumentException("A folder is needed.", "path");
             Path = path;
             _onWriteFunc = onWriteFunc;
         }

@@ -19,7 +19,6 @@ namespace Sollavo.Core.Storage.Zip
 
         public ZipStore(string file, string prefix, Func<string, bool> onWriteFunc)
         {
-            if (string.IsNullOrEmpty(file)) throw new ArgumentException("An archive is needed.", "file");
             _file = file;
             _prefix = prefix ?? string.Empty;
             _onWriteFunc = onWriteFunc;
