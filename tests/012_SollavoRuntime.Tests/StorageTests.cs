@@ -31,7 +31,7 @@ namespace SollavoRuntime.Forms.Tests
         /// The layout the masters and stored items use: a root holding "Item" containers, each
         /// holding "Data" contents, "Attachments" containers and a metadata file.
         /// </summary>
-        static Container Build(IContainerContext context, IContainerBuilder outer, IContainerBuilder inner, bool readOnly = false)
+        static Container Build(IContainerContext context, IContainerBuilder outer, IContainerBuilder inner)
         {
             var attachment = new ContainerDefinition(inner.ContainerFactory, inner.GetContainerMetadataReader("container.meta"), inner.GetContainerMetadataWriter("container.meta"));
             attachment.AddContentType("AttachmentData", new ContentDefinition(inner.SameContainerContentFactory));
