@@ -22,24 +22,14 @@ namespace Sollavo.Core.Storage
         private readonly Subject<ContainerKey> _childDeleted = new Subject<ContainerKey>();
 
         public Container(IContainer parent, ContainerKey id, IContainerContext context, ContainerDefinition definition)
-            : this(parent as Container, id, context, definition, null)
         {
-            if (parent != null && _parent == null)
-                throw new ArgumentException("A container's parent must be a Container.", "parent");
-        }
-
-        private Container(Container parent, ContainerKey id, IContainerContext context, ContainerDefinition definition, IContainerStore store)
-        {
-            if (id == null) throw new ArgumentNullException("id");
-            if (definition == null) throw new ArgumentNullException("definition");
-            _parent = parent;
+            _parent = (Container)parent;
             Id = id;
-            ContainerContext = context ?? (parent == null ? null : parent.ContainerContext);
-            if (ContainerContext == null) throw new ArgumentNullException("context");
+            ContainerContext = context;
             _definition = definition;
-            Store = store ?? (parent == null
-                ? definition.ContainerFactory.GetRoot(ContainerContext)
-                : definition.ContainerFactory.Get(parent.Store, parent.ContainerNameOf(id)));
+            Store = parent == null
+                ? definition.ContainerFactory.GetRoot(context)
+                : definition.ContainerFactory.Get(_parent.Store, ContainerNameOf(id));
         }
 
         public ContainerKey Id { get; private set; }
@@ -109,22 +99,53 @@ namespace Sollavo.Core.Storage
                 throw new InvalidOperationException(string.Format("Container {0} is read-only.", Id));
         }
 
-        private string ContainerNameOf(ContainerKey key)
+        private static string ContainerNameOf(ContainerKey key)
         {
-            return _definition.ContainerTypes.Count == 1
-                ? StorageNames.Escape(key.ItemId.AsString)
-                : StorageNames.Typed(key.ItemType.AsString, key.ItemId.AsString);
+            return StorageNames.Escape(key.ItemId.AsString);
         }
 
-        private string ContainerIdOf(string type, string name)
+        /// <summary>
+        /// What both providers share: the items come from their sorted pairs, and Clear deletes
+        /// each one.
+        /// </summary>
+        private abstract class ProviderBase<T> : IItemProvider<ContainerKey, T>
         {
-            return _definition.ContainerTypes.Count == 1 ? StorageNames.Unescape(name) : StorageNames.IdOfTyped(type, name);
+            public int Count
+            {
+                get { return Items.Count(); }
+            }
+
+            public IEnumerable<T> Items
+            {
+                get { return SortedItemsWithKey.Select(p => p.Value); }
+            }
+
+            public IEnumerable<T> SortedItems
+            {
+                get { return Items; }
+            }
+
+            public abstract IEnumerable<KeyValuePair<ContainerKey, T>> SortedItemsWithKey { get; }
+
+            public void Clear()
+            {
+                foreach (var key in SortedItemsWithKey.Select(p => p.Key))
+                    Delete(key);
+            }
+
+            public abstract T GetItem(ContainerKey key);
+
+            public abstract T GetOrCreateItem(ContainerKey key, out bool created);
+
+            public abstract bool ChangeKey(ContainerKey oldKey, ContainerKey newKey);
+
+            public abstract bool Delete(ContainerKey key);
         }
 
         /// <summary>
         /// The child containers of one type (the key's own type ignored), or of every type.
         /// </summary>
-        private class ChildProvider : IItemProvider<ContainerKey, IContainer>
+        private class ChildProvider : ProviderBase<IContainer>
         {
             private readonly Container _owner;
             private readonly string _type;
@@ -153,26 +174,10 @@ namespace Sollavo.Core.Storage
 
             private Container Make(ContainerKey key, ContainerDefinition definition)
             {
-                return new Container(_owner, key, _owner.ContainerContext, definition,
-                    definition.ContainerFactory.Get(_owner.Store, _owner.ContainerNameOf(key)));
+                return new Container(_owner, key, _owner.ContainerContext, definition);
             }
 
-            public int Count
-            {
-                get { return Items.Count(); }
-            }
-
-            public IEnumerable<IContainer> Items
-            {
-                get { return SortedItemsWithKey.Select(p => p.Value); }
-            }
-
-            public IEnumerable<IContainer> SortedItems
-            {
-                get { return Items; }
-            }
-
-            public IEnumerable<KeyValuePair<ContainerKey, IContainer>> SortedItemsWithKey
+            public override IEnumerable<KeyValuePair<ContainerKey, IContainer>> SortedItemsWithKey
             {
                 get
                 {
@@ -181,9 +186,7 @@ namespace Sollavo.Core.Storage
                     {
                         foreach (string name in type.Value.ContainerFactory.GetNames(_owner.Store))
                         {
-                            string id = _owner.ContainerIdOf(type.Key, name);
-                            if (id == null) continue;
-                            var key = ContainerKey.Create(type.Key, id);
+                            var key = ContainerKey.Create(type.Key, StorageNames.Unescape(name));
                             children.Add(new KeyValuePair<ContainerKey, IContainer>(key, Make(key, type.Value)));
                         }
                     }
@@ -191,13 +194,7 @@ namespace Sollavo.Core.Storage
                 }
             }
 
-            public void Clear()
-            {
-                foreach (var key in SortedItemsWithKey.Select(p => p.Key))
-                    Delete(key);
-            }
-
-            public IContainer GetItem(ContainerKey key)
+            public override IContainer GetItem(ContainerKey key)
             {
                 ContainerDefinition definition;
                 var resolved = Resolve(key, out definition);
@@ -206,7 +203,7 @@ namespace Sollavo.Core.Storage
                 return child.Store.Exists ? child : null;
             }
 
-            public IContainer GetOrCreateItem(ContainerKey key, out bool created)
+            public override IContainer GetOrCreateItem(ContainerKey key, out bool created)
             {
                 ContainerDefinition definition;
                 var resolved = Resolve(key, out definition);
@@ -223,7 +220,7 @@ namespace Sollavo.Core.Storage
                 return child;
             }
 
-            public bool ChangeKey(ContainerKey oldKey, ContainerKey newKey)
+            public override bool ChangeKey(ContainerKey oldKey, ContainerKey newKey)
             {
                 ContainerDefinition definition, newDefinition;
                 var oldResolved = Resolve(oldKey, out definition);
@@ -231,20 +228,20 @@ namespace Sollavo.Core.Storage
                 if (oldResolved == null || newResolved == null || definition != newDefinition) return false;
                 if (GetItem(oldResolved) == null || GetItem(newResolved) != null) return false;
                 _owner.CheckWritable();
-                if (!definition.ContainerFactory.Rename(_owner.Store, _owner.ContainerNameOf(oldResolved), _owner.ContainerNameOf(newResolved)))
+                if (!definition.ContainerFactory.Rename(_owner.Store, ContainerNameOf(oldResolved), ContainerNameOf(newResolved)))
                     return false;
                 _owner._childDeleted.OnNext(oldResolved);
                 _owner._childAdded.OnNext(newResolved);
                 return true;
             }
 
-            public bool Delete(ContainerKey key)
+            public override bool Delete(ContainerKey key)
             {
                 ContainerDefinition definition;
                 var resolved = Resolve(key, out definition);
                 if (resolved == null || GetItem(resolved) == null) return false;
                 _owner.CheckWritable();
-                if (!definition.ContainerFactory.Delete(_owner.Store, _owner.ContainerNameOf(resolved)))
+                if (!definition.ContainerFactory.Delete(_owner.Store, ContainerNameOf(resolved)))
                     return false;
                 _owner._childDeleted.OnNext(resolved);
                 return true;
@@ -254,7 +251,7 @@ namespace Sollavo.Core.Storage
         /// <summary>
         /// The contents of every content type, each kept under "Type.Id".
         /// </summary>
-        private class ContentProvider : IItemProvider<ContainerKey, IContainerContent>
+        private class ContentProvider : ProviderBase<IContainerContent>
         {
             private readonly Container _owner;
 
@@ -279,22 +276,7 @@ namespace Sollavo.Core.Storage
                 return definition.ContentFactory.GetNames(_owner.Store).Contains(NameOf(key));
             }
 
-            public int Count
-            {
-                get { return Items.Count(); }
-            }
-
-            public IEnumerable<IContainerContent> Items
-            {
-                get { return SortedItemsWithKey.Select(p => p.Value); }
-            }
-
-            public IEnumerable<IContainerContent> SortedItems
-            {
-                get { return Items; }
-            }
-
-            public IEnumerable<KeyValuePair<ContainerKey, IContainerContent>> SortedItemsWithKey
+            public override IEnumerable<KeyValuePair<ContainerKey, IContainerContent>> SortedItemsWithKey
             {
                 get
                 {
@@ -314,20 +296,14 @@ namespace Sollavo.Core.Storage
                 }
             }
 
-            public void Clear()
-            {
-                foreach (var key in SortedItemsWithKey.Select(p => p.Key))
-                    Delete(key);
-            }
-
-            public IContainerContent GetItem(ContainerKey key)
+            public override IContainerContent GetItem(ContainerKey key)
             {
                 var definition = DefinitionOf(key);
                 if (definition == null || !Exists(key, definition)) return null;
                 return new ContainerContent(_owner, key, definition, NameOf(key));
             }
 
-            public IContainerContent GetOrCreateItem(ContainerKey key, out bool created)
+            public override IContainerContent GetOrCreateItem(ContainerKey key, out bool created)
             {
                 var definition = DefinitionOf(key);
                 if (definition == null)
@@ -339,7 +315,7 @@ namespace Sollavo.Core.Storage
                 return content;
             }
 
-            public bool ChangeKey(ContainerKey oldKey, ContainerKey newKey)
+            public override bool ChangeKey(ContainerKey oldKey, ContainerKey newKey)
             {
                 var definition = DefinitionOf(oldKey);
                 if (definition == null || definition != DefinitionOf(newKey)) return false;
@@ -348,7 +324,7 @@ namespace Sollavo.Core.Storage
                 return definition.ContentFactory.Rename(_owner.Store, NameOf(oldKey), NameOf(newKey));
             }
 
-            public bool Delete(ContainerKey key)
+            public override bool Delete(ContainerKey key)
             {
                 var definition = DefinitionOf(key);
                 if (definition == null || !Exists(key, definition)) return false;

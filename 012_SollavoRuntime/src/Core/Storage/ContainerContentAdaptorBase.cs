@@ -13,20 +13,9 @@ namespace Sollavo.Core.Storage
 
         protected ContainerContentAdaptorBase(IContainerContent content, Func<byte[], T> reader, Func<T, byte[]> writer)
         {
-            if (content == null) throw new ArgumentNullException("content");
             _content = content;
             _reader = reader;
             _writer = writer;
-        }
-
-        public ContainerKey Id
-        {
-            get { return _content.Id; }
-        }
-
-        public IContainer Parent
-        {
-            get { return _content.Parent; }
         }
 
         public T Read()
