@@ -101,7 +101,7 @@ namespace SollavoRuntime.Forms.Tests
             var item = new BasicStoredItem();
             item.MetadataValues.GetItem(ClientName, true).Value = "Jordan Doe";
             bool created;
-            repository.Items.GetOrCreateItem(item.Id.ToString(), out created).Save(item);
+            repository.Items.GetOrCreateItem(item.Id, out created).Save(item);
 
             var descriptor = OpenItems().Descriptors.ToList().Single();
             Assert.Equal("Jordan Doe", descriptor.GetValue("TestClientName").AsString);
