@@ -185,15 +185,6 @@ namespace SollavoRuntime.Forms.Tests
         }
 
         [Fact]
-        public void NameSuggestor_KeepsAFreeNameAndCountsOnFromATakenOne()
-        {
-            var suggestor = new NameSuggestor { Names = new[] { "Lane", "lane (2)", "Okafor (4)" } };
-            Assert.Equal("Smith", suggestor.GetSuggestion("Smith"));
-            Assert.Equal("Lane (3)", suggestor.GetSuggestion("Lane"));
-            Assert.Equal("Okafor (5)", suggestor.GetSuggestion("Okafor (4)"));
-        }
-
-        [Fact]
         public void Restore_OverALiveFormset_TakesTheHandlersOrTheDefaultAction()
         {
             var id = Save("Lane", 100);

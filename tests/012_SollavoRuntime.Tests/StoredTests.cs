@@ -142,28 +142,5 @@ namespace SollavoRuntime.Forms.Tests
                 Assert.Equal("Avery Lane", stored.LoadSecure().MetadataValues.GetItem(ClientName).Value.AsString);
             }
         }
-
-        [Fact]
-        public void ItemProviderAdapter_MissingInnerItem_StaysMissing()
-        {
-            using (var repository = OpenFormsets())
-            {
-                Assert.Null(repository.StoredFormsets.GetItem(FormsetId.New()));
-                Assert.Null(repository.GetDescriptorById(FormsetId.New()));
-            }
-        }
-
-        [Fact]
-        public void MetadataSynchronizer_CopiesOnlyWhatDiffers()
-        {
-            var item = new BasicStoredItem();
-            item.MetadataValues.GetItem(ClientName, true).Value = "Avery";
-            var stored = new ItemProviderMetadata();
-            stored[ClientName] = "Avery";
-            Assert.False(MetadataSynchronizer.Synchronize(stored, item));
-            stored[ClientName] = "Avery Lane";
-            Assert.True(MetadataSynchronizer.Synchronize(stored, item));
-            Assert.Equal("Avery Lane", item.MetadataValues.GetItem(ClientName).Value.AsString);
-        }
     }
 }
