@@ -13,8 +13,6 @@ namespace Sollavo.Runtime.Backup
 	{
 		ObservableCollection<ServiceResult<TId, Object>> Results { get; }
 
-		IEnumerable<TDescriptor> AvailableForBackup { get; }
-
 		IEnumerable<TDescriptor> AvailableForRestore { get; }
 
 		/// <summary>

@@ -5,6 +5,5 @@ namespace Sollavo.Runtime.Backup
 	/// </summary>
 	public interface IBackupServiceBuilder
 	{
-		void Build(string configuration);
 	}
 }

@@ -6,10 +6,10 @@ namespace Sollavo.Runtime.Backup
 	/// </summary>
 	public interface IBackupServiceConfiguration
 	{
-		int MaxVersionCount { get; set; }
+		int MaxVersionCount { get; }
 
-		ServiceAction DefaultRestoreAction { get; set; }
+		ServiceAction DefaultRestoreAction { get; }
 
-		bool UseVersionedId { get; set; }
+		bool UseVersionedId { get; }
 	}
 }

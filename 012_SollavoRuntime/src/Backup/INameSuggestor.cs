@@ -7,7 +7,7 @@ namespace Sollavo.Runtime.Backup
 	/// </summary>
 	public interface INameSuggestor
 	{
-		IEnumerable<string> Names { get; set; }
+		IEnumerable<string> Names { set; }
 
 		string GetSuggestion(string name);
 	}

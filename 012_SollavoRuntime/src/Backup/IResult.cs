@@ -1,5 +1,3 @@
-using Sollavo.Core;
-
 namespace Sollavo.Runtime.Backup
 {
 	/// <summary>
@@ -7,10 +5,5 @@ namespace Sollavo.Runtime.Backup
 	/// </summary>
 	public interface IResult<TId, TValue>
 	{
-		TId Id { get; }
-
-		Result<TValue> Result { get; }
-
-		string Name { get; }
 	}
 }

@@ -1,5 +1,3 @@
-using Sollavo.Core.Values;
-
 namespace Sollavo.Runtime.Backup
 {
 	/// <summary>
@@ -7,12 +5,5 @@ namespace Sollavo.Runtime.Backup
 	/// </summary>
 	public interface IVersionedId
 	{
-		string Name { get; }
-
-		Variant InnerId { get; }
-
-		string Version { get; }
-
-		Variant Id { get; }
 	}
 }
