@@ -99,12 +99,14 @@ namespace SollavoRuntime.Forms.Tests
         public void FormsetBackup_ThenRestore_BringsTheBackedUpFormsetBack()
         {
             var id = Save("Lane", 100);
+            _store.StoredFormsets.GetItem(id).Attachments.GetItem("notes.txt", true).WriteData(new byte[] { 1 });
             var service = Service();
             service.Backup(new[] { id });
             Assert.Equal(ServiceAction.Backup, service.Results.Single().Action);
 
             var backupId = BackupIds().Single();
             Assert.Equal(new object[] { id.Id, "Lane", 1 }, new object[] { backupId.Id, backupId.Name, backupId.Version });
+            Assert.Equal("notes.txt", _backups.StoredFormsets.GetItem(backupId).Attachments.Items.Single().Id.AsString);
             Save("Lane", 250, id);
 
             service.DuplicatingRestore += (s, e) => e.Action = ServiceAction.Restore;

@@ -35,9 +35,11 @@ namespace Sollavo.Runtime.Structure.Forms.StoredFormset.Storage
             get { return _container.Id.ToFormsetId(); }
         }
 
+        private IItemProvider<Variant, IAttachment> _attachments;
+
         public IItemProvider<Variant, IAttachment> Attachments
         {
-            get { return new AttachmentProviderAdapter(_container.ChildrenOfType("Attachments")); }
+            get { return _attachments ?? (_attachments = new AttachmentProviderAdapter(_container.ChildrenOfType("Attachments"))); }
         }
 
         public IFormsetDescriptor GetDescriptor()
@@ -96,14 +98,15 @@ namespace Sollavo.Runtime.Structure.Forms.StoredFormset.Storage
         }
 
         /// <summary>
-        /// Attachments kept elsewhere (a new formset's, in memory) are copied into this formset's
-        /// container; the decorator then works on the container's.
+        /// Attachments kept elsewhere (a new formset's, in memory, or another formset's, as a
+        /// backup's or a restore's) are copied into this formset's container; the decorator then
+        /// works on the container's.
         /// </summary>
         private void SaveAttachments(MemoryAttachmentProviderDecorator memoryDecorator)
         {
             if (memoryDecorator == null)
                 return;
-            if (memoryDecorator.Inner is AttachmentProviderAdapter)
+            if (memoryDecorator.Inner == Attachments)
             {
                 memoryDecorator.CommitToInnerProvider();
                 return;
