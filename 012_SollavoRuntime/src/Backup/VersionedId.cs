@@ -31,7 +31,7 @@ namespace Sollavo.Runtime.Backup
 			get
 			{
 				// Guids use the "N" format, 32 hex digits without dashes, so ids stay stable.
-				var idValue = InnerId.IsGuid ? InnerId.AsGuid.ToString("N") : InnerId.ToString();
+				var idValue = InnerId.IsGuid ? InnerId.AsGuid.ToString("N") : InnerId.AsString;
 				// An unset version omits the Version segment, e.g. "Name=a.Id=7"; version 3 gives
 				// "Name=a.Id=7.Version=3".
 				return Version == UnsetVersion
