@@ -47,7 +47,6 @@ namespace Sollavo.Runtime.Backup
 
         private static string GetName(IEnumerable<TDescriptor> descriptors, TId id)
         {
-            if (id == null) return string.Empty;
             var descriptor = descriptors.FirstOrDefault(d => id.Equals(d.Id));
             return descriptor == null ? string.Empty : GetNameMetadata(descriptor.Metadata);
         }
