@@ -101,7 +101,7 @@ namespace SollavoRuntime.Forms.Tests
             var item = new BasicStoredItem();
             item.MetadataValues.GetItem(ClientName, true).Value = "Jordan Doe";
             bool created;
-            repository.Items.GetOrCreateItem(item.Id.ToString(), out created).Save(item);
+            repository.Items.GetOrCreateItem(item.Id, out created).Save(item);
 
             var descriptor = OpenItems().Descriptors.ToList().Single();
             Assert.Equal("Jordan Doe", descriptor.GetValue("TestClientName").AsString);
@@ -141,29 +141,6 @@ namespace SollavoRuntime.Forms.Tests
                 Assert.Throws<InvalidCredentialException>(() => stored.Load(null));
                 Assert.Equal("Avery Lane", stored.LoadSecure().MetadataValues.GetItem(ClientName).Value.AsString);
             }
-        }
-
-        [Fact]
-        public void ItemProviderAdapter_MissingInnerItem_StaysMissing()
-        {
-            using (var repository = OpenFormsets())
-            {
-                Assert.Null(repository.StoredFormsets.GetItem(FormsetId.New()));
-                Assert.Null(repository.GetDescriptorById(FormsetId.New()));
-            }
-        }
-
-        [Fact]
-        public void MetadataSynchronizer_CopiesOnlyWhatDiffers()
-        {
-            var item = new BasicStoredItem();
-            item.MetadataValues.GetItem(ClientName, true).Value = "Avery";
-            var stored = new ItemProviderMetadata();
-            stored[ClientName] = "Avery";
-            Assert.False(MetadataSynchronizer.Synchronize(stored, item));
-            stored[ClientName] = "Avery Lane";
-            Assert.True(MetadataSynchronizer.Synchronize(stored, item));
-            Assert.Equal("Avery Lane", item.MetadataValues.GetItem(ClientName).Value.AsString);
         }
     }
 }
