@@ -685,7 +685,7 @@ namespace DesktopHost
                 foreach (var pair in block.Select(l => l.Split(new[] { '=' }, 2)))
                     item.MetadataValues.GetItem(MetadataTypeDescriptorRegistry.Parse(pair[0]), true).Value = Value(pair[1]);
                 bool created;
-                repository.Items.GetOrCreateItem(item.Id.ToString(), out created).Save(item);
+                repository.Items.GetOrCreateItem(item.Id, out created).Save(item);
             }
             var descriptors = repository.Descriptors.ToList().OrderBy(d => d.GetValue(PreparerMetadata.PreparerLastNameName).AsString).ToList();
             foreach (var descriptor in descriptors)
