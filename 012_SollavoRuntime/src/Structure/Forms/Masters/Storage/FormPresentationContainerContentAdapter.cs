@@ -1,8 +1,9 @@
 using System;
 using System.IO;
 using Sollavo.Core.Diagnostics;
+using Sollavo.Core.IO;
 using Sollavo.Core.Storage;
-using Sollavo.Runtime.Calculation.Reference;
+using Sollavo.Runtime.Reference;
 using Sollavo.Runtime.Presentation;
 using Sollavo.Runtime.Presentation.Records;
 using Sollavo.Runtime.Presentation.Serialization;
@@ -75,7 +76,7 @@ namespace Sollavo.Runtime.Structure.Forms.Masters.Storage
                 }
                 else
                 {
-                    using (var memoryStream = new BinaryReader(new MemoryStream(input)))
+                    using (var memoryStream = new NoCloseBinaryReader(new MemoryStream(input)))
                     {
                         var streamReader = new PackedBinaryStreamReader(memoryStream, null, PackedReferenceReader);
                         var reader = new FormPresentationStreamReader(streamReader);

@@ -42,7 +42,7 @@ namespace Sollavo.Runtime.Structure.Forms.Masters.Storage.Csv
 					var list = new List<IStoredItemDescriptor>();
 					foreach (var set in metadataSets)
 					{
-						var masterName = set.GetValue(FormMasterMetadata.MasterName);
+						var masterName = set.GetValueOrDefault(FormMasterMetadata.MasterName, null);
 						if (masterName != null)
 						{
 							list.Add(new StoredItemDescriptor(masterName, set));
@@ -104,7 +104,7 @@ namespace Sollavo.Runtime.Structure.Forms.Masters.Storage.Csv
                     // An empty value on the other side never clears a value held here; only
                     // non-empty strings overwrite.
                     if(mdn.Length > 0)
-                        myDescriptor.Metadata.SetValue(md.Key, (Variant)mdn);
+                        myDescriptor.Metadata.SetValue(md.Id, (Variant)mdn);
                 }
             }
         }
