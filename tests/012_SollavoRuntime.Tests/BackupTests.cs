@@ -46,7 +46,7 @@ namespace SollavoRuntime.Forms.Tests
         /// <summary>
         /// A formset store as the host keeps it, its formsets' containers made by the builder.
         /// </summary>
-        static StoredFormsetRepositoryContainer Open(string folder, IContainerBuilder builder)
+        internal static StoredFormsetRepositoryContainer Open(string folder, IContainerBuilder builder)
         {
             var reader = builder.GetContainerMetadataReader("container.meta");
             var writer = builder.GetContainerMetadataWriter("container.meta");

@@ -33,22 +33,11 @@ namespace SollavoRuntime.Forms.Tests
         }
 
         /// <summary>
-        /// The formset store the host opens: "Formset" containers with their data and attachments.
+        /// The formset store the host opens: "Formset" folders with their data and attachments.
         /// </summary>
         StoredFormsetRepositoryContainer OpenFormsets()
         {
-            var builder = new FileBasedContainerBuilder(path => true);
-            var reader = builder.GetContainerMetadataReader("container.meta");
-            var writer = builder.GetContainerMetadataWriter("container.meta");
-            var attachments = new ContainerDefinition(builder.ContainerFactory, reader, writer);
-            attachments.AddContentType("AttachmentData", new ContentDefinition(builder.SameContainerContentFactory));
-            var formset = new ContainerDefinition(builder.ContainerFactory, reader, writer);
-            formset.AddContentType("FormsetData", new ContentDefinition(builder.SameContainerContentFactory));
-            formset.AddContainerType("Attachments", attachments);
-            var formsets = new ContainerDefinition(builder.ContainerFactory, reader, writer);
-            formsets.AddContainerType("Formset", formset);
-            var root = new Container(null, ContainerKey.Create("Formsets", "Formsets"), new ContainerContext((Variant)_folder, false), formsets);
-            return new StoredFormsetRepositoryContainer(new FormsetDataFactory(), root, builder.GetContainerObservableSubjectHost(root), null);
+            return BackupTests.Open(_folder, new FileBasedContainerBuilder());
         }
 
         IStoredItemRepository<BasicStoredItem> OpenItems()

@@ -600,13 +600,15 @@ namespace DesktopHost
 
 
         /// <summary>
-        /// The formset store in a folder: a "Formset" container for each formset, holding its
-        /// "FormsetData" and an "Attachments" container of "AttachmentData" contents (the layout
-        /// StoredFormsetContainerAdapter and AttachmentAdapter read and write).
+        /// The formset store in a folder: a "Formset" container for each formset (a folder, or
+        /// what the builder given makes), holding its "FormsetData" and an "Attachments" container
+        /// of "AttachmentData" contents (the layout StoredFormsetContainerAdapter and
+        /// AttachmentAdapter read and write).
         /// </summary>
-        public static StoredFormsetRepositoryContainer OpenFormsetRepository(string folder)
+        private static StoredFormsetRepositoryContainer OpenFormsetRepository(string folder, IContainerBuilder builder = null)
         {
-            var builder = new FileBasedContainerBuilder(path => true);
+            var folders = new FileBasedContainerBuilder();
+            builder = builder ?? folders;
             var reader = builder.GetContainerMetadataReader("container.meta");
             var writer = builder.GetContainerMetadataWriter("container.meta");
             var attachments = new ContainerDefinition(builder.ContainerFactory, reader, writer);
@@ -614,10 +616,10 @@ namespace DesktopHost
             var formset = new ContainerDefinition(builder.ContainerFactory, reader, writer);
             formset.AddContentType("FormsetData", new ContentDefinition(builder.SameContainerContentFactory));
             formset.AddContainerType("Attachments", attachments);
-            var formsets = new ContainerDefinition(builder.ContainerFactory, reader, writer);
+            var formsets = new ContainerDefinition(folders.ContainerFactory, folders.GetContainerMetadataReader("container.meta"), folders.GetContainerMetadataWriter("container.meta"));
             formsets.AddContainerType("Formset", formset);
             var root = new Container(null, ContainerKey.Create("Formsets", "Formsets"), new ContainerContext((Variant)folder, false), formsets);
-            return new StoredFormsetRepositoryContainer(new FormsetDataFactory(), root, builder.GetContainerObservableSubjectHost(root), null);
+            return new StoredFormsetRepositoryContainer(new FormsetDataFactory(), root, folders.GetContainerObservableSubjectHost(root), null);
         }
 
         /// <summary>
@@ -920,23 +922,7 @@ namespace DesktopHost
             protected override IBackupService<IFormsetDescriptor, FormsetId> BuildService(string configuration)
             {
                 return new ClientStoredFormsetBackupService("Formset", ServiceConfiguration,
-                    OpenFormsetRepository(_folder), OpenBackupRepository(configuration));
-            }
-
-            private StoredFormsetRepositoryContainer OpenBackupRepository(string backupFolder)
-            {
-                var reader = Builder.GetContainerMetadataReader("container.meta");
-                var writer = Builder.GetContainerMetadataWriter("container.meta");
-                var attachments = new ContainerDefinition(Builder.ContainerFactory, reader, writer);
-                attachments.AddContentType("AttachmentData", new ContentDefinition(Builder.SameContainerContentFactory));
-                var formset = new ContainerDefinition(Builder.ContainerFactory, reader, writer);
-                formset.AddContentType("FormsetData", new ContentDefinition(Builder.SameContainerContentFactory));
-                formset.AddContainerType("Attachments", attachments);
-                var folders = new FileBasedContainerBuilder();
-                var backups = new ContainerDefinition(folders.ContainerFactory, folders.GetContainerMetadataReader("container.meta"), folders.GetContainerMetadataWriter("container.meta"));
-                backups.AddContainerType("Formset", formset);
-                var root = new Container(null, ContainerKey.Create("Formsets", "Formsets"), new ContainerContext((Variant)backupFolder, false), backups);
-                return new StoredFormsetRepositoryContainer(new FormsetDataFactory(), root, folders.GetContainerObservableSubjectHost(root), null);
+                    OpenFormsetRepository(_folder), OpenFormsetRepository(configuration, Builder));
             }
         }
 
