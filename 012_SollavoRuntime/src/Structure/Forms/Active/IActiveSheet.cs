@@ -9,7 +9,7 @@ namespace Sollavo.Runtime.Structure.Forms.Active
     using Core.UniformId;
     using Data;
     using Static;
-    using Sollavo.Core.Conversion;
+    using Common;
 
     /// <summary>
     /// Life cycle owner for <see cref="IActiveMatrixCell"/>

@@ -2,7 +2,7 @@ namespace Sollavo.Runtime.Structure.Forms.Active
 {
     using Core;
     using Core.UniformId;
-    using Calculation.Reference;
+    using Sollavo.Runtime.Reference;
 
     /// <summary>
     /// Name that resolves to a cell or range through an indirect reference.
