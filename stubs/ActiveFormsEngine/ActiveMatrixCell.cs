@@ -144,7 +144,7 @@ namespace ActiveFormsEngine
             {
                 // A form's name is kept in the form's cells; an existing one may be kept in the
                 // cell's sheet.
-                var cell = ((ActiveForm)Parent.Parent).Data.Cells.GetItem(name, create);
+                INamedCellData cell = ((ActiveForm)Parent.Parent).Data.Cells.GetItem(name, create);
                 return cell ?? Parent.Data.Cells.GetItem(name);
             }
             return _formset.Data.Cells.GetItem(name, create);

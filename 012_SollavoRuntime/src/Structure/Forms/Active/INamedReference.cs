@@ -7,7 +7,7 @@ namespace Sollavo.Runtime.Structure.Forms.Active
     /// <summary>
     /// Name that resolves to a cell or range through an indirect reference.
     /// </summary>
-    public interface INamedReference : IHasIndirectReference, IActiveFormsetElement
+    public interface INamedReference : IHasIndirectReference, IActiveFormsetElement, IIdentifiable<string>
     {
         string Name { get; }
 
