@@ -126,13 +126,18 @@ namespace ActiveFormsEngine
         private IActiveForm CreateForm(FormKey key)
         {
             var data = Data.Forms.GetItem(key, true);
-            var master = data.MasterId ?? FormMasterId.Create(0, key.Name);
+            // A form made without a master (a new one, as a copy makes) takes the master of its
+            // name, and keeps it in its data.
+            var unnamed = string.IsNullOrEmpty(data.MasterId?.Name);
+            var master = unnamed ? FormMasterId.Create(0, key.Name) : data.MasterId;
             var calcs = _factory.StaticCalcs.Resolve(master);
             if (calcs == null)
             {
                 _formLoadFailed.OnNext(master);
                 calcs = new StaticCalcForm(master);
             }
+            if (unnamed)
+                data.MasterId = calcs.Id;
             return new ActiveForm(this, data, calcs);
         }
 

@@ -85,7 +85,7 @@ namespace ActiveFormsEngine
             {
                 var oldValue = Value;
                 var name = BindingName();
-                if (_data == null && name != null)
+                if (_data == null && name != null && value.IsSet)
                     _data = BindingScope(name.Item1, name.Item2, true);
                 if (_data != null)
                     _data.Value = value;
