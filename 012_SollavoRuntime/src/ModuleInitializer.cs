@@ -1,6 +1,7 @@
 namespace Sollavo.Runtime;
 
 using Calculation.Reference;
+using Sollavo.Runtime.Reference;
 using Structure.Forms.Common;
 
 public static class ModuleInitializer

@@ -10,6 +10,7 @@ namespace Sollavo.Runtime.Reference
 	/// </remarks>
 	public enum ReferenceType
 	{
+		Unknown = 0,
 		/// <summary>
 		/// Numbering starts at 1, so a zero value is no valid type.
 		/// </summary>
@@ -23,5 +24,14 @@ namespace Sollavo.Runtime.Reference
 		SimpleMatrixRange = MatrixRange,
 		CalculationCellName = Simple,
 		SymbolName = Indirect,
+		Name = Simple,
+		Relative = Simple,
+		Absolute = Indirect,
+		Cell = MatrixCell,
+		Range = MatrixRange,
+		SheetCell = MatrixCell,
+		SheetCellRange = MatrixRange,
+		MatrixCellReference = MatrixCell,
+		MatrixRangeReference = MatrixRange,
 	}
 }

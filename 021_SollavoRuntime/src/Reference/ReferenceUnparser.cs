@@ -8,8 +8,23 @@ namespace Sollavo.Runtime.Reference
     /// </summary>
     public static class ReferenceUnparser
     {
+        private static IReferenceUnparserExtender _extender;
+
+        /// <summary>
+        /// A model with naming rules of its own (the forms runtime's form and sheet prefixes)
+        /// takes over the text of every reference but the simple ones (arguments).
+        /// </summary>
+        public static void RegisterReferenceUnparserExtender<T>(T extender) where T : IReferenceUnparserExtender
+        {
+            _extender = extender;
+        }
+
         public static string UnparseReference(INavigableByUniformId context, IReference reference)
         {
+            if (_extender != null && reference.ReferenceType != ReferenceType.Simple)
+            {
+                return _extender.UnparseReference(context, reference, null);
+            }
             // Each reference kind has its own text form; unknown kinds throw instead of producing
             // text.
             switch (reference.ReferenceType)

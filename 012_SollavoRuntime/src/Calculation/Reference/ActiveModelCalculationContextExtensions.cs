@@ -1,5 +1,6 @@
 using Sollavo.Core.UniformId;
 using Sollavo.Runtime.Calculation.FunctionSupport;
+using IRuntimeFunctionContext = Sollavo.Runtime.Functions.IRuntimeFunctionContext<Sollavo.Core.Values.Proxy.CalcValue>;
 using Sollavo.Runtime.Structure.Forms.Active;
 using Sollavo.Runtime.Structure.Forms.Common;
 

@@ -5,6 +5,7 @@ using Core;
 using Core.Matrix;
 using Core.UniformId;
 using Runtime.Structure.Forms.Common;
+using Sollavo.Runtime.Reference;
 
 /// <summary>
 /// Writes references as text using the shortest form that stays correct from the current context:

@@ -4,13 +4,17 @@ using System.Collections.Generic;
 using Calculation.Formulas.Active;
 using Calculation.Formulas.Static;
 using Core.Values;
-using FunctionSupport;
+using Sollavo.Runtime.Functions;
+using Sollavo.Runtime.Reference;
+using Sollavo.Runtime.Formulas.Active;
+using IRuntimeFunction = Sollavo.Runtime.Functions.IRuntimeFunction<Sollavo.Core.Values.Proxy.CalcValue>;
+using IRuntimeFormula = Sollavo.Runtime.Formulas.Active.IRuntimeFormula<Sollavo.Core.Values.Proxy.CalcValue>;
 
 /// <summary>
 /// Collects every reference in a runtime formula, in visit order, with duplicates kept. All other
-/// visits add nothing and return null, so traversal is never redirected.
+/// visits add nothing.
 /// </summary>
-public class RuntimeFormulaReferenceCollector : IRuntimeFormulaVisitor<ICollection<IReference>>
+public class RuntimeFormulaReferenceCollector : IRuntimeFormulaVisitor<ICollection<IReference>, RawValue>
 {
     /// <summary>
     /// A single shared instance is enough because the visitor keeps no state; results go into the
@@ -27,15 +31,11 @@ public class RuntimeFormulaReferenceCollector : IRuntimeFormulaVisitor<ICollecti
 
     public void VisitFormula(ICollection<IReference> refs, int numComponents) { }
 
-    public FlowControl VisitValue(ICollection<IReference> refs, RawValue value) => null;
+    public void VisitValue(ICollection<IReference> refs, RawValue value) { }
 
-    public FlowControl VisitReference(ICollection<IReference> refs, IReference reference)
-    {
-        refs.Add(reference);
-        return null;
-    }
+    public void VisitReference(ICollection<IReference> refs, IReference reference) => refs.Add(reference);
 
-    public FlowControl VisitFunction(ICollection<IReference> refs, FunctionId functionId, IRuntimeFunction function, int numArguments) => null;
+    public void VisitFunction(ICollection<IReference> refs, FunctionId functionId, IRuntimeFunction function, int numArguments) { }
 
     public FlowControl VisitFlowControl(ICollection<IReference> refs, FlowControl flow) => null;
 

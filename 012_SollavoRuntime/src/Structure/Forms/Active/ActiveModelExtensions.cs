@@ -11,16 +11,18 @@ using Sollavo.Core.UniformId;
 using Sollavo.Core.Values;
 using Sollavo.Runtime.Calculation.Formulas;
 using Sollavo.Runtime.Calculation.Formulas.Static;
-using Sollavo.Runtime.Calculation.Parser;
 using Sollavo.Runtime.Calculation.Reference;
 using Sollavo.Runtime.Calculation.Values;
 using Sollavo.Runtime.Structure.Forms.Active.Standard;
 using Sollavo.Runtime.Structure.Forms.Common;
 using Sollavo.Runtime.Structure.Forms.Static;
 using Sollavo.Runtime.Structure.Forms.Static.Standard;
+using Sollavo.Runtime.Reference;
 
 namespace Sollavo.Runtime.Structure.Forms.Active
 {
+	using Parser = Sollavo.Runtime.Parser.Parser;
+
 	public static class ActiveModelExtensions
 	{
 		#region IActiveCell
@@ -45,7 +47,7 @@ namespace Sollavo.Runtime.Structure.Forms.Active
 		{
 			var spComp = cell.CalcCell.Parent.Parent.NamedReferences.GetItem(name, true);
 			spComp.Reference = cell.Formset.ReferenceCreator.CreateMatrixCellReference
-				(cell.UniformId.Parent, cell.UniformId, forceLocal : true, forcePortable : true);
+				(cell.UniformId.Parent, cell.UniformId, true, true);
 			cell.CalcCell.DataBindingName = spComp.UniformId;
 			cell.UpdateDataBinding();
 		}
@@ -74,7 +76,7 @@ namespace Sollavo.Runtime.Structure.Forms.Active
 		{
 			// The cell's own id is passed as both sheet and cell id.
 			return cell.Formset.ReferenceCreator.CreateMatrixCellReference
-				(cellId: cell.UniformId, sheetId: cell.UniformId, forceLocal: true, forcePortable: true);
+				(cell.UniformId, cell.UniformId, true, true);
 		}
 
 		#endregion
@@ -102,7 +104,7 @@ namespace Sollavo.Runtime.Structure.Forms.Active
 		{
 			var formComp = sheet.Parent.Calcs.NamedReferences.GetItem(name, true);
 			formComp.Reference = StaticModelReferenceCreator.Creator.CreateMatrixCellReference
-				(formId: sheet.Parent.UniformId, sheetId: sheet.UniformId, position: position, forceLocal: true, forcePortable: true);
+				(sheet.Parent.UniformId, sheet.UniformId, position, true, true);
 			var staticId = StaticModelReferenceCreator.ToStaticModelId(formComp.UniformId, sheet.Calcs.UniformId);
 			var cell = sheet.SpreadsheetCells.GetItem(position, true);
 			cell.CalcCell.DataBindingName = staticId;
@@ -122,7 +124,7 @@ namespace Sollavo.Runtime.Structure.Forms.Active
 			// moves the reference and leaves the old cell's binding as it was.
 			var spComp = sheet.Calcs.NamedReferences.GetItem(name, true);
 			spComp.Reference = StaticModelReferenceCreator.Creator.CreateMatrixCellReference
-				(formId: sheet.Parent.UniformId, sheetId: sheet.UniformId, position: position, forceLocal: true, forcePortable: true);
+				(sheet.Parent.UniformId, sheet.UniformId, position, true, true);
 			// A local name is rebased relative to the form's calcs, not the sheet's, unlike the
 			// global name above.
 			var staticId = StaticModelReferenceCreator.ToStaticModelId(spComp.UniformId, sheet.Calcs.Parent.UniformId);

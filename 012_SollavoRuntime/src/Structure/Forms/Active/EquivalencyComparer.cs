@@ -14,6 +14,8 @@ using Sollavo.Runtime.Calculation.Values;
 using Sollavo.Runtime.Calculation.ValueArray;
 using Sollavo.Runtime.Structure.Forms.Common;
 using Sollavo.Runtime.Structure.Forms.Static;
+using Sollavo.Runtime.Functions;
+using Sollavo.Runtime.Reference;
 
 namespace Sollavo.Runtime.Structure.Forms.Active
 {

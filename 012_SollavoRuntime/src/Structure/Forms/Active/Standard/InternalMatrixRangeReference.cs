@@ -1,6 +1,7 @@
 using Sollavo.Core.Matrix;
 using Sollavo.Core.UniformId;
 using Sollavo.Runtime.Calculation.Reference;
+using Sollavo.Runtime.Reference;
 
 namespace Sollavo.Runtime.Structure.Forms.Active.Standard
 {
