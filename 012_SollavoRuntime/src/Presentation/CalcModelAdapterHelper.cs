@@ -7,6 +7,7 @@ using Calculation.ValueArray.Standard;
 using Core.Matrix;
 using Core.Values;
 using Runtime.Structure.Forms.Active;
+using Sollavo.Runtime.Reference;
 using Structure.Active.Functions.MatrixFunctions;
 
 public static class CalcModelAdapterHelper
@@ -15,7 +16,7 @@ public static class CalcModelAdapterHelper
     /// Follows an element's reflected field to the element it reflects. The original element is
     /// returned when there is no field, or when a reference cannot be resolved.
     /// </summary>
-    public static IRuntimeElement ResolveEffectiveElementDefaultImpl(ICalcModelAdaptor calcModelAdapter, IRuntimeElement element)
+    public static IRuntimeElement ResolveEffectiveElementDefaultImpl(this ICalcModelAdaptor calcModelAdapter, IRuntimeElement element)
     {
         var reflectedField = GetEnhancedDataFieldVisitor.GetField(RuntimeConstants.ReflectedFieldName, element.Value.RawValue);
         if (reflectedField == null)

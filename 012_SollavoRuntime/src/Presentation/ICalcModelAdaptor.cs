@@ -1,5 +1,6 @@
 using Sollavo.Core.UniformId;
 using Sollavo.Runtime.Calculation.Values;
+using Sollavo.Runtime.Structure.Forms.Active;
 
 namespace Sollavo.Runtime.Presentation
 {
@@ -14,5 +15,7 @@ namespace Sollavo.Runtime.Presentation
         /// there is none.
         /// </summary>
         IUniformId ResolveBackingCell(IUniformId cellId, out ICellBase cell);
+
+        IUniformId ResolveActiveModelCell(IUniformId cellId, out IActiveMatrixCell cell);
     }
 }

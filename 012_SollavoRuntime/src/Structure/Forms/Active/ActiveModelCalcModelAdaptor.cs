@@ -11,6 +11,7 @@ namespace Sollavo.Runtime.Structure.Forms.Active
     using Sollavo.Runtime.Calculation.Values;
     using Sollavo.Runtime.Calculation.Values.Tables;
     using Sollavo.Runtime.Presentation;
+    using Sollavo.Runtime.Reference;
     using Sollavo.Runtime.Structure.Forms.Client.ActiveAdaptor;
 
     public partial class ActiveModelCalcModelAdaptor : ICalcModelAdaptor

@@ -18,6 +18,7 @@ using Sollavo.Runtime.Structure.Forms.Common;
 using Sollavo.Runtime.Structure.Forms.Static;
 using Sollavo.Runtime.Structure.Forms.Static.Standard;
 using Sollavo.Runtime.Reference;
+using Sollavo.Runtime.Values;
 
 namespace Sollavo.Runtime.Structure.Forms.Active
 {
