@@ -67,7 +67,7 @@ namespace DesktopHost
     /// it keeps stored formsets and stored items in folders, one container (folder) a formset or
     /// item with its metadata in container.meta, and backs them up into zip containers.
     /// </summary>
-    public static class SollavoRuntimeFormsCommands
+    public static partial class SollavoRuntimeFormsCommands
     {
         private static readonly IProgress<Sollavo.Core.Download.DownloadEventArgs> Progress =
             new SynchronousProgress(e => Console.WriteLine("downloaded {0}/{1} {2}: {3}", e.Completed, e.Total, e.Item.Name, e.Item.Result));
