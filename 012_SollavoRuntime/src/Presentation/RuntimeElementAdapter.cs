@@ -1,3 +1,4 @@
+using Sollavo.Core.Metadata;
 using Sollavo.Runtime.Values;
 
 namespace Sollavo.Runtime.Calculation.Values
@@ -15,11 +16,28 @@ namespace Sollavo.Runtime.Calculation.Values
         }
 
         /// <summary>
-        /// The entered value when one is set, else the calculated one.
+        /// The entered value when one is set, else the calculated one; setting it enters a value.
         /// </summary>
         public RuntimeValue Value
         {
             get { return RuntimeValue.FromRawValue(_inner.Value); }
+            set { _inner.Value = value.RawValue; }
+        }
+
+        /// <summary>
+        /// The item's metadata values; writes go to the item.
+        /// </summary>
+        public IMetadata Metadata
+        {
+            get { return _inner.AsMetadata(); }
+        }
+
+        /// <summary>
+        /// Unsets the calculated value, as when the formula that made it is removed.
+        /// </summary>
+        protected void ClearCalculatedValue()
+        {
+            _inner.CalculatedValue = RawValue.Unset;
         }
     }
 }

@@ -91,6 +91,11 @@ namespace Sollavo.Runtime.Values
 		public static RuntimeValue RuntimeErrorParseError { get; private set; }
 		public static RuntimeValue RuntimeErrorNaN { get; private set; }
 
+		// The forms runtime's names for the special values.
+		public static RuntimeValue Unset { get { return UnsetValue; } }
+		public static RuntimeValue Empty { get { return EmptyValue; } }
+		public static RuntimeValue StickyEmpty { get { return SentinalValue; } }
+
 		public static RuntimeValue FromRawValue(CalcValue value)
 		{
 			return new RuntimeValue { RawValue = value };

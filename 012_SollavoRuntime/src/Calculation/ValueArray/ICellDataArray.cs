@@ -13,7 +13,7 @@ namespace Sollavo.Runtime.Calculation.ValueArray
 
         int NumCols { get; }
 
-        IEnumerable<string> ColumnNames { get; }
+        IList<string> ColumnNames { get; }
 
         void SetColumnName(int col, string name);
 

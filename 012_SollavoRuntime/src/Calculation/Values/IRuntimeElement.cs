@@ -4,10 +4,11 @@ namespace Sollavo.Runtime.Calculation.Values
 {
     /// <summary>
     /// An element of the calculation model that holds a value: a cell, or an element of a
-    /// table or array value. Value is the entered value when there is one, else the calculated one.
+    /// table or array value. Value is the entered value when there is one, else the calculated one;
+    /// setting it enters a value.
     /// </summary>
-    public interface IRuntimeElement
+    public interface IRuntimeElement : IHasMetadata
     {
-        RuntimeValue Value { get; }
+        RuntimeValue Value { get; set; }
     }
 }

@@ -6,6 +6,57 @@ namespace Sollavo.Core.Matrix
 {
     public static class MatrixExtensions
     {
+        extension<T>(IMatrix<T> matrix)
+        {
+            /// <summary>
+            /// The whole matrix, 1-based, as Extent gives it.
+            /// </summary>
+            public MatrixRange Range => matrix.Extent();
+        }
+
+        /// <summary>
+        /// The item at the position; with createIfNotFound one is made where none is.
+        /// </summary>
+        public static T GetItem<T>(this IMatrix<T> matrix, MatrixPos pos, bool createIfNotFound)
+        {
+            return createIfNotFound ? matrix.GetOrCreateItem(pos) : matrix.GetItem(pos);
+        }
+
+        public static T GetItem<T>(this IMatrix<T> matrix, int row, int column, bool createIfNotFound)
+        {
+            return matrix.GetItem(new MatrixPos(row, column), createIfNotFound);
+        }
+
+        /// <summary>
+        /// The item at the position, made when none is there; created tells whether it was.
+        /// </summary>
+        public static T GetOrCreateItem<T>(this IMatrix<T> matrix, MatrixPos pos, out bool created)
+        {
+            var item = matrix.GetItem(pos);
+            created = item == null;
+            return created ? matrix.GetOrCreateItem(pos) : item;
+        }
+
+        /// <summary>
+        /// Makes an item in this matrix at each position of the source's items (and, unless
+        /// skipMissing, at each position of the source without one) and hands it with the source
+        /// item to copy, which fills it in place. Where copy returns another item, that item
+        /// takes the made one's place in a matrix that can set items.
+        /// </summary>
+        public static void CopyFrom<T>(this IMatrix<T> matrix, IMatrix<T> source, bool skipMissing, Func<MatrixPos, T, T, T> copy)
+            where T : class
+        {
+            var missing = skipMissing ? MissingItemHandling.SkipItem : MissingItemHandling.NullItem;
+            foreach (var sourceItem in source.ItemsWithPosition(missing).ToList())
+            {
+                var made = matrix.GetOrCreateItem(sourceItem.Position);
+                var copied = copy(sourceItem.Position, made, sourceItem.Item);
+                var settable = matrix as IMatrixWithSetItem<T>;
+                if (copied != null && copied != made && settable != null)
+                    settable.SetItem(sourceItem.Position, copied);
+            }
+        }
+
         /// <summary>
         /// The whole matrix, 1-based.
         /// </summary>

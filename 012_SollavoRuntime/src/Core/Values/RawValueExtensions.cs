@@ -50,6 +50,14 @@ namespace Sollavo.Core.Values
             return CalcValue.ConstructCalcValue(array);
         }
 
+        /// <summary>
+        /// A raw value holding a value array.
+        /// </summary>
+        public static CalcValue CreateValue(this IRuntimeValueProxy<CalcValue> proxy, IValueArray array)
+        {
+            return CalcValue.ConstructCalcValue(array);
+        }
+
         public static string ActualNullableString(this CalcValue value)
         {
             return ValueProxy<CalcValue>.ActualNullableString(value);

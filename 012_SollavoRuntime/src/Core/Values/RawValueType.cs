@@ -40,5 +40,14 @@ namespace Sollavo.Core.Values
         Int = Digit,
         String = Text,
         Bool = YesNo,
+
+        // The names the active model gives them.
+        Int32 = Digit,
+        Boolean = YesNo,
+        Guid = ImportedObjectGuid,
+        Decimal = ExactDecimal,
+        List = ValueList,
+        ReducedArray = Array,
+        ColumnArrayRef = ArrayRef,
     }
 }

@@ -109,6 +109,7 @@ namespace Sollavo.Runtime.Values.Proxy
         public static TValue RuntimeErrorNaN { get; private set; }
         public static TValue EmptyString { get; private set; }
         public static TValue EmptyValue { get; private set; }
+        public static TValue Empty { get { return EmptyValue; } }
         public static TValue UnsetValue { get; private set; }
         public static TValue SentinalValue { get; private set; }
         /// <summary>

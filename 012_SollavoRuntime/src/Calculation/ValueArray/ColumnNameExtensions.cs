@@ -1,0 +1,24 @@
+using System;
+using System.Collections.Generic;
+
+namespace Sollavo.Runtime.Calculation.ValueArray
+{
+    public static class ColumnNameExtensions
+    {
+        /// <summary>
+        /// The index, from 0, of the first name equal to the given one by the comparison; -1 when
+        /// there is none.
+        /// </summary>
+        public static int IndexOf(this IEnumerable<string> names, string name, StringComparison comparison)
+        {
+            int index = 0;
+            foreach (var each in names)
+            {
+                if (string.Equals(each, name, comparison))
+                    return index;
+                index++;
+            }
+            return -1;
+        }
+    }
+}

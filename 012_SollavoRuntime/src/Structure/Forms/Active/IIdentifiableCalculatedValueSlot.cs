@@ -1,0 +1,9 @@
+namespace Sollavo.Runtime.Structure.Forms.Active
+{
+    /// <summary>
+    /// A calculated value slot kept under a key, such as a cell's named secondary values.
+    /// </summary>
+    public interface IIdentifiableCalculatedValueSlot<TKey> : ICalculatedValueSlot
+    {
+    }
+}
