@@ -2,6 +2,7 @@ using Sollavo.Core;
 using Sollavo.Core.Metadata;
 using Sollavo.Core.Values;
 using Sollavo.Runtime.Calculation.Values;
+using Sollavo.Runtime.Structure.Forms.Common;
 
 namespace Sollavo.Runtime.Structure.Forms.Client
 {

@@ -1,6 +1,6 @@
 using Sollavo.Core;
 using Sollavo.Core.Matrix;
-using Sollavo.Runtime.Calculation.Conversion;
+using Sollavo.Runtime.Values;
 using Sollavo.Runtime.Calculation.Values;
 using System;
 

@@ -8,7 +8,7 @@ namespace Sollavo.Runtime.Structure.Forms.Client
     using Core.Identity;
     using Core.Metadata;
 
-    using Sollavo.Core.Conversion;
+    using Core.Matrix;
 
     using Common;
     using Masters;

@@ -1,6 +1,7 @@
 namespace Sollavo.Runtime.Structure.Forms.Client
 {
     using Common;
+    using Calculation.Values;
     using Active;
     using Core;
     using Core.Metadata;
@@ -10,6 +11,7 @@ namespace Sollavo.Runtime.Structure.Forms.Client
     using System.Collections.Generic;
     using System.ComponentModel;
     using Masters;
+    using ICanResolveReferences = Sollavo.Runtime.Reference.ICanResolveReferences<Sollavo.Core.Values.Proxy.CalcValue>;
 
     /// <summary>
     /// A package of forms and so forth.
@@ -156,7 +158,7 @@ namespace Sollavo.Runtime.Structure.Forms.Client
         /// Returns the references a cell depends on; the navigation mode decides how they are
         /// walked.
         /// </summary>
-        IEnumerable<Calculation.Reference.IReference> GetCellPrecedents(Calculation.Values.ICellBase cell,
+        IEnumerable<Sollavo.Runtime.Reference.IReference> GetCellPrecedents(Calculation.Values.ICellBase cell,
             string navigationMode);
 
         /// <summary>

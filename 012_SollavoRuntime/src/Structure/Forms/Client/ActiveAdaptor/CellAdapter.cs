@@ -4,7 +4,7 @@ namespace Sollavo.Runtime.Structure.Forms.Client.ActiveAdaptor
 	using Sollavo.Core.Metadata;
 	using Sollavo.Core.UniformId;
 	using Sollavo.Runtime.Calculation.Values;
-	using Sollavo.Runtime.Calculation.Parser;
+	using Parser = Sollavo.Runtime.Parser.Parser;
 	using Sollavo.Runtime.Structure.Forms.Active;
 	using Sollavo.Core.Matrix;
 

@@ -1,5 +1,4 @@
 using Sollavo.Core.UniformId;
-using Sollavo.Runtime.Calculation.Parser;
 using Sollavo.Runtime.Calculation.Values;
 using Sollavo.Runtime.Structure.Forms.Active;
 
@@ -7,6 +6,7 @@ using Sollavo.Runtime.Structure.Forms.Active;
 
 namespace Sollavo.Runtime.Structure.Forms.Client.ActiveAdaptor
 {
+   using Parser = Sollavo.Runtime.Parser.Parser;
    public class CellBaseAdapter : RuntimeElementAdapter, ICellBase
    {
 

@@ -9,6 +9,7 @@ using Sollavo.Runtime.Structure.Forms.Static;
 using Sollavo.Runtime.Presentation;
 using Sollavo.Runtime.Structure.Forms.Static.Standard;
 using Sollavo.Runtime.Presentation.Standard;
+using Sollavo.Runtime.Calculation.Formulas.Static;
 
 
 namespace Sollavo.Runtime.Structure.Forms.Client.ActiveAdaptor
@@ -96,6 +97,49 @@ namespace Sollavo.Runtime.Structure.Forms.Client.ActiveAdaptor
       {
          InitFormPresentation();
          return _formPresentation;
+      }
+
+
+      /// <summary>
+      /// The master the open form was made from.
+      /// </summary>
+      public FormMasterId Id
+      {
+         get { return _form.MasterId; }
+      }
+
+
+      /// <summary>
+      /// The open form's static calcs, as the form holds them.
+      /// </summary>
+      public IStaticCalcForm LoadStaticCalcs()
+      {
+         return _form.Calcs;
+      }
+
+
+      // A design-time master stands for an open form: it has no stored descriptor and saves nothing.
+      public IFormMasterDescriptor Descriptor
+      {
+         get { throw new NotSupportedException("A design-time master is not stored and has no descriptor."); }
+      }
+
+
+      public void UpdateDescriptor(IFormMasterDescriptor descriptor)
+      {
+         throw new NotSupportedException("A design-time master is not stored.");
+      }
+
+
+      public void SaveStaticCalcs(IStaticCalcForm data, Action<IStaticCalcForm, IFormMasterDescriptor> updateFormMasterDescriptor = null)
+      {
+         throw new NotSupportedException("A design-time master is not stored.");
+      }
+
+
+      public void SaveFormPresentation(IFormPresentation data, Action<IFormPresentation, IFormMasterDescriptor> updateFormMasterDescriptor = null)
+      {
+         throw new NotSupportedException("A design-time master is not stored.");
       }
 
 

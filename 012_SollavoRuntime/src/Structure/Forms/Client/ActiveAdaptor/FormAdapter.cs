@@ -14,6 +14,8 @@ using Sollavo.Runtime.Calculation.Values.Tables;
 using Sollavo.Runtime.Structure.Forms.Active;
 using Sollavo.Runtime.Structure.Forms.Common;
 using Sollavo.Runtime.Structure.Forms.Masters;
+using Sollavo.Runtime.Reference;
+using Sollavo.Runtime.Values;
 
 namespace Sollavo.Runtime.Structure.Forms.Client.ActiveAdaptor
 {

@@ -16,6 +16,9 @@ using Sollavo.Runtime.Structure.Forms.Active;
 using Sollavo.Runtime.Structure.Forms.Common;
 using Sollavo.Runtime.Structure.Forms.Masters;
 using Sollavo.Runtime.Structure.Forms.StoredFormset;
+using Sollavo.Runtime.Reference;
+using ICanResolveReferences = Sollavo.Runtime.Reference.ICanResolveReferences<Sollavo.Core.Values.Proxy.CalcValue>;
+using IReferenceValueResolver = Sollavo.Runtime.Reference.IReferenceValueResolver<Sollavo.Core.Values.Proxy.CalcValue>;
 
 namespace Sollavo.Runtime.Structure.Forms.Client.ActiveAdaptor
 {

@@ -6,6 +6,7 @@ using Sollavo.Core.UniformId;
 using Sollavo.Runtime.Calculation.Reference;
 using Sollavo.Runtime.Structure.Forms.Active;
 using Sollavo.Runtime.Structure.Forms.Common;
+using Sollavo.Runtime.Reference;
 
 namespace Sollavo.Runtime.Structure.Forms.Client.ActiveAdaptor
 {
@@ -14,7 +15,7 @@ namespace Sollavo.Runtime.Structure.Forms.Client.ActiveAdaptor
     /// reads through to the inner sheet.
     /// </summary>
     [System.Diagnostics.DebuggerDisplay("Name: {Name}")]
-    public class SheetAdapter : ISheet, INavigableByUniformId, IHasUniformId, Core.Metadata.IHasMetadata, Core.IHasInner<object>
+    public class SheetAdapter : ISheet, INavigableByUniformId, IHasUniformId, IHasMetadata, Core.IHasInner<object>
     {
         private readonly FormAdapter _form;
         private readonly IActiveSheet _inner;
@@ -81,7 +82,7 @@ namespace Sollavo.Runtime.Structure.Forms.Client.ActiveAdaptor
             get { return _form; }
         }
 
-        public Core.Metadata.IMetadata Metadata
+        public IMetadata Metadata
         {
             get { return new Core.Metadata.MetadataAdapter(_inner.MetadataValues);}
         }
