@@ -2,9 +2,7 @@ namespace Sollavo.Runtime.Structure.Forms.Active
 {
     using System;
     using Sollavo.Core;
-    using Sollavo.Core.Events;
     using Sollavo.Core.Layout;
-    using Sollavo.Core.Matrix.Tables;
     using Sollavo.Core.UniformId;
     using Sollavo.Runtime.Calculation.Formatting;
     using Sollavo.Runtime.Calculation.Reference;

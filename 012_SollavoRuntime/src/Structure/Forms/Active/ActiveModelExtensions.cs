@@ -5,7 +5,6 @@ using System.Text;
 using Sollavo.Core;
 using Sollavo.Core.Collections;
 using Sollavo.Core.Matrix;
-using Sollavo.Core.Modelling;
 using Sollavo.Core.Serialization;
 using Sollavo.Core.UniformId;
 using Sollavo.Core.Values;
