@@ -2,12 +2,12 @@ namespace Sollavo.Runtime.Structure.Forms.Active
 {
     using Core;
     using Core.UniformId;
-    using Calculation.Reference;
+    using Sollavo.Runtime.Reference;
 
     /// <summary>
     /// Name that resolves to a cell or range through an indirect reference.
     /// </summary>
-    public interface INamedReference : IHasIndirectReference, IActiveFormsetElement
+    public interface INamedReference : IHasIndirectReference, IActiveFormsetElement, IIdentifiable<string>
     {
         string Name { get; }
 
