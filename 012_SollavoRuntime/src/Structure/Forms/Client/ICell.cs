@@ -10,7 +10,7 @@ namespace Sollavo.Runtime.Structure.Forms.Client
     /// <summary>
     /// Client view of a calculation cell positioned on a sheet.
     /// </summary>
-    public interface ICell : ICellBase, IRuntimeElement, INavigableByUniformId
+    public interface ICell : ICellBase, IRuntimeElement
     {
         /// <summary>
         /// Row position relative to the top of the spreadsheet page containing this cell

@@ -15,7 +15,7 @@ namespace Sollavo.Runtime.Structure.Forms.Client.ActiveAdaptor
 	/// </summary>
 	[DebuggerDisplay("Formula: {Formula}; Value: {Value}", Name = "{Pos}")]
 	public class CellAdapter
-		: RuntimeElementAdapter, ICell, Sollavo.Core.IHasInner<IActiveMatrixCell>
+		: RuntimeElementAdapter, ICell, INavigableByUniformId, Sollavo.Core.IHasInner<IActiveMatrixCell>
 	{
 		#region Constructors
 		public CellAdapter(SheetAdapter sheet, IActiveMatrixCell cell) : base(cell)
