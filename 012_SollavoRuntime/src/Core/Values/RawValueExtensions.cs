@@ -27,6 +27,11 @@ namespace Sollavo.Core.Values
             return (RawValueType)RuntimeValueProxy<CalcValue>.Proxy.GetValueType(value).TypeNum;
         }
 
+        public static bool IsReference(this CalcValue value)
+        {
+            return RuntimeValueProxy<CalcValue>.Proxy.IsReference(value);
+        }
+
         public static bool IsCellDataArray(this CalcValue value)
         {
             return RuntimeValueProxy<CalcValue>.Proxy.IsCellDataArray(value);
