@@ -2,10 +2,12 @@ using System;
 using System.IO;
 using ActiveFormsEngine;
 using Sollavo.Core.Values.Proxy;
+using Sollavo.Runtime.Values.Proxy;
 using Sollavo.Runtime.Forms.Functions;
 using Sollavo.Runtime.Structure.Forms.Active;
 using Sollavo.Runtime.Structure.Forms.Client;
 using Sollavo.Runtime.Structure.Forms.Masters;
+using Sollavo.Runtime.Structure.Forms.Masters.Storage;
 
 namespace DesktopHost
 {
@@ -37,6 +39,11 @@ namespace DesktopHost
                 var source = new FormsetLoader(engine).Load(stored);
                 var copy = new ActiveFormsetDuplicator().DuplicateFormset(source, new ActiveFormsetHost(engine));
                 Console.WriteLine("loaded {0}: {1} forms; copied to {2}", args[1], source.Forms.Count, copy.Name);
+                foreach (var form in copy.Forms.SortedItems)
+                    foreach (var sheet in form.Sheets.SortedItems)
+                        foreach (var cell in sheet.SpreadsheetCells.Items)
+                            Console.WriteLine("  {0} {1} {2}: entered {3}, calculated {4}", form.Id, sheet.Name, cell.Position,
+                                RuntimeValueProxy<CalcValue>.Proxy.ToDebugString(cell.EnteredValue), RuntimeValueProxy<CalcValue>.Proxy.ToDebugString(cell.CalculatedValue));
                 PrintFormset(copy.Data);
             }
             masters.Dispose();

@@ -55,6 +55,7 @@ using Sollavo.Runtime.Updating;
 using Sollavo.Runtime.Updating.Server;
 using Sollavo.Runtime.Updating.Server.Storage.Csv;
 using Sollavo.Runtime.Values.Proxy;
+using ISheetData = Sollavo.Runtime.Structure.Forms.Data.ISheetData;
 
 namespace DesktopHost
 {
