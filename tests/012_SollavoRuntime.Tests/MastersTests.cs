@@ -48,7 +48,7 @@ namespace SollavoRuntime.Forms.Tests
                 : FormMasterRepositoryFactory.CreateWithDirectoryMasters(folder, Library, null);
         }
 
-        static StaticCalcForm Calcs(FormMasterId id, params string[] cells)
+        internal static StaticCalcForm Calcs(FormMasterId id, params string[] cells)
         {
             var engine = new TransformationEngine();
             engine.SetContext("Source", "Destination");
