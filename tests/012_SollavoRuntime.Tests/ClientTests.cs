@@ -6,12 +6,8 @@ using ActiveFormsEngine;
 using Sollavo.Core.Collections;
 using Sollavo.Core.Matrix;
 using Sollavo.Core.Storage.FileSystem;
-using Sollavo.Core.UniformId;
 using Sollavo.Core.Values.Proxy;
-using Sollavo.Runtime.Calculation.Formulas.Static;
 using Sollavo.Runtime.Forms.Functions;
-using Sollavo.Runtime.Forms.Parser;
-using Sollavo.Runtime.Parser;
 using Sollavo.Runtime.Structure.Forms.Active;
 using Sollavo.Runtime.Structure.Forms.Client;
 using Sollavo.Runtime.Structure.Forms.Client.ActiveAdaptor;
@@ -19,9 +15,7 @@ using Sollavo.Runtime.Structure.Forms.Common;
 using Sollavo.Runtime.Structure.Forms.Data.Standard;
 using Sollavo.Runtime.Structure.Forms.Masters;
 using Sollavo.Runtime.Structure.Forms.Masters.Storage;
-using Sollavo.Runtime.Structure.Forms.Static.Standard;
 using Sollavo.Runtime.Structure.Forms.StoredFormset.Storage;
-using Sollavo.Runtime.Transformation;
 using Sollavo.Runtime.Values;
 using Xunit;
 
@@ -36,14 +30,14 @@ namespace SollavoRuntime.Forms.Tests
         readonly StoredFormsetRepositoryContainer _store;
 
         /// <summary>
-        /// A master whose static calcs read the form's data cells (Medical, Floor) and each other
-        /// (Deductible reads B1 and B2 through their names), and a store for the formsets.
+        /// A master whose static calcs read the form's data cells (B1 and B2 read MedicalExpenses and
+        /// AGI) and each other (B3 reads B1 and B2 through their names), and a store for the formsets.
         /// </summary>
         public ClientTests()
         {
             _masters = FormMasterRepositoryFactory.CreateWithDirectoryMasters(Directory.CreateDirectory(Path.Combine(_folder, "masters")), Library, null);
             var id = FormMasterId.Create(2025, "SCHA", 0, 1);
-            _masters.Masters.GetOrCreateItem(id, out _).SaveStaticCalcs(Calcs(id,
+            _masters.Masters.GetOrCreateItem(id, out _).SaveStaticCalcs(MastersTests.Calcs(id,
                 "B1 Medical =MedicalExpenses", "B2 Floor =ROUND(AGI*0.075,0)", "B3 Deductible =IF(Medical>Floor,Medical-Floor,0)"));
             _store = BackupTests.Open(Path.Combine(_folder, "store"), new FileBasedContainerBuilder());
         }
@@ -53,23 +47,6 @@ namespace SollavoRuntime.Forms.Tests
             _store.Dispose();
             _masters.Dispose();
             if (Directory.Exists(_folder)) Directory.Delete(_folder, true);
-        }
-
-        static StaticCalcForm Calcs(FormMasterId id, params string[] cells)
-        {
-            var engine = new TransformationEngine();
-            engine.SetContext("Source", "Destination");
-            engine.ExecuteRules(new string[0]);
-            var parsingHost = new EvaluationEngineParsingHost(engine, Library, new FormsAstParser(), StaticModelReferenceCreator.Creator);
-            var form = new StaticCalcForm(id);
-            var sheet = form.Sheets.GetItem("Page1", true);
-            foreach (var parts in cells.Select(c => c.Split(new[] { ' ' }, 3)))
-            {
-                var cell = sheet.SpreadsheetCells.GetOrCreateItem(new MatrixPos(parts[0]));
-                cell.DataBindingName = FormsetUniformId.CurrentForm.CreateChildId(FormsetUniformIdAxis.NamedCell, parts[1]);
-                Assert.True(parsingHost.Parse((INavigableByUniformId)cell, cell.PrimaryFormula.GetFormulaBuilder(), parts[2]));
-            }
-            return form;
         }
 
         /// <summary>
