@@ -104,6 +104,8 @@ namespace SollavoRuntime.Forms.Tests
             Assert.Null(form.GetSheet("Page9"));
             Assert.Null(form.GetCellByName("NoSuchName"));
             Assert.Throws<InvalidOperationException>(() => formset.CreateForm("SCHA"));
+            Assert.Same(form, formset.AddForm("SCHA"));
+            Assert.Null(formset.AddForm("W2"));
         }
 
         [Fact]
