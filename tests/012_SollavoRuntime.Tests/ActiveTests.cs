@@ -50,7 +50,8 @@ namespace SollavoRuntime.Forms.Tests
 
         /// <summary>
         /// A stored formset with a W2 whose entered wages and withholding the sheet cells bind to,
-        /// loaded through FormsetLoader over the engine.
+        /// kept under a password, loaded through FormsetLoader over the engine (which reads it
+        /// through the salt and hash its descriptor keeps).
         /// </summary>
         IActiveFormset Load()
         {
@@ -63,6 +64,9 @@ namespace SollavoRuntime.Forms.Tests
             form.Sheets.GetItem("Page1", true);
             form.Sheets.GetItem("Page2", true);
             _store.Save(new PersistableFormsetData(id, data));
+            var descriptor = _store.GetDescriptorById(id);
+            descriptor.SetPassword(null, "s3cret");
+            _store.UpdateFormsetDescriptor(descriptor);
             return new FormsetLoader(_engine).Load(_store.StoredFormsets.GetItem(id));
         }
 
