@@ -9,7 +9,6 @@ using System.Reactive.Linq;
 using System.Reactive.Subjects;
 using Sollavo.Core.Collections;
 using Sollavo.Core.Layout;
-using Sollavo.Core.Metadata;
 using Sollavo.Core.UniformId;
 using Sollavo.Core.UniformId.Implementation;
 using Sollavo.Core.Values;
@@ -29,7 +28,6 @@ using Sollavo.Runtime.Structure.Forms.Masters;
 using Sollavo.Runtime.Structure.Forms.Static.Standard;
 using Sollavo.Runtime.Structure.Forms.StoredFormset;
 using Sollavo.Runtime.Unparser;
-using Sollavo.Runtime.Values.Proxy;
 using IMetadataValue = Sollavo.Core.Metadata.IMetadataValue<Sollavo.Core.Values.Variant>;
 using MetadataKey = Sollavo.Core.Metadata.MetadataTypeDescriptor;
 

@@ -7,7 +7,6 @@ using Sollavo.Core.UniformId;
 using Sollavo.Core.UniformId.Implementation;
 using Sollavo.Core.Values.Proxy;
 using Sollavo.Runtime.Calculation.Formulas.Active;
-using Sollavo.Runtime.Calculation.Values;
 using Sollavo.Runtime.Structure.Forms;
 using Sollavo.Runtime.Structure.Forms.Active;
 using Sollavo.Runtime.Structure.Forms.Common;

@@ -1,7 +1,6 @@
 // Stand-in for the desktop program's active calculation engine (see ActiveFormsetFactory): makes
 // the references of formulas parsed in an in-memory active formset.
 using System.Linq;
-using Sollavo.Core.Matrix;
 using Sollavo.Core.UniformId;
 using Sollavo.Core.Values.Proxy;
 using Sollavo.Runtime.ActiveModel;

@@ -2,7 +2,6 @@
 // the values that the references of a formula of an in-memory active formset stand for.
 using System.Collections.Generic;
 using System.Linq;
-using Sollavo.Core.Matrix;
 using Sollavo.Core.UniformId;
 using Sollavo.Core.Values.Proxy;
 using Sollavo.Runtime.Reference;
