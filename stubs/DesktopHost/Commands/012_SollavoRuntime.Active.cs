@@ -2,6 +2,7 @@ using System;
 using System.IO;
 using ActiveFormsEngine;
 using Sollavo.Core.Values.Proxy;
+using Sollavo.Runtime;
 using Sollavo.Runtime.Values.Proxy;
 using Sollavo.Runtime.Forms.Functions;
 using Sollavo.Runtime.Structure.Forms.Active;
@@ -22,10 +23,13 @@ namespace DesktopHost
         /// FormsetDuplicate store id masters: loads the stored formset with that id from the store
         /// FormsetStore made (with the password its descriptor keeps) through FormsetLoader over
         /// the masters MastersBuild made (a folder of master folders), copies it with
-        /// ActiveFormsetDuplicator into the program's formset host, and prints the copy's data.
+        /// ActiveFormsetDuplicator into the program's formset host, and prints the copy's cells (values
+        /// and formulas) and its data.
         /// </summary>
         public static int FormsetDuplicate(string[] args)
         {
+            // The program runs the forms runtime's initializer at its start (its reference naming).
+            ModuleInitializer.Run();
             var masters = FormMasterRepositoryFactory.CreateWithDirectoryMasters(new DirectoryInfo(args[2]), new LightFunctionLibrary<CalcValue>(), null);
             var engine = new ActiveFormsetFactory(masters);
             using (var repository = OpenFormsetRepository(args[0]))
@@ -42,8 +46,9 @@ namespace DesktopHost
                 foreach (var form in copy.Forms.SortedItems)
                     foreach (var sheet in form.Sheets.SortedItems)
                         foreach (var cell in sheet.SpreadsheetCells.Items)
-                            Console.WriteLine("  {0} {1} {2}: entered {3}, calculated {4}", form.Id, sheet.Name, cell.Position,
-                                RuntimeValueProxy<CalcValue>.Proxy.ToDebugString(cell.EnteredValue), RuntimeValueProxy<CalcValue>.Proxy.ToDebugString(cell.CalculatedValue));
+                            Console.WriteLine("  {0} {1} {2}: entered {3}, calculated {4}, formula {5}", form.Id, sheet.Name, cell.Position,
+                                RuntimeValueProxy<CalcValue>.Proxy.ToDebugString(cell.EnteredValue), RuntimeValueProxy<CalcValue>.Proxy.ToDebugString(cell.CalculatedValue),
+                                cell.FormulaSlot.Formula == null ? "none" : cell.UnparseFormula());
                 PrintFormset(copy.Data);
             }
             masters.Dispose();
