@@ -6,6 +6,7 @@ using System.Security.Authentication;
 using System.Text;
 using System.Threading;
 using System.Xml;
+using ActiveFormsEngine;
 using Sollavo.Core;
 using Sollavo.Core.Collections;
 using Sollavo.Core.IO;
@@ -17,6 +18,7 @@ using Sollavo.Core.Storage.Zip;
 using Sollavo.Core.UniformId;
 using Sollavo.Core.Values;
 using Sollavo.Core.Values.Proxy;
+using Sollavo.Runtime;
 using Sollavo.Runtime.Backup;
 using Sollavo.Runtime.Backup.Forms.StoredFormset.Storage;
 using Sollavo.Runtime.Backup.Generic.StoredItem.Storage;
@@ -32,7 +34,9 @@ using Sollavo.Runtime.Presentation.Serialization;
 using Sollavo.Runtime.Presentation.Standard;
 using Sollavo.Runtime.Reference;
 using Sollavo.Runtime.Structure.Forms;
+using Sollavo.Runtime.Structure.Forms.Active;
 using Sollavo.Runtime.Structure.Forms.Client;
+using Sollavo.Runtime.Structure.Forms.Client.ActiveAdaptor;
 using Sollavo.Runtime.Structure.Forms.Common;
 using Sollavo.Runtime.Structure.Forms.Data;
 using Sollavo.Runtime.Structure.Forms.Data.LegacyAtxSerialization;
@@ -54,6 +58,7 @@ using Sollavo.Runtime.Transformation;
 using Sollavo.Runtime.Updating;
 using Sollavo.Runtime.Updating.Server;
 using Sollavo.Runtime.Updating.Server.Storage.Csv;
+using Sollavo.Runtime.Values;
 using Sollavo.Runtime.Values.Proxy;
 using ISheetData = Sollavo.Runtime.Structure.Forms.Data.ISheetData;
 
@@ -68,7 +73,7 @@ namespace DesktopHost
     /// it keeps stored formsets and stored items in folders, one container (folder) a formset or
     /// item with its metadata in container.meta, and backs them up into zip containers.
     /// </summary>
-    public static partial class SollavoRuntimeFormsCommands
+    public static class SollavoRuntimeFormsCommands
     {
         private static readonly IProgress<Sollavo.Core.Download.DownloadEventArgs> Progress =
             new SynchronousProgress(e => Console.WriteLine("downloaded {0}/{1} {2}: {3}", e.Completed, e.Total, e.Item.Name, e.Item.Result));
@@ -951,6 +956,102 @@ namespace DesktopHost
             {
                 _report(value);
             }
+        }
+
+        /// <summary>
+        /// FormsetOpen store id masters [cell=value ...]: opens the stored formset with that id from
+        /// the store FormsetStore made (with the password its descriptor keeps) through
+        /// FormsetLoader over the engine stand-in and the masters MastersBuild made (a folder of
+        /// master folders), wraps it in FormsetAdapter and prints each form's cells (formula and
+        /// value); watches each form's names with ObserveCellValue; sets each cell given (a cell
+        /// is "[FORM]SHEET!A1", a value is in the legacy prefixed form: R number, S text, BT/BF
+        /// yes/no; an empty value takes the entry away), printing the named cells notified; then
+        /// prints the recalculated cells.
+        /// </summary>
+        public static int FormsetOpen(string[] args)
+        {
+            var masters = FormMasterRepositoryFactory.CreateWithDirectoryMasters(new DirectoryInfo(args[2]), new LightFunctionLibrary<CalcValue>(), null);
+            using (var repository = OpenFormsetRepository(args[0]))
+            {
+                var stored = repository.StoredFormsets.GetItem(FormsetId.Parse(args[1]));
+                if (stored == null)
+                {
+                    Console.Error.WriteLine("no stored formset {0}", args[1]);
+                    return 1;
+                }
+                var formset = new FormsetAdapter(new FormsetLoader(new ActiveFormsetFactory(masters)).Load(stored));
+                Console.WriteLine("opened {0}: {1} forms", formset.Id, formset.FormCount);
+                PrintCells(formset);
+                var watches = formset.Forms.Select(form => formset
+                    .ObserveCellValue(form.FormKey, ((FormAdapter)form).Inner.NamedReferences.Items.Select(n => n.Name).ToList())
+                    .Subscribe(cell => Console.WriteLine("  notified {0}: {1}", CellText(cell), ValueText(cell.Value)))).ToList();
+                foreach (var pair in args.Skip(3).Select(a => a.Split(new[] { '=' }, 2)))
+                {
+                    var cell = formset.GetCell(pair[0]);
+                    Console.WriteLine("set {0} to {1}", CellText(cell), pair[1].Length == 0 ? "(no entry)" : pair[1]);
+                    cell.Value = pair[1].Length == 0 ? RuntimeValue.Unset
+                        : RuntimeValue.FromRawValue(RuntimeValueProxy<CalcValue>.Proxy.CreateFromMxPrefixedString(pair[1]));
+                }
+                watches.ForEach(w => w.Dispose());
+                Console.WriteLine("recalculated:");
+                PrintCells(formset);
+            }
+            masters.Dispose();
+            return 0;
+        }
+
+        private static void PrintCells(IFormset formset)
+        {
+            foreach (var form in formset.Forms.OrderBy(f => f.FormKey))
+                foreach (var sheet in form.Sheets.OrderBy(s => s.Id))
+                    foreach (var cell in sheet.Cells.OrderBy(c => c.Pos))
+                        Console.WriteLine("  {0} {1}: {2}", CellText(cell), cell.Formula.Length == 0 ? "(no formula)" : "=" + cell.Formula, ValueText(cell.Value));
+        }
+
+        private static string CellText(ICell cell)
+        {
+            return "[" + cell.Sheet.Form.FormKey.Name + "]" + cell.Sheet.Name + "!" + cell.Pos.ToString(false, false);
+        }
+
+        private static string ValueText(RuntimeValue value)
+        {
+            return value.RawValue.IsSet ? Variant.FromRawValue(value.RawValue).AsString : "(unset)";
+        }
+
+        /// <summary>
+        /// FormsetDuplicate store id masters: loads the stored formset with that id from the store
+        /// FormsetStore made (with the password its descriptor keeps) through FormsetLoader over
+        /// the masters MastersBuild made (a folder of master folders), copies it with
+        /// ActiveFormsetDuplicator into the program's formset host, and prints the copy's cells (values
+        /// and formulas) and its data.
+        /// </summary>
+        public static int FormsetDuplicate(string[] args)
+        {
+            // The program runs the forms runtime's initializer at its start (its reference naming).
+            ModuleInitializer.Run();
+            var masters = FormMasterRepositoryFactory.CreateWithDirectoryMasters(new DirectoryInfo(args[2]), new LightFunctionLibrary<CalcValue>(), null);
+            var engine = new ActiveFormsetFactory(masters);
+            using (var repository = OpenFormsetRepository(args[0]))
+            {
+                var stored = repository.StoredFormsets.GetItem(FormsetId.Parse(args[1]));
+                if (stored == null)
+                {
+                    Console.Error.WriteLine("no stored formset {0}", args[1]);
+                    return 1;
+                }
+                var source = new FormsetLoader(engine).Load(stored);
+                var copy = new ActiveFormsetDuplicator().DuplicateFormset(source, new ActiveFormsetHost(engine));
+                Console.WriteLine("loaded {0}: {1} forms; copied to {2}", args[1], source.Forms.Count, copy.Name);
+                foreach (var form in copy.Forms.SortedItems)
+                    foreach (var sheet in form.Sheets.SortedItems)
+                        foreach (var cell in sheet.SpreadsheetCells.Items)
+                            Console.WriteLine("  {0} {1} {2}: entered {3}, calculated {4}, formula {5}", form.Id, sheet.Name, cell.Position,
+                                RuntimeValueProxy<CalcValue>.Proxy.ToDebugString(cell.EnteredValue), RuntimeValueProxy<CalcValue>.Proxy.ToDebugString(cell.CalculatedValue),
+                                cell.FormulaSlot.Formula == null ? "none" : cell.UnparseFormula());
+                PrintFormset(copy.Data);
+            }
+            masters.Dispose();
+            return 0;
         }
     }
 }
