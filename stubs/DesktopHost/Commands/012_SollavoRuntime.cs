@@ -579,8 +579,8 @@ namespace DesktopHost
 
         /// <summary>
         /// Fills a static calc form from lines: "sheet NAME", then one line a cell, "CELL name
-        /// =formula" (the name its value is bound to; the formula parsed by the formula language);
-        /// "master" lines are the caller's. Returns the sheet last named.
+        /// =formula" (the name its value is bound to; the formula parsed by the formula language;
+        /// an entered cell has none); "master" lines are the caller's. Returns the sheet last named.
         /// </summary>
         private static IStaticCalcSheet ParseStaticCells(IStaticCalcForm form, IEnumerable<string> lines, LightFunctionLibrary<CalcValue> library)
         {
@@ -596,7 +596,7 @@ namespace DesktopHost
                 {
                     var cell = sheet.SpreadsheetCells.GetOrCreateItem(new MatrixPos(parts[0]));
                     cell.DataBindingName = FormsetUniformId.CurrentForm.CreateChildId(FormsetUniformIdAxis.NamedCell, parts[1]);
-                    if (!parsingHost.Parse((INavigableByUniformId)cell, cell.PrimaryFormula.GetFormulaBuilder(), parts[2]))
+                    if (parts.Length > 2 && !parsingHost.Parse((INavigableByUniformId)cell, cell.PrimaryFormula.GetFormulaBuilder(), parts[2]))
                         Console.WriteLine("{0}: parse error in {1}", parts[0], parts[2]);
                 }
             }
@@ -970,6 +970,8 @@ namespace DesktopHost
         /// </summary>
         public static int FormsetOpen(string[] args)
         {
+            // The program runs the forms runtime's initializer at its start (its reference naming).
+            ModuleInitializer.Run();
             var masters = FormMasterRepositoryFactory.CreateWithDirectoryMasters(new DirectoryInfo(args[2]), new LightFunctionLibrary<CalcValue>(), null);
             using (var repository = OpenFormsetRepository(args[0]))
             {
