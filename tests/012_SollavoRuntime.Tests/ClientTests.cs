@@ -6,7 +6,10 @@ using ActiveFormsEngine;
 using Sollavo.Core.Collections;
 using Sollavo.Core.Matrix;
 using Sollavo.Core.Storage.FileSystem;
+using Sollavo.Core.UniformId;
+using Sollavo.Core.Values;
 using Sollavo.Core.Values.Proxy;
+using Sollavo.Runtime;
 using Sollavo.Runtime.Forms.Functions;
 using Sollavo.Runtime.Structure.Forms.Active;
 using Sollavo.Runtime.Structure.Forms.Client;
@@ -28,17 +31,25 @@ namespace SollavoRuntime.Forms.Tests
         readonly string _folder = Path.Combine(Path.GetTempPath(), "client-" + Guid.NewGuid().ToString("N"));
         readonly IFormMasterRepository _masters;
         readonly StoredFormsetRepositoryContainer _store;
+        readonly ActiveFormsetFactory _engine;
 
         /// <summary>
-        /// A master whose static calcs read the form's data cells (B1 and B2 read MedicalExpenses and
-        /// AGI) and each other (B3 reads B1 and B2 through their names), and a store for the formsets.
+        /// Schedule A's master: B1 and B2 are entered (bound to the form's data cells
+        /// MedicalExpenses and AGI, no formula), B3 and B4 calculate from them and each other by
+        /// name; the engine over it, and a store for the formsets. The program runs the forms
+        /// runtime's initializer first.
         /// </summary>
         public ClientTests()
         {
+            ModuleInitializer.Run();
             _masters = FormMasterRepositoryFactory.CreateWithDirectoryMasters(Directory.CreateDirectory(Path.Combine(_folder, "masters")), Library, null);
             var id = FormMasterId.Create(2025, "SCHA", 0, 1);
-            _masters.Masters.GetOrCreateItem(id, out _).SaveStaticCalcs(MastersTests.Calcs(id,
-                "B1 Medical =MedicalExpenses", "B2 Floor =ROUND(AGI*0.075,0)", "B3 Deductible =IF(Medical>Floor,Medical-Floor,0)"));
+            var calcs = MastersTests.Calcs(id, "B3 Floor =ROUND(AGI*0.075,0)", "B4 Deductible =IF(MedicalExpenses>Floor,MedicalExpenses-Floor,0)");
+            foreach (var entered in new[] { "B1 MedicalExpenses", "B2 AGI" }.Select(e => e.Split(' ')))
+                calcs.Sheets.GetItem("Page1").SpreadsheetCells.GetOrCreateItem(new MatrixPos(entered[0])).DataBindingName =
+                    FormsetUniformId.CurrentForm.CreateChildId(FormsetUniformIdAxis.NamedCell, entered[1]);
+            _masters.Masters.GetOrCreateItem(id, out _).SaveStaticCalcs(calcs);
+            _engine = new ActiveFormsetFactory(_masters, Library);
             _store = BackupTests.Open(Path.Combine(_folder, "store"), new FileBasedContainerBuilder());
         }
 
@@ -50,11 +61,11 @@ namespace SollavoRuntime.Forms.Tests
         }
 
         /// <summary>
-        /// Stores a formset with a Schedule A form (its data cells MedicalExpenses=9200 and
-        /// AGI=80000) and opens it as the program does: FormsetLoader over the engine, wrapped in
-        /// the client facade.
+        /// Stores a formset with a Schedule A form (MedicalExpenses=9200 and AGI=80000 entered, and
+        /// a second sheet) under a password, and loads it as the program does: FormsetLoader over
+        /// the engine, which reads it through the salt and hash its descriptor keeps.
         /// </summary>
-        FormsetAdapter Open()
+        IActiveFormset Load()
         {
             var id = FormsetId.New();
             var data = new FormsetDataFactory().Create(id.ToString());
@@ -62,9 +73,20 @@ namespace SollavoRuntime.Forms.Tests
             form.MasterId = FormMasterId.Create(2025, "SCHA");
             form.Cells.GetItem("MedicalExpenses", true).Value = CalcValue.Create(9200.0);
             form.Cells.GetItem("AGI", true).Value = CalcValue.Create(80000.0);
+            form.Sheets.GetItem("Page2", true);
             _store.Save(new PersistableFormsetData(id, data));
-            var stored = _store.StoredFormsets.GetItem(id);
-            return new FormsetAdapter(new FormsetLoader(new ActiveFormsetFactory(_masters, Library)).Load(stored));
+            var descriptor = _store.GetDescriptorById(id);
+            descriptor.SetPassword(null, "s3cret");
+            _store.UpdateFormsetDescriptor(descriptor);
+            return new FormsetLoader(_engine).Load(_store.StoredFormsets.GetItem(id));
+        }
+
+        /// <summary>
+        /// The loaded formset wrapped in the client facade.
+        /// </summary>
+        FormsetAdapter Open()
+        {
+            return new FormsetAdapter(Load());
         }
 
         static double Number(ICell cell)
@@ -73,21 +95,35 @@ namespace SollavoRuntime.Forms.Tests
         }
 
         [Fact]
-        public void OpenedFormset_CellSet_RecalculatesTheCellsReadingIt()
+        public void OpenedFormset_EnteredCellSet_RecalculatesTheCellsReadingIt()
         {
             var formset = Open();
-            var medical = formset.GetCell("[SCHA]Page1!B1");
-            var deductible = formset.GetCell("[SCHA]Page1!B3");
-            Assert.Equal(9200, Number(medical));
-            Assert.Equal(6000, Number(formset.GetCell("[SCHA]Page1!B2")));
-            Assert.Equal(3200, Number(deductible));
-            Assert.Equal("IF(Medical>Floor,Medical-Floor,0)", deductible.Formula);
-
-            medical.Value = 12000;
-
-            Assert.Equal(12000, Number(formset.GetCell("[SCHA]Page1!B1")));
+            var deductible = formset.GetCell("[SCHA]Page1!B4");
             Assert.Equal(6000, Number(formset.GetCell("[SCHA]Page1!B3")));
+            Assert.Equal(3200, Number(deductible));
+            Assert.Equal("IF(MedicalExpenses>Floor,MedicalExpenses-Floor,0)", deductible.Formula);
+
+            formset.GetCell("[SCHA]Page1!B1").Value = 12000;
+
+            Assert.Equal(6000, Number(formset.GetCell("[SCHA]Page1!B4")));
+            Assert.Equal(12000, RuntimeValue.FromRawValue(formset.GetPeristableData().Data.Forms.Items.Single().Cells.GetItem("MedicalExpenses").Value).AsDouble);
             Assert.True(formset.Modified);
+        }
+
+        [Fact]
+        public void DuplicatedFormset_HoldsTheEntriesTheRecalculatedCellsTheirFormulasAndTheData()
+        {
+            var source = Load();
+            var host = new ActiveFormsetHost(_engine);
+
+            var copy = new ActiveFormsetDuplicator().DuplicateFormset(source, host);
+
+            Assert.Same(copy, host.Formsets.GetItem(source.Name));
+            var cells = copy.Forms.GetItem(FormKey.Create("SCHA", 1)).Sheets.GetItem("Page1").SpreadsheetCells;
+            Assert.Equal(9200, cells.GetItem(new MatrixPos("B1")).EnteredValue.ActualValue<double>());
+            Assert.Equal(3200, cells.GetItem(new MatrixPos("B4")).Value.ActualValue<double>());
+            Assert.Equal("ROUND(AGI*0.075,0)", cells.GetItem(new MatrixPos("B3")).UnparseFormula());
+            Assert.Equal(80000, copy.Data.Forms.Items.Single().Cells.GetItem("AGI").Value.ActualValue<double>());
         }
 
         [Fact]
@@ -97,7 +133,7 @@ namespace SollavoRuntime.Forms.Tests
             var form = formset.GetForm("SCHA");
             Assert.Same(form, formset.GetForm(FormKey.Create("SCHA", 1)));
             Assert.Same(form, formset.Forms.Single());
-            Assert.Same(form.GetSheet("Page1"), form.Sheets.Single());
+            Assert.Same(form.GetSheet("Page1"), form.Sheets.Single(s => s.Name == "Page1"));
             Assert.Same(form, formset.GetCell("[SCHA]Page1!B1").Sheet.Form);
 
             Assert.Null(formset.GetForm("W2"));
@@ -109,15 +145,19 @@ namespace SollavoRuntime.Forms.Tests
         }
 
         [Fact]
-        public void Names_FindTheirCells_AndANameOnAMissingSheetIsRefused()
+        public void Names_FindTheirCells_ARangeOfOneCellToo_AndANameOnAMissingSheetIsRefused()
         {
             var formset = Open();
             var form = formset.GetForm("SCHA");
-            Assert.Equal(new MatrixPos("B3"), form.GetCellByName("Deductible").Pos);
-            Assert.Equal(new MatrixPos("B2"), form.GetSheet("Page1").GetCellByLocalName("Floor").Pos);
+            Assert.Equal(new MatrixPos("B4"), form.GetCellByName("Deductible").Pos);
+            Assert.Equal(new MatrixPos("B3"), form.GetSheet("Page1").GetCellByLocalName("Floor").Pos);
 
             form.DefineName("Top", "Page1!B1");
             Assert.Equal(9200, Number(form.GetCellByName("Top")));
+            form.DefineName("One", "Page1!B2:B2");
+            Assert.Equal(80000, Number(form.GetCellByName("One")));
+            form.DefineName("Both", "Page1!B1:B2");
+            Assert.Null(form.GetCellByName("Both"));
 
             Assert.Throws<InvalidOperationException>(() => form.DefineName("Away", "Page9", new MatrixRange("A1:B2")));
             Assert.Null(form.GetCellByName("Away"));
@@ -127,26 +167,33 @@ namespace SollavoRuntime.Forms.Tests
         public void FormulaCell_EntryOverridesItsFormula_UntilTheEntryIsTakenAway()
         {
             var formset = Open();
-            var floor = formset.GetCell("[SCHA]Page1!B2");
+            var floor = formset.GetCell("[SCHA]Page1!B3");
 
             floor.Value = 1000;
             Assert.Equal(1000, Number(floor));
-            Assert.Equal(8200, Number(formset.GetCell("[SCHA]Page1!B3")));
+            Assert.Equal(8200, Number(formset.GetCell("[SCHA]Page1!B4")));
 
             floor.Value = RuntimeValue.Unset;
             Assert.Equal(6000, Number(floor));
-            Assert.Equal(3200, Number(formset.GetCell("[SCHA]Page1!B3")));
+            Assert.Equal(3200, Number(formset.GetCell("[SCHA]Page1!B4")));
         }
 
         [Fact]
-        public void Formula_SetAsText_IsParsedAndCalculated_AndABlankOneRemovesIt()
+        public void Formula_SetAsText_IsCalculatedAndWrittenBackFromItsCell_AndABlankOneRemovesIt()
         {
             var formset = Open();
-            var cell = formset.GetCell("[SCHA]Page1!B3");
+            var cell = formset.GetCell("[SCHA]Page1!B4");
+            var page2 = formset.GetCell("[SCHA]Page2!A1");
 
             cell.Formula = "=Floor*2";
+            page2.Formula = "=Page1!B3+1";
+            formset.GetCell("[SCHA]Page1!C1").Formula = "=Page1!B3+1";
+
             Assert.Equal("Floor*2", cell.Formula);
             Assert.Equal(12000, Number(cell));
+            Assert.Equal("Page1!B3+1", page2.Formula);
+            Assert.Equal(6001, Number(page2));
+            Assert.Equal("B3+1", formset.GetCell("[SCHA]Page1!C1").Formula);
 
             cell.Formula = "=";
             Assert.Equal(string.Empty, cell.Formula);
@@ -158,7 +205,7 @@ namespace SollavoRuntime.Forms.Tests
         {
             var formset = Open();
             var notified = new List<string>();
-            using (formset.ObserveCellValue(FormKey.Create("SCHA", 1), new[] { "Medical", "Deductible" })
+            using (formset.ObserveCellValue(FormKey.Create("SCHA", 1), new[] { "MedicalExpenses", "Deductible" })
                 .Subscribe(cell => notified.Add(cell.Pos.ToString(false, false) + "=" + Number(cell))))
             {
                 formset.GetCell("[SCHA]Page1!B1").Value = 12000;
@@ -166,7 +213,7 @@ namespace SollavoRuntime.Forms.Tests
             }
             formset.GetCell("[SCHA]Page1!B1").Value = 13000;
 
-            Assert.Equal(new[] { "B1=12000", "B3=6000" }, notified.OrderBy(n => n));
+            Assert.Equal(new[] { "B1=12000", "B4=6000" }, notified.OrderBy(n => n));
         }
 
         [Fact]
