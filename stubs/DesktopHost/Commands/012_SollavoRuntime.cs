@@ -959,29 +959,18 @@ namespace DesktopHost
         }
 
         /// <summary>
-        /// FormsetOpen store id masters [cell=value ...]: opens the stored formset with that id from
-        /// the store FormsetStore made (with the password its descriptor keeps) through
-        /// FormsetLoader over the engine stand-in and the masters MastersBuild made (a folder of
-        /// master folders), wraps it in FormsetAdapter and prints each form's cells (formula and
-        /// value); watches each form's names with ObserveCellValue; sets each cell given (a cell
-        /// is "[FORM]SHEET!A1", a value is in the legacy prefixed form: R number, S text, BT/BF
+        /// FormsetOpen store id masters [cell=value ...]: opens the stored formset (LoadStored),
+        /// wraps it in FormsetAdapter and prints each form's cells (formula and value); watches
+        /// each form's names with ObserveCellValue; sets each cell given (a cell is
+        /// "[FORM]SHEET!A1", a value is in the legacy prefixed form: R number, S text, BT/BF
         /// yes/no; an empty value takes the entry away), printing the named cells notified; then
         /// prints the recalculated cells.
         /// </summary>
         public static int FormsetOpen(string[] args)
         {
-            // The program runs the forms runtime's initializer at its start (its reference naming).
-            ModuleInitializer.Run();
-            var masters = FormMasterRepositoryFactory.CreateWithDirectoryMasters(new DirectoryInfo(args[2]), new LightFunctionLibrary<CalcValue>(), null);
-            using (var repository = OpenFormsetRepository(args[0]))
+            return LoadStored(args, (active, engine) =>
             {
-                var stored = repository.StoredFormsets.GetItem(FormsetId.Parse(args[1]));
-                if (stored == null)
-                {
-                    Console.Error.WriteLine("no stored formset {0}", args[1]);
-                    return 1;
-                }
-                var formset = new FormsetAdapter(new FormsetLoader(new ActiveFormsetFactory(masters)).Load(stored));
+                var formset = new FormsetAdapter(active);
                 Console.WriteLine("opened {0}: {1} forms", formset.Id, formset.FormCount);
                 PrintCells(formset);
                 var watches = formset.Forms.Select(form => formset
@@ -997,9 +986,32 @@ namespace DesktopHost
                 watches.ForEach(w => w.Dispose());
                 Console.WriteLine("recalculated:");
                 PrintCells(formset);
+            });
+        }
+
+        /// <summary>
+        /// Loads the stored formset with the id args[1] from the store FormsetStore made in args[0]
+        /// (with the password its descriptor keeps) through FormsetLoader over the engine stand-in
+        /// and the masters MastersBuild made in args[2] (a folder of master folders), and hands it
+        /// and the engine to the job; an id not in the store is refused.
+        /// </summary>
+        private static int LoadStored(string[] args, Action<IActiveFormset, ActiveFormsetFactory> job)
+        {
+            // The program runs the forms runtime's initializer at its start (its reference naming).
+            ModuleInitializer.Run();
+            using (var masters = FormMasterRepositoryFactory.CreateWithDirectoryMasters(new DirectoryInfo(args[2]), new LightFunctionLibrary<CalcValue>(), null))
+            using (var repository = OpenFormsetRepository(args[0]))
+            {
+                var stored = repository.StoredFormsets.GetItem(FormsetId.Parse(args[1]));
+                if (stored == null)
+                {
+                    Console.Error.WriteLine("no stored formset {0}", args[1]);
+                    return 1;
+                }
+                var engine = new ActiveFormsetFactory(masters);
+                job(new FormsetLoader(engine).Load(stored), engine);
+                return 0;
             }
-            masters.Dispose();
-            return 0;
         }
 
         private static void PrintCells(IFormset formset)
@@ -1021,27 +1033,14 @@ namespace DesktopHost
         }
 
         /// <summary>
-        /// FormsetDuplicate store id masters: loads the stored formset with that id from the store
-        /// FormsetStore made (with the password its descriptor keeps) through FormsetLoader over
-        /// the masters MastersBuild made (a folder of master folders), copies it with
-        /// ActiveFormsetDuplicator into the program's formset host, and prints the copy's cells (values
-        /// and formulas) and its data.
+        /// FormsetDuplicate store id masters: loads the stored formset (LoadStored), copies it with
+        /// ActiveFormsetDuplicator into the program's formset host, and prints the copy's cells
+        /// (values and formulas) and its data.
         /// </summary>
         public static int FormsetDuplicate(string[] args)
         {
-            // The program runs the forms runtime's initializer at its start (its reference naming).
-            ModuleInitializer.Run();
-            var masters = FormMasterRepositoryFactory.CreateWithDirectoryMasters(new DirectoryInfo(args[2]), new LightFunctionLibrary<CalcValue>(), null);
-            var engine = new ActiveFormsetFactory(masters);
-            using (var repository = OpenFormsetRepository(args[0]))
+            return LoadStored(args, (source, engine) =>
             {
-                var stored = repository.StoredFormsets.GetItem(FormsetId.Parse(args[1]));
-                if (stored == null)
-                {
-                    Console.Error.WriteLine("no stored formset {0}", args[1]);
-                    return 1;
-                }
-                var source = new FormsetLoader(engine).Load(stored);
                 var copy = new ActiveFormsetDuplicator().DuplicateFormset(source, new ActiveFormsetHost(engine));
                 Console.WriteLine("loaded {0}: {1} forms; copied to {2}", args[1], source.Forms.Count, copy.Name);
                 foreach (var form in copy.Forms.SortedItems)
@@ -1051,9 +1050,7 @@ namespace DesktopHost
                                 RuntimeValueProxy<CalcValue>.Proxy.ToDebugString(cell.EnteredValue), RuntimeValueProxy<CalcValue>.Proxy.ToDebugString(cell.CalculatedValue),
                                 cell.FormulaSlot.Formula == null ? "none" : cell.UnparseFormula());
                 PrintFormset(copy.Data);
-            }
-            masters.Dispose();
-            return 0;
+            });
         }
     }
 }
