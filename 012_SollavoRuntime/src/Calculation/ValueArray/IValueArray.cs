@@ -12,8 +12,6 @@ namespace Sollavo.Runtime.Calculation.ValueArray
     {
         int NumRows { get; }
 
-        int NumCols { get; }
-
         MatrixRange Range { get; }
 
         IList<string> ColumnNames { get; }

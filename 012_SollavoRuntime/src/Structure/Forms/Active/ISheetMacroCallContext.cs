@@ -1,16 +1,10 @@
 namespace Sollavo.Runtime.Structure.Forms.Active
 {
-    using Core.Matrix;
-
     /// <summary>
-    /// The sheet and range a macro call works on, and whether it waits for the next recalculation.
+    /// What a macro call on a sheet works on (SheetMacroCallContext); nothing reads it through
+    /// this contract yet.
     /// </summary>
     public interface ISheetMacroCallContext
     {
-        bool QueuUntilAfterNextRecalc { get; }
-
-        IActiveSheet Sheet { get; }
-
-        MatrixRange Range { get; }
     }
 }
