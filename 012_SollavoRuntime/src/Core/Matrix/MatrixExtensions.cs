@@ -40,21 +40,13 @@ namespace Sollavo.Core.Matrix
         /// <summary>
         /// Makes an item in this matrix at each position of the source's items (and, unless
         /// skipMissing, at each position of the source without one) and hands it with the source
-        /// item to copy, which fills it in place. Where copy returns another item, that item
-        /// takes the made one's place in a matrix that can set items.
+        /// item to copy, which fills it in place; what copy returns is not used.
         /// </summary>
         public static void CopyFrom<T>(this IMatrix<T> matrix, IMatrix<T> source, bool skipMissing, Func<MatrixPos, T, T, T> copy)
-            where T : class
         {
             var missing = skipMissing ? MissingItemHandling.SkipItem : MissingItemHandling.NullItem;
             foreach (var sourceItem in source.ItemsWithPosition(missing).ToList())
-            {
-                var made = matrix.GetOrCreateItem(sourceItem.Position);
-                var copied = copy(sourceItem.Position, made, sourceItem.Item);
-                var settable = matrix as IMatrixWithSetItem<T>;
-                if (copied != null && copied != made && settable != null)
-                    settable.SetItem(sourceItem.Position, copied);
-            }
+                copy(sourceItem.Position, matrix.GetOrCreateItem(sourceItem.Position), sourceItem.Item);
         }
 
         /// <summary>
