@@ -9,8 +9,7 @@ namespace Sollavo.Runtime.Calculation.Reference
     {
         /// <summary>
         /// The id of the cell a reference points at: a cell reference holds it; a range gives its
-        /// first cell when asked to, or when it is a single cell; a named (indirect) reference is
-        /// followed through the name, which the resolver finds when it navigates the model.
+        /// first cell when asked to, or when it is a single cell.
         /// </summary>
         public static bool TryResolveToCellUniformId(this IReferenceValueResolver<CalcValue> resolver, IReference reference, out IUniformId cellId, bool resolveMatrixRangeToFirstCell)
         {
@@ -26,10 +25,6 @@ namespace Sollavo.Runtime.Calculation.Reference
                         return false;
                     cellId = reference.ReferenceUniformId.CreateChildId(FormsetUniformIdAxis.MatrixCell, range.Cell1);
                     return true;
-                case ReferenceType.Indirect:
-                    var name = (resolver as INavigableByUniformId)?.ResolveId(reference.ReferenceUniformId) as IHasIndirectReference;
-                    return name?.IndirectReference != null
-                        && resolver.TryResolveToCellUniformId(name.IndirectReference, out cellId, resolveMatrixRangeToFirstCell);
                 default:
                     return false;
             }
