@@ -9,16 +9,9 @@ namespace Sollavo.Runtime.Calculation.ValueArray
         /// The index, from 0, of the first name equal to the given one by the comparison; -1 when
         /// there is none.
         /// </summary>
-        public static int IndexOf(this IEnumerable<string> names, string name, StringComparison comparison)
+        public static int IndexOf(this IList<string> names, string name, StringComparison comparison)
         {
-            int index = 0;
-            foreach (var each in names)
-            {
-                if (string.Equals(each, name, comparison))
-                    return index;
-                index++;
-            }
-            return -1;
+            return names.FindIndex(each => string.Equals(each, name, comparison));
         }
     }
 }
