@@ -17,7 +17,6 @@ using Sollavo.Runtime.Calculation.Formulas.Static;
 using Sollavo.Runtime.Calculation.Values;
 using Sollavo.Runtime.Formulas;
 using Sollavo.Runtime.Formulas.Active;
-using Sollavo.Runtime.Models.Active.Implementation;
 using Sollavo.Runtime.Parser;
 using Sollavo.Runtime.Reference;
 using Sollavo.Runtime.Structure.Forms.Active;
@@ -52,6 +51,7 @@ namespace ActiveFormsEngine
             _factory = factory;
             Name = name;
             Data = new FormsetDataFactory().Create(name);
+            ReferenceCreator = new ActiveReferenceCreator(this);
             ParsingHost = new ActiveParsingHost(this, factory.Library);
             Forms = new DictionaryItemProvider<FormKey, IActiveForm>(CreateForm, null, form => _formRemoved.OnNext(form.Id));
         }
@@ -74,7 +74,7 @@ namespace ActiveFormsEngine
 
         public IItemProvider<Variant, IAttachment> Attachments => Data.Attachments;
 
-        public IReferenceCreator ReferenceCreator => PortableReferenceCreator.Creator;
+        public IReferenceCreator ReferenceCreator { get; }
 
         public IParsingHost ParsingHost { get; }
 

@@ -6,7 +6,6 @@ using Sollavo.Core.Values.Proxy;
 using Sollavo.Runtime.ActiveModel;
 using Sollavo.Runtime.Forms.Functions;
 using Sollavo.Runtime.Forms.Parser;
-using Sollavo.Runtime.Models.Active.Implementation;
 using Sollavo.Runtime.Parser;
 using Sollavo.Runtime.Reference;
 using Sollavo.Runtime.Structure.Forms.Active;
@@ -16,7 +15,8 @@ namespace ActiveFormsEngine
 {
     /// <summary>
     /// References made relative to the element a formula is parsed in:
-    /// - a name is the context sheet's name if it has one, else the form's (global) name;
+    /// - a name is an indirect reference to the context sheet's name if it has one, else to the
+    ///   form's (global) name;
     ///   "Form.Name" or "Sheet.Name" names the form (instance 1) or the sheet of the context form;
     /// - a cell or range is on the context sheet, or on the sheet its text names;
     /// - a lambda's argument is the argument.
@@ -26,7 +26,7 @@ namespace ActiveFormsEngine
         private readonly ActiveFormset _formset;
 
         internal ActiveParsingHost(ActiveFormset formset, LightFunctionLibrary<CalcValue> library)
-            : base(library, new FormsAstParser(), PortableReferenceCreator.Creator)
+            : base(library, new FormsAstParser(), formset.ReferenceCreator)
         {
             _formset = formset;
         }
@@ -54,7 +54,7 @@ namespace ActiveFormsEngine
                     if (_lambdaArgumentStack.Any(arguments => arguments.Contains(name)))
                         return _referenceCreator.CreateSimpleReference(context.UniformId, UniformId.CreateArgumentUniformId(name));
                     var explicitName = astReference as AstNameReference;
-                    return _referenceCreator.CreateSimpleReference(context.UniformId, NameId(form, sheet, explicitName?.Form, explicitName?.FormOrSheet, name));
+                    return _referenceCreator.CreateIndirectReference(context.UniformId, NameId(form, sheet, explicitName?.Form, explicitName?.FormOrSheet, name));
             }
         }
 
