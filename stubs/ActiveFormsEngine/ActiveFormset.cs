@@ -295,7 +295,7 @@ namespace ActiveFormsEngine
 
         public string Unparse(INavigableByUniformId context, IStaticFormula formula)
         {
-            return Unparse(context, StaticFormulaConverter.Convert(formula, _factory.Library));
+            return Unparse(context, ActiveFormulaSlot.Convert(this, formula));
         }
 
         internal string Unparse(INavigableByUniformId context, IRuntimeFormula<CalcValue> formula)

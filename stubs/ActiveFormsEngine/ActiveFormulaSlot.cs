@@ -2,6 +2,7 @@
 // formula slot of a cell of an in-memory active formset.
 using System;
 using Sollavo.Core.Values.Proxy;
+using Sollavo.Runtime.Calculation.Formulas;
 using Sollavo.Runtime.Calculation.Formulas.Active;
 using Sollavo.Runtime.Calculation.Formulas.Static;
 using Sollavo.Runtime.Formulas.Active;
@@ -36,16 +37,29 @@ namespace ActiveFormsEngine
             {
                 if (_static != null)
                 {
-                    _formula = StaticFormulaConverter.Convert(_static, _formset.Factory.Library);
+                    _formula = Convert(_formset, _static);
                     _static = null;
                 }
                 return _formula;
             }
         }
 
+        /// <summary>
+        /// A static formula as a runtime one: its components copied in order by the runtime's
+        /// duplicating visitor, its references made by the formset's reference creator.
+        /// </summary>
+        internal static IRuntimeFormula<CalcValue> Convert(ActiveFormset formset, IStaticFormula formula)
+        {
+            if (formula == null)
+                return null;
+            var builder = new Builder(formset, null);
+            formula.Accept(new DuplicateFormulaVisitor(formset, formset, formset.ReferenceCreator, builder));
+            return builder.Formula;
+        }
+
         public IFormulaBuilder CreateFormula()
         {
-            return new Builder(this);
+            return new Builder(_formset, this);
         }
 
         public void DeleteFormula()
@@ -63,35 +77,39 @@ namespace ActiveFormsEngine
         }
 
         /// <summary>
-        /// Builds a runtime formula from the components the parser (or a formula copier) adds.
+        /// Builds a runtime formula from the components the parser (or a formula copier) adds,
+        /// each function looked up in the library; a slot's formula is set when it is finished.
         /// </summary>
         private class Builder : IFormulaBuilder
         {
+            private readonly ActiveFormset _formset;
             private readonly ActiveFormulaSlot _slot;
-            private readonly RuntimeFormula<CalcValue> _formula = new RuntimeFormula<CalcValue>();
 
-            public Builder(ActiveFormulaSlot slot)
+            public Builder(ActiveFormset formset, ActiveFormulaSlot slot)
             {
+                _formset = formset;
                 _slot = slot;
             }
+
+            internal RuntimeFormula<CalcValue> Formula { get; } = new RuntimeFormula<CalcValue>();
 
             public void Reserve(int numComponents)
             {
             }
 
-            public void AddConstant(CalcValue value) => _formula.AddConstant(value);
+            public void AddConstant(CalcValue value) => Formula.AddConstant(value);
 
-            public void AddReference(IReference reference) => _formula.AddReference(reference);
+            public void AddReference(IReference reference) => Formula.AddReference(reference);
 
             public void AddFunction(FunctionId functionId, int numberOfArguments)
-                => _formula.AddFunction(functionId, _slot._formset.Factory.Library.Lookup(functionId, true), numberOfArguments);
+                => Formula.AddFunction(functionId, _formset.Factory.Library.Lookup(functionId, true), numberOfArguments);
 
             public void AddFlowControl(FlowControl flow)
             {
                 throw new NotSupportedException("The engine stand-in evaluates formulas without flow control jumps.");
             }
 
-            public void FinishFormula() => _slot.SetFormula(_formula);
+            public void FinishFormula() => _slot?.SetFormula(Formula);
         }
     }
 }
