@@ -4,6 +4,7 @@ using System.Collections.Generic;
 using System.Linq;
 using Sollavo.Core.UniformId;
 using Sollavo.Core.Values.Proxy;
+using Sollavo.Runtime.Structure.Forms;
 using Sollavo.Runtime.Reference;
 using Sollavo.Runtime.Structure.Forms.Active;
 using Sollavo.Runtime.Structure.Forms.Common;
@@ -19,7 +20,7 @@ namespace ActiveFormsEngine
     /// - any other reference is resolved by its id; an id that gives a name follows the name's
     ///   reference; an id that gives nothing is taken as a name (its last segment's value), looked
     ///   up in the context sheet's names, then the form's, then among the data cells of the form
-    ///   and of the formset;
+    ///   (or, as for a cell bound to a form's name, of its sheet) and of the formset;
     /// - a cell that is being calculated reads as its entered value when it is the context cell
     ///   itself, else as the invalid-reference error; a cell still to be calculated is calculated
     ///   first, and the context cell is noted as reading it.
@@ -127,8 +128,9 @@ namespace ActiveFormsEngine
             var name = reference.ReferenceUniformId.Segment.Value as string;
             if (name == null)
                 return null;
-            var form = (ActiveForm)(ContextSheet()?.Parent ?? _context.GetParentNavigator(FormsetUniformIdAxis.FormInstance) as IActiveForm);
-            var cell = (Sollavo.Runtime.Structure.Forms.INamedCellData)form?.Data.Cells.GetItem(name) ?? _formset.Data.Cells.GetItem(name);
+            var sheet = ContextSheet();
+            var form = (ActiveForm)(sheet?.Parent ?? _context.GetParentNavigator(FormsetUniformIdAxis.FormInstance) as IActiveForm);
+            var cell = form?.Data.Cells.GetItem(name) ?? (INamedCellData)sheet?.Data.Cells.GetItem(name) ?? _formset.Data.Cells.GetItem(name);
             return cell?.Value;
         }
 
