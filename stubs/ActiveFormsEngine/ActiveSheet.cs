@@ -2,9 +2,6 @@
 // of an in-memory active formset.
 using System;
 using System.Collections.Generic;
-using System.Linq;
-using System.Reactive.Linq;
-using System.Reactive.Subjects;
 using Sollavo.Core;
 using Sollavo.Core.Collections;
 using Sollavo.Core.Matrix;
@@ -25,7 +22,6 @@ namespace ActiveFormsEngine
     /// </summary>
     public class ActiveSheet : NavigableChildBase<IActiveForm, FormKey, string>, IActiveSheet
     {
-        private readonly Subject<IActiveMatrixCell> _cellCreated = new Subject<IActiveMatrixCell>();
         private readonly Dictionary<int, int> _rowUniqueIds = new Dictionary<int, int>();
 
         internal ActiveSheet(ActiveForm form, ISheetData data, IStaticCalcSheet calcs, int index)
@@ -60,23 +56,16 @@ namespace ActiveFormsEngine
 
         public IItemProvider<string, ISheetNamedReference> NamedReferences { get; }
 
-        public IObservable<IActiveMatrixCell> CellCreated => _cellCreated;
+        public IObservable<IActiveMatrixCell> CellCreated => throw new NotSupportedException("The engine stand-in does not announce the cells it makes.");
 
         private IActiveMatrixCell CreateCell(MatrixPos position)
         {
-            var cell = new ActiveMatrixCell(this, position, Calcs.SpreadsheetCells.GetOrCreateItem(position));
-            _cellCreated.OnNext(cell);
-            return cell;
+            return new ActiveMatrixCell(this, position, Calcs.SpreadsheetCells.GetOrCreateItem(position));
         }
 
-        /// <summary>
-        /// Emits a cell of the sheet whenever its value changes within one of the ranges.
-        /// </summary>
         public IObservable<IActiveMatrixCell> ObserveMatrixCellValues(IEnumerable<MatrixRange> ranges)
         {
-            var watched = ranges.ToList();
-            return ((ActiveFormset)Formset).CellValueChanged
-                .Where(cell => cell.Parent == this && watched.Any(range => range.Contains(cell.Position)));
+            throw new NotSupportedException("The engine stand-in does not watch ranges of cells.");
         }
 
         /// <summary>
