@@ -16,7 +16,8 @@ namespace ActiveFormsEngine
     /// Resolves references in the context of an element (the cell being calculated, or the element
     /// a stand-alone formula runs in):
     /// - a cell reference reads the cell at its position, on the sheet its id names, else on the
-    ///   context's sheet; a range reference reads each cell of its range;
+    ///   context's sheet; a range reference (or a name of one) reads each cell of its range, and
+    ///   as one value is the invalid-reference error;
     /// - any other reference is resolved by its id; an id that gives a name follows the name's
     ///   reference; an id that gives nothing is taken as a name (its last segment's value), looked
     ///   up in the context sheet's names, then the form's, then among the data cells of the form
@@ -41,7 +42,7 @@ namespace ActiveFormsEngine
 
         public bool TryResolveToValue(IReference reference, out CalcValue result)
         {
-            if (reference is IMatrixRangeReference)
+            if (Target(reference) is IMatrixRangeReference)
             {
                 result = RuntimeValueProxy<CalcValue>.RuntimeErrorInvalidReference;
                 return false;
