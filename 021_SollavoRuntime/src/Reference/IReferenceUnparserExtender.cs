@@ -7,8 +7,6 @@ namespace Sollavo.Runtime.Reference
     /// </summary>
     public interface IReferenceUnparserExtender
     {
-        string Name { get; }
-
         string UnparseReference(INavigableByUniformId context, IReference reference, IUnparseContextAdjuster contextAdjuster);
     }
 }

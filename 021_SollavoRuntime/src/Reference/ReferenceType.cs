@@ -31,7 +31,6 @@ namespace Sollavo.Runtime.Reference
 		Range = MatrixRange,
 		SheetCell = MatrixCell,
 		SheetCellRange = MatrixRange,
-		MatrixCellReference = MatrixCell,
 		MatrixRangeReference = MatrixRange,
 	}
 }
