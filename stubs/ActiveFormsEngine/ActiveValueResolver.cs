@@ -4,6 +4,7 @@ using System.Collections.Generic;
 using System.Linq;
 using Sollavo.Core.UniformId;
 using Sollavo.Core.Values.Proxy;
+using Sollavo.Runtime.Structure.Forms;
 using Sollavo.Runtime.Reference;
 using Sollavo.Runtime.Structure.Forms.Active;
 using Sollavo.Runtime.Structure.Forms.Common;
@@ -15,11 +16,12 @@ namespace ActiveFormsEngine
     /// Resolves references in the context of an element (the cell being calculated, or the element
     /// a stand-alone formula runs in):
     /// - a cell reference reads the cell at its position, on the sheet its id names, else on the
-    ///   context's sheet; a range reference reads each cell of its range;
+    ///   context's sheet; a range reference (or a name of one) reads each cell of its range, and
+    ///   as one value is the invalid-reference error;
     /// - any other reference is resolved by its id; an id that gives a name follows the name's
     ///   reference; an id that gives nothing is taken as a name (its last segment's value), looked
     ///   up in the context sheet's names, then the form's, then among the data cells of the form
-    ///   and of the formset;
+    ///   (or, as for a cell bound to a form's name, of its sheet) and of the formset;
     /// - a cell that is being calculated reads as its entered value when it is the context cell
     ///   itself, else as the invalid-reference error; a cell still to be calculated is calculated
     ///   first, and the context cell is noted as reading it.
@@ -40,7 +42,7 @@ namespace ActiveFormsEngine
 
         public bool TryResolveToValue(IReference reference, out CalcValue result)
         {
-            if (reference is IMatrixRangeReference)
+            if (Target(reference) is IMatrixRangeReference)
             {
                 result = RuntimeValueProxy<CalcValue>.RuntimeErrorInvalidReference;
                 return false;
@@ -127,8 +129,9 @@ namespace ActiveFormsEngine
             var name = reference.ReferenceUniformId.Segment.Value as string;
             if (name == null)
                 return null;
-            var form = (ActiveForm)(ContextSheet()?.Parent ?? _context.GetParentNavigator(FormsetUniformIdAxis.FormInstance) as IActiveForm);
-            var cell = (Sollavo.Runtime.Structure.Forms.INamedCellData)form?.Data.Cells.GetItem(name) ?? _formset.Data.Cells.GetItem(name);
+            var sheet = ContextSheet();
+            var form = (ActiveForm)(sheet?.Parent ?? _context.GetParentNavigator(FormsetUniformIdAxis.FormInstance) as IActiveForm);
+            var cell = form?.Data.Cells.GetItem(name) ?? (INamedCellData)sheet?.Data.Cells.GetItem(name) ?? _formset.Data.Cells.GetItem(name);
             return cell?.Value;
         }
 

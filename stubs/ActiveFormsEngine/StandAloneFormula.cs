@@ -13,14 +13,11 @@ namespace ActiveFormsEngine
     {
         private readonly ActiveFormset _formset;
 
-        internal StandAloneFormula(ActiveFormset formset, IUniformId contextId)
+        internal StandAloneFormula(ActiveFormset formset)
             : base(formset, null, null)
         {
             _formset = formset;
-            ContextId = contextId;
         }
-
-        internal IUniformId ContextId { get; }
 
         public CalcValue Evaluate(INavigableByUniformId elementContext)
         {
