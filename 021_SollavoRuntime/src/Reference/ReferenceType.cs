@@ -25,13 +25,12 @@ namespace Sollavo.Runtime.Reference
 		CalculationCellName = Simple,
 		SymbolName = Indirect,
 		Name = Simple,
-		Relative = Indirect,
-		Absolute = Simple,
+		Relative = Simple,
+		Absolute = Indirect,
 		Cell = MatrixCell,
 		Range = MatrixRange,
 		SheetCell = MatrixCell,
 		SheetCellRange = MatrixRange,
-		MatrixCellReference = MatrixCell,
 		MatrixRangeReference = MatrixRange,
 	}
 }
