@@ -164,6 +164,23 @@ namespace SollavoRuntime.Forms.Tests
         }
 
         [Fact]
+        public void NamedRange_ReadsAsATableOfItsLiveCells_AndAnUnknownNameAsNone()
+        {
+            var formset = Open();
+            var form = formset.GetForm("SCHA");
+            form.DefineName("Lines", "Page1", new MatrixRange("B1:B4"));
+
+            var table = form.GetTable("Lines");
+            formset.GetCell("[SCHA]Page1!B1").Value = 12000;
+
+            Assert.Equal(4, table.NumRows);
+            Assert.Equal(1, table.NumCols);
+            Assert.Equal(12000, table.GetElement(1, 1).Value.AsDouble);
+            Assert.Equal(6000, table.GetElement(4, 1).Value.AsDouble);
+            Assert.Null(form.GetTable("NoSuchName"));
+        }
+
+        [Fact]
         public void FormulaCell_EntryOverridesItsFormula_UntilTheEntryIsTakenAway()
         {
             var formset = Open();
