@@ -19,6 +19,7 @@ using Sollavo.Core.UniformId;
 using Sollavo.Core.Values;
 using Sollavo.Core.Values.Proxy;
 using Sollavo.Runtime;
+using Sollavo.Runtime.ActiveModel;
 using Sollavo.Runtime.Backup;
 using Sollavo.Runtime.Backup.Forms.StoredFormset.Storage;
 using Sollavo.Runtime.Backup.Generic.StoredItem.Storage;
@@ -54,7 +55,6 @@ using Sollavo.Runtime.Structure.Generic.StoredItem.Storage;
 using Sollavo.Runtime.Structure.Manifests;
 using Sollavo.Runtime.Structure.Manifests.App;
 using Sollavo.Runtime.Structure.Manifests.App.Storage.Csv;
-using Sollavo.Runtime.Transformation;
 using Sollavo.Runtime.Updating;
 using Sollavo.Runtime.Updating.Server;
 using Sollavo.Runtime.Updating.Server.Storage.Csv;
@@ -584,10 +584,7 @@ namespace DesktopHost
         /// </summary>
         private static IStaticCalcSheet ParseStaticCells(IStaticCalcForm form, IEnumerable<string> lines, LightFunctionLibrary<CalcValue> library)
         {
-            var engine = new TransformationEngine();
-            engine.SetContext("Source", "Destination");
-            engine.ExecuteRules(new string[0]);
-            var parsingHost = new EvaluationEngineParsingHost(engine, library, new FormsAstParser(), StaticModelReferenceCreator.Creator);
+            var parsingHost = new StaticCalcParsingHost(library);
             IStaticCalcSheet sheet = null;
             foreach (var parts in lines.Where(l => l.Trim().Length > 0 && !l.StartsWith("#")).Select(l => l.Trim().Split(new[] { ' ' }, 3)))
             {
@@ -604,6 +601,40 @@ namespace DesktopHost
         }
 
 
+
+        /// <summary>
+        /// Parses a master's formulas as the forms designer stores them: a cell or range on the
+        /// formula's own sheet (CurrentSheet), a name as the form's (CurrentForm), by the portable
+        /// static-model references.
+        /// </summary>
+        private class StaticCalcParsingHost : ParsingHost
+        {
+            public StaticCalcParsingHost(LightFunctionLibrary<CalcValue> library)
+                : base(library, new FormsAstParser(), StaticModelReferenceCreator.Creator)
+            {
+            }
+
+            public override IReference CreateReference(INavigableByUniformId context, AstReference astReference, bool forcePortable)
+            {
+                var creator = StaticModelReferenceCreator.Creator;
+                switch (astReference.ReferenceType)
+                {
+                    case AstReferenceType.LocalCell:
+                        var cell = ((AstLocalCellReference)astReference).Cell;
+                        return creator.CreateMatrixCellReference(context.UniformId,
+                            FormsetUniformId.CurrentSheet.CreateChildId(FormsetUniformIdAxis.MatrixCell, cell.Position), cell.RowIsAbsolute, cell.ColumnIsAbsolute);
+                    case AstReferenceType.LocalRange:
+                        var range = (AstLocalRangeReference)astReference;
+                        return creator.CreateRangeReference(context.UniformId, FormsetUniformId.CurrentSheet, range.Position,
+                            range.Cell1.RowIsAbsolute, range.Cell1.ColumnIsAbsolute, range.Cell2.RowIsAbsolute, range.Cell2.ColumnIsAbsolute);
+                    case AstReferenceType.LocalName:
+                        return creator.CreateIndirectReference(context.UniformId,
+                            FormsetUniformId.CurrentForm.CreateChildId(FormsetUniformIdAxis.GlobalName, ((AstSimpleNameReference)astReference).Name));
+                    default:
+                        throw new NotSupportedException("a master's formula names only its own sheet's cells and its form's names: " + astReference);
+                }
+            }
+        }
 
         /// <summary>
         /// The formset store in a folder: a "Formset" container for each formset (a folder, or
