@@ -6,6 +6,7 @@ using System.Security.Authentication;
 using System.Text;
 using System.Threading;
 using System.Xml;
+using ActiveFormsEngine;
 using Sollavo.Core;
 using Sollavo.Core.Collections;
 using Sollavo.Core.IO;
@@ -17,6 +18,8 @@ using Sollavo.Core.Storage.Zip;
 using Sollavo.Core.UniformId;
 using Sollavo.Core.Values;
 using Sollavo.Core.Values.Proxy;
+using Sollavo.Runtime;
+using Sollavo.Runtime.ActiveModel;
 using Sollavo.Runtime.Backup;
 using Sollavo.Runtime.Backup.Forms.StoredFormset.Storage;
 using Sollavo.Runtime.Backup.Generic.StoredItem.Storage;
@@ -32,7 +35,9 @@ using Sollavo.Runtime.Presentation.Serialization;
 using Sollavo.Runtime.Presentation.Standard;
 using Sollavo.Runtime.Reference;
 using Sollavo.Runtime.Structure.Forms;
+using Sollavo.Runtime.Structure.Forms.Active;
 using Sollavo.Runtime.Structure.Forms.Client;
+using Sollavo.Runtime.Structure.Forms.Client.ActiveAdaptor;
 using Sollavo.Runtime.Structure.Forms.Common;
 using Sollavo.Runtime.Structure.Forms.Data;
 using Sollavo.Runtime.Structure.Forms.Data.LegacyAtxSerialization;
@@ -50,11 +55,12 @@ using Sollavo.Runtime.Structure.Generic.StoredItem.Storage;
 using Sollavo.Runtime.Structure.Manifests;
 using Sollavo.Runtime.Structure.Manifests.App;
 using Sollavo.Runtime.Structure.Manifests.App.Storage.Csv;
-using Sollavo.Runtime.Transformation;
 using Sollavo.Runtime.Updating;
 using Sollavo.Runtime.Updating.Server;
 using Sollavo.Runtime.Updating.Server.Storage.Csv;
+using Sollavo.Runtime.Values;
 using Sollavo.Runtime.Values.Proxy;
+using ISheetData = Sollavo.Runtime.Structure.Forms.Data.ISheetData;
 
 namespace DesktopHost
 {
@@ -573,15 +579,12 @@ namespace DesktopHost
 
         /// <summary>
         /// Fills a static calc form from lines: "sheet NAME", then one line a cell, "CELL name
-        /// =formula" (the name its value is bound to; the formula parsed by the formula language);
-        /// "master" lines are the caller's. Returns the sheet last named.
+        /// =formula" (the name its value is bound to; the formula parsed by the formula language;
+        /// an entered cell has none); "master" lines are the caller's. Returns the sheet last named.
         /// </summary>
         private static IStaticCalcSheet ParseStaticCells(IStaticCalcForm form, IEnumerable<string> lines, LightFunctionLibrary<CalcValue> library)
         {
-            var engine = new TransformationEngine();
-            engine.SetContext("Source", "Destination");
-            engine.ExecuteRules(new string[0]);
-            var parsingHost = new EvaluationEngineParsingHost(engine, library, new FormsAstParser(), StaticModelReferenceCreator.Creator);
+            var parsingHost = new StaticCalcParsingHost(library);
             IStaticCalcSheet sheet = null;
             foreach (var parts in lines.Where(l => l.Trim().Length > 0 && !l.StartsWith("#")).Select(l => l.Trim().Split(new[] { ' ' }, 3)))
             {
@@ -590,7 +593,7 @@ namespace DesktopHost
                 {
                     var cell = sheet.SpreadsheetCells.GetOrCreateItem(new MatrixPos(parts[0]));
                     cell.DataBindingName = FormsetUniformId.CurrentForm.CreateChildId(FormsetUniformIdAxis.NamedCell, parts[1]);
-                    if (!parsingHost.Parse((INavigableByUniformId)cell, cell.PrimaryFormula.GetFormulaBuilder(), parts[2]))
+                    if (parts.Length > 2 && !parsingHost.Parse((INavigableByUniformId)cell, cell.PrimaryFormula.GetFormulaBuilder(), parts[2]))
                         Console.WriteLine("{0}: parse error in {1}", parts[0], parts[2]);
                 }
             }
@@ -598,6 +601,40 @@ namespace DesktopHost
         }
 
 
+
+        /// <summary>
+        /// Parses a master's formulas as the forms designer stores them: a cell or range on the
+        /// formula's own sheet (CurrentSheet), a name as the form's (CurrentForm), by the portable
+        /// static-model references.
+        /// </summary>
+        private class StaticCalcParsingHost : ParsingHost
+        {
+            public StaticCalcParsingHost(LightFunctionLibrary<CalcValue> library)
+                : base(library, new FormsAstParser(), StaticModelReferenceCreator.Creator)
+            {
+            }
+
+            public override IReference CreateReference(INavigableByUniformId context, AstReference astReference, bool forcePortable)
+            {
+                var creator = StaticModelReferenceCreator.Creator;
+                switch (astReference.ReferenceType)
+                {
+                    case AstReferenceType.LocalCell:
+                        var cell = ((AstLocalCellReference)astReference).Cell;
+                        return creator.CreateMatrixCellReference(context.UniformId,
+                            FormsetUniformId.CurrentSheet.CreateChildId(FormsetUniformIdAxis.MatrixCell, cell.Position), cell.RowIsAbsolute, cell.ColumnIsAbsolute);
+                    case AstReferenceType.LocalRange:
+                        var range = (AstLocalRangeReference)astReference;
+                        return creator.CreateRangeReference(context.UniformId, FormsetUniformId.CurrentSheet, range.Position,
+                            range.Cell1.RowIsAbsolute, range.Cell1.ColumnIsAbsolute, range.Cell2.RowIsAbsolute, range.Cell2.ColumnIsAbsolute);
+                    case AstReferenceType.LocalName:
+                        return creator.CreateIndirectReference(context.UniformId,
+                            FormsetUniformId.CurrentForm.CreateChildId(FormsetUniformIdAxis.GlobalName, ((AstSimpleNameReference)astReference).Name));
+                    default:
+                        throw new NotSupportedException("a master's formula names only its own sheet's cells and its form's names: " + astReference);
+                }
+            }
+        }
 
         /// <summary>
         /// The formset store in a folder: a "Formset" container for each formset (a folder, or
@@ -950,6 +987,101 @@ namespace DesktopHost
             {
                 _report(value);
             }
+        }
+
+        /// <summary>
+        /// FormsetOpen store id masters [cell=value ...]: opens the stored formset (LoadStored),
+        /// wraps it in FormsetAdapter and prints each form's cells (formula and value); watches
+        /// each form's names with ObserveCellValue; sets each cell given (a cell is
+        /// "[FORM]SHEET!A1", a value is in the legacy prefixed form: R number, S text, BT/BF
+        /// yes/no; an empty value takes the entry away), printing the named cells notified; then
+        /// prints the recalculated cells.
+        /// </summary>
+        public static int FormsetOpen(string[] args)
+        {
+            return LoadStored(args, (active, engine) =>
+            {
+                var formset = new FormsetAdapter(active);
+                Console.WriteLine("opened {0}: {1} forms", formset.Id, formset.FormCount);
+                PrintCells(formset);
+                var watches = formset.Forms.Select(form => formset
+                    .ObserveCellValue(form.FormKey, ((FormAdapter)form).Inner.NamedReferences.Items.Select(n => n.Name).ToList())
+                    .Subscribe(cell => Console.WriteLine("  notified {0}: {1}", CellText(cell), ValueText(cell.Value)))).ToList();
+                foreach (var pair in args.Skip(3).Select(a => a.Split(new[] { '=' }, 2)))
+                {
+                    var cell = formset.GetCell(pair[0]);
+                    Console.WriteLine("set {0} to {1}", CellText(cell), pair[1].Length == 0 ? "(no entry)" : pair[1]);
+                    cell.Value = pair[1].Length == 0 ? RuntimeValue.Unset
+                        : RuntimeValue.FromRawValue(RuntimeValueProxy<CalcValue>.Proxy.CreateFromMxPrefixedString(pair[1]));
+                }
+                watches.ForEach(w => w.Dispose());
+                Console.WriteLine("recalculated:");
+                PrintCells(formset);
+            });
+        }
+
+        /// <summary>
+        /// Loads the stored formset with the id args[1] from the store FormsetStore made in args[0]
+        /// (with the password its descriptor keeps) through FormsetLoader over the engine stand-in
+        /// and the masters MastersBuild made in args[2] (a folder of master folders), and hands it
+        /// and the engine to the job; an id not in the store is refused.
+        /// </summary>
+        private static int LoadStored(string[] args, Action<IActiveFormset, ActiveFormsetFactory> job)
+        {
+            // The program runs the forms runtime's initializer at its start (its reference naming).
+            ModuleInitializer.Run();
+            using (var masters = FormMasterRepositoryFactory.CreateWithDirectoryMasters(new DirectoryInfo(args[2]), new LightFunctionLibrary<CalcValue>(), null))
+            using (var repository = OpenFormsetRepository(args[0]))
+            {
+                var stored = repository.StoredFormsets.GetItem(FormsetId.Parse(args[1]));
+                if (stored == null)
+                {
+                    Console.Error.WriteLine("no stored formset {0}", args[1]);
+                    return 1;
+                }
+                var engine = new ActiveFormsetFactory(masters);
+                job(new FormsetLoader(engine).Load(stored), engine);
+                return 0;
+            }
+        }
+
+        private static void PrintCells(IFormset formset)
+        {
+            foreach (var form in formset.Forms.OrderBy(f => f.FormKey))
+                foreach (var sheet in form.Sheets.OrderBy(s => s.Id))
+                    foreach (var cell in sheet.Cells.OrderBy(c => c.Pos))
+                        Console.WriteLine("  {0} {1}: {2}", CellText(cell), cell.Formula.Length == 0 ? "(no formula)" : "=" + cell.Formula, ValueText(cell.Value));
+        }
+
+        private static string CellText(ICell cell)
+        {
+            return "[" + cell.Sheet.Form.FormKey.Name + "]" + cell.Sheet.Name + "!" + cell.Pos.ToString(false, false);
+        }
+
+        private static string ValueText(RuntimeValue value)
+        {
+            return value.RawValue.IsSet ? Variant.FromRawValue(value.RawValue).AsString : "(unset)";
+        }
+
+        /// <summary>
+        /// FormsetDuplicate store id masters: loads the stored formset (LoadStored), copies it with
+        /// ActiveFormsetDuplicator into the program's formset host, and prints the copy's cells
+        /// (values and formulas) and its data.
+        /// </summary>
+        public static int FormsetDuplicate(string[] args)
+        {
+            return LoadStored(args, (source, engine) =>
+            {
+                var copy = new ActiveFormsetDuplicator().DuplicateFormset(source, new ActiveFormsetHost(engine));
+                Console.WriteLine("loaded {0}: {1} forms; copied to {2}", args[1], source.Forms.Count, copy.Name);
+                foreach (var form in copy.Forms.SortedItems)
+                    foreach (var sheet in form.Sheets.SortedItems)
+                        foreach (var cell in sheet.SpreadsheetCells.Items)
+                            Console.WriteLine("  {0} {1} {2}: entered {3}, calculated {4}, formula {5}", form.Id, sheet.Name, cell.Position,
+                                RuntimeValueProxy<CalcValue>.Proxy.ToDebugString(cell.EnteredValue), RuntimeValueProxy<CalcValue>.Proxy.ToDebugString(cell.CalculatedValue),
+                                cell.FormulaSlot.Formula == null ? "none" : cell.UnparseFormula());
+                PrintFormset(copy.Data);
+            });
         }
     }
 }

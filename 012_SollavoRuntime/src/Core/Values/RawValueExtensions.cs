@@ -27,6 +27,11 @@ namespace Sollavo.Core.Values
             return (RawValueType)RuntimeValueProxy<CalcValue>.Proxy.GetValueType(value).TypeNum;
         }
 
+        public static bool IsReference(this CalcValue value)
+        {
+            return RuntimeValueProxy<CalcValue>.Proxy.IsReference(value);
+        }
+
         public static bool IsCellDataArray(this CalcValue value)
         {
             return RuntimeValueProxy<CalcValue>.Proxy.IsCellDataArray(value);
@@ -46,6 +51,14 @@ namespace Sollavo.Core.Values
         /// A raw value holding a cell data array.
         /// </summary>
         public static CalcValue CreateValue(this IRuntimeValueProxy<CalcValue> proxy, ICellDataArray array)
+        {
+            return CalcValue.ConstructCalcValue(array);
+        }
+
+        /// <summary>
+        /// A raw value holding a value array.
+        /// </summary>
+        public static CalcValue CreateValue(this IRuntimeValueProxy<CalcValue> proxy, IValueArray array)
         {
             return CalcValue.ConstructCalcValue(array);
         }

@@ -2,15 +2,14 @@ namespace Sollavo.Runtime.Structure.Forms.Active
 {
     using System;
     using Sollavo.Core;
-    using Sollavo.Core.Events;
     using Sollavo.Core.Layout;
-    using Sollavo.Core.Matrix.Tables;
     using Sollavo.Core.UniformId;
     using Sollavo.Runtime.Calculation.Formatting;
     using Sollavo.Runtime.Calculation.Reference;
     using Sollavo.Runtime.Calculation.Values;
     using Sollavo.Runtime.Calculation.Values.Tables;
     using Sollavo.Runtime.Presentation;
+    using Sollavo.Runtime.Reference;
     using Sollavo.Runtime.Structure.Forms.Client.ActiveAdaptor;
 
     public partial class ActiveModelCalcModelAdaptor : ICalcModelAdaptor
