@@ -167,12 +167,6 @@ namespace Sollavo.Runtime.Structure.Forms.Active
                 case RawValueType.ColumnArrayRef:
                     IValueArrayRef arrayRef = source.ActualValue<IValueArrayRef>();
                     return DuplicateArrayRef(sourceNavigator, destNavigator, destRefCreator, arrayRef);
-                case RawValueType.EnhancedValue:
-                    // A function's result with its extra data (such as a not-implemented error
-                    // and its text): both parts are copied.
-                    var enhanced = source.ActualValue<EnhancedValue<RawValue>>();
-                    return RawValue.CreateEnhancedValue(DuplicateValue(sourceNavigator, destNavigator, destRefCreator, enhanced.Value),
-                        DuplicateValue(sourceNavigator, destNavigator, destRefCreator, enhanced.ExtraData));
                 default:
                     throw new ArgumentOutOfRangeException();
             }
