@@ -21,7 +21,7 @@ namespace Sollavo.Runtime.Presentation.Layout
    {
       private readonly bool _isPresentationOnly;
       /// <summary>
-      /// Presentation-only skips the text of locked cells.
+      /// Presentation-only skips the text of the cells that take input.
       /// </summary>
       private static readonly StaticSheetRenderer DefaultInstance = new StaticSheetRenderer();
       private static readonly StaticSheetRenderer PresentationOnlyInstance = new StaticSheetRenderer(true);
@@ -218,9 +218,9 @@ namespace Sollavo.Runtime.Presentation.Layout
          IEnumerable<LayedOutCell> visibleText = visibleCells.Where(c => c.HasText);
          foreach (LayedOutCell visibleTextCell in visibleText)
          {
-            // Text is skipped for any cell with a lock state when the renderer is
-            // presentation-only.
-            if (!_isPresentationOnly || visibleTextCell.CellPresentation.LockState == CellLockState.None)
+            // Text is skipped for any cell that takes input (unlocked or overridable) when the
+            // renderer is presentation-only.
+            if (!_isPresentationOnly || visibleTextCell.CellPresentation.LockState == CellPresentationLockState.Normal)
             {
                RenderTextBlock(sheetLayout, view, renderTarget, visibleTextCell, textLayoutEngine, useTextBaseline);
             }

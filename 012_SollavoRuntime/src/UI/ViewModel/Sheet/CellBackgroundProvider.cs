@@ -2,7 +2,9 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using Sollavo.Runtime.Presentation;
+using System.Windows;
 using System.Windows.Media;
+using Color = System.Windows.Media.Color;
 
 namespace Sollavo.Runtime.UI.ViewModel.Sheet
 {

@@ -2,17 +2,11 @@ using System.Globalization;
 using System.Windows;
 using System.Windows.Media;
 using Sollavo.Core.Layout;
-using Sollavo.Runtime.Calculation.Communication;
-using Sollavo.Runtime.Calculation.Layout;
 using Sollavo.Runtime.Calculation.Values.Tables;
-using Sollavo.Runtime.Data.Query;
-using Sollavo.Runtime.Data.Tables;
 using Sollavo.Runtime.Presentation;
 using Sollavo.Runtime.Presentation.Layout;
 using Sollavo.Runtime.Presentation.Layout.Text;
-using Sollavo.Runtime.Presentation.Utilities;
 using Sollavo.Runtime.Structure.Forms.Client.ActiveAdaptor;
-using Sollavo.Runtime.UI.InfoArea.GridModel;
 
 namespace Sollavo.Runtime.UI.ViewModel.Sheet
 {
