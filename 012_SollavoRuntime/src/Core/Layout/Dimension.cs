@@ -1,5 +1,6 @@
 using System;
 using System.IO;
+using Sollavo.Core.Matrix;
 using Sollavo.Core.Values.Proxy;
 using Sollavo.Runtime.DataModel.Serialization;
 
@@ -51,6 +52,95 @@ namespace Sollavo.Core.Layout
             return FromInches(wpf / 96);
         }
 
+        /// <summary>
+        /// From twips, Dimension's own unit; a fraction is rounded to the nearest twip (to even).
+        /// </summary>
+        public static Dimension FromTwips(double twips)
+        {
+            return new Dimension((int)Math.Round(twips));
+        }
+
+        /// <summary>
+        /// From pixels of a device with dpi pixels to the inch.
+        /// </summary>
+        public static Dimension FromSpecifiedDpi(double pixels, int dpi)
+        {
+            return FromInches(pixels / dpi);
+        }
+
+        /// <summary>
+        /// The longer of this and other.
+        /// </summary>
+        public Dimension Max(Dimension other)
+        {
+            return FullPrecision >= other.FullPrecision ? this : other;
+        }
+
+        public double Inches { get { return (double)FullPrecision / UnitsPerInch; } }
+
+        /// <summary>
+        /// In typographic points, 72 to the inch (20 twips).
+        /// </summary>
+        public double Points { get { return FullPrecision / 20.0; } }
+
+        /// <summary>
+        /// In WPF's device-independent pixels, 96 to the inch (15 twips).
+        /// </summary>
+        public double WpfUnits { get { return FullPrecision / 15.0; } }
+
+        /// <summary>
+        /// In pixels of a device with dpi pixels to the inch, unrounded.
+        /// </summary>
+        public double AtSpecifiedDpi(int dpi)
+        {
+            return Inches * dpi;
+        }
+
+        /// <summary>
+        /// How many whole divisors fit, the rest left in remainder: 5/32 in by 4/32 in gives 1,
+        /// remainder 1/32 in. The remainder takes the sign of this length.
+        /// </summary>
+        public int DivideWithRemainder(Dimension divisor, out Dimension remainder)
+        {
+            remainder = new Dimension(FullPrecision % divisor.FullPrecision);
+            return FullPrecision / divisor.FullPrecision;
+        }
+
+        public static Dimension operator +(Dimension left, Dimension right) { return new Dimension(left.FullPrecision + right.FullPrecision); }
+
+        public static Dimension operator -(Dimension left, Dimension right) { return new Dimension(left.FullPrecision - right.FullPrecision); }
+
+        public static Dimension operator -(Dimension value) { return new Dimension(-value.FullPrecision); }
+
+        public static Dimension operator *(Dimension left, int right) { return new Dimension(left.FullPrecision * right); }
+
+        public static Dimension operator *(int left, Dimension right) { return new Dimension(left * right.FullPrecision); }
+
+        /// <summary>
+        /// Scaled, rounded to the nearest twip.
+        /// </summary>
+        public static Dimension operator *(Dimension left, double right) { return new Dimension((int)Math.Round(left.FullPrecision * right)); }
+
+        public static Dimension operator *(double left, Dimension right) { return right * left; }
+
+        /// <summary>
+        /// Integer halving and the like truncate toward zero, as int division does.
+        /// </summary>
+        public static Dimension operator /(Dimension left, int right) { return new Dimension(left.FullPrecision / right); }
+
+        /// <summary>
+        /// The ratio of two lengths, e.g. a length over the length a scale maps to its pixels.
+        /// </summary>
+        public static double operator /(Dimension left, Dimension right) { return (double)left.FullPrecision / right.FullPrecision; }
+
+        public static bool operator <(Dimension left, Dimension right) { return left.FullPrecision < right.FullPrecision; }
+
+        public static bool operator >(Dimension left, Dimension right) { return left.FullPrecision > right.FullPrecision; }
+
+        public static bool operator <=(Dimension left, Dimension right) { return left.FullPrecision <= right.FullPrecision; }
+
+        public static bool operator >=(Dimension left, Dimension right) { return left.FullPrecision >= right.FullPrecision; }
+
         public int CompareTo(Dimension other) { return FullPrecision.CompareTo(other.FullPrecision); }
 
         public static bool operator ==(Dimension left, Dimension right) { return left.Equals(right); }
@@ -81,7 +171,8 @@ namespace Sollavo.Core.Layout
         {
         }
 
-        private RectDimension(Dimension left, Dimension top, Dimension width, Dimension height)
+        public RectDimension(Dimension left, Dimension top, Dimension width, Dimension height)
+            : this()
         {
             Left = left;
             Top = top;
@@ -89,14 +180,39 @@ namespace Sollavo.Core.Layout
             Height = height;
         }
 
-        public Dimension Left { get; }
-        public Dimension Top { get; }
-        public Dimension Width { get; }
-        public Dimension Height { get; }
+        public Dimension Left { get; set; }
+        public Dimension Top { get; set; }
+        public Dimension Width { get; set; }
+        public Dimension Height { get; set; }
 
         public static RectDimension Create(Dimension left, Dimension top, Dimension width, Dimension height)
         {
             return new RectDimension(left, top, width, height);
+        }
+
+        /// <summary>
+        /// The box two corner points span, whichever way round they are given.
+        /// </summary>
+        public static RectDimension Create(PointDimension corner1, PointDimension corner2)
+        {
+            Dimension left = corner1.X < corner2.X ? corner1.X : corner2.X;
+            Dimension top = corner1.Y < corner2.Y ? corner1.Y : corner2.Y;
+            Dimension right = corner1.X.Max(corner2.X);
+            Dimension bottom = corner1.Y.Max(corner2.Y);
+            return new RectDimension(left, top, right - left, bottom - top);
+        }
+
+        /// <summary>
+        /// Whether the two share any area or edge; the right and bottom edges (Left + Width, Top +
+        /// Height) count, so a line's zero-width box still meets the rectangle it crosses. An
+        /// Invalid rectangle (negative size) meets nothing.
+        /// </summary>
+        public bool IntersectsWith(RectDimension other)
+        {
+            if (Width < Dimension.Zero || Height < Dimension.Zero || other.Width < Dimension.Zero || other.Height < Dimension.Zero)
+                return false;
+            return other.Left <= Left + Width && Left <= other.Left + other.Width
+                   && other.Top <= Top + Height && Top <= other.Top + other.Height;
         }
 
         /// <summary>
@@ -143,7 +259,7 @@ namespace Sollavo.Core.Layout
     /// <summary>
     /// A row or column of a sheet view: its section, its index in the section and the record.
     /// </summary>
-    public struct RowColId : IEquatable<RowColId>
+    public struct RowColId : IEquatable<RowColId>, IComparable<RowColId>
     {
         public RowColId(int section, int index, int record)
         {
@@ -161,12 +277,26 @@ namespace Sollavo.Core.Layout
         public override bool Equals(object obj) { return obj is RowColId && Equals((RowColId)obj); }
 
         public override int GetHashCode() { return (Section * 397 ^ Index) * 397 ^ Record; }
+
+        /// <summary>
+        /// View order: by section, then by the record the section repeats, then by the row or
+        /// column within it.
+        /// </summary>
+        public int CompareTo(RowColId other)
+        {
+            int comparison;
+            if ((comparison = Section.CompareTo(other.Section)) != 0)
+                return comparison;
+            if ((comparison = Record.CompareTo(other.Record)) != 0)
+                return comparison;
+            return Index.CompareTo(other.Index);
+        }
     }
 
     /// <summary>
     /// A cell position in a sheet view: its row and its column.
     /// </summary>
-    public struct ViewPosId : IEquatable<ViewPosId>
+    public struct ViewPosId : IEquatable<ViewPosId>, IComparable<ViewPosId>
     {
         public ViewPosId(RowColId rowPos, RowColId colPos)
         {
@@ -176,6 +306,20 @@ namespace Sollavo.Core.Layout
 
         public RowColId RowPos { get; }
         public RowColId ColPos { get; }
+
+        /// <summary>
+        /// The cell of the presentation model this view cell shows: its row and column index.
+        /// </summary>
+        public MatrixPos PresentationModelPosition { get { return MatrixPos.Create(RowPos.Index, ColPos.Index); } }
+
+        /// <summary>
+        /// Row-major, as MatrixPos: the row decides first, then the column.
+        /// </summary>
+        public int CompareTo(ViewPosId other)
+        {
+            int comparison = RowPos.CompareTo(other.RowPos);
+            return comparison != 0 ? comparison : ColPos.CompareTo(other.ColPos);
+        }
 
         /// <summary>
         /// The id of a thing that is no grid cell (a graphic, a free-placed cell): section -1,

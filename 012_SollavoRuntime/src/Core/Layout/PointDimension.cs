@@ -8,13 +8,14 @@ namespace Sollavo.Core.Layout
     public struct PointDimension : IEquatable<PointDimension>
     {
         public PointDimension(Dimension x, Dimension y)
+            : this()
         {
             X = x;
             Y = y;
         }
 
-        public Dimension X { get; }
-        public Dimension Y { get; }
+        public Dimension X { get; set; }
+        public Dimension Y { get; set; }
 
         public bool Equals(PointDimension other) { return X.Equals(other.X) && Y.Equals(other.Y); }
 

@@ -163,6 +163,38 @@ namespace Sollavo.Core.Matrix
       }
     }
 
+    public MatrixPos AboveLeft
+    {
+      get
+      {
+        return new MatrixPos(_row - 1, _column - 1);
+      }
+    }
+
+    public MatrixPos AboveRight
+    {
+      get
+      {
+        return new MatrixPos(_row - 1, _column + 1);
+      }
+    }
+
+    public MatrixPos BelowLeft
+    {
+      get
+      {
+        return new MatrixPos(_row + 1, _column - 1);
+      }
+    }
+
+    /// <summary>
+    /// Whether range holds this position, edges included.
+    /// </summary>
+    public bool IsInRange(MatrixRange range)
+    {
+      return range.Contains(this);
+    }
+
     public Boolean Invalid
     {
       get

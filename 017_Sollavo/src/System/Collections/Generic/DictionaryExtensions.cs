@@ -92,6 +92,15 @@ namespace System.Collections.Generic
         }
 
         /// <summary>
+        /// A missing key is added with the type's default (null for a class) and that is returned,
+        /// so a lookup of a neighbour that isn't there gives null.
+        /// </summary>
+        public static TValue GetOrAddDefault<TKey,TValue>( this IDictionary<TKey,TValue> dictionary, TKey key )
+        {
+            return dictionary.GetOrAdd( key, valueSource: () => default(TValue) );
+        }
+
+        /// <summary>
         /// The value is stored only when the key is missing; otherwise the existing value wins and
         /// the argument is ignored.
         /// </summary>

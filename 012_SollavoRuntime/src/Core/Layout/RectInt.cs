@@ -1,0 +1,36 @@
+namespace Sollavo.Core.Layout
+{
+    /// <summary>
+    /// A rectangle in whole device pixels. Its edges are inclusive: the last pixel column is
+    /// Left + Width - 1 (Right()), the last pixel row Top + Height - 1 (Bottom()).
+    /// </summary>
+    public struct RectInt
+    {
+        /// <summary>
+        /// No rectangle: the default, at the origin with no size.
+        /// </summary>
+        public static readonly RectInt Empty = new RectInt();
+
+        public RectInt(int left, int top, int width, int height)
+            : this()
+        {
+            Left = left;
+            Top = top;
+            Width = width;
+            Height = height;
+        }
+
+        public int Left { get; set; }
+        public int Top { get; set; }
+        public int Width { get; set; }
+        public int Height { get; set; }
+
+        public int X { get { return Left; } }
+        public int Y { get { return Top; } }
+
+        public override string ToString()
+        {
+            return string.Format("{0},{1},{2},{3}", Left, Top, Width, Height);
+        }
+    }
+}

@@ -1,0 +1,95 @@
+using System;
+
+namespace Sollavo.Core.Layout
+{
+    /// <summary>
+    /// A viewport mapping whose scale on each axis is the device viewport's pixels over the model
+    /// viewport's length: a page shown whole at 96 dpi maps 8.5 in onto 816 pixels.
+    /// </summary>
+    public class ViewportMapping : IViewportMapping
+    {
+        /// <summary>
+        /// A page of the given size, shown whole from its top-left corner on a device of the
+        /// given dpi (the device viewport's size rounded to whole pixels).
+        /// </summary>
+        public static ViewportMapping Create(Dimension width, Dimension height, int xDpi, int yDpi)
+        {
+            return new ViewportMapping
+            {
+                ModelViewport = RectDimension.Create(Dimension.Zero, Dimension.Zero, width, height),
+                DeviceViewport = new RectInt(0, 0, (int)Math.Round(width.AtSpecifiedDpi(xDpi)), (int)Math.Round(height.AtSpecifiedDpi(yDpi)))
+            };
+        }
+
+        public RectDimension ModelViewport { get; set; }
+        public RectInt DeviceViewport { get; set; }
+
+        public PixelScale GetHorizontalScale()
+        {
+            return new PixelScale(DeviceViewport.Width, ModelViewport.Width);
+        }
+
+        public PixelScale GetVerticalScale()
+        {
+            return new PixelScale(DeviceViewport.Height, ModelViewport.Height);
+        }
+
+        /// <summary>
+        /// Edges are mapped and rounded each on its own, so rectangles that meet in the model
+        /// meet in pixels, without gap or overlap.
+        /// </summary>
+        public RectInt ToDevice(RectDimension modelRect)
+        {
+            int left = ToDeviceX(modelRect.Left);
+            int top = ToDeviceY(modelRect.Top);
+            return new RectInt(left, top, ToDeviceX(modelRect.Left + modelRect.Width) - left, ToDeviceY(modelRect.Top + modelRect.Height) - top);
+        }
+
+        public PointInt ToDevice(PointDimension modelPoint)
+        {
+            return new PointInt(ToDeviceX(modelPoint.X), ToDeviceY(modelPoint.Y));
+        }
+
+        public RectDimension ToModel(RectInt deviceRect)
+        {
+            Dimension left = ToModelX(deviceRect.Left);
+            Dimension top = ToModelY(deviceRect.Top);
+            return RectDimension.Create(left, top, ToModelX(deviceRect.Left + deviceRect.Width) - left, ToModelY(deviceRect.Top + deviceRect.Height) - top);
+        }
+
+        public double ToDeviceHorizontalLength(Dimension length)
+        {
+            return GetHorizontalScale().DimensionToDoublePixels(length);
+        }
+
+        private double ToDevicePreciseX(Dimension x)
+        {
+            return DeviceViewport.Left + GetHorizontalScale().DimensionToDoublePixels(x - ModelViewport.Left);
+        }
+
+        private double ToDevicePreciseY(Dimension y)
+        {
+            return DeviceViewport.Top + GetVerticalScale().DimensionToDoublePixels(y - ModelViewport.Top);
+        }
+
+        private int ToDeviceX(Dimension x)
+        {
+            return (int)Math.Round(ToDevicePreciseX(x));
+        }
+
+        private int ToDeviceY(Dimension y)
+        {
+            return (int)Math.Round(ToDevicePreciseY(y));
+        }
+
+        private Dimension ToModelX(int x)
+        {
+            return ModelViewport.Left + GetHorizontalScale().DoublePixelsToDimension(x - DeviceViewport.Left);
+        }
+
+        private Dimension ToModelY(int y)
+        {
+            return ModelViewport.Top + GetVerticalScale().DoublePixelsToDimension(y - DeviceViewport.Top);
+        }
+    }
+}
