@@ -73,7 +73,7 @@ namespace DesktopHost
     /// it keeps stored formsets and stored items in folders, one container (folder) a formset or
     /// item with its metadata in container.meta, and backs them up into zip containers.
     /// </summary>
-    public static class SollavoRuntimeFormsCommands
+    public static partial class SollavoRuntimeFormsCommands
     {
         private static readonly IProgress<Sollavo.Core.Download.DownloadEventArgs> Progress =
             new SynchronousProgress(e => Console.WriteLine("downloaded {0}/{1} {2}: {3}", e.Completed, e.Total, e.Item.Name, e.Item.Result));
@@ -299,8 +299,9 @@ namespace DesktopHost
         /// <summary>
         /// Fills a form's presentation from lines; each applies to the sheet last named:
         /// "sheet NAME WIDTH HEIGHT" (points), "rows|cols FIRST LAST SIZE" (points), "cell A1 TEXT",
-        /// "format A1 ALIGNMENT PATTERN PATTERNARGB BORDER BORDERARGB" (the border on all four
-        /// sides; a pattern None stores no colour and reads back black), "font A1 FAMILY POINTS [bold] [italic]", "value A1 TYPE FORMAT", "bind A1 C4"
+        /// "format A1 ALIGNMENT PATTERN PATTERNARGB BORDER BORDERARGB [wrap]" (the border on all
+        /// four sides; a pattern None stores no colour and reads back black; wrap: the text wraps
+        /// at the cell's width), "font A1 FAMILY POINTS [bold] [italic]", "value A1 TYPE FORMAT", "bind A1 C4"
         /// (the calculation's cell it shows), "merge A1:B1", "line X1 Y1 X2 Y2 WIDTH ARGB", "image X Y
         /// WIDTH HEIGHT FILE", "printarea NAME A1:B9 PAPER TITLE".
         /// </summary>
@@ -336,6 +337,7 @@ namespace DesktopHost
                         {
                             HorizontalAlignment = Parse<HorizontalAlignment>(f[2]), PatternStyle = Parse<CellPatternStyle>(f[3]),
                             PatternForegroundColor = Argb(f[4]), PatternBackgroundColor = Color.White,
+                            WordWrap = f.Contains("wrap"),
                             LeftBorder = border, RightBorder = border, TopBorder = border, BottomBorder = border
                         }));
                         break;

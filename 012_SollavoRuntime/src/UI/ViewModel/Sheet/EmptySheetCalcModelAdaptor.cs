@@ -7,6 +7,7 @@ using Sollavo.Runtime.Calculation.Formatting;
 using Sollavo.Runtime.Calculation.Reference;
 using Sollavo.Runtime.Calculation.Values;
 using Sollavo.Runtime.Presentation;
+using Sollavo.Runtime.Reference;
 using Sollavo.Runtime.Structure.Forms;
 using Sollavo.Runtime.Structure.Forms.Active;
 using Sollavo.Runtime.Structure.Forms.Client.ActiveAdaptor;

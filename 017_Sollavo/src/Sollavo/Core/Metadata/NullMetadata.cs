@@ -9,6 +9,8 @@ namespace Sollavo.Core.Metadata {
   /// and rejects every write.
   /// </summary>
   public class NullMetadata<T> : IMetadata<T> {
+    public static readonly NullMetadata<T> Singleton = new NullMetadata<T>();
+
     public IEnumerator<IMetadataValue<T>> GetEnumerator() {
       return Enumerable.Empty<IMetadataValue<T>>().GetEnumerator();
     }
