@@ -216,6 +216,23 @@ namespace Sollavo.Core.Layout
         }
 
         /// <summary>
+        /// The smallest rectangle holding both; an Invalid one (negative size) adds nothing, so a
+        /// union begun with Invalid is the first rectangle added.
+        /// </summary>
+        public RectDimension Union(RectDimension other)
+        {
+            if (other.Width < Dimension.Zero || other.Height < Dimension.Zero)
+                return this;
+            if (Width < Dimension.Zero || Height < Dimension.Zero)
+                return other;
+            Dimension left = Left < other.Left ? Left : other.Left;
+            Dimension top = Top < other.Top ? Top : other.Top;
+            Dimension right = (Left + Width).Max(other.Left + other.Width);
+            Dimension bottom = (Top + Height).Max(other.Top + other.Height);
+            return new RectDimension(left, top, right - left, bottom - top);
+        }
+
+        /// <summary>
         /// Mixes the four lengths into an FNV hash begun with seed.
         /// </summary>
         public uint CombineHashCode(uint seed)

@@ -8,7 +8,6 @@ namespace Sollavo.Runtime.Presentation.Rendering
     using Sollavo.Core.Collections.Spans;
     using Sollavo.Core.Layout;
     using Sollavo.Core.Matrix;
-    using Sollavo.Extensions.Wpf;
     using Sollavo.Runtime.Presentation.Layout;
     using Sollavo.Runtime.Presentation.Layout.Text;
 
@@ -20,7 +19,7 @@ namespace Sollavo.Runtime.Presentation.Rendering
     {
         public LayedOutTextChunk TextChunk { get; set; }
 
-        public PointDimension ProcessedDrawPos { get; set; }
+        public PointDimension ProcessedDrawPos;
 
         public Point ProcessedPrintPos { get; set; }
     }

@@ -101,6 +101,24 @@ namespace Sollavo.Core.Collections.Spans
         }
 
         /// <summary>
+        /// Makes room for count positions inserted at position: the span holding position (or,
+        /// at the end of a span with nothing after it, the span ending just before) grows by
+        /// count, and every span after it moves right by count.
+        /// </summary>
+        public void InsertAndExtendSpan(int position, int count)
+        {
+            var list = InternalSpanList;
+            for (int index = 0; index < list.Count; index++)
+            {
+                var span = list[index];
+                if (span.Start > position)
+                    list[index] = CreateSpan(span.Start + count, span.Length, span.Value);
+                else if (span.End >= position || (span.End == position - 1 && (index + 1 == list.Count || list[index + 1].Start > position)))
+                    list[index] = CreateSpan(span.Start, span.Length + count, span.Value);
+            }
+        }
+
+        /// <summary>
         /// Joins the span at index with the next one when they touch and their values combine.
         /// </summary>
         private void CombineAt(int index)

@@ -7,6 +7,14 @@ namespace Sollavo.Core.Collections.Spans
     public static class SpansExtensions
     {
         /// <summary>
+        /// Whether position lies in the span, its end included.
+        /// </summary>
+        public static bool Contains(this ISpan span, int position)
+        {
+            return span.Start <= position && position <= span.End;
+        }
+
+        /// <summary>
         /// The spans that share a position with start to start + length - 1, in order.
         /// </summary>
         public static IEnumerable<IValueSpan<T>> GetOverlappingSpans<T>(this IEnumerable<IValueSpan<T>> spans, int start, int length)

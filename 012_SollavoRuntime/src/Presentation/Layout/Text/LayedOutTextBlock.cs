@@ -27,7 +27,7 @@ namespace Sollavo.Runtime.Presentation.Layout.Text
         /// <summary>
         /// Set by the caller after layout to the cell's model text rectangle.
         /// </summary>
-        public RectDimension ClippingRect { get; set; }
+        public RectDimension ClippingRect;
 
         public void Add(LayedOutTextLine line)
         {

@@ -7,7 +7,6 @@ using Sollavo.Core.Layout;
 using Sollavo.Core.Values;
 using Sollavo.Runtime.Calculation.Formatting;
 using Sollavo.Runtime.Presentation.Standard;
-using Sollavo.Runtime.Queries;
 
 namespace Sollavo.Runtime.Presentation.Layout.Text
 {

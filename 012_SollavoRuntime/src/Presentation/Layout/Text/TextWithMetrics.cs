@@ -1,6 +1,5 @@
 using System.Windows;
 using Sollavo.Core.Layout;
-using Sollavo.Runtime.Queries;
 
 namespace Sollavo.Runtime.Presentation.Layout.Text
 {

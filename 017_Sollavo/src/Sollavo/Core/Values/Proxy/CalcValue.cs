@@ -31,6 +31,7 @@ namespace Sollavo.Core.Values.Proxy
         public static CalcValue Empty { get { return ValueProxy<CalcValue>.EmptyValue; } }
         public static CalcValue Unset { get { return ValueProxy<CalcValue>.UnsetValue; } }
         public static CalcValue StickyEmpty { get { return ValueProxy<CalcValue>.SentinalValue; } }
+        public static CalcValue EmptyString { get { return ValueProxy<CalcValue>.EmptyString; } }
         public static CalcValue Create(int value) { return ValueProxy<CalcValue>.Create(value); }
         public static CalcValue Create(bool value) { return ValueProxy<CalcValue>.Create(value); }
         public static CalcValue Create(double value) { return ValueProxy<CalcValue>.Create(value); }
@@ -48,6 +49,7 @@ namespace Sollavo.Core.Values.Proxy
         public bool IsSet { get { return ValueProxy<CalcValue>.IsSet(this); } }
         public bool IsUnset { get { return ValueProxy<CalcValue>.IsUnset(this); } }
         public bool IsEmpty { get { return ValueProxy<CalcValue>.IsEmpty(this); } }
+        public bool IsAppDefinedValue { get { return ValueProxy<CalcValue>.Proxy.IsAppDefinedValue(this); } }
 
         public object InnerValue
         {
