@@ -13,6 +13,11 @@ namespace Sollavo.Core.Collections.Spans
         int SpanCount { get; }
         IEnumerable<IValueSpan<T>> Spans { get; }
 
+        /// <summary>
+        /// Gives positions start to start + length - 1 the value, cutting the spans it covers.
+        /// </summary>
+        void SetSpan(int start, int length, T value);
+
         void Clear();
     }
 }
