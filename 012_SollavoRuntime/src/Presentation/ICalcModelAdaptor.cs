@@ -17,5 +17,17 @@ namespace Sollavo.Runtime.Presentation
         IUniformId ResolveBackingCell(IUniformId cellId, out ICellBase cell);
 
         IUniformId ResolveActiveModelCell(IUniformId cellId, out IActiveMatrixCell cell);
+
+        /// <summary>
+        /// The id made absolute against the element the view shows (a section's bound array).
+        /// </summary>
+        IUniformId ResolveRelativeId(IUniformId id);
+
+        /// <summary>
+        /// Tells of the changes of the cells it is set to watch.
+        /// </summary>
+        ICellObservable<ICellBase> CreateCellObservable();
+
+        IObservable<UnusedType> Recalculated { get; }
     }
 }

@@ -15,7 +15,8 @@ namespace Sollavo.Runtime.Presentation
 
         /// <summary>
         /// The format of each position from start to end; an end of -1 means to the last span.
+        /// Rows and columns count from 1, where a sheet's formats start.
         /// </summary>
-        IEnumerable<TFormat> GetFormats(int start, int end = -1);
+        IEnumerable<TFormat> GetFormats(int start = 1, int end = -1);
     }
 }

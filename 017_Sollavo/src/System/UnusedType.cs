@@ -13,6 +13,7 @@ namespace System
 		/// is never meaningful.
 		/// </summary>
 		UnusedValue,
-		Instance = UnusedValue
+		Instance = UnusedValue,
+		Value = UnusedValue
 	}
 }

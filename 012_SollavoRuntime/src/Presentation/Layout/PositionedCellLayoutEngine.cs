@@ -1,13 +1,11 @@
 namespace Sollavo.Runtime.Presentation.Layout {
 	using System.Windows;
 	using Calculation.Formatting;
-	using Calculation.Reactive;
 	using Calculation.Values;
 	using Core.Layout;
 	using Core.Matrix;
 	using Core.UniformId;
 	using Core.Values;
-	using Standard.Annotated.Structure;
 	using Text;
 
 	public class PositionedCellLayoutEngine {

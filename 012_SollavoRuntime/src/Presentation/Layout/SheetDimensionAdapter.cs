@@ -8,7 +8,6 @@ using Sollavo.Core.Collections;
 using Sollavo.Core.Collections.Spans;
 using Sollavo.Core.Layout;
 using Sollavo.Core.Matrix;
-using Sollavo.Core.Matrix.Tables;
 using Sollavo.Core.UniformId;
 using Sollavo.Runtime.Calculation.Values;
 using Sollavo.Runtime.Calculation.Values.Tables;

@@ -1,10 +1,10 @@
+extern alias Interactive;
 using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Reactive.Linq;
 using System.Windows;
 using Sollavo.Core.UniformId;
-using Sollavo.Runtime.Presentation.Model;
 using Sollavo.Core;
 using Sollavo.Core.Layout;
 using Sollavo.Core.Matrix;
@@ -14,6 +14,10 @@ using Sollavo.Runtime.UI.ViewModel;
 
 namespace Sollavo.Runtime.Presentation.Layout
 {
+    // System.Interactive's Do over a sequence; imported here, nearer than Sollavo.dll's ForEach,
+    // which its own ForEach would clash with at the same level.
+    using static Interactive::System.Linq.EnumerableEx;
+
     /// <summary>
     /// Lays out a sheet for display: the grid cells, freely placed cells, borders and graphics that
     /// fall in the visible range, plus mapping between view and presentation-model positions.
@@ -42,7 +46,7 @@ namespace Sollavo.Runtime.Presentation.Layout
             ViewLayoutChanged += IntegratedSheetLayoutViewChanged;
         }
 
-        private static readonly Sollavo.Core.Diagnostics.ILog Log = Sollavo.Core.Diagnostics.LogFactory.GetCurrentClassLogger();
+        private static readonly ILog Log = Sollavo.Core.Diagnostics.LogFactory.GetCurrentClassLogger();
 
         private readonly IMatrixLayoutDimensions _rowColDimensions;
         private readonly ICalcModelAdaptor _calcModelAdaptor;
@@ -269,7 +273,7 @@ namespace Sollavo.Runtime.Presentation.Layout
             ResetLayout();
 
             // Listens only to changes in cells inside the new visible range.
-            _matrixCellPresentationChanges.Inner = Sheet.MatrixCellChanges(VisibleRange);
+            _matrixCellPresentationChanges.Inner = Sheet.MatrixCellChanges(new[] { VisibleRange });
         }
 
         private static bool IsGraphicVisible(IGraphic graphic, RectDimension rect)

@@ -7,6 +7,7 @@ using System.Linq;
 using Sollavo.Runtime.Calculation.ValueArray;
 using Sollavo.Runtime.Calculation.Values;
 using Sollavo.Core.Matrix;
+using Sollavo.Core.Values;
 using Sollavo.Runtime.Structure.Forms.Active;
 using System.Reactive.Subjects;
 

@@ -1,5 +1,4 @@
 using Sollavo.Core.Collections;
-using Sollavo.Core.Collections.Common;
 
 namespace Sollavo.Runtime.Presentation.Layout
 {

@@ -2,7 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Diagnostics;
 using System.Linq;
-using Sollavo.Core.Collections;
+using Sollavo.Runtime.Utility;
 
 namespace Sollavo.Runtime.Presentation.Layout
 {

@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using Sollavo.Core.Matrix;
 
 namespace Sollavo.Runtime.Calculation.Values.Tables
@@ -7,6 +8,8 @@ namespace Sollavo.Runtime.Calculation.Values.Tables
     /// </summary>
     public interface ITable : IHasRowsAndColumns
     {
+        IList<string> ColumnNames { get; }
+
         IRuntimeElement GetElement(int row, int column);
     }
 }

@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using Sollavo.Core.Matrix;
 using Sollavo.Runtime.Calculation.ValueArray;
 
@@ -24,6 +25,11 @@ namespace Sollavo.Runtime.Calculation.Values.Tables
         public int NumCols
         {
             get { return _array.NumCols; }
+        }
+
+        public IList<string> ColumnNames
+        {
+            get { return _array.ColumnNames; }
         }
 
         public IRuntimeElement GetElement(int row, int column)

@@ -1,0 +1,11 @@
+using Sollavo.Core;
+
+namespace Sollavo.Runtime.Presentation.Layout
+{
+    /// <summary>
+    /// A section of a sheet view expanded over its records, known by the section's id.
+    /// </summary>
+    public interface IExpandedSection : IIdentifiable<string>
+    {
+    }
+}
