@@ -1,4 +1,5 @@
 using Sollavo.Core.UniformId;
+using Sollavo.Runtime.Calculation.Formatting;
 using Sollavo.Runtime.Calculation.Values;
 using Sollavo.Runtime.Structure.Forms.Active;
 
@@ -10,6 +11,17 @@ namespace Sollavo.Runtime.Presentation
     /// </summary>
     public interface ICalcModelAdaptor
     {
+        /// <summary>
+        /// The element a cell shows for a record: the cell itself, or for a record above 0 on a
+        /// table value that row's element (null past the last row, isSubCellElement then true).
+        /// </summary>
+        IRuntimeElement ResolveEffectiveElement(IUniformId cellId, int record, out bool isSubCellElement);
+
+        /// <summary>
+        /// The element's value formatted by the cell's value format; empty for a null element.
+        /// </summary>
+        FormattedValue GetCellValueAsText(ValueFormat format, IValueFormattingServices formattingServices, IRuntimeElement element);
+
         /// <summary>
         /// The id of the model cell that cellId names, and that cell; null (and a null cell) when
         /// there is none.

@@ -24,6 +24,11 @@ namespace Sollavo.Runtime.Calculation.Values
             set { _inner.Value = value.RawValue; }
         }
 
+        public RuntimeValue CalculatedValue
+        {
+            get { return RuntimeValue.FromRawValue(_inner.CalculatedValue); }
+        }
+
         /// <summary>
         /// The item's metadata values; writes go to the item.
         /// </summary>

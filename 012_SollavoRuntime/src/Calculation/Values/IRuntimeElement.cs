@@ -5,10 +5,12 @@ namespace Sollavo.Runtime.Calculation.Values
     /// <summary>
     /// An element of the calculation model that holds a value: a cell, or an element of a
     /// table or array value. Value is the entered value when there is one, else the calculated one;
-    /// setting it enters a value.
+    /// setting it enters a value. CalculatedValue is the value its formula (or function) gave.
     /// </summary>
     public interface IRuntimeElement : IHasMetadata
     {
         RuntimeValue Value { get; set; }
+
+        RuntimeValue CalculatedValue { get; }
     }
 }

@@ -16,7 +16,7 @@ namespace Sollavo.Runtime.Presentation.Layout
     /// is defined.
     /// </para>
     /// </remarks>
-    public class FormattedTextAdapter : IFormattedText, IFormatSpans<TextFormat>
+    public class FormattedTextAdapter : IFormattedText, IFormatSpans<TextFormat>, IValueSpan<TextFormat>
     {
         private string _text;
         private readonly TextFormat _format;

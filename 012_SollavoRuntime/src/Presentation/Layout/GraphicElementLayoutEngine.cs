@@ -2,7 +2,6 @@ namespace Sollavo.Runtime.Presentation.Layout {
     using System;
     using System.Windows.Media;
     using Core.Layout;
-    using Core.Values.Graphics;
 
     public class LayedOutGraphicLine : LayedOutGraphic {
         public LayedOutGraphicLine(IGraphic graphic) : base(graphic) {}

@@ -3,14 +3,13 @@ namespace Sollavo.Runtime.Presentation.Layout {
 	using System.Diagnostics;
 	using System.Windows;
 	using Calculation.Formatting;
-	using Calculation.Reactive;
 	using Calculation.Values;
 	using Core.Layout;
 	using Core.Matrix;
-	using Core.Matrix.Tables;
 	using Core.UniformId;
 	using Core.Values;
 	using Text;
+	using HorizontalAlignment = Sollavo.Runtime.Presentation.HorizontalAlignment;
 
 	/// <summary>
 	/// Base for cells drawn on a sheet; it ties a cell presentation to its bound runtime value and

@@ -3,7 +3,6 @@ using Sollavo.Core.Layout;
 using Sollavo.Core.Values;
 using Sollavo.Runtime.Presentation.Layout.Text;
 using Sollavo.Runtime.Presentation.Standard;
-using Sollavo.Runtime.Queries;
 
 namespace Sollavo.Runtime.Presentation.Layout
 {
