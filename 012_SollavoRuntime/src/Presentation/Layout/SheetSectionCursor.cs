@@ -139,7 +139,7 @@ namespace Sollavo.Runtime.Presentation.Layout
                 // Setup cell observer. When the observer notices the array is changed
                 // it will notify us via the callback.
                 var observer = resolver.CreateCellObservable();
-                observer.StartWatching(id);
+                observer.StartWatching(new[] { id });
                 // The new observer is subscribed before the old one is disposed, so array change
                 // notifications are not lost during a rebind.
                 _boundCellObserver = observer.Subscribe(BoundArrayCellUpdated);
