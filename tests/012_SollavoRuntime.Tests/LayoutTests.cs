@@ -1,0 +1,166 @@
+using System;
+using System.Linq;
+using System.Reactive.Linq;
+using Sollavo.Core.Layout;
+using Sollavo.Core.Matrix;
+using Sollavo.Core.UniformId;
+using Sollavo.Runtime.Calculation.Formatting;
+using Sollavo.Runtime.Calculation.Values;
+using Sollavo.Runtime.Presentation;
+using Sollavo.Runtime.Presentation.Layout;
+using Sollavo.Runtime.Presentation.Standard;
+using Sollavo.Runtime.Structure.Forms.Active;
+using Sollavo.Runtime.Structure.Forms.Client.ActiveAdaptor;
+using Sollavo.Runtime.Structure.Forms.Common;
+using Xunit;
+
+namespace SollavoRuntime.Forms.Tests
+{
+    public class LayoutTests
+    {
+        static readonly StandardFormPresentationFactory Factory = new StandardFormPresentationFactory();
+
+        // 20 rows 18pt (24 pixels) high, row 3 hidden; 10 columns 36pt (48 pixels) wide; each cell
+        // shows its own position.
+        static ISheetPresentation Sheet(params string[] cells)
+        {
+            var sheet = Factory.Create("W2").GetSheet("Page1", true);
+            sheet.RowFormats.ApplyFormat(1, 20, new RowFormat(Dimension.FromPoints(18)));
+            sheet.RowFormats.ApplyFormat(3, 3, new RowFormat(Dimension.FromPoints(18), true));
+            sheet.ColFormats.ApplyFormat(1, 10, new ColFormat(Dimension.FromPoints(36)));
+            foreach (var position in cells)
+                sheet.SpreadsheetCells.GetOrCreateItem(new MatrixPos(position)).GetFormattedText(true).Text = position;
+            return sheet;
+        }
+
+        // A viewport of the given size in points from the page's top left corner, at 96 dpi.
+        static ISheetLayout Layout(ISheetPresentation sheet, double width, double height)
+        {
+            var layout = SheetLayout.Create(sheet, new NoValues(), null);
+            layout.SetViewportMapping(ViewportMapping.Create(Dimension.FromPoints(width), Dimension.FromPoints(height), 96, 96));
+            return layout;
+        }
+
+        static string[] Shown(ISheetLayout layout)
+        {
+            return layout.VisibleCells.Where(c => c.FormattedText != null).Select(c => c.FormattedText.Text).OrderBy(t => t).ToArray();
+        }
+
+        [Fact]
+        public void VisibleCells_AreTheViewportsRowsAndColumns_WithoutHiddenOnes()
+        {
+            var layout = Layout(Sheet("A1", "B2", "A3", "C1", "B4", "A5"), 72, 63);
+
+            // Rows 1-4 end at 18, 36, 36 (hidden) and 54pt, row 5 starts at 54pt < 63pt; column C
+            // starts at 72pt, where the viewport ends.
+            Assert.Equal(new MatrixRange("A1:B5"), layout.VisibleRange);
+            Assert.Equal(new[] { "A1", "A5", "B2", "B4" }, Shown(layout));
+            var b4 = layout.GetVisibleCellInfo(new MatrixPos("B4"));
+            Assert.Equal(RectDimension.Create(Dimension.FromPoints(36), Dimension.FromPoints(36), Dimension.FromPoints(36), Dimension.FromPoints(18)), b4.ModelDimensions);
+            Assert.Equal(new RectInt(48, 48, 48, 24), b4.ScreenLocation);
+        }
+
+        [Fact]
+        public void ShowHiddenRowsAndColumns_LaysOutHiddenRowsAtTheirHeight()
+        {
+            var sheet = Sheet("A3", "A4");
+            var layout = (SheetLayout)Layout(sheet, 72, 63);
+
+            layout.ShowHiddenRowsAndColumns = true;
+
+            Assert.Equal(new[] { "A3", "A4" }, Shown(layout));
+            Assert.Equal(Dimension.FromPoints(54), layout.GetVisibleCellInfo(new MatrixPos("A4")).ModelDimensions.Top);
+        }
+
+        [Fact]
+        public void MoveModelViewport_ScrollsToTheCellsTopLeftCorner()
+        {
+            var layout = Layout(Sheet("A1", "C5", "D6"), 72, 63);
+
+            layout.MoveModelViewport(new MatrixPos("C5"));
+
+            Assert.Equal(new MatrixRange("C5:D8"), layout.VisibleRange);
+            Assert.Equal(new[] { "C5", "D6" }, Shown(layout));
+            Assert.Equal(new RectInt(0, 0, 48, 24), layout.GetVisibleCellInfo(new MatrixPos("C5")).ScreenLocation);
+        }
+
+        [Fact]
+        public void PrintArea_ResolvesToItsRowsAndColumns_HiddenRowsTakingNoRoom()
+        {
+            var sheet = Sheet();
+            sheet.PrintAreas.GetItem("Page1", true).PrintArea = new MatrixRange("B2:C40");
+            var layout = Layout(sheet, 72, 63);
+
+            var area = layout.MatrixRangeToModelDimensions(sheet.PrintAreas.GetItem("Page1").PrintArea);
+
+            // Rows 2-20 less hidden row 3 (the range ends at the last row): 18 x 18pt from 18pt.
+            Assert.Equal(RectDimension.Create(Dimension.FromPoints(36), Dimension.FromPoints(18), Dimension.FromPoints(72), Dimension.FromPoints(324)), area);
+        }
+
+        [Fact]
+        public void DetailSection_RepeatsItsRowsForTheMinimumRecords()
+        {
+            var sheet = Sheet("A2", "A4");
+            var section = sheet.ExpandableSections.GetItem("items", true);
+            section.Orientation = SectionOrientation.Vertical;
+            section.SectionType = SheetSectionType.Detail;
+            section.Start = 2;
+            section.Stride = 1;
+            section.MinVisibleRecords = 3;
+            section.MaxVisibleRecords = 5;
+            section.BoundArray = new MatrixPosUniformId(new MatrixPos("C4"), FormsetUniformIdAxis.MatrixCell);
+            section.ActiveRecordName = "item";
+
+            var layout = Layout(sheet, 72, 200);
+
+            // An unbound array has one record, shown in three: presentation row 2 becomes view
+            // rows 2-4 (records 1-3), and row 4 (hidden row 3 before it) view row 6.
+            Assert.Equal(new[] { 1, 2, 3 }, layout.PositionedRows.Skip(1).Take(3).Select(r => r.Id.Record));
+            Assert.True(layout.PositionedRows.Skip(1).Take(3).All(r => r.Id.Index == 2));
+            Assert.Equal(4, layout.PositionedRows[5].Id.Index);
+            Assert.Equal(new[] { "A2", "A2", "A2", "A4" }, Shown(layout));
+        }
+
+        // The calculation model of a sheet with no values: no cell backs any id.
+        private class NoValues : ICalcModelAdaptor
+        {
+            public IRuntimeElement ResolveEffectiveElement(IUniformId cellId, int record, out bool isSubCellElement)
+            {
+                isSubCellElement = false;
+                return null;
+            }
+
+            public FormattedValue GetCellValueAsText(ValueFormat format, IValueFormattingServices formattingServices, IRuntimeElement element)
+            {
+                return null;
+            }
+
+            public IUniformId ResolveBackingCell(IUniformId cellId, out ICellBase cell)
+            {
+                cell = null;
+                return null;
+            }
+
+            public IUniformId ResolveActiveModelCell(IUniformId cellId, out IActiveMatrixCell cell)
+            {
+                cell = null;
+                return null;
+            }
+
+            public IUniformId ResolveRelativeId(IUniformId id)
+            {
+                return id;
+            }
+
+            public ICellObservable<ICellBase> CreateCellObservable()
+            {
+                return new DummyCellObservable<ICellBase>();
+            }
+
+            public IObservable<UnusedType> Recalculated
+            {
+                get { return Observable.Never<UnusedType>(); }
+            }
+        }
+    }
+}
