@@ -161,6 +161,11 @@ namespace Sollavo.Runtime.Presentation.Layout
 				IsHorizontal = borderWithIndex.IsHorizontal,
 				Style = border.Style,
 				PrintLocation = borderLocation,
+				ScreenLocation = new RectInt
+				{
+					Left = (int)Math.Round(borderLocation.X), Top = (int)Math.Round(borderLocation.Y),
+					Width = (int)Math.Round(borderLocation.Width), Height = (int)Math.Round(borderLocation.Height)
+				},
 			};
 			return layedOutBorder;
 		}

@@ -1,5 +1,6 @@
 using System.Windows;
 using System.Windows.Media;
+using Sollavo.Core.Layout;
 
 namespace Sollavo.Runtime.Presentation.Layout
 {
@@ -18,5 +19,10 @@ namespace Sollavo.Runtime.Presentation.Layout
         public bool IsHorizontal { get; set; }
 
         public Rect PrintLocation { get; set; }
+
+        /// <summary>
+        /// PrintLocation in whole device pixels.
+        /// </summary>
+        public RectInt ScreenLocation { get; set; }
     }
 }
