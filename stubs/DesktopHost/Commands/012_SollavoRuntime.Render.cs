@@ -11,7 +11,7 @@ using Sollavo.Runtime.Presentation.Layout;
 using Sollavo.Runtime.Presentation.Rendering;
 using Sollavo.Runtime.Presentation.Rendering.Standard;
 using Sollavo.Runtime.Structure.Forms.Active;
-using Sollavo.Runtime.Structure.Forms.Masters;
+using Sollavo.Runtime.Structure.Forms.Masters.Storage;
 using Sollavo.Runtime.UI.ViewModel.Sheet;
 
 namespace DesktopHost

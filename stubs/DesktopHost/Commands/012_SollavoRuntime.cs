@@ -301,8 +301,9 @@ namespace DesktopHost
         /// "sheet NAME WIDTH HEIGHT" (points), "rows|cols FIRST LAST SIZE" (points), "cell A1 TEXT",
         /// "format A1 ALIGNMENT PATTERN PATTERNARGB BORDER BORDERARGB [wrap]" (the border on all
         /// four sides; a pattern None stores no colour and reads back black; wrap: the text wraps
-        /// at the cell's width), "font A1 FAMILY POINTS [bold] [italic]", "value A1 TYPE FORMAT", "bind A1 C4"
-        /// (the calculation's cell it shows), "merge A1:B1", "line X1 Y1 X2 Y2 WIDTH ARGB", "image X Y
+        /// at the cell's width), "font A1 FAMILY POINTS [bold] [italic]", "value A1 TYPE FORMAT", "bind A1 C4 [sheet]"
+        /// (the calculation's cell it shows; "sheet": the cell on the shown sheet, CurrentSheet/C4,
+        /// which the active sheet resolves), "merge A1:B1", "line X1 Y1 X2 Y2 WIDTH ARGB", "image X Y
         /// WIDTH HEIGHT FILE", "printarea NAME A1:B9 PAPER TITLE".
         /// </summary>
         private static void FillPresentation(IFormPresentation form, IEnumerable<string> lines, string folder)
@@ -352,7 +353,9 @@ namespace DesktopHost
                         cell.ApplyValueFormat(new ValueFormatDelta().WithValueFormatType(Parse<Sollavo.Runtime.Calculation.Formatting.ValueFormatType>(f[2])).WithFormat(f[3]));
                         break;
                     case "bind":
-                        cell.BoundCellId = new MatrixPosUniformId(new MatrixPos(f[2]), FormsetUniformIdAxis.MatrixCell);
+                        cell.BoundCellId = f.Length > 3 && f[3] == "sheet"
+                            ? FormsetUniformId.CurrentSheet.CreateChildId(FormsetUniformIdAxis.MatrixCell, new MatrixPos(f[2]))
+                            : new MatrixPosUniformId(new MatrixPos(f[2]), FormsetUniformIdAxis.MatrixCell);
                         break;
                     case "merge":
                         sheet.Merge(new MatrixRange(f[1]));

@@ -254,6 +254,10 @@ namespace Sollavo.Runtime.Presentation.Layout
       {
          foreach (LayedOutTextLine textLine in textBlock.Lines)
          {
+            // The layout places a chunk on the page; the targets draw it at its device position
+            // (the WPF target sets its own from the same mapping).
+            foreach (LayedOutTextChunk chunk in textLine.Chunks)
+               chunk.PrintLocation = layout.ViewportMapping.ToDevicePrecise(chunk.DrawPos);
             IEnumerable<ProcessedTextChunk> transformedTextLine = target.ProcessTextChunks(textLine.Chunks);
             target.BeginTextLine();
 

@@ -25,6 +25,9 @@ namespace Sollavo.Runtime.Presentation.Records
         public CacheContext(FormPresentationRecord record)
         {
             _record = record;
+            // The id table names its axes by number (a bound cell's are the formset's): they must
+            // be registered first, as when the static calcs are read.
+            _ = FormsetUniformIdAxis.Formset;
             // The id table is read once and the byte array then cleared so it is not held twice.
             using (var rs = new MemoryStream(_record.UniformIds))
                 _idCache.ReadTableFromStream(new PackedBinaryStreamReader(rs, null, null));
