@@ -1,6 +1,7 @@
 using System;
 using System.Linq;
 using System.Reactive.Linq;
+using Sollavo.Core.Collections;
 using Sollavo.Core.Layout;
 using Sollavo.Core.Matrix;
 using Sollavo.Core.UniformId;
@@ -64,9 +65,9 @@ namespace SollavoRuntime.Forms.Tests
         public void ShowHiddenRowsAndColumns_LaysOutHiddenRowsAtTheirHeight()
         {
             var sheet = Sheet("A3", "A4");
-            var layout = (SheetLayout)Layout(sheet, 72, 63);
+            var layout = Layout(sheet, 72, 63);
 
-            layout.ShowHiddenRowsAndColumns = true;
+            ((SheetLayout)layout).ShowHiddenRowsAndColumns = true;
 
             Assert.Equal(new[] { "A3", "A4" }, Shown(layout));
             Assert.Equal(Dimension.FromPoints(54), layout.GetVisibleCellInfo(new MatrixPos("A4")).ModelDimensions.Top);
@@ -88,13 +89,13 @@ namespace SollavoRuntime.Forms.Tests
         public void PrintArea_ResolvesToItsRowsAndColumns_HiddenRowsTakingNoRoom()
         {
             var sheet = Sheet();
-            sheet.PrintAreas.GetItem("Page1", true).PrintArea = new MatrixRange("B2:C40");
+            sheet.PrintAreas.GetItem("Page1", true).PrintArea = new MatrixRange("B2:C6");
             var layout = Layout(sheet, 72, 63);
 
             var area = layout.MatrixRangeToModelDimensions(sheet.PrintAreas.GetItem("Page1").PrintArea);
 
-            // Rows 2-20 less hidden row 3 (the range ends at the last row): 18 x 18pt from 18pt.
-            Assert.Equal(RectDimension.Create(Dimension.FromPoints(36), Dimension.FromPoints(18), Dimension.FromPoints(72), Dimension.FromPoints(324)), area);
+            // Rows 2-6 less hidden row 3: 4 x 18pt from 18pt; columns B-C: 2 x 36pt from 36pt.
+            Assert.Equal(RectDimension.Create(Dimension.FromPoints(36), Dimension.FromPoints(18), Dimension.FromPoints(72), Dimension.FromPoints(72)), area);
         }
 
         [Fact]

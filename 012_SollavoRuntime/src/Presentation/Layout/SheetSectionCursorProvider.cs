@@ -18,7 +18,7 @@ namespace Sollavo.Runtime.Presentation.Layout
 
         public SheetSectionCursor GetCursor(string activeRecordName)
         {
-            return _cursors.GetItem(activeRecordName);
+            return _cursors.GetItem(activeRecordName, true);
         }
 
         static SheetSectionCursor CreateCursor(string sectionName)

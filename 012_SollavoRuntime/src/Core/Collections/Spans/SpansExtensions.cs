@@ -24,11 +24,13 @@ namespace Sollavo.Core.Collections.Spans
         }
 
         /// <summary>
-        /// The value of each span that overlaps the span asked for, one per span, in order.
+        /// The value of each position of the span asked for that a span covers, in order: a span's
+        /// value once for each of its positions inside it.
         /// </summary>
         public static IEnumerable<T> GetIndividualValuesInSpan<T>(this IEnumerable<IValueSpan<T>> spans, ISpan span)
         {
-            return spans.GetOverlappingSpans(span.Start, span.Length).Select(valueSpan => valueSpan.Value);
+            return spans.GetOverlappingSpans(span.Start, span.Length)
+                .SelectMany(valueSpan => Enumerable.Repeat(valueSpan.Value, Math.Min(valueSpan.End, span.End) - Math.Max(valueSpan.Start, span.Start) + 1));
         }
 
         /// <summary>
