@@ -330,6 +330,22 @@ namespace Sollavo.Core.Layout
         public MatrixPos PresentationModelPosition { get { return MatrixPos.Create(RowPos.Index, ColPos.Index); } }
 
         /// <summary>
+        /// The record this cell shows: a cell of an expanding section has its record on the axis
+        /// the section expands along, and 0 on the other; a cell outside sections has 0.
+        /// </summary>
+        public int RecordNum { get { return RowPos.Record != 0 ? RowPos.Record : ColPos.Record; } }
+
+        /// <summary>
+        /// Whether both cells lie in one block of the view: the same section and record on each
+        /// axis (a merged range is laid out only within one repetition of its section).
+        /// </summary>
+        public bool InSameBlock(ViewPosId other)
+        {
+            return RowPos.Section == other.RowPos.Section && RowPos.Record == other.RowPos.Record
+                   && ColPos.Section == other.ColPos.Section && ColPos.Record == other.ColPos.Record;
+        }
+
+        /// <summary>
         /// Row-major, as MatrixPos: the row decides first, then the column.
         /// </summary>
         public int CompareTo(ViewPosId other)

@@ -24,6 +24,25 @@ namespace Sollavo.Core.Layout
         public static int HorizontalCenter(this RectInt rect) { return rect.Left + rect.Width / 2; }
 
         /// <summary>
+        /// Whether inner lies wholly inside rect, edges included.
+        /// </summary>
+        public static bool Contains(this RectDimension rect, RectDimension inner)
+        {
+            return rect.Left <= inner.Left && inner.Right() <= rect.Right() && rect.Top <= inner.Top && inner.Bottom() <= rect.Bottom();
+        }
+
+        /// <summary>
+        /// Whether rect reaches past the top edge of other (and so on for the other three sides).
+        /// </summary>
+        public static bool ExtendsAbove(this RectDimension rect, RectDimension other) { return rect.Top < other.Top; }
+
+        public static bool ExtendsBelow(this RectDimension rect, RectDimension other) { return rect.Bottom() > other.Bottom(); }
+
+        public static bool ExtendsToLeft(this RectDimension rect, RectDimension other) { return rect.Left < other.Left; }
+
+        public static bool ExtendsToRight(this RectDimension rect, RectDimension other) { return rect.Right() > other.Right(); }
+
+        /// <summary>
         /// The bottom-left pixel, where a text line stands.
         /// </summary>
         public static PointInt LowerLeft(this RectInt rect) { return new PointInt(rect.Left, rect.Bottom()); }
