@@ -29,10 +29,12 @@ namespace SollavoRuntime.Forms.Tests
             sheet.ColFormats.ApplyFormat(1, 2, new ColFormat(Dimension.FromPoints(144)));
             sheet.RowFormats.ApplyFormat(1, 3, new RowFormat(Dimension.FromPoints(24)));
             var label = Cell(sheet, "A1", "Wages");
+            var none = CellBorders.Create(CellBorderStyle.None, Color.Black);
             label.SetCellFormat(new MutableCellFormat
             {
                 HorizontalAlignment = HorizontalAlignment.Left, PatternStyle = CellPatternStyle.Solid,
-                PatternForegroundColor = Color.FromArgb(0xFF3060C0), PatternBackgroundColor = Color.White
+                PatternForegroundColor = Color.FromArgb(0xFF3060C0), PatternBackgroundColor = Color.White,
+                LeftBorder = none, RightBorder = none, TopBorder = none, BottomBorder = none
             });
             Cell(sheet, "B1", "Total");
             Cell(sheet, "A2", "Entered").LockState = CellPresentationLockState.Unlocked;
