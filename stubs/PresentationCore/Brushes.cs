@@ -20,8 +20,6 @@ namespace System.Windows.Media
     public static class Brushes
     {
         public static SolidColorBrush Black => new SolidColorBrush(Colors.Black);
-
-        public static SolidColorBrush Transparent => new SolidColorBrush(Color.FromArgb(0, 255, 255, 255));
     }
 
     public sealed class Pen
