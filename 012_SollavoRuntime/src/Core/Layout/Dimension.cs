@@ -110,18 +110,12 @@ namespace Sollavo.Core.Layout
 
         public static Dimension operator -(Dimension left, Dimension right) { return new Dimension(left.FullPrecision - right.FullPrecision); }
 
-        public static Dimension operator -(Dimension value) { return new Dimension(-value.FullPrecision); }
-
-        public static Dimension operator *(Dimension left, int right) { return new Dimension(left.FullPrecision * right); }
-
         public static Dimension operator *(int left, Dimension right) { return new Dimension(left * right.FullPrecision); }
 
         /// <summary>
         /// Scaled, rounded to the nearest twip.
         /// </summary>
         public static Dimension operator *(Dimension left, double right) { return new Dimension((int)Math.Round(left.FullPrecision * right)); }
-
-        public static Dimension operator *(double left, Dimension right) { return right * left; }
 
         /// <summary>
         /// Integer halving and the like truncate toward zero, as int division does.

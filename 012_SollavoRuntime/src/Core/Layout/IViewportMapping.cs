@@ -15,7 +15,5 @@ namespace Sollavo.Core.Layout
         RectInt ToDevice(RectDimension modelRect);
         PointInt ToDevice(PointDimension modelPoint);
         RectDimension ToModel(RectInt deviceRect);
-
-        double ToDeviceHorizontalLength(Dimension length);
     }
 }

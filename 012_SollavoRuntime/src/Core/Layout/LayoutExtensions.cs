@@ -98,16 +98,6 @@ namespace Sollavo.Core.Layout
                                         Dimension.FromSpecifiedDpi(rect.Width, dpi), Dimension.FromSpecifiedDpi(rect.Height, dpi));
         }
 
-        public static RectInt ToDevice(this RectDimension rect, IViewportMapping mapping)
-        {
-            return mapping.ToDevice(rect);
-        }
-
-        public static PointInt ToDevice(this PointDimension point, IViewportMapping mapping)
-        {
-            return mapping.ToDevice(point);
-        }
-
         /// <summary>
         /// A page point in device pixels, unrounded (for text and images placed between pixels).
         /// </summary>

@@ -15,22 +15,6 @@ namespace Sollavo.Core.Layout
         public double Pixels { get; }
         public Dimension Length { get; }
 
-        /// <summary>
-        /// A device of dpi pixels to the inch shown at percent zoom (100 is actual size).
-        /// </summary>
-        public static PixelScale Create(int dpi, double percent)
-        {
-            return new PixelScale(dpi * percent / 100, Dimension.FromInches(1));
-        }
-
-        /// <summary>
-        /// The zoom, in percent, of this scale on a device of dpi pixels to the inch.
-        /// </summary>
-        public double ScaleFactor(int dpi)
-        {
-            return Pixels / (Length.Inches * dpi) * 100;
-        }
-
         public double DimensionToDoublePixels(Dimension length)
         {
             return length * Pixels / Length;

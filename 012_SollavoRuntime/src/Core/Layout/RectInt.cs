@@ -6,11 +6,6 @@ namespace Sollavo.Core.Layout
     /// </summary>
     public struct RectInt
     {
-        /// <summary>
-        /// No rectangle: the default, at the origin with no size.
-        /// </summary>
-        public static readonly RectInt Empty = new RectInt();
-
         public RectInt(int left, int top, int width, int height)
             : this()
         {

@@ -57,11 +57,6 @@ namespace Sollavo.Core.Layout
             return RectDimension.Create(left, top, ToModelX(deviceRect.Left + deviceRect.Width) - left, ToModelY(deviceRect.Top + deviceRect.Height) - top);
         }
 
-        public double ToDeviceHorizontalLength(Dimension length)
-        {
-            return GetHorizontalScale().DimensionToDoublePixels(length);
-        }
-
         private double ToDevicePreciseX(Dimension x)
         {
             return DeviceViewport.Left + GetHorizontalScale().DimensionToDoublePixels(x - ModelViewport.Left);

@@ -1,15 +1,13 @@
 namespace Sollavo.Core.Matrix
 {
     /// <summary>
-    /// A step from a matrix position to its neighbour. Up and Down are Above and Below.
+    /// A step from a matrix position to its neighbour.
     /// </summary>
     public enum MatrixDirection
     {
         Left,
         Right,
         Above,
-        Below,
-        Up = Above,
-        Down = Below
+        Below
     }
 }
