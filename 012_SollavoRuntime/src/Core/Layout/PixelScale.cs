@@ -17,7 +17,7 @@ namespace Sollavo.Core.Layout
 
         public double DimensionToDoublePixels(Dimension length)
         {
-            return length * Pixels / Length;
+            return Pixels * (length / Length);
         }
 
         public Dimension DoublePixelsToDimension(double pixels)
