@@ -73,22 +73,8 @@ namespace Sollavo.Core.Layout
         /// </summary>
         public void OnViewChanged()
         {
-            _positionedRows.Clear();
-            Dimension top = Dimension.Zero;
-            foreach (RowColDimension row in _dimensions.RowHeights)
-            {
-                var positionedRow = new PositionedRow(row.Id, row.RowColNumber, top, row.Size);
-                _positionedRows.Add(positionedRow);
-                top = positionedRow.EndPosition;
-            }
-            _positionedCols.Clear();
-            Dimension left = Dimension.Zero;
-            foreach (RowColDimension col in _dimensions.ColumnWidths)
-            {
-                var positionedCol = new PositionedColumn(col.Id, col.RowColNumber, left, col.Size);
-                _positionedCols.Add(positionedCol);
-                left = positionedCol.EndPosition;
-            }
+            Place(_positionedRows, _dimensions.RowHeights, (row, top) => new PositionedRow(row.Id, row.RowColNumber, top, row.Size));
+            Place(_positionedCols, _dimensions.ColumnWidths, (col, left) => new PositionedColumn(col.Id, col.RowColNumber, left, col.Size));
 
             if (ViewportMapping == null)
                 return;
@@ -107,6 +93,22 @@ namespace Sollavo.Core.Layout
                 : MatrixRange.InvalidRange;
 
             ViewLayoutChanged?.Invoke(this, new ViewLayoutChangedArgs());
+        }
+
+        /// <summary>
+        /// Places each row (or column) where the one before it ends, the first at the origin.
+        /// </summary>
+        private static void Place<T>(List<T> placed, IEnumerable<RowColDimension> sizes, Func<RowColDimension, Dimension, T> create)
+            where T : PositionedRowCol
+        {
+            placed.Clear();
+            Dimension start = Dimension.Zero;
+            foreach (RowColDimension size in sizes)
+            {
+                T item = create(size, start);
+                placed.Add(item);
+                start = item.EndPosition;
+            }
         }
 
         /// <summary>

@@ -1,30 +1,16 @@
 namespace Sollavo.Core.Layout
 {
     /// <summary>
-    /// A row of a matrix view placed on the page: its id in the presentation, its view row number
-    /// (from 1) and the model lengths it spans. A hidden row spans nothing.
+    /// A placed row, with its view row number (from 1).
     /// </summary>
-    public class PositionedRow
+    public class PositionedRow : PositionedRowCol
     {
         public PositionedRow(RowColId id, int rowNumber, Dimension startPosition, Dimension height)
+            : base(id, startPosition, height)
         {
-            Id = id;
             RowNumber = rowNumber;
-            StartPosition = startPosition;
-            EndPosition = startPosition + height;
         }
-
-        public RowColId Id { get; }
 
         public int RowNumber { get; }
-
-        public Dimension StartPosition { get; }
-
-        public Dimension EndPosition { get; }
-
-        public bool IsVisible
-        {
-            get { return EndPosition > StartPosition; }
-        }
     }
 }
