@@ -1,4 +1,5 @@
 using System;
+using System.Windows;
 
 namespace Sollavo.Core.Layout
 {
@@ -40,14 +41,15 @@ namespace Sollavo.Core.Layout
         /// </summary>
         public RectInt ToDevice(RectDimension modelRect)
         {
-            int left = ToDeviceX(modelRect.Left);
-            int top = ToDeviceY(modelRect.Top);
-            return new RectInt(left, top, ToDeviceX(modelRect.Left + modelRect.Width) - left, ToDeviceY(modelRect.Top + modelRect.Height) - top);
+            PointInt topLeft = ToDevice(new PointDimension(modelRect.Left, modelRect.Top));
+            PointInt bottomRight = ToDevice(new PointDimension(modelRect.Right(), modelRect.Bottom()));
+            return new RectInt(topLeft.X, topLeft.Y, bottomRight.X - topLeft.X, bottomRight.Y - topLeft.Y);
         }
 
         public PointInt ToDevice(PointDimension modelPoint)
         {
-            return new PointInt(ToDeviceX(modelPoint.X), ToDeviceY(modelPoint.Y));
+            Point precise = this.ToDevicePrecise(modelPoint);
+            return new PointInt((int)Math.Round(precise.X), (int)Math.Round(precise.Y));
         }
 
         public RectDimension ToModel(RectInt deviceRect)
@@ -55,26 +57,6 @@ namespace Sollavo.Core.Layout
             Dimension left = ToModelX(deviceRect.Left);
             Dimension top = ToModelY(deviceRect.Top);
             return RectDimension.Create(left, top, ToModelX(deviceRect.Left + deviceRect.Width) - left, ToModelY(deviceRect.Top + deviceRect.Height) - top);
-        }
-
-        private double ToDevicePreciseX(Dimension x)
-        {
-            return DeviceViewport.Left + GetHorizontalScale().DimensionToDoublePixels(x - ModelViewport.Left);
-        }
-
-        private double ToDevicePreciseY(Dimension y)
-        {
-            return DeviceViewport.Top + GetVerticalScale().DimensionToDoublePixels(y - ModelViewport.Top);
-        }
-
-        private int ToDeviceX(Dimension x)
-        {
-            return (int)Math.Round(ToDevicePreciseX(x));
-        }
-
-        private int ToDeviceY(Dimension y)
-        {
-            return (int)Math.Round(ToDevicePreciseY(y));
         }
 
         private Dimension ToModelX(int x)
