@@ -12,7 +12,7 @@ namespace Sollavo.Core.Layout
         {
             Id = new ViewPosId(row.Id, column.Id);
             ViewPosition = new MatrixPos(row.RowNumber, column.ColumnNumber);
-            PresentationModelPosition = new MatrixPos(row.Id.Index, column.Id.Index);
+            PresentationModelPosition = Id.PresentationModelPosition;
             ModelDimensions = RectDimension.Create(column.StartPosition, row.StartPosition,
                 column.EndPosition - column.StartPosition, row.EndPosition - row.StartPosition);
             ScreenLocation = viewportMapping.ToDevice(ModelDimensions);
