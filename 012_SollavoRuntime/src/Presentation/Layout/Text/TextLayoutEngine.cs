@@ -517,9 +517,7 @@ namespace Sollavo.Runtime.Presentation.Layout.Text
                         verticalOffset = boundingHeight / 2 - textHeight / 2;
                         break;
                     case System.Windows.VerticalAlignment.Bottom:
-                        // Bottom uses the fixed margin measured from the top, not from the bottom
-                        // edge.
-                        verticalOffset = _verticalMargin;
+                        verticalOffset = boundingHeight - textHeight - _verticalMargin;
                         break;
                     case System.Windows.VerticalAlignment.Stretch:
                         throw new NotImplementedException();
