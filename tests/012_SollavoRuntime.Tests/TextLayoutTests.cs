@@ -35,7 +35,8 @@ namespace SollavoRuntime.Forms.Tests
         static readonly Dimension Inch = Dimension.FromInches(1);
         static readonly ViewportMapping Page = ViewportMapping.Create(Dimension.FromInches(8.5), Dimension.FromInches(11), 96, 96);
 
-        static LayedOutTextBlock Layout(string text, double widthInches, bool wrap, HorizontalAlignment alignment = HorizontalAlignment.Left)
+        static LayedOutTextBlock Layout(string text, double widthInches, bool wrap, HorizontalAlignment alignment = HorizontalAlignment.Left,
+                                        System.Windows.VerticalAlignment vertical = System.Windows.VerticalAlignment.Top)
         {
             var sheet = new StandardFormPresentationFactory().Create("W2").GetSheet("Page1", true);
             var formatted = sheet.SpreadsheetCells.GetOrCreateItem(new MatrixPos("A1")).GetFormattedText(true);
@@ -44,7 +45,7 @@ namespace SollavoRuntime.Forms.Tests
             var cell = new CellText
             {
                 FormattedText = formatted, WordWrap = wrap, ModelTextRect = rect, ModelTextHorizontalCenter = rect.HorizontalCenter(),
-                HorizontalAlignment = alignment, VerticalAlignment = System.Windows.VerticalAlignment.Top
+                HorizontalAlignment = alignment, VerticalAlignment = vertical
             };
             return new TextLayoutEngine(new FixedWidthMetrics()).LayoutTextBlock(Page, false, cell);
         }
@@ -91,6 +92,15 @@ namespace SollavoRuntime.Forms.Tests
                 Assert.InRange(line.BoundingRect.Left.FullPrecision, cellLeft.FullPrecision, (cellLeft + margin).FullPrecision);
             foreach (var line in Layout("alpha beta gamma delta", 1.2, true, HorizontalAlignment.Right).Lines)
                 Assert.InRange(line.BoundingRect.Right().FullPrecision, (cellRight - margin).FullPrecision, cellRight.FullPrecision);
+        }
+
+        [Fact]
+        public void Bottom_alignment_sets_the_text_its_margin_above_the_cells_bottom_edge()
+        {
+            var line = Layout("alpha", 3, false, vertical: System.Windows.VerticalAlignment.Bottom).Lines.Single();
+
+            // The cell is an inch high, an inch down the page; the margin is 3pt.
+            Assert.Equal(Inch + Inch - Dimension.FromPoints(3), line.BoundingRect.Bottom());
         }
     }
 }
