@@ -1,11 +1,9 @@
 namespace Sollavo.Runtime.Presentation.Layout
 {
     /// <summary>
-    /// Whether a graphic element is selected.
+    /// Whether a graphic element is selected; nothing sets or reads one yet.
     /// </summary>
     public enum SelectionState
     {
-        None,
-        Selected
     }
 }
