@@ -302,8 +302,8 @@ namespace DesktopHost
         /// "format A1 ALIGNMENT PATTERN PATTERNARGB BORDER BORDERARGB [wrap]" (the border on all
         /// four sides; a pattern None stores no colour and reads back black; wrap: the text wraps
         /// at the cell's width), "font A1 FAMILY POINTS [bold] [italic]", "value A1 TYPE FORMAT", "bind A1 C4 [sheet]"
-        /// (the calculation's cell it shows; "sheet": the cell on the shown sheet, CurrentSheet/C4,
-        /// which the active sheet resolves), "merge A1:B1", "line X1 Y1 X2 Y2 WIDTH ARGB", "image X Y
+        /// (the calculation's cell it shows; "sheet": the cell of this sheet, stored as a master's
+        /// design binds it, relative to the form, which the active sheet resolves), "merge A1:B1", "line X1 Y1 X2 Y2 WIDTH ARGB", "image X Y
         /// WIDTH HEIGHT FILE", "printarea NAME A1:B9 PAPER TITLE".
         /// </summary>
         private static void FillPresentation(IFormPresentation form, IEnumerable<string> lines, string folder)
@@ -354,7 +354,7 @@ namespace DesktopHost
                         break;
                     case "bind":
                         cell.BoundCellId = f.Length > 3 && f[3] == "sheet"
-                            ? FormsetUniformId.CurrentSheet.CreateChildId(FormsetUniformIdAxis.MatrixCell, new MatrixPos(f[2]))
+                            ? StaticModelReferenceCreator.ToStaticModelId(FormsetUniformId.CurrentForm.CreateChildId(FormsetUniformIdAxis.Sheet, sheet.Name).CreateChildId(FormsetUniformIdAxis.MatrixCell, new MatrixPos(f[2])), FormsetUniformId.CurrentForm)
                             : new MatrixPosUniformId(new MatrixPos(f[2]), FormsetUniformIdAxis.MatrixCell);
                         break;
                     case "merge":
