@@ -11,8 +11,7 @@ namespace System.Windows
 {
     public enum FlowDirection
     {
-        LeftToRight,
-        RightToLeft
+        LeftToRight
     }
 
     public struct FontStyle
@@ -32,8 +31,7 @@ namespace System.Windows.Media
 {
     public enum TextFormattingMode
     {
-        Ideal,
-        Display
+        Ideal
     }
 
     public class NumberSubstitution

@@ -11,32 +11,20 @@ namespace System.Windows.Media
     {
         public RectangleGeometry(Rect rect)
         {
-            Rect = rect;
         }
-
-        public Rect Rect { get; private set; }
     }
 
     public enum GeometryCombineMode
     {
-        Union,
-        Intersect,
-        Xor,
-        Exclude
+        Union = 0,
+        Exclude = 3
     }
 
     public sealed class CombinedGeometry : Geometry
     {
         public CombinedGeometry(GeometryCombineMode geometryCombineMode, Geometry geometry1, Geometry geometry2)
         {
-            GeometryCombineMode = geometryCombineMode;
-            Geometry1 = geometry1;
-            Geometry2 = geometry2;
         }
-
-        public GeometryCombineMode GeometryCombineMode { get; private set; }
-        public Geometry Geometry1 { get; private set; }
-        public Geometry Geometry2 { get; private set; }
     }
 
     public abstract class DrawingContext
