@@ -7,6 +7,14 @@ namespace Sollavo.Core.Collections.Spans
     public static class SpansExtensions
     {
         /// <summary>
+        /// Whether position lies in the span, its end included.
+        /// </summary>
+        public static bool Contains(this ISpan span, int position)
+        {
+            return span.Start <= position && position <= span.End;
+        }
+
+        /// <summary>
         /// The spans that share a position with start to start + length - 1, in order.
         /// </summary>
         public static IEnumerable<IValueSpan<T>> GetOverlappingSpans<T>(this IEnumerable<IValueSpan<T>> spans, int start, int length)
@@ -16,11 +24,13 @@ namespace Sollavo.Core.Collections.Spans
         }
 
         /// <summary>
-        /// The value of each span that overlaps the span asked for, one per span, in order.
+        /// The value of each position of the span asked for that a span covers, in order: a span's
+        /// value once for each of its positions inside it.
         /// </summary>
         public static IEnumerable<T> GetIndividualValuesInSpan<T>(this IEnumerable<IValueSpan<T>> spans, ISpan span)
         {
-            return spans.GetOverlappingSpans(span.Start, span.Length).Select(valueSpan => valueSpan.Value);
+            return spans.GetOverlappingSpans(span.Start, span.Length)
+                .SelectMany(valueSpan => Enumerable.Repeat(valueSpan.Value, Math.Min(valueSpan.End, span.End) - Math.Max(valueSpan.Start, span.Start) + 1));
         }
 
         /// <summary>

@@ -7,7 +7,6 @@ using Sollavo.Core.Layout;
 using Sollavo.Core.Values;
 using Sollavo.Runtime.Calculation.Formatting;
 using Sollavo.Runtime.Presentation.Standard;
-using Sollavo.Runtime.Queries;
 
 namespace Sollavo.Runtime.Presentation.Layout.Text
 {
@@ -518,9 +517,7 @@ namespace Sollavo.Runtime.Presentation.Layout.Text
                         verticalOffset = boundingHeight / 2 - textHeight / 2;
                         break;
                     case System.Windows.VerticalAlignment.Bottom:
-                        // Bottom uses the fixed margin measured from the top, not from the bottom
-                        // edge.
-                        verticalOffset = _verticalMargin;
+                        verticalOffset = boundingHeight - textHeight - _verticalMargin;
                         break;
                     case System.Windows.VerticalAlignment.Stretch:
                         throw new NotImplementedException();
