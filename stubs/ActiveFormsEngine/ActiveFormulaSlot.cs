@@ -69,11 +69,10 @@ namespace ActiveFormsEngine
 
         private void SetFormula(IRuntimeFormula<CalcValue> formula)
         {
-            var oldValue = _cell?.Value;
+            var oldValue = _cell.Value;
             _static = null;
             _formula = formula;
-            if (_cell != null)
-                _formset.CellChanged(_cell, oldValue);
+            _formset.CellChanged(_cell, oldValue);
         }
 
         /// <summary>
