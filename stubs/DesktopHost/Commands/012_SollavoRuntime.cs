@@ -840,7 +840,7 @@ namespace DesktopHost
             foreach (var stored in live.StoredFormsets.Items.ToList().OrderBy(f => f.Id.Id))
             {
                 var data = stored.LoadSecure();
-                Console.WriteLine("stored {0} \"{1}\", saved {2} times; cells {3}", stored.Id, Name(data.AsMetadata()), data.AsMetadata().GetValue(StorageMetadata.SavedCount).AsString,
+                Console.WriteLine("stored {0} \"{1}\", saved {2} times; cells {3}", stored.Id, Text(data.AsMetadata(), StandardMetadataTypes.NameName), data.AsMetadata().GetValue(StorageMetadata.SavedCount).AsString,
                     string.Join(", ", data.Cells.SortedItems.Select(c => c.Id + "=" + Variant.FromRawValue(c.Value).AsString)));
             }
             return service.Results.All(r => (bool)r.Result || r.Action == ServiceAction.RestoreCancel) ? 0 : 1;
@@ -940,11 +940,6 @@ namespace DesktopHost
         {
             var backupId = id as FormsetBackupId;
             return backupId == null ? id.ToString() : id + " version " + backupId.Version;
-        }
-
-        private static string Name(IMetadata<Variant> metadata)
-        {
-            return metadata.HasValue(StandardMetadataTypes.Name) ? metadata.GetValue(StandardMetadataTypes.Name).AsString : "";
         }
 
         /// <summary>
