@@ -1,7 +1,6 @@
 using System;
 using System.Globalization;
 using System.Text.RegularExpressions;
-using Sollavo.Core.Values;
 using Sollavo.Runtime.Structure.Forms.Client;
 
 namespace Sollavo.Runtime.Backup.Forms.StoredFormset.Storage
@@ -35,16 +34,6 @@ namespace Sollavo.Runtime.Backup.Forms.StoredFormset.Storage
 
         public Int32 Version { get; private set; }
         public String Name { get; private set; }
-
-        /// <summary>
-        /// The key a backup copy is stored under, the VersionedId of its Guid, name and version
-        /// ("Name=n.Id=guid.Version=v", no Version part when it has none), so each version of a
-        /// formset's backup is kept apart.
-        /// </summary>
-        public Variant ToVersionedId()
-        {
-            return new VersionedId(Id, Name, Version).Id;
-        }
 
         private static readonly Regex VersionedIdFormat =
             new Regex(@"^Name=(?<name>.*)\.Id=(?<id>[0-9a-fA-F]{32})(\.Version=(?<version>-?\d+))?$");
