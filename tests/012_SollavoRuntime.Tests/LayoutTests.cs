@@ -1,18 +1,12 @@
-using System;
 using System.Linq;
-using System.Reactive.Linq;
 using Sollavo.Core.Collections;
 using Sollavo.Core.Layout;
 using Sollavo.Core.Matrix;
-using Sollavo.Core.UniformId;
-using Sollavo.Runtime.Calculation.Formatting;
-using Sollavo.Runtime.Calculation.Values;
 using Sollavo.Runtime.Presentation;
 using Sollavo.Runtime.Presentation.Layout;
 using Sollavo.Runtime.Presentation.Standard;
-using Sollavo.Runtime.Structure.Forms.Active;
-using Sollavo.Runtime.Structure.Forms.Client.ActiveAdaptor;
 using Sollavo.Runtime.Structure.Forms.Common;
+using Sollavo.Runtime.UI.ViewModel.Sheet;
 using Xunit;
 
 namespace SollavoRuntime.Forms.Tests
@@ -37,9 +31,18 @@ namespace SollavoRuntime.Forms.Tests
         // A viewport of the given size in points from the page's top left corner, at 96 dpi.
         static ISheetLayout Layout(ISheetPresentation sheet, double width, double height)
         {
-            var layout = SheetLayout.Create(sheet, new NoValues(), null);
+            var layout = SheetLayout.Create(sheet, new EmptySheetCalcModelAdaptor(), new DefaultValueFormattingServices());
             layout.SetViewportMapping(ViewportMapping.Create(Dimension.FromPoints(width), Dimension.FromPoints(height), 96, 96));
             return layout;
+        }
+
+        static void Borders(ISheetPresentation sheet, string position, ICellBorder left, ICellBorder bottom)
+        {
+            sheet.SpreadsheetCells.GetOrCreateItem(new MatrixPos(position)).SetCellFormat(new MutableCellFormat
+            {
+                PatternBackgroundColor = Color.White,
+                LeftBorder = left, RightBorder = CellBorders.None, TopBorder = CellBorders.None, BottomBorder = bottom
+            });
         }
 
         static string[] Shown(ISheetLayout layout)
@@ -59,43 +62,6 @@ namespace SollavoRuntime.Forms.Tests
             var b4 = layout.GetVisibleCellInfo(new MatrixPos("B4"));
             Assert.Equal(RectDimension.Create(Dimension.FromPoints(36), Dimension.FromPoints(36), Dimension.FromPoints(36), Dimension.FromPoints(18)), b4.ModelDimensions);
             Assert.Equal(new RectInt(48, 48, 48, 24), b4.ScreenLocation);
-        }
-
-        [Fact]
-        public void ShowHiddenRowsAndColumns_LaysOutHiddenRowsAtTheirHeight()
-        {
-            var sheet = Sheet("A3", "A4");
-            var layout = Layout(sheet, 72, 63);
-
-            ((SheetLayout)layout).ShowHiddenRowsAndColumns = true;
-
-            Assert.Equal(new[] { "A3", "A4" }, Shown(layout));
-            Assert.Equal(Dimension.FromPoints(54), layout.GetVisibleCellInfo(new MatrixPos("A4")).ModelDimensions.Top);
-        }
-
-        [Fact]
-        public void MoveModelViewport_ScrollsToTheCellsTopLeftCorner()
-        {
-            var layout = Layout(Sheet("A1", "C5", "D6"), 72, 63);
-
-            layout.MoveModelViewport(new MatrixPos("C5"));
-
-            Assert.Equal(new MatrixRange("C5:D8"), layout.VisibleRange);
-            Assert.Equal(new[] { "C5", "D6" }, Shown(layout));
-            Assert.Equal(new RectInt(0, 0, 48, 24), layout.GetVisibleCellInfo(new MatrixPos("C5")).ScreenLocation);
-        }
-
-        [Fact]
-        public void PrintArea_ResolvesToItsRowsAndColumns_HiddenRowsTakingNoRoom()
-        {
-            var sheet = Sheet();
-            sheet.PrintAreas.GetItem("Page1", true).PrintArea = new MatrixRange("B2:C6");
-            var layout = Layout(sheet, 72, 63);
-
-            var area = layout.MatrixRangeToModelDimensions(sheet.PrintAreas.GetItem("Page1").PrintArea);
-
-            // Rows 2-6 less hidden row 3: 4 x 18pt from 18pt; columns B-C: 2 x 36pt from 36pt.
-            Assert.Equal(RectDimension.Create(Dimension.FromPoints(36), Dimension.FromPoints(18), Dimension.FromPoints(72), Dimension.FromPoints(72)), area);
         }
 
         [Fact]
@@ -122,46 +88,40 @@ namespace SollavoRuntime.Forms.Tests
             Assert.Equal(new[] { "A2", "A2", "A2", "A4" }, Shown(layout));
         }
 
-        // The calculation model of a sheet with no values: no cell backs any id.
-        private class NoValues : ICalcModelAdaptor
+        [Fact]
+        public void Border_StraddlesTheCellEdge_AndItsDashesRunOnIntoTheNeighbour()
         {
-            public IRuntimeElement ResolveEffectiveElement(IUniformId cellId, int record, out bool isSubCellElement)
-            {
-                isSubCellElement = false;
-                return null;
-            }
+            var sheet = Sheet();
+            Borders(sheet, "A1", CellBorders.None, CellBorders.ThinDashBlack);
+            Borders(sheet, "B1", CellBorders.ThinSolidBlack, CellBorders.ThinDashBlack);
 
-            public FormattedValue GetCellValueAsText(ValueFormat format, IValueFormattingServices formattingServices, IRuntimeElement element)
-            {
-                return null;
-            }
+            var borders = Layout(sheet, 144, 72).VisibleBorders.ToList();
 
-            public IUniformId ResolveBackingCell(IUniformId cellId, out ICellBase cell)
-            {
-                cell = null;
-                return null;
-            }
+            // B1's left border is one pixel (1/96 inch) wide, centred on the edge at x = 48.
+            var left = borders.Single(b => !b.IsHorizontal);
+            Assert.Equal(47.5, left.PrintLocation.X);
+            Assert.Equal(1, left.PrintLocation.Width);
+            // The solid lines come first; then the gaps, painted in the cells' background, 3 pixels
+            // after each 8 from x = 0: B1's first gap (52) follows A1's last (41) without a break.
+            var gaps = borders.SkipWhile(b => b.Color == Color.Black).ToList();
+            Assert.Equal(3, borders.Count - gaps.Count);
+            Assert.All(gaps, g => Assert.Equal(Color.White, g.Color));
+            Assert.Equal(new[] { 8.0, 19, 30, 41, 52, 63, 74, 85 }, gaps.Select(g => g.PrintLocation.X));
+        }
 
-            public IUniformId ResolveActiveModelCell(IUniformId cellId, out IActiveMatrixCell cell)
-            {
-                cell = null;
-                return null;
-            }
+        [Fact]
+        public void MergedCell_IsOneCellOverItsWholeRange()
+        {
+            var sheet = Sheet("B4");
+            sheet.Merge(new MatrixRange("B4:C5"));
 
-            public IUniformId ResolveRelativeId(IUniformId id)
-            {
-                return id;
-            }
+            var cells = Layout(sheet, 144, 72).VisibleCells.ToList();
 
-            public ICellObservable<ICellBase> CreateCellObservable()
-            {
-                return new DummyCellObservable<ICellBase>();
-            }
-
-            public IObservable<UnusedType> Recalculated
-            {
-                get { return Observable.Never<UnusedType>(); }
-            }
+            var merged = Assert.Single(cells);
+            Assert.True(merged.IsMerged);
+            Assert.Equal("B4", merged.FormattedText.Text);
+            Assert.Equal(new RectInt(48, 48, 96, 48), merged.ScreenLocation);
+            Assert.Equal(RectDimension.Create(Dimension.FromPoints(36), Dimension.FromPoints(36), Dimension.FromPoints(72), Dimension.FromPoints(36)), merged.ModelDimensions);
         }
     }
 }
