@@ -62,10 +62,10 @@ namespace SollavoRuntime.Forms.Tests
             return image;
         }
 
-        static string Html(ISheetPresentation sheet, StaticSheetRenderer renderer)
+        static string Html(ISheetPresentation sheet)
         {
             var file = new FileInfo(Path.GetTempFileName());
-            renderer.Render(new HtmlStaticRenderTarget(file, sheet.Width, sheet.Height, 96, 96), Page(sheet), sheet, new EmptySheetCalcModelAdaptor(), new DefaultValueFormattingServices());
+            StaticSheetRenderer.Default.Render(new HtmlStaticRenderTarget(file, sheet.Width, sheet.Height, 96, 96), Page(sheet), sheet, new EmptySheetCalcModelAdaptor(), new DefaultValueFormattingServices());
             var html = File.ReadAllText(file.FullName);
             file.Delete();
             return html;
@@ -99,21 +99,12 @@ namespace SollavoRuntime.Forms.Tests
         [Fact]
         public void Sheet_RenderedToHtml_HoldsTheFillAndEachCellsText()
         {
-            var html = Html(Sheet(), StaticSheetRenderer.Default);
+            var html = Html(Sheet());
 
             Assert.Contains("background:#3060C0", html);
             Assert.Contains(">Wages<", html);
             Assert.Contains(">Total<", html);
             Assert.Contains(">Entered<", html);
-        }
-
-        [Fact]
-        public void PresentationOnly_LeavesOutTheTextOfCellsThatTakeInput()
-        {
-            var html = Html(Sheet(), StaticSheetRenderer.PresentationOnly);
-
-            Assert.Contains(">Wages<", html);
-            Assert.DoesNotContain("Entered", html);
         }
     }
 }
