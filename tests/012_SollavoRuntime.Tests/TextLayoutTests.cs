@@ -1,7 +1,7 @@
 using System.Linq;
 using Sollavo.Core.Layout;
-using Sollavo.Core.Matrix;
 using Sollavo.Runtime.Presentation;
+using Sollavo.Runtime.Presentation.Layout;
 using Sollavo.Runtime.Presentation.Layout.Text;
 using Sollavo.Runtime.Presentation.Standard;
 using Xunit;
@@ -19,19 +19,6 @@ namespace SollavoRuntime.Forms.Tests
             }
         }
 
-        // A cell's text as the sheet layout hands it over.
-        class CellText : ILayedOutText
-        {
-            public IFormattedText FormattedText { get; set; }
-            public bool WordWrap { get; set; }
-            public bool OcrAlignment { get; set; }
-            public RectDimension ModelTextRect { get; set; }
-            public Dimension ModelTextHorizontalCenter { get; set; }
-            public HorizontalAlignment HorizontalAlignment { get; set; }
-            public System.Windows.VerticalAlignment VerticalAlignment { get; set; }
-            public TextBlockWithMetrics BlockWithMetrics { get; set; }
-        }
-
         static readonly Dimension Inch = Dimension.FromInches(1);
         static readonly ViewportMapping Page = ViewportMapping.Create(Dimension.FromInches(8.5), Dimension.FromInches(11), 96, 96);
 
@@ -39,12 +26,10 @@ namespace SollavoRuntime.Forms.Tests
                                         System.Windows.VerticalAlignment vertical = System.Windows.VerticalAlignment.Top)
         {
             var sheet = new StandardFormPresentationFactory().Create("W2").GetSheet("Page1", true);
-            var formatted = sheet.SpreadsheetCells.GetOrCreateItem(new MatrixPos("A1")).GetFormattedText(true);
-            formatted.Text = text;
             var rect = RectDimension.Create(Inch, Inch, Dimension.FromInches(widthInches), Inch);
-            var cell = new CellText
+            var cell = new LayoutOutGraphicText(sheet.CreateText(rect, text))
             {
-                FormattedText = formatted, WordWrap = wrap, ModelTextRect = rect, ModelTextHorizontalCenter = rect.HorizontalCenter(),
+                WordWrap = wrap, ModelTextRect = rect, ModelTextHorizontalCenter = rect.HorizontalCenter(),
                 HorizontalAlignment = alignment, VerticalAlignment = vertical
             };
             return new TextLayoutEngine(new FixedWidthMetrics()).LayoutTextBlock(Page, false, cell);
