@@ -1,12 +1,9 @@
 namespace Sollavo.Runtime.Presentation.Rendering
 {
     /// <summary>
-    /// What a rendering surface can hold, and at what resolution.
+    /// What a rendering surface can hold, and at what resolution; nothing is read through it yet.
     /// </summary>
     public interface IRenderingSurfaceCapabilities
     {
-        RenderingSurfaceCanContain CanContain { get; }
-
-        int Dpi { get; }
     }
 }
