@@ -65,6 +65,19 @@ namespace SollavoRuntime.Forms.Tests
         }
 
         [Fact]
+        public void PrintArea_ResolvesToItsRowsAndColumns_HiddenRowsTakingNoRoom()
+        {
+            var sheet = Sheet();
+            sheet.PrintAreas.GetItem("Page1", true).PrintArea = new MatrixRange("B2:C6");
+            var layout = Layout(sheet, 72, 63);
+
+            var area = layout.MatrixRangeToModelDimensions(sheet.PrintAreas.GetItem("Page1").PrintArea);
+
+            // Rows 2-6 less hidden row 3: 4 x 18pt from 18pt; columns B-C: 2 x 36pt from 36pt.
+            Assert.Equal(RectDimension.Create(Dimension.FromPoints(36), Dimension.FromPoints(18), Dimension.FromPoints(72), Dimension.FromPoints(72)), area);
+        }
+
+        [Fact]
         public void DetailSection_RepeatsItsRowsForTheMinimumRecords()
         {
             var sheet = Sheet("A2", "A4");
