@@ -32,5 +32,9 @@ namespace Sollavo.Runtime.Reference
 		SheetCell = MatrixCell,
 		SheetCellRange = MatrixRange,
 		MatrixRangeReference = MatrixRange,
+		// The forms UI's navigation names: a value reference stands for no cell, a matrix one
+		// for a matrix cell.
+		Value = Unknown,
+		Matrix = MatrixCell,
 	}
 }

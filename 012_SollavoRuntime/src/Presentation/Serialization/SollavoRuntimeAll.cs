@@ -44,7 +44,7 @@ namespace Sollavo.Runtime.Calculation.Validation
             }
             // The cell must implement IHasMetadata; otherwise the cast throws
             // InvalidCastException.
-            var metadata = ((Sollavo.Core.Metadata.IHasMetadata)cell).Metadata;
+            var metadata = ((IHasMetadata)cell).Metadata;
             var partialValue = metadata.GetMetadataValue(Sollavo.Runtime.Structure.Forms.Client.StandardRuntimeMetadata.PartialInputValidator);
             var finalValue = metadata.GetMetadataValue(Sollavo.Runtime.Structure.Forms.Client.StandardRuntimeMetadata.InputValidator);
             var maxLengthValue = metadata.GetMetadataValue(Sollavo.Runtime.Structure.Forms.Client.StandardRuntimeMetadata.MaxLength);

@@ -25,6 +25,14 @@ namespace Sollavo.Runtime.UI.ViewModel
         public abstract IEnumerable<IAvailableSheetView> AvailableViews { get; }
         public abstract ISimpleSheetViewModel CreateView(TOwner owner, Guid sheetViewId, INavigableByUniformId viewContext);
 
+        /// <summary>
+        /// No locations unless a subclass knows its views' layout.
+        /// </summary>
+        public virtual IEnumerable<IUniformId> GetViewLocations(Guid sheetViewId, INavigableByUniformId viewContext, IUniformId element)
+        {
+            return System.Linq.Enumerable.Empty<IUniformId>();
+        }
+
         public abstract void SetActiveFormInformation(FormKey activeForm);
 
         public abstract void SetPriorActiveInformation(FormKey priorActiveForm);

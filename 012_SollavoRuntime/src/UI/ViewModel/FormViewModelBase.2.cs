@@ -22,7 +22,7 @@ namespace Sollavo.Runtime.UI.ViewModel
         where TFormView : IFormViewModel<TFormset, TForm, TFormsetView, TFormView, TSheetView>
         where TSheetView : class, ISheetViewModel<TFormset, TForm, TFormsetView, TFormView, TSheetView>, IInternalViewModel
     {
-        private readonly ISheetSectionCursorProvider _activeRecordProvider = SheetSectionCursorProvider.Create();
+        private readonly ISheetSectionCursorProvider _activeRecordProvider = Presentation.Layout.SheetSectionCursorProvider.Create();
         private readonly TForm _form;
         private readonly IFormViewManager<TFormView> _formViewManager;
 
@@ -294,6 +294,19 @@ namespace Sollavo.Runtime.UI.ViewModel
         public INavigableByUniformId ParentNavigator
         {
             get { return _parent; }
+        }
+
+        /// <summary>
+        /// A form view's children are its open sheet views, by their instance id; any other
+        /// segment, or an id no open view has, gives null.
+        /// </summary>
+        public IHasUniformId GetChild(IUniformIdSegment segment)
+        {
+            if (segment.Axis.AxisId != FormsetUniformIdAxis.SheetViewInstance.AxisId)
+            {
+                return null;
+            }
+            return GetSheetView(segment.GetValue<Guid>());
         }
 
         public FormKey Id

@@ -11,6 +11,7 @@ using Sollavo.Core.Values;
 using Sollavo.Runtime.Calculation.Reference;
 using Sollavo.Runtime.Calculation.Validation;
 using Sollavo.Runtime.Calculation.Values;
+using Sollavo.Runtime.Reference;
 using Sollavo.Runtime.Structure.Forms.Active;
 using Sollavo.Runtime.Structure.Forms.Client;
 using Sollavo.Runtime.Structure.Forms.Common;

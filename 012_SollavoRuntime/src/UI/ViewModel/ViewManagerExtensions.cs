@@ -1,8 +1,6 @@
 using System.Linq;
 using System.Windows;
 using Sollavo.Core.Collections;
-using Sollavo.Core.Collections.Common;
-using Sollavo.Core.Events;
 using Sollavo.Core.UniformId;
 using Sollavo.Runtime.Structure.Forms.Active;
 

@@ -1,0 +1,10 @@
+namespace Sollavo.Runtime.Calculation.Validation
+{
+    public class ValidationRuleProvider : IValidationRuleProvider
+    {
+        /// <summary>
+        /// The provider with no rules.
+        /// </summary>
+        public static readonly ValidationRuleProvider Empty = new ValidationRuleProvider();
+    }
+}
