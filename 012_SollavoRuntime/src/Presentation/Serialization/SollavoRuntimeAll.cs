@@ -45,9 +45,9 @@ namespace Sollavo.Runtime.Calculation.Validation
             // The cell must implement IHasMetadata; otherwise the cast throws
             // InvalidCastException.
             var metadata = ((IHasMetadata)cell).Metadata;
-            var partialValue = metadata.GetMetadataValue(Sollavo.Runtime.Structure.Forms.Client.StandardRuntimeMetadata.PartialInputValidator);
-            var finalValue = metadata.GetMetadataValue(Sollavo.Runtime.Structure.Forms.Client.StandardRuntimeMetadata.InputValidator);
-            var maxLengthValue = metadata.GetMetadataValue(Sollavo.Runtime.Structure.Forms.Client.StandardRuntimeMetadata.MaxLength);
+            var partialValue = metadata.GetMetadataValue(Sollavo.Runtime.Structure.Forms.Common.StandardRuntimeMetadata.PartialInputValidator);
+            var finalValue = metadata.GetMetadataValue(Sollavo.Runtime.Structure.Forms.Common.StandardRuntimeMetadata.InputValidator);
+            var maxLengthValue = metadata.GetMetadataValue(Sollavo.Runtime.Structure.Forms.Common.StandardRuntimeMetadata.MaxLength);
             // Each metadata value present must be an IValue of Variant. The rule name is taken
             // from its string form and the length from its Int32 form.
             partialInputRule = (partialValue != null ? ((Sollavo.Core.IValue<Sollavo.Core.Values.Variant>)partialValue).Value.AsString : "DefaultPartial");

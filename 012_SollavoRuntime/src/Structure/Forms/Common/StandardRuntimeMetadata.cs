@@ -2,7 +2,7 @@ using System;
 using System.Diagnostics;
 using Sollavo.Core.Metadata;
 
-namespace Sollavo.Runtime.Structure.Forms.Client
+namespace Sollavo.Runtime.Structure.Forms.Common
 {
 	/// <summary>
 	/// Well-known metadata keys. Each xxxName constant is the string a key is looked up by, and the
