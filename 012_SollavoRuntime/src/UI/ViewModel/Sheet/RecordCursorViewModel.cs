@@ -3,6 +3,7 @@ using System.Diagnostics.CodeAnalysis;
 using System.Windows.Input;
 using Sollavo.Core.Layout;
 using Sollavo.Core.Windows;
+using Sollavo.Runtime.Presentation.Layout;
 using Sollavo.Runtime.UI.ViewModel.Sheet.Elements;
 
 

@@ -1,6 +1,5 @@
 using System.Windows;
 using Sollavo.Core.Model;
-using Sollavo.Core.Scheduling;
 
 namespace Sollavo.Runtime.UI.ViewModel.Sheet
 {

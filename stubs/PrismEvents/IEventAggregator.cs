@@ -1,0 +1,10 @@
+namespace Microsoft.Practices.Composite.Events
+{
+    /// <summary>
+    /// Hands out the one instance of each event type, so publishers and subscribers meet on it.
+    /// </summary>
+    public interface IEventAggregator
+    {
+        TEventType GetEvent<TEventType>() where TEventType : EventBase, new();
+    }
+}
