@@ -1,3 +1,4 @@
+// Stand-in for Prism v2's EventAggregator (Microsoft.Practices.Composite.Events), which is not served.
 using System;
 using System.Collections.Generic;
 

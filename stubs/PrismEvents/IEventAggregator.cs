@@ -1,3 +1,4 @@
+// Stand-in for Prism v2's IEventAggregator (Microsoft.Practices.Composite.Events), which is not served.
 namespace Microsoft.Practices.Composite.Events
 {
     /// <summary>

@@ -1,3 +1,5 @@
+// Stand-in for Prism v2's CompositePresentationEvent<TPayload> (Microsoft.Practices.Composite.Presentation.Events),
+// which is not served: Publish and Subscribe only, as 012's JumpToEvent and JumpToCommand use them.
 using System;
 using System.Collections.Generic;
 using Microsoft.Practices.Composite.Events;
