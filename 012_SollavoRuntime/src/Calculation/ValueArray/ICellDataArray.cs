@@ -1,5 +1,6 @@
 using System.Collections.Generic;
 using Sollavo.Core.Matrix;
+using Sollavo.Core.UniformId;
 using Sollavo.Runtime.Calculation.Values;
 
 namespace Sollavo.Runtime.Calculation.ValueArray
@@ -20,6 +21,11 @@ namespace Sollavo.Runtime.Calculation.ValueArray
         bool HasOverrides { get; }
 
         bool IsPrimaryDataArray { get; }
+
+        /// <summary>
+        /// The container the array is kept in.
+        /// </summary>
+        IUniformId ContainerUniformId { get; }
 
         ICellData GetItem(MatrixPos pos);
 

@@ -2,12 +2,10 @@ using System;
 using Sollavo.Core.Metadata;
 using Sollavo.Core.UniformId;
 using Sollavo.Runtime.Calculation.Values;
-using Sollavo.Runtime.Calculation.Values.CellValue;
 using Sollavo.Runtime.Calculation.Values.Tables;
 using Sollavo.Runtime.Structure.Forms.Active;
 using Sollavo.Runtime.Structure.Forms.Client;
 using Sollavo.Runtime.Structure.Forms.Common;
-using Sollavo.Runtime.Structure.Forms.Older.Common;
 
 namespace Sollavo.Runtime.UI.ViewModel.Sheet.DesignTime
 {

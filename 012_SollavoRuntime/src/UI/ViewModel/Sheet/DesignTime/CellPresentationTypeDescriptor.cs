@@ -6,6 +6,7 @@ using System.Windows.Media;
 using Sollavo.Runtime.Calculation.Formatting;
 using Sollavo.Runtime.Calculation.Values;
 using Sollavo.Runtime.Presentation;
+using Color = System.Windows.Media.Color;
 using HorizontalAlignment = Sollavo.Runtime.Presentation.HorizontalAlignment;
 
 namespace Sollavo.Runtime.UI.ViewModel.Sheet.DesignTime

@@ -4,6 +4,7 @@ using Sollavo.Core;
 using Sollavo.Core.Layout;
 using Sollavo.Core.Matrix;
 using Sollavo.Core.UniformId;
+using Sollavo.Core.Values;
 using Sollavo.Runtime.Calculation.Formatting;
 using Sollavo.Runtime.Calculation.ValueArray;
 using Sollavo.Runtime.Calculation.Values;
@@ -563,19 +564,19 @@ namespace Sollavo.Runtime.UI.ViewModel.Sheet.DesignTime
 
         public static string GetValidationPartialName(SheetViewModel sheet)
         {
-            return GetMetadataValueAsString(sheet, Structure.Forms.Client.StandardRuntimeMetadata.PartialInputValidator);
+            return GetMetadataValueAsString(sheet, Structure.Forms.Common.StandardRuntimeMetadata.PartialInputValidator);
         }
 
         public static string GetValidationFullName(SheetViewModel sheet)
         {
-            return GetMetadataValueAsString(sheet, Structure.Forms.Client.StandardRuntimeMetadata.InputValidator);
+            return GetMetadataValueAsString(sheet, Structure.Forms.Common.StandardRuntimeMetadata.InputValidator);
         }
 
         /// <summary>
         /// Both validator names are stored as metadata on the selected active model cell. A key
         /// with no value gives an empty string, not null.
         /// </summary>
-        private static string GetMetadataValueAsString(SheetViewModel sheet, Core.Metadata.MetadataKey key)
+        private static string GetMetadataValueAsString(SheetViewModel sheet, MetadataKey key)
         {
             var element = sheet.SelectedActiveModelCell;
             if (element == null)
@@ -595,7 +596,7 @@ namespace Sollavo.Runtime.UI.ViewModel.Sheet.DesignTime
         /// <summary>
         /// Does nothing when no cell is selected, yet the public setters still return true.
         /// </summary>
-        private static void SetMetadataValue(SheetViewModel sheet, Core.Metadata.MetadataKey key, string value)
+        private static void SetMetadataValue(SheetViewModel sheet, MetadataKey key, string value)
         {
             var element = sheet.SelectedActiveModelCell;
             if (element == null)
@@ -609,13 +610,13 @@ namespace Sollavo.Runtime.UI.ViewModel.Sheet.DesignTime
 
         public static bool SetValidationFullName(SheetViewModel arg1, string arg2)
         {
-            SetMetadataValue(arg1, Structure.Forms.Client.StandardRuntimeMetadata.InputValidator, arg2);
+            SetMetadataValue(arg1, Structure.Forms.Common.StandardRuntimeMetadata.InputValidator, arg2);
             return true;
         }
 
         public static bool SetValidationPartialName(SheetViewModel arg1, string arg2)
         {
-            SetMetadataValue(arg1, Structure.Forms.Client.StandardRuntimeMetadata.PartialInputValidator, arg2);
+            SetMetadataValue(arg1, Structure.Forms.Common.StandardRuntimeMetadata.PartialInputValidator, arg2);
             return true;
         }
         #endregion

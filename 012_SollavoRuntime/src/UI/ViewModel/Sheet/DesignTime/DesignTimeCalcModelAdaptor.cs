@@ -6,11 +6,11 @@ using Sollavo.Core.Layout;
 using Sollavo.Core.UniformId;
 using Sollavo.Runtime.Calculation.Formatting;
 using Sollavo.Runtime.Calculation.Reference;
+using Sollavo.Runtime.Reference;
 using Sollavo.Runtime.Calculation.Values;
 using Sollavo.Runtime.Calculation.Values.Tables;
 using Sollavo.Runtime.Presentation;
 using Sollavo.Runtime.Structure.Forms.Active;
-using Sollavo.Runtime.Structure.Forms.ActiveAdaptor;
 using Sollavo.Runtime.Structure.Forms.Common;
 using Sollavo.Runtime.Structure.Forms.Client;
 using Sollavo.Runtime.Structure.Forms.Client.ActiveAdaptor;
@@ -44,7 +44,7 @@ namespace Sollavo.Runtime.UI.ViewModel.Sheet.DesignTime
             SheetAdapter adapted = (SheetAdapter)_sheet;
             // The matrix cell must exist before Cell(cellId) can return it; GetOrCreateItem leaves
             // an existing cell in place.
-            adapted.Inner.SpreadsheetCells.GetOrCreateItem(cellId.GetCellPosition(), out bool _);
+            adapted.Inner.SpreadsheetCells.GetOrCreateItem(cellId.GetCellPosition());
             cell = _sheet.Cell(cellId);
             return cell.UniformId;
         }
@@ -234,7 +234,7 @@ namespace Sollavo.Runtime.UI.ViewModel.Sheet.DesignTime
         private static ICellBase CreateRealCell(ISheet sheet, IUniformId cellId)
         {
             SheetAdapter adapted = (SheetAdapter)sheet;
-            adapted.Inner.SpreadsheetCells.GetOrCreateItem(cellId.GetCellPosition(), out bool _);
+            adapted.Inner.SpreadsheetCells.GetOrCreateItem(cellId.GetCellPosition());
             ICell cell = sheet.Cell(cellId);
             return cell;
         }

@@ -139,6 +139,11 @@ namespace Sollavo.Runtime.UI.ViewModel.Sheet.DesignTime
         /// </summary>
         public INavigableByUniformId ParentNavigator => Sheet;
 
+        public IHasUniformId GetChild(IUniformIdSegment segment)
+        {
+            return Inner.GetChild(segment);
+        }
+
         private partial class MatrixCellPresentationTrampoline : TrampolineBaseInner, IMatrixCellPresentation
         {
             /// <summary>
@@ -256,6 +261,13 @@ namespace Sollavo.Runtime.UI.ViewModel.Sheet.DesignTime
             public CellPresentationLockState LockState { get; set; }
             public IUniformId UniformId => Read.UniformId;
             public INavigableByUniformId ParentNavigator => Read.ParentNavigator;
+
+            public bool Watched { get { return Read.Watched; } set { Write.Watched = value; } }
+
+            public IHasUniformId GetChild(IUniformIdSegment segment)
+            {
+                return Read.GetChild(segment);
+            }
         }
     }
 }

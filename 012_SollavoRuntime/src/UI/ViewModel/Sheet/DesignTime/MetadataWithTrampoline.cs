@@ -17,6 +17,12 @@ namespace Sollavo.Runtime.UI.ViewModel.Sheet.DesignTime
             Inner = new MetadataTrampoline(this);
         }
 
+        public event EventHandler<MetadataChangedEventArgs<Variant>> MetadataChanged
+        {
+            add { Inner.MetadataChanged += value; }
+            remove { Inner.MetadataChanged -= value; }
+        }
+
         public IEnumerator<IMetadataValue> GetEnumerator()
         {
             return Inner.GetEnumerator();
@@ -81,6 +87,15 @@ namespace Sollavo.Runtime.UI.ViewModel.Sheet.DesignTime
             public MetadataTrampoline(
                 MetadataWithTrampoline wrapper) : base(wrapper)
             {
+            }
+
+            /// <summary>
+            /// Listeners hear the read-only copy, which every read goes to.
+            /// </summary>
+            public event EventHandler<MetadataChangedEventArgs<Variant>> MetadataChanged
+            {
+                add { Read.MetadataChanged += value; }
+                remove { Read.MetadataChanged -= value; }
             }
 
             /// <summary>

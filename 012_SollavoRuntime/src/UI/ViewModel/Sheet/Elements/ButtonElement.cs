@@ -6,14 +6,13 @@ using Sollavo.Runtime.Calculation.Values;
 using Sollavo.Runtime.Presentation;
 using Sollavo.Runtime.Presentation.Layout;
 using Sollavo.Runtime.UI.ViewModel.Sheet.Interactivity;
-using Sollavo.Runtime.UI.ViewModel.Sheet.Layout;
 
 namespace Sollavo.Runtime.UI.ViewModel.Sheet.Elements
 {
     /// <summary>
     /// A button that allows the user to execute a macro or perform other actions
     /// </summary>
-    public class ButtonElement : CellElementBase, ISupportUiEventHandler<ButtonElement>
+    public class ButtonElement : CellElementBase, ISupportUiEventHandler<ButtonElement>, ISheetUiEventHandler<ButtonElement>
     {
         /// <summary>
         /// Null until the first CellUpdateForDisplay yields a parsable value; Caption then reads

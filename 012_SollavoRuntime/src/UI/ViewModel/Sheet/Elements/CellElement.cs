@@ -4,6 +4,7 @@ using System.Windows.Media;
 using Sollavo.Runtime.Calculation.Formatting;
 using Sollavo.Runtime.Calculation.Values;
 using Sollavo.Runtime.Presentation.Layout;
+using Sollavo.Runtime.Presentation.Layout.Text;
 using Sollavo.Runtime.UI.ViewModel.Sheet;
 using Sollavo.Core.Layout;
 using Sollavo.Core.Matrix;
@@ -118,7 +119,7 @@ namespace Sollavo.Runtime.UI.ViewModel.Sheet.Elements
 				}
 				else
 				{
-					return BoundElement.Value.Accept( RuntimeValueConverters.SimpleObjectConverter ).ToString();
+					return BoundElement.Value.Accept( UnusedType.UnusedValue, RuntimeValueConverters.SimpleObjectConverter ).ToString();
 				}
 			}
 			// Wraps the string in a RuntimeValue and writes it straight to the bound element.

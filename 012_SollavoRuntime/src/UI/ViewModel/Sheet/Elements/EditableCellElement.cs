@@ -6,11 +6,9 @@ using System.Windows.Input;
 using Sollavo.Core;
 using Sollavo.Runtime.Calculation.Values;
 using Sollavo.Runtime.Presentation;
-using Sollavo.Core.Styles;
 using Sollavo.Runtime.UI.ViewModel.Sheet;
 using Sollavo.Runtime.UI.ViewModel.Sheet.Elements;
 using System.Reactive.Subjects;
-using Sollavo.Runtime.UI.Resources.Images;
 
 namespace Sollavo.Runtime.UI.ViewModel.Sheet.Elements
 {

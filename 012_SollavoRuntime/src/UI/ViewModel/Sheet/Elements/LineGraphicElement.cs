@@ -6,7 +6,6 @@ namespace Sollavo.Runtime.UI.ViewModel.Sheet.Elements
 	using Sollavo.Core;
 	using Sollavo.Runtime.Calculation.Values;
 	using Sollavo.Runtime.Presentation;
-	using Sollavo.Core.Settings;
 	using Sollavo.Runtime.UI.ViewModel.Sheet;
 
 	/// <summary>
