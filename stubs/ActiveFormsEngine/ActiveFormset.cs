@@ -233,7 +233,7 @@ namespace ActiveFormsEngine
             readers.Add(reader);
         }
 
-        private static CalcValue Evaluate(IRuntimeFormula<CalcValue> formula, IReferenceValueResolver<CalcValue> resolver, INavigableByUniformId context)
+        internal static CalcValue Evaluate(IRuntimeFormula<CalcValue> formula, IReferenceValueResolver<CalcValue> resolver, INavigableByUniformId context)
         {
             try
             {
@@ -288,7 +288,7 @@ namespace ActiveFormsEngine
 
         public IStandAloneFormula CreateStandAloneFormula(IUniformId contextId)
         {
-            throw new NotSupportedException("The engine stand-in evaluates no stand-alone formulas.");
+            return new StandAloneFormula(this);
         }
 
         public string Unparse(INavigableByUniformId context, IStaticFormula formula)

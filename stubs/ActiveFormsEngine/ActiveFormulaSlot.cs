@@ -69,10 +69,11 @@ namespace ActiveFormsEngine
 
         private void SetFormula(IRuntimeFormula<CalcValue> formula)
         {
-            var oldValue = _cell.Value;
+            var oldValue = _cell?.Value;
             _static = null;
             _formula = formula;
-            _formset.CellChanged(_cell, oldValue);
+            if (_cell != null)
+                _formset.CellChanged(_cell, oldValue);
         }
 
         /// <summary>

@@ -13,8 +13,8 @@ using Sollavo.Runtime.Values.Proxy;
 namespace ActiveFormsEngine
 {
     /// <summary>
-    /// Resolves references in the context of an element (the cell being calculated, or the
-    /// formset):
+    /// Resolves references in the context of an element (the cell being calculated, or the element
+    /// a stand-alone formula runs in):
     /// - a cell reference reads the cell at its position, on the sheet its id names, else on the
     ///   context's sheet; a range reference (or a name of one) reads each cell of its range, and
     ///   as one value is the invalid-reference error;

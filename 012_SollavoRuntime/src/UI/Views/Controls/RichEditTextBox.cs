@@ -1,10 +1,7 @@
 using System.Windows;
 using System.Windows.Controls;
 using Sollavo.Core.Matrix;
-using Sollavo.Runtime.Calculation.Formatting.Implementation;
 using Sollavo.Runtime.Presentation;
-using Sollavo.Runtime.Presentation.Implementation;
-using Sollavo.Runtime.UI.Controls;
 using Sollavo.Runtime.UI.ViewModel;
 using Sollavo.Runtime.UI.ViewModel.Sheet;
 using Sollavo.Core;

@@ -3,18 +3,12 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Windows;
 using System.Windows.Input;
-using Sollavo.Core.Config;
-using Sollavo.Core.Infrastructure;
 using Sollavo.Core.Matrix;
-using Sollavo.Runtime.UI.ViewModel.PrintArea;
 using Sollavo.Runtime.UI.ViewModel.Sheet;
 using Sollavo.Runtime.UI.Views.Controls;
 using Sollavo.Runtime.Presentation;
 using System.Windows.Automation;
-using Sollavo.Runtime.UI.ViewModel.PrintArea.PrintAreaView;
 using System.Windows.Controls;
-using Sollavo.Runtime.UI.HybridCustom;
-using Sollavo.Runtime.UI.Views.SheetContainer;
 
 namespace Sollavo.Runtime.UI.Views.Interactivity
 {

@@ -1,6 +1,7 @@
 using System.Windows;
 using System.Windows.Input;
-using Sollavo.Runtime.Calculation.Parser;
+using Sollavo.Core.UniformId;
+using Parser = Sollavo.Runtime.Parser.Parser;
 using Sollavo.Runtime.Structure.Forms.Active;
 using Sollavo.Runtime.Structure.Forms.Client.ActiveAdaptor;
 using Sollavo.Runtime.UI.ViewModel;
@@ -78,7 +79,7 @@ namespace Sollavo.Runtime.UI.Views.Interactivity
                 return;
             }
 
-            Core.Values.RawValue evaluatedValue = activeFormula.Evaluate(from);
+            RawValue evaluatedValue = activeFormula.Evaluate(from);
             Core.Result<string> textualValue = evaluatedValue.TryAsString;
             // Values without a string form are skipped, so the text only changes when a
             // replacement exists.

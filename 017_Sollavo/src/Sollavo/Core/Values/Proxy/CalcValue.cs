@@ -46,6 +46,20 @@ namespace Sollavo.Core.Values.Proxy
 
         public int AsInt32 { get { return ValueProxy<CalcValue>.ActualValue<int>(this); } }
         public string AsString { get { return ValueProxy<CalcValue>.ActualValue<string>(this); } }
+        /// <summary>
+        /// The value as text by the proxy's string conversion; a failure when it has no text form.
+        /// </summary>
+        public Result<string> TryAsString
+        {
+            get
+            {
+                bool gotError = false;
+                string text = ValueProxy<CalcValue>.Proxy.ConvertToString(this, ref gotError);
+                if (gotError || text == null)
+                    return Result.Failure<string>("The value has no text form.");
+                return Result.Success(text);
+            }
+        }
         public bool IsSet { get { return ValueProxy<CalcValue>.IsSet(this); } }
         public bool IsUnset { get { return ValueProxy<CalcValue>.IsUnset(this); } }
         public bool IsEmpty { get { return ValueProxy<CalcValue>.IsEmpty(this); } }
