@@ -1,7 +1,6 @@
 using System.Windows;
 using System.Windows.Input;
 using Sollavo.Core.UniformId;
-using Parser = Sollavo.Runtime.Parser.Parser;
 using Sollavo.Runtime.Structure.Forms.Active;
 using Sollavo.Runtime.Structure.Forms.Client.ActiveAdaptor;
 using Sollavo.Runtime.UI.ViewModel;
@@ -74,7 +73,7 @@ namespace Sollavo.Runtime.UI.Views.Interactivity
             IStandAloneFormula activeFormula = formset.CreateStandAloneFormula(context.Cell.UniformId);
             // The selected substring is parsed as a formula in the context of the bar's cell; a
             // fragment that does not parse leaves the text untouched.
-            if (!Parser.Parse(formset.ParsingHost,from, activeFormula.CreateFormula(), context.Text.Substring(context.SelectionStart, context.SelectionLength)))
+            if (!Sollavo.Runtime.Parser.Parser.Parse(formset.ParsingHost,from, activeFormula.CreateFormula(), context.Text.Substring(context.SelectionStart, context.SelectionLength)))
             {
                 return;
             }
