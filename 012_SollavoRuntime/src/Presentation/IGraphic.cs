@@ -6,7 +6,7 @@ namespace Sollavo.Runtime.Presentation
     /// <summary>
     /// A free-placed graphic on a sheet, numbered within its sheet.
     /// </summary>
-    public interface IGraphic : IIdentifiable<int>
+    public interface IGraphic : IIdentifiable<int>, IHasSheetUniqueId
     {
         GraphicType GraphicType { get; }
 

@@ -105,7 +105,7 @@ namespace Sollavo.Runtime.Presentation.Layout {
 		}
 	}
 
-	public interface ILayedOutCell : ILayedOutText {
+	public interface ILayedOutCell : ILayedOutText, IHasSheetUniqueId {
 		ICellPresentation CellPresentation { get; }
 		RectInt ScreenLocation { get; }
 		RectDimension ModelDimensions { get; }

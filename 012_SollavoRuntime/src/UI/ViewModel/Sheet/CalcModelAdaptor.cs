@@ -5,6 +5,7 @@ using System.Reactive.Subjects;
 using Sollavo.Core.UniformId;
 using Sollavo.Runtime.Calculation.Formatting;
 using Sollavo.Runtime.Calculation.Reference;
+using Sollavo.Runtime.Reference;
 using Sollavo.Runtime.Calculation.Values;
 using Sollavo.Runtime.Calculation.Values.Tables;
 using Sollavo.Runtime.Structure.Forms.Active;

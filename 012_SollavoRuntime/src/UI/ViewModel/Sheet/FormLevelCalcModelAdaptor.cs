@@ -4,6 +4,7 @@ using Sollavo.Core;
 using Sollavo.Core.UniformId;
 using Sollavo.Runtime.Calculation.Formatting;
 using Sollavo.Runtime.Calculation.Reference;
+using Sollavo.Runtime.Reference;
 using Sollavo.Runtime.Calculation.Values;
 using Sollavo.Runtime.Calculation.Values.Tables;
 using Sollavo.Runtime.Presentation;

@@ -1,3 +1,4 @@
+extern alias Interactive;
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -5,7 +6,6 @@ using System.Reactive;
 using System.Reactive.Linq;
 using System.Reactive.Subjects;
 using Sollavo.Core;
-using Sollavo.Core.Data;
 using Sollavo.Core.Matrix;
 using Sollavo.Core.UniformId;
 using Sollavo.Core.Values;
@@ -13,6 +13,7 @@ using Sollavo.Runtime.Calculation.Values;
 using Sollavo.Runtime.Presentation;
 using Sollavo.Runtime.Presentation.Layout;
 using Sollavo.Runtime.Structure.Forms.Active;
+using EnumerableEx = Interactive::System.Linq.EnumerableEx;
 
 namespace Sollavo.Runtime.UI.ViewModel.Sheet {
     /// <summary>

@@ -5,6 +5,7 @@ using System.Collections.ObjectModel;
 using Sollavo.Core.Layout;
 using Sollavo.Core.Matrix;
 using Sollavo.Core.Validation;
+using Sollavo.Runtime.Presentation;
 using Sollavo.Runtime.Presentation.Layout;
 using Sollavo.Runtime.UI.ViewModel.Sheet.Elements;
 

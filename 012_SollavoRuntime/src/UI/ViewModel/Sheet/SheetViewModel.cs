@@ -11,18 +11,17 @@ using System.Windows.Input;
 using System.Windows.Media;
 using System.Windows.Media.Imaging;
 using Microsoft.Practices.Composite.Events;
-using Microsoft.Practices.Composite.Presentation.Commands;
 using Sollavo.Core;
-using Sollavo.Core.Data;
 using Sollavo.Core.Diagnostics;
 using Sollavo.Core.Layout;
 using Sollavo.Core.Matrix;
 using Sollavo.Core.UniformId;
+using Sollavo.Core.Windows;
 using Sollavo.Runtime.Calculation.Reference;
 using Sollavo.Runtime.Calculation.Values;
+using Sollavo.Runtime.Reference;
 using Sollavo.Runtime.Presentation;
 using Sollavo.Runtime.Presentation.Layout;
-using Sollavo.Runtime.Presentation.Layout.Graphics;
 using Sollavo.Runtime.Presentation.Layout.Text;
 using Sollavo.Runtime.Structure.Forms.Active;
 using Sollavo.Runtime.Structure.Forms.Client;
@@ -32,6 +31,7 @@ using Sollavo.Runtime.UI.ViewModel.Sheet.Elements;
 using Sollavo.Runtime.UI.ViewModel.Sheet.Interactivity;
 using Sollavo.Runtime.UI.Views.Controls;
 using Sollavo.Runtime.UI.Views.Interactivity;
+using Color = System.Windows.Media.Color;
 
 namespace Sollavo.Runtime.UI.ViewModel.Sheet
 {
@@ -1169,7 +1169,7 @@ namespace Sollavo.Runtime.UI.ViewModel.Sheet
             {
                 // A new command is created on every read; each one raises
                 // DirectNavigationRequested with the cell passed as its parameter.
-                return new DelegateCommand<ICellBase>(c =>
+                return new SollavoDelegateCommand<ICellBase>(c =>
                 {
                     DirectNavigationRequested.RaiseEvent(this, new System.EventArgs<ICellBase>(c));
                 });

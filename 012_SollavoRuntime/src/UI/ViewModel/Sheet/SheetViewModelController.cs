@@ -3,7 +3,6 @@ using System.Collections;
 using System.Collections.Generic;
 using System.Linq;
 using Sollavo.Core;
-using Sollavo.Core.Data;
 using Sollavo.Core.Diagnostics;
 using Sollavo.Core.Layout;
 using Sollavo.Core.Matrix;
