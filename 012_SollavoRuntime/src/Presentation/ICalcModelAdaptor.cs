@@ -1,3 +1,4 @@
+using Sollavo.Core.Layout;
 using Sollavo.Core.UniformId;
 using Sollavo.Runtime.Calculation.Formatting;
 using Sollavo.Runtime.Calculation.Values;
@@ -41,5 +42,19 @@ namespace Sollavo.Runtime.Presentation
         ICellObservable<ICellBase> CreateCellObservable();
 
         IObservable<UnusedType> Recalculated { get; }
+
+        /// <summary>
+        /// Runs the macro bound to the target cell, then recalculates.
+        /// </summary>
+        void FireMacro(IUniformId targetId);
+
+        void Recalculate();
+
+        /// <summary>
+        /// Defines a name (global to the form) for the cell.
+        /// </summary>
+        void SetGlobalName(string identifier, IUniformId uniformId);
+
+        void SendDebugCommand(string cmd, ViewPosId activeViewPosition, ICellBase selectedActiveModelCell);
     }
 }

@@ -24,9 +24,34 @@ namespace Sollavo.Runtime.Calculation.Values
             set { _inner.Value = value.RawValue; }
         }
 
+        public RuntimeValue EnteredValue
+        {
+            get { return RuntimeValue.FromRawValue(_inner.EnteredValue); }
+        }
+
         public RuntimeValue CalculatedValue
         {
             get { return RuntimeValue.FromRawValue(_inner.CalculatedValue); }
+            set { _inner.CalculatedValue = value.RawValue; }
+        }
+
+        public bool IsOverridden
+        {
+            get { return _inner.EnteredValue.IsSet && _inner.CalculatedValue.IsSet; }
+        }
+
+        public bool IsCalculated
+        {
+            get { return _inner.CalculatedValue.IsSet; }
+        }
+
+        /// <summary>
+        /// Setting the value to Unset takes the entry away.
+        /// </summary>
+        public void ClearOverride()
+        {
+            if (IsOverridden)
+                _inner.Value = RawValue.Unset;
         }
 
         /// <summary>

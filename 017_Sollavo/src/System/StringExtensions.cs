@@ -148,5 +148,9 @@ namespace System {
         public static bool EqualsIgnoreCase(this string first, string second) {
             return string.Equals(first, second, StringComparison.InvariantCultureIgnoreCase);
         }
+
+        public static bool StartsWithIgnoreCase(this string text, string prefix) {
+            return text.StartsWith(prefix, StringComparison.InvariantCultureIgnoreCase);
+        }
     }
 }

@@ -11,6 +11,23 @@ namespace Sollavo.Runtime.Calculation.Values
     {
         RuntimeValue Value { get; set; }
 
-        RuntimeValue CalculatedValue { get; }
+        RuntimeValue EnteredValue { get; }
+
+        RuntimeValue CalculatedValue { get; set; }
+
+        /// <summary>
+        /// A value is entered over a calculated one.
+        /// </summary>
+        bool IsOverridden { get; }
+
+        /// <summary>
+        /// The element has a calculated value.
+        /// </summary>
+        bool IsCalculated { get; }
+
+        /// <summary>
+        /// Takes an entered value away, so the calculated value shows again.
+        /// </summary>
+        void ClearOverride();
     }
 }

@@ -165,6 +165,14 @@ namespace Sollavo.Core.Layout
         {
         }
 
+        /// <summary>
+        /// A rectangle of the given size at the origin.
+        /// </summary>
+        public RectDimension(Dimension width, Dimension height)
+            : this(Dimension.Zero, Dimension.Zero, width, height)
+        {
+        }
+
         public RectDimension(Dimension left, Dimension top, Dimension width, Dimension height)
             : this()
         {
@@ -328,6 +336,11 @@ namespace Sollavo.Core.Layout
         /// the section expands along, and 0 on the other; a cell outside sections has 0.
         /// </summary>
         public int RecordNum { get { return RowPos.Record != 0 ? RowPos.Record : ColPos.Record; } }
+
+        /// <summary>
+        /// A grid cell's id, not a special one (CreateSpecial's section -1).
+        /// </summary>
+        public bool IsMatrixPos { get { return RowPos.Section != -1; } }
 
         /// <summary>
         /// Whether both cells lie in one block of the view: the same section and record on each

@@ -9,11 +9,12 @@ namespace Sollavo.Core.Layout
     /// finds the range of them that the viewport's model rectangle shows. ViewLayoutChanged fires
     /// after each change once a viewport mapping is set.
     /// </summary>
-    public abstract class MatrixViewLayout
+    public abstract class MatrixViewLayout : IMatrixViewLayout
     {
         private readonly List<PositionedRow> _positionedRows = new List<PositionedRow>();
         private readonly List<PositionedColumn> _positionedCols = new List<PositionedColumn>();
         private IMatrixLayoutDimensions _dimensions;
+        private RectDimension? _toldModelViewport;
 
         public event EventHandler<ViewLayoutChangedArgs> ViewLayoutChanged;
 
@@ -68,6 +69,61 @@ namespace Sollavo.Core.Layout
         }
 
         /// <summary>
+        /// Scrolls the model viewport so that its top left corner is at the given page point; the
+        /// device viewport and the scale stay.
+        /// </summary>
+        public void MoveModelViewport(Dimension left, Dimension top)
+        {
+            RectDimension model = ViewportMapping.ModelViewport;
+            SetViewportMapping(new ViewportMapping
+            {
+                ModelViewport = RectDimension.Create(left, top, model.Width, model.Height),
+                DeviceViewport = ViewportMapping.DeviceViewport
+            });
+        }
+
+        /// <summary>
+        /// Zooms about the top left corner: the device viewport stays and the model viewport
+        /// takes the lengths its pixels span at the new scales.
+        /// </summary>
+        public void SetScale(PixelScale horizontalScale, PixelScale verticalScale)
+        {
+            RectDimension model = ViewportMapping.ModelViewport;
+            RectInt device = ViewportMapping.DeviceViewport;
+            SetViewportMapping(new ViewportMapping
+            {
+                ModelViewport = RectDimension.Create(model.Left, model.Top,
+                    horizontalScale.DoublePixelsToDimension(device.Width), verticalScale.DoublePixelsToDimension(device.Height)),
+                DeviceViewport = device
+            });
+        }
+
+        public PixelScale HorizontalScale
+        {
+            get { return ViewportMapping.GetHorizontalScale(); }
+        }
+
+        /// <summary>
+        /// The device rectangle of a range of view cells.
+        /// </summary>
+        public RectInt MatrixRangeToScreenLocation(MatrixRange range)
+        {
+            return ViewportMapping.ToDevice(MatrixRangeToModelDimensions(range));
+        }
+
+        /// <summary>
+        /// The view cell whose row and column hold the device point (hidden ones hold none); a
+        /// row or column of 0 when the point lies past them.
+        /// </summary>
+        public MatrixPos ScreenPosToMatrixPos(PointInt screenPos)
+        {
+            RectDimension model = ViewportMapping.ToModel(new RectInt(screenPos.X, screenPos.Y, 0, 0));
+            int row = _positionedRows.FindIndex(r => r.EndPosition > model.Top && r.StartPosition <= model.Top) + 1;
+            int col = _positionedCols.FindIndex(c => c.EndPosition > model.Left && c.StartPosition <= model.Left) + 1;
+            return new MatrixPos(row, col);
+        }
+
+        /// <summary>
         /// Places the rows and columns again, and with a viewport mapping finds the visible range
         /// and tells the listeners.
         /// </summary>
@@ -80,6 +136,8 @@ namespace Sollavo.Core.Layout
                 return;
 
             RectDimension viewport = ViewportMapping.ModelViewport;
+            SetPixels(_positionedRows, r => new PointDimension(viewport.Left, r.StartPosition), r => new PointDimension(viewport.Left, r.EndPosition), p => p.Y);
+            SetPixels(_positionedCols, c => new PointDimension(c.StartPosition, viewport.Top), c => new PointDimension(c.EndPosition, viewport.Top), p => p.X);
             Dimension viewportBottom = viewport.Top + viewport.Height;
             Dimension viewportRight = viewport.Left + viewport.Width;
             // A row or column is visible when any of it lies inside the viewport: the first ends
@@ -92,7 +150,22 @@ namespace Sollavo.Core.Layout
                 ? new MatrixRange(row1, col1, row2, col2)
                 : MatrixRange.InvalidRange;
 
-            ViewLayoutChanged?.Invoke(this, new ViewLayoutChangedArgs());
+            bool modelViewportChanged = _toldModelViewport != viewport;
+            _toldModelViewport = viewport;
+            ViewLayoutChanged?.Invoke(this, new ViewLayoutChangedArgs(modelViewportChanged));
+        }
+
+        /// <summary>
+        /// Sets each row's (or column's) device start and length from the mapping of its edges.
+        /// </summary>
+        private void SetPixels<T>(List<T> placed, Func<T, PointDimension> start, Func<T, PointDimension> end, Func<PointInt, int> axis)
+            where T : PositionedRowCol
+        {
+            foreach (T item in placed)
+            {
+                item.StartPixel = axis(ViewportMapping.ToDevice(start(item)));
+                item.PixelLength = axis(ViewportMapping.ToDevice(end(item))) - item.StartPixel;
+            }
         }
 
         /// <summary>

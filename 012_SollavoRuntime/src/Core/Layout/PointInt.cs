@@ -11,7 +11,7 @@ namespace Sollavo.Core.Layout
             Y = y;
         }
 
-        public int X { get; }
-        public int Y { get; }
+        public int X { get; set; }
+        public int Y { get; set; }
     }
 }

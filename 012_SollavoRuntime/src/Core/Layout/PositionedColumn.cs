@@ -12,5 +12,7 @@ namespace Sollavo.Core.Layout
         }
 
         public int ColumnNumber { get; }
+
+        public int PixelWidth { get { return PixelLength; } }
     }
 }

@@ -12,5 +12,7 @@ namespace Sollavo.Core.Layout
         }
 
         public int RowNumber { get; }
+
+        public int PixelHeight { get { return PixelLength; } }
     }
 }

@@ -19,6 +19,14 @@ namespace Sollavo.Core.Layout
 
         public Dimension EndPosition { get; }
 
+        /// <summary>
+        /// Where it starts on the device, and its device length; set by the layout from its
+        /// viewport mapping.
+        /// </summary>
+        public int StartPixel { get; set; }
+
+        public int PixelLength { get; set; }
+
         public bool IsVisible
         {
             get { return EndPosition > StartPosition; }

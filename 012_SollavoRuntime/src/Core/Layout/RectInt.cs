@@ -15,6 +15,8 @@ namespace Sollavo.Core.Layout
             Height = height;
         }
 
+        public static readonly RectInt Empty = new RectInt(0, 0, 0, 0);
+
         public int Left { get; set; }
         public int Top { get; set; }
         public int Width { get; set; }

@@ -7,5 +7,14 @@ namespace Sollavo.Core.Layout
     /// </summary>
     public class ViewLayoutChangedArgs : EventArgs
     {
+        public ViewLayoutChangedArgs(bool modelViewportChanged)
+        {
+            ModelViewportChanged = modelViewportChanged;
+        }
+
+        /// <summary>
+        /// The model viewport differs from the one of the last change told.
+        /// </summary>
+        public bool ModelViewportChanged { get; }
     }
 }

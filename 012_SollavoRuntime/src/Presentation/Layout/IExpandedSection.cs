@@ -1,3 +1,4 @@
+using System;
 using Sollavo.Core;
 
 namespace Sollavo.Runtime.Presentation.Layout
@@ -7,5 +8,13 @@ namespace Sollavo.Runtime.Presentation.Layout
     /// </summary>
     public interface IExpandedSection : IIdentifiable<string>
     {
+        ISheetSectionCursor Cursor { get; }
+
+        /// <summary>
+        /// Fires when the active record or the record count changed.
+        /// </summary>
+        IObservable<IExpandedSection> Updated { get; }
+
+        void Sort();
     }
 }

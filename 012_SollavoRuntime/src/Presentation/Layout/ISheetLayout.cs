@@ -39,5 +39,26 @@ namespace Sollavo.Runtime.Presentation.Layout
         MatrixCellPresentationCellInfo GetMatrixCell(MatrixPos viewPos);
 
         IMatrixCellPresentation GetMatrixCellPresentationFromViewPos(MatrixPos viewPos);
+
+        /// <summary>
+        /// The merged range the view position lies in, or the position alone.
+        /// </summary>
+        MatrixRange GetMergedRange(MatrixPos viewPos, out bool isMerged);
+
+        IEnumerable<IExpandedSection> ExpandedSections { get; }
+
+        IExpandedSection GetExpandedSection(ViewPosId viewPos);
+
+        IExpandedSection GetExpandedSection(string sectionName);
+
+        /// <summary>
+        /// Device pixels per page length across.
+        /// </summary>
+        PixelScale HorizontalScale { get; }
+
+        /// <summary>
+        /// The view cell under a device point.
+        /// </summary>
+        MatrixPos ScreenPosToMatrixPos(PointInt screenPos);
     }
 }

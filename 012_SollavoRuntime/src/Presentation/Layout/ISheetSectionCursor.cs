@@ -14,6 +14,14 @@ namespace Sollavo.Runtime.Presentation.Layout
 
         int ActiveSectionPos { get; set; }
 
+        bool CanAddRecords { get; }
+
+        bool CanDeleteRecords { get; }
+
+        bool AddRecord();
+
+        bool DeleteRecord(int recordNum);
+
         bool SetSortOrder(IList<int> recordNumbers);
 
         int SectionPosToRecord(int sectionPos);

@@ -146,6 +146,19 @@ namespace Sollavo.Runtime.Structure.Forms.Active
             get { return _formsetElement.Formset.Recalculated; }
         }
 
+        /// <summary>
+        /// As FormAdapter.DefineName: the name, made when missing, refers to the cell; the cell's
+        /// form is the parent of its sheet.
+        /// </summary>
+        public void SetGlobalName(string identifier, IUniformId uniformId)
+        {
+            var form = _formsetElement.Formset.ResolveId(uniformId.Parent.Parent) as IActiveForm;
+            if (form == null)
+                return;
+            var cellReference = form.Formset.ReferenceCreator.CreateMatrixCellReference(uniformId.Parent, uniformId, true, true);
+            form.NamedReferences.GetItem(identifier, true).SetIndirectReference(cellReference);
+        }
+
         public void SendDebugCommand(string cmd, ViewPosId activeViewPosition, ICellBase selectedActiveModelCell)
         {
             _formsetElement.Formset.SendDebugCommand(cmd, activeViewPosition, selectedActiveModelCell);

@@ -112,11 +112,11 @@ namespace Sollavo.Runtime.UI.ViewModel.Sheet
         }
         public MatrixPos Above
         {
-            get { return Sheet.SheetLayout.GetNextVisiblePosInDirection(Range.Cell1, MatrixDirection.Up); }
+            get { return Sheet.SheetLayout.GetNextVisiblePosInDirection(Range.Cell1, MatrixDirection.Above); }
         }
         public MatrixPos Below
         {
-            get { return Sheet.SheetLayout.GetNextVisiblePosInDirection(Range.Cell2, MatrixDirection.Down); }
+            get { return Sheet.SheetLayout.GetNextVisiblePosInDirection(Range.Cell2, MatrixDirection.Below); }
         }
         public MatrixPos ToLeft
         {
