@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using Sollavo.Core.UniformId;
 using Sollavo.Runtime.Calculation.Values;
 using Sollavo.Runtime.Calculation.Values.Tables;
 using Sollavo.Runtime.Presentation;

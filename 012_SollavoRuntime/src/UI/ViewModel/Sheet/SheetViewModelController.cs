@@ -2,6 +2,7 @@ using System;
 using System.Collections;
 using System.Collections.Generic;
 using System.Linq;
+using System.Reactive;
 using Sollavo.Core;
 using Sollavo.Core.Diagnostics;
 using Sollavo.Core.Layout;
@@ -89,7 +90,7 @@ namespace Sollavo.Runtime.UI.ViewModel.Sheet
             _recalculatedSubscription = _calcModelAdaptor.Recalculated.Subscribe(RedrawOnCalculationComplete);
         }
 
-        private void RowColActionRequiresRedraw(UnusedType type)
+        private void RowColActionRequiresRedraw(Unit type)
         {
             // Consumed and cleared by RedrawOnCalculationComplete, so any number of actions
             // between two recalculations cause a single redraw.

@@ -510,6 +510,15 @@ namespace Sollavo.Core.Matrix
         }
 
         /// <summary>
+        /// The smallest range holding both this range and the other.
+        /// </summary>
+        public MatrixRange Union(MatrixRange other)
+        {
+            return new MatrixRange(Math.Min(Row1, other.Row1), Math.Min(Column1, other.Column1),
+                                   Math.Max(Row2, other.Row2), Math.Max(Column2, other.Column2));
+        }
+
+        /// <summary>
         /// Return true if the intersection isn't invalid
         /// </summary>
         /// <param name="other"></param>
