@@ -19,6 +19,11 @@ namespace Sollavo.Runtime.Presentation
         IRuntimeElement ResolveEffectiveElement(IUniformId cellId, int record, out bool isSubCellElement);
 
         /// <summary>
+        /// The element that takes a value entered on the given one.
+        /// </summary>
+        IRuntimeElement ResolveEffectiveElement(IRuntimeElement element);
+
+        /// <summary>
         /// The element's value formatted by the cell's value format; empty for a null element.
         /// </summary>
         FormattedValue GetCellValueAsText(ValueFormat format, IValueFormattingServices formattingServices, IRuntimeElement element);

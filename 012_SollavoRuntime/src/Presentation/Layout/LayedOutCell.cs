@@ -105,9 +105,10 @@ namespace Sollavo.Runtime.Presentation.Layout {
 		}
 	}
 
-	public interface ILayedOutCell : ILayedOutText, IHasSheetUniqueId {
+	public interface ILayedOutCell : ILayedOutText, IHasSheetUniqueId, IBoundElement {
 		ICellPresentation CellPresentation { get; }
 		RectInt ScreenLocation { get; }
+		RectInt TextRect { get; }
 		RectDimension ModelDimensions { get; }
 		HorizontalAlignment HorizontalAlignment { get; }
 		VerticalAlignment VerticalAlignment { get; }

@@ -2,6 +2,7 @@ namespace Sollavo.Runtime.Structure.Forms.Active
 {
     using System;
     using Sollavo.Core;
+    using Sollavo.Core.Collections;
     using Sollavo.Core.Layout;
     using Sollavo.Core.UniformId;
     using Sollavo.Runtime.Calculation.Formatting;
