@@ -22,6 +22,11 @@ namespace Sollavo.Core.Layout
         public int Width { get; set; }
         public int Height { get; set; }
 
+        /// <summary>
+        /// It covers no pixel (as Empty, the rectangle of a layout that placed nothing).
+        /// </summary>
+        public bool IsEmpty { get { return Width <= 0 || Height <= 0; } }
+
         public int X { get { return Left; } }
         public int Y { get { return Top; } }
 
