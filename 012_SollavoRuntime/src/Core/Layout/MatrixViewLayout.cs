@@ -15,6 +15,7 @@ namespace Sollavo.Core.Layout
         private readonly List<PositionedColumn> _positionedCols = new List<PositionedColumn>();
         private IMatrixLayoutDimensions _dimensions;
         private RectDimension? _toldModelViewport;
+        private bool _placementChanged;
 
         public event EventHandler<ViewLayoutChangedArgs> ViewLayoutChanged;
 
@@ -129,8 +130,9 @@ namespace Sollavo.Core.Layout
         /// </summary>
         public void OnViewChanged()
         {
-            Place(_positionedRows, _dimensions.RowHeights, (row, top) => new PositionedRow(row.Id, row.RowColNumber, top, row.Size));
-            Place(_positionedCols, _dimensions.ColumnWidths, (col, left) => new PositionedColumn(col.Id, col.RowColNumber, left, col.Size));
+            bool rowsMoved = Place(_positionedRows, _dimensions.RowHeights, (row, top) => new PositionedRow(row.Id, row.RowColNumber, top, row.Size));
+            bool colsMoved = Place(_positionedCols, _dimensions.ColumnWidths, (col, left) => new PositionedColumn(col.Id, col.RowColNumber, left, col.Size));
+            _placementChanged |= rowsMoved | colsMoved;
 
             if (ViewportMapping == null)
                 return;
@@ -150,8 +152,9 @@ namespace Sollavo.Core.Layout
                 ? new MatrixRange(row1, col1, row2, col2)
                 : MatrixRange.InvalidRange;
 
-            bool modelViewportChanged = _toldModelViewport != viewport;
+            bool modelViewportChanged = _toldModelViewport != viewport || _placementChanged;
             _toldModelViewport = viewport;
+            _placementChanged = false;
             ViewLayoutChanged?.Invoke(this, new ViewLayoutChangedArgs(modelViewportChanged));
         }
 
@@ -169,11 +172,13 @@ namespace Sollavo.Core.Layout
         }
 
         /// <summary>
-        /// Places each row (or column) where the one before it ends, the first at the origin.
+        /// Places each row (or column) where the one before it ends, the first at the origin;
+        /// true when they differ from those placed before (other ids or other ends).
         /// </summary>
-        private static void Place<T>(List<T> placed, IEnumerable<RowColDimension> sizes, Func<RowColDimension, Dimension, T> create)
+        private static bool Place<T>(List<T> placed, IEnumerable<RowColDimension> sizes, Func<RowColDimension, Dimension, T> create)
             where T : PositionedRowCol
         {
+            var before = placed.Select(p => Tuple.Create(p.Id, p.EndPosition)).ToList();
             placed.Clear();
             Dimension start = Dimension.Zero;
             foreach (RowColDimension size in sizes)
@@ -182,6 +187,7 @@ namespace Sollavo.Core.Layout
                 placed.Add(item);
                 start = item.EndPosition;
             }
+            return !before.SequenceEqual(placed.Select(p => Tuple.Create(p.Id, p.EndPosition)));
         }
 
         /// <summary>

@@ -13,7 +13,8 @@ namespace Sollavo.Core.Layout
         }
 
         /// <summary>
-        /// The model viewport differs from the one of the last change told.
+        /// The model viewport, or the rows and columns placed in it, differ from those of the last
+        /// change told.
         /// </summary>
         public bool ModelViewportChanged { get; }
     }
