@@ -1,3 +1,4 @@
+using Sollavo.Core.Layout;
 using Sollavo.Core.UniformId;
 using Sollavo.Runtime.Calculation.Formatting;
 using Sollavo.Runtime.Calculation.Values;
@@ -16,6 +17,11 @@ namespace Sollavo.Runtime.Presentation
         /// table value that row's element (null past the last row, isSubCellElement then true).
         /// </summary>
         IRuntimeElement ResolveEffectiveElement(IUniformId cellId, int record, out bool isSubCellElement);
+
+        /// <summary>
+        /// The element that takes a value entered on the given one.
+        /// </summary>
+        IRuntimeElement ResolveEffectiveElement(IRuntimeElement element);
 
         /// <summary>
         /// The element's value formatted by the cell's value format; empty for a null element.
@@ -41,5 +47,19 @@ namespace Sollavo.Runtime.Presentation
         ICellObservable<ICellBase> CreateCellObservable();
 
         IObservable<UnusedType> Recalculated { get; }
+
+        /// <summary>
+        /// Runs the macro bound to the target cell, then recalculates.
+        /// </summary>
+        void FireMacro(IUniformId targetId);
+
+        void Recalculate();
+
+        /// <summary>
+        /// Defines a name (global to the form) for the cell.
+        /// </summary>
+        void SetGlobalName(string identifier, IUniformId uniformId);
+
+        void SendDebugCommand(string cmd, ViewPosId activeViewPosition, ICellBase selectedActiveModelCell);
     }
 }
