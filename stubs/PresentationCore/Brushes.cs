@@ -20,6 +20,8 @@ namespace System.Windows.Media
     public static class Brushes
     {
         public static SolidColorBrush Black => new SolidColorBrush(Colors.Black);
+        public static SolidColorBrush White => new SolidColorBrush(Colors.White);
+        public static SolidColorBrush Transparent => new SolidColorBrush(Colors.Transparent);
     }
 
     public sealed class Pen

@@ -88,6 +88,37 @@ namespace DesktopHost
         }
 
         /// <summary>
+        /// SheetTabOrder masters form sheet cell...: what the form designer sets on a master's
+        /// sheet and MastersBuild's presentation lines can't: the cells given take entries
+        /// (Unlocked) and are numbered in tab order in the order given; saved into the master.
+        /// </summary>
+        public static int SheetTabOrder(string[] args)
+        {
+            using (var masters = FormMasterRepositoryFactory.CreateWithDirectoryMasters(new DirectoryInfo(args[0]), new LightFunctionLibrary<CalcValue>(), null))
+            {
+                var master = masters.Masters.Items.FirstOrDefault(m => string.Equals(m.Id.Name, args[1], StringComparison.OrdinalIgnoreCase));
+                var presentation = master?.LoadFormPresentation();
+                var sheet = presentation?.GetSheet(args[2], false);
+                if (sheet == null)
+                {
+                    Console.Error.WriteLine("no sheet {0} of a master {1}", args[2], args[1]);
+                    return 1;
+                }
+                int order = 0;
+                foreach (var name in args.Skip(3))
+                {
+                    var cell = sheet.SpreadsheetCells.GetOrCreateItem(new MatrixPos(name));
+                    cell.LockState = CellPresentationLockState.Unlocked;
+                    cell.TabOrder = ++order;
+                    Console.WriteLine("  {0}: unlocked, tab order {1}", name, order);
+                }
+                master.SaveFormPresentation(presentation);
+                Console.WriteLine("saved {0} {1}", master.Id, sheet.Name);
+                return 0;
+            }
+        }
+
+        /// <summary>
         /// The sheet view as the program makes it for a form's sheet: the view info, the sheet as
         /// its view context, its cells through CalcModelAdaptor, the default services with the
         /// cell editor, no watermark, a section cursor provider of its own.
@@ -97,7 +128,9 @@ namespace DesktopHost
             var view = new SheetViewModel(new PageViewInfo(presentation), (Sollavo.Core.UniformId.INavigableByUniformId)sheet,
                 presentation, new CalcModelAdaptor(sheet), new EditingSheetViewModelServices(), null, SheetSectionCursorProvider.Create());
             view.SheetUiEventHandler = new ClientAppSheetUiEventHandler();
-            view.Refresh();
+            // Shown (lays the sheet out) and activated (selects the first cell that takes entries).
+            view.IsVisible = true;
+            view.Activate();
             return view;
         }
 

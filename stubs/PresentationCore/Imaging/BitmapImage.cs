@@ -5,7 +5,7 @@ using System.IO;
 
 namespace System.Windows.Media.Imaging
 {
-    public sealed class BitmapImage
+    public sealed class BitmapImage : BitmapSource
     {
         public Stream StreamSource { get; set; }
 
