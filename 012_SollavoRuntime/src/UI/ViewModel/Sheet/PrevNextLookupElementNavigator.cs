@@ -111,7 +111,7 @@ namespace Sollavo.Runtime.UI.ViewModel.Sheet
 		private T _last;
 
 		//Tuple.Item1 is prev, Tuple.Item2 is next
-		private readonly Dictionary<T, Tuple<T, T>> _prevNextLookup = new Dictionary<T, Tuple<T, T>>();
+		private readonly Dictionary<T, Tuple<T, T>> _prevNextLookup = new Dictionary<T, Tuple<T, T>>(ReferenceEqualityComparer<T>.Default);
 
 		private readonly Func<T, SheetViewModelElement> _elementGetter;
 		private readonly Func<T, bool> _itemSelector;

@@ -1,0 +1,146 @@
+using System;
+using System.Globalization;
+using System.Linq;
+using System.Threading;
+using System.Windows.Input;
+using Sollavo.Core.Layout;
+using Sollavo.Core.Matrix;
+using Sollavo.Runtime.Values;
+using Sollavo.Runtime.Presentation;
+using Sollavo.Runtime.Presentation.Layout;
+using Sollavo.Runtime.Presentation.Standard;
+using Sollavo.Runtime.Structure.Forms.Common;
+using Sollavo.Runtime.UI.ViewModel.Sheet;
+using Sollavo.Runtime.UI.ViewModel.Sheet.Elements;
+using Xunit;
+
+namespace SollavoRuntime.Forms.Tests
+{
+    // The navigation and edit-commit rules of 012's sheet view model: the tab and direction
+    // navigators over the cell elements the element factory makes from a sheet's layout, and the
+    // validator the default services give the cell editor.
+    public class SheetRulesTests
+    {
+        static readonly StandardFormPresentationFactory Factory = new StandardFormPresentationFactory();
+
+        // Rows 24 pixels high (row 3 hidden), columns 48 pixels wide; each named cell has text and
+        // the given tab order ("A1:2" = cell A1, tab order 2).
+        static CellElementBase[] Elements(params string[] cells)
+        {
+            var sheet = Factory.Create("W2").GetSheet("Page1", true);
+            sheet.RowFormats.ApplyFormat(1, 20, new RowFormat(Dimension.FromPoints(18)));
+            sheet.RowFormats.ApplyFormat(3, 3, new RowFormat(Dimension.FromPoints(18), true));
+            sheet.ColFormats.ApplyFormat(1, 10, new ColFormat(Dimension.FromPoints(36)));
+            foreach (var cell in cells)
+            {
+                var parts = cell.Split(':');
+                var presentation = sheet.SpreadsheetCells.GetOrCreateItem(new MatrixPos(parts[0]));
+                presentation.GetFormattedText(true).Text = parts[0];
+                presentation.TabOrder = int.Parse(parts[1]);
+            }
+            var layout = SheetLayout.Create(sheet, new EmptySheetCalcModelAdaptor(), new DefaultValueFormattingServices());
+            layout.SetViewportMapping(ViewportMapping.Create(Dimension.FromPoints(360), Dimension.FromPoints(360), 96, 96));
+            var factory = new DefaultSheetViewModelServices().GetViewModelElementFactory();
+            return layout.VisibleCells.Where(c => c.FormattedText != null).Select(c =>
+            {
+                var element = factory.CreateCellElement(null, c);
+                element.Left = c.ScreenLocation.Left;
+                element.Top = c.ScreenLocation.Top;
+                return element;
+            }).ToArray();
+        }
+
+        static string Name(SheetViewModelElement element)
+        {
+            return ((CellElementBase)element).CellPresentation.GetFormattedText(false).Text;
+        }
+
+        static CellElementBase Cell(CellElementBase[] elements, string name)
+        {
+            return elements.Single(e => Name(e) == name);
+        }
+
+        [Fact]
+        public void TabNavigation_FollowsTabOrder_SkipsOrderZero_AndStopsAtTheEnds()
+        {
+            var elements = Elements("A1:2", "B1:1", "A2:0", "B2:3");
+            var services = new DefaultSheetViewModelServices().GetNavigationServices();
+            services.Initialize(elements);
+            var tab = services.GetNavigator(NavigatorType.Tab);
+            Func<string, FocusNavigationDirection, string> go = (from, direction) =>
+                Name(tab.NavigateToElement(from == null ? null : Cell(elements, from), direction));
+
+            // No active cell: Next starts at the first in tab order, Previous at the last.
+            Assert.Equal("B1", go(null, FocusNavigationDirection.Next));
+            Assert.Equal("B2", go(null, FocusNavigationDirection.Previous));
+            Assert.Equal("A1", go("B1", FocusNavigationDirection.Next));
+            Assert.Equal("B2", go("A1", FocusNavigationDirection.Next));
+            Assert.Equal("B1", go("A1", FocusNavigationDirection.Previous));
+            // The ends clamp instead of wrapping.
+            Assert.Equal("B2", go("B2", FocusNavigationDirection.Next));
+            Assert.Equal("B1", go("B1", FocusNavigationDirection.Previous));
+            Assert.Equal("B1", go("B2", FocusNavigationDirection.First));
+            Assert.Equal("B2", go("B1", FocusNavigationDirection.Last));
+            // A cell out of the tab order (tab order 0) stays where it is.
+            Assert.Equal("A2", go("A2", FocusNavigationDirection.Next));
+
+            // Only the tab navigator is registered; a direction it has no rule for throws.
+            Assert.Null(services.GetNavigator(new NavigatorType { Id = Guid.NewGuid(), Name = "Other" }));
+            Assert.Throws<NotSupportedException>(() => go("A1", FocusNavigationDirection.Up));
+            Assert.Throws<Exception>(() => go(null, FocusNavigationDirection.Up));
+        }
+
+        [Fact]
+        public void DirectionNavigation_MovesByRowAndColumn_WrapsRows_AndSkipsHiddenRows()
+        {
+            // Row 3 is hidden: row 4 lies right under row 2.
+            var elements = Elements("A1:1", "B1:1", "A2:1", "B2:1", "C4:1");
+            var nav = new DirectionBasedElementNavigator(elements);
+            Func<string, FocusNavigationDirection, string> go = (from, direction) =>
+                Name(nav.NavigateToElement(Cell(elements, from), direction));
+
+            Assert.Equal("B1", go("A1", FocusNavigationDirection.Right));
+            Assert.Equal("B2", go("B1", FocusNavigationDirection.Down));
+            // Left at a row's start wraps to the end of the row above, Right at its end to the
+            // start of the next row (past the hidden row).
+            Assert.Equal("B1", go("A2", FocusNavigationDirection.Left));
+            Assert.Equal("C4", go("B2", FocusNavigationDirection.Right));
+            // With no cell at the same column, Up and Down take the nearest one beside it.
+            Assert.Equal("B2", go("C4", FocusNavigationDirection.Up));
+            Assert.Equal("C4", go("A2", FocusNavigationDirection.Down));
+            // Edges: Left/Right stay put at the sheet's first/last cell, Up/Down go to it.
+            Assert.Equal("A1", go("A1", FocusNavigationDirection.Left));
+            Assert.Equal("C4", go("C4", FocusNavigationDirection.Right));
+            Assert.Equal("A1", go("B1", FocusNavigationDirection.Up));
+            Assert.Equal("C4", go("C4", FocusNavigationDirection.Down));
+        }
+
+        [Fact]
+        public void CommitValidator_ReadsNumbersInTheCurrentCulture_ElseKeepsTheText()
+        {
+            var culture = Thread.CurrentThread.CurrentCulture;
+            Thread.CurrentThread.CurrentCulture = new CultureInfo("en-US");
+            try
+            {
+                var validator = new DefaultSheetViewModelServices().GetInputValidationServices().GetInputValidator(null);
+                RuntimeValue value;
+
+                Assert.True(validator.ValidateInput("$1,234.50", out value));
+                Assert.True(value.IsDouble);
+                Assert.Equal(1234.5, value.AsDouble);
+                Assert.True(validator.ValidateInput("12 Main St", out value));
+                Assert.True(value.IsString);
+                Assert.Equal("12 Main St", value.AsString);
+
+                // Keystrokes are left to the editor.
+                string text = "1";
+                int start = 1, length = 0;
+                Assert.False(validator.ProcessInput("x", ref text, ref start, ref length));
+            }
+            finally
+            {
+                Thread.CurrentThread.CurrentCulture = culture;
+            }
+        }
+    }
+}
