@@ -2,14 +2,29 @@ using System;
 using System.Globalization;
 using System.Linq;
 using System.Threading;
+using System.IO;
+using Sollavo.Core.Collections;
 using System.Windows.Input;
+using ActiveFormsEngine;
+using Sollavo.Core.UniformId;
+using Sollavo.Core.Values.Proxy;
+using Sollavo.Runtime;
+using Sollavo.Runtime.Forms.Functions;
+using Sollavo.Runtime.Structure.Forms.Client;
+using Sollavo.Runtime.Structure.Forms.Client.ActiveAdaptor;
+using Sollavo.Runtime.Structure.Forms.Data.Standard;
+using Sollavo.Runtime.Structure.Forms.Masters;
+using Sollavo.Runtime.Structure.Forms.Masters.Storage;
+using Sollavo.Runtime.UI.Views.Controls;
 using Sollavo.Core.Layout;
 using Sollavo.Core.Matrix;
 using Sollavo.Runtime.Values;
+using Sollavo.Runtime.Calculation.Values;
 using Sollavo.Runtime.Presentation;
 using Sollavo.Runtime.Presentation.Layout;
 using Sollavo.Runtime.Presentation.Standard;
 using Sollavo.Runtime.Structure.Forms.Common;
+using Sollavo.Runtime.UI.ViewModel;
 using Sollavo.Runtime.UI.ViewModel.Sheet;
 using Sollavo.Runtime.UI.ViewModel.Sheet.Elements;
 using Xunit;
@@ -19,8 +34,118 @@ namespace SollavoRuntime.Forms.Tests
     // The navigation and edit-commit rules of 012's sheet view model: the tab and direction
     // navigators over the cell elements the element factory makes from a sheet's layout, and the
     // validator the default services give the cell editor.
-    public class SheetRulesTests
+    public sealed class SheetRulesTests : IDisposable
     {
+        static readonly LightFunctionLibrary<CalcValue> Library = new LightFunctionLibrary<CalcValue>();
+        readonly string _folder = Path.Combine(Path.GetTempPath(), "rules-" + Guid.NewGuid().ToString("N"));
+
+        public void Dispose()
+        {
+            if (Directory.Exists(_folder)) Directory.Delete(_folder, true);
+        }
+
+        // Schedule A's Page1 as the program shows it: B1 entered (MedicalExpenses, 9200), B2
+        // calculated (=MedicalExpenses*2); the sheet view over the loaded formset with the default
+        // services and the RichEditViewModel cell editor (as the SheetDrive host command makes it).
+        SheetViewModel View(out FormsetAdapter formset)
+        {
+            ModuleInitializer.Run();
+            var masters = FormMasterRepositoryFactory.CreateWithDirectoryMasters(Directory.CreateDirectory(_folder), Library, null);
+            var id = FormMasterId.Create(2025, "SCHA", 0, 1);
+            var calcs = MastersTests.Calcs(id, "B2 Double =MedicalExpenses*2");
+            calcs.Sheets.GetItem("Page1").SpreadsheetCells.GetOrCreateItem(new MatrixPos("B1")).DataBindingName =
+                FormsetUniformId.CurrentForm.CreateChildId(FormsetUniformIdAxis.NamedCell, "MedicalExpenses");
+            var presentation = Factory.Create("SCHA");
+            foreach (var position in new[] { "B1", "B2" })
+            {
+                var cell = presentation.GetSheet("Page1", true).SpreadsheetCells.GetOrCreateItem(new MatrixPos(position));
+                cell.SetCellFormat(presentation.DefaultCellFormat);
+            }
+            var master = masters.Masters.GetOrCreateItem(id, out _);
+            master.SaveStaticCalcs(calcs);
+            master.SaveFormPresentation(presentation);
+            var data = new FormsetDataFactory().Create(FormsetId.New().ToString());
+            var form = data.Forms.GetItem(FormKey.Create("SCHA", 1), true);
+            form.MasterId = id;
+            form.Cells.GetItem("MedicalExpenses", true).Value = CalcValue.Create(9200.0);
+            var active = new ActiveFormsetFactory(masters, Library).Create(FormsetId.Parse(data.Id));
+            active.InitializeFormsetData(data);
+            formset = new FormsetAdapter(active);
+            var sheet = formset.Forms.Single().Sheets.Single(s => s.Name == "Page1");
+            var view = new SheetViewModel(new PageViewInfo(), (INavigableByUniformId)sheet, master.LoadFormPresentation().GetSheet("Page1", false),
+                new CalcModelAdaptor(sheet), new EditingServices(), null, SheetSectionCursorProvider.Create());
+            view.Refresh();
+            return view;
+        }
+
+        sealed class EditingServices : DefaultSheetViewModelServices
+        {
+            public override IViewModelElementFactory GetViewModelElementFactory()
+            {
+                return new EditingFactory();
+            }
+        }
+
+        sealed class EditingFactory : DefaultViewModelElementFactory, IViewModelElementFactory
+        {
+            public new IEditControlView CreateCellEditControl(SheetViewModel viewModel, ICellBase element, ICellPresentation cellPresentation, ISheetViewModelServices services, bool isSubCellElement)
+            {
+                return new RichEditViewModel(viewModel, services) { CellPresentation = cellPresentation, Cell = element, IsSubCellElement = isSubCellElement };
+            }
+        }
+
+        sealed class PageViewInfo : ISheetViewInfo
+        {
+            public Guid Id { get; } = Guid.NewGuid();
+            public string DisplayName => "Page1";
+            public SheetViewInfoFlags Flags => SheetViewInfoFlags.Page;
+            public int SortOrder => 0;
+            public string Group => string.Empty;
+        }
+
+        static void Type(SheetViewModel view, string cell, string text)
+        {
+            view.SetCell(cell);
+            Assert.True(view.BeginEdit(false));
+            foreach (var c in text) view.ActiveEditControl.SendChar(c);
+        }
+
+        [Fact]
+        public void EditCommit_StoresTheNumberTyped_Recalculates_CancelKeepsTheValue_EmptyDropsAFormula()
+        {
+            var culture = Thread.CurrentThread.CurrentCulture;
+            Thread.CurrentThread.CurrentCulture = new CultureInfo("en-US");
+            try
+            {
+                FormsetAdapter formset;
+                var view = View(out formset);
+
+                Type(view, "B1", "1,500");
+                Assert.True(view.CommitEdit());
+                Assert.Equal(1500, formset.GetCell("[SCHA]Page1!B1").Value.AsDouble);
+                Assert.Equal(3000, formset.GetCell("[SCHA]Page1!B2").Value.AsDouble);
+                Assert.Equal(EditingState.None, view.EditingState);
+
+                // Cancel reloads the editor from the cell, which keeps its value.
+                Type(view, "B1", "77");
+                var editor = (RichEditViewModel)view.ActiveEditControl;
+                view.CancelEdit();
+                Assert.Equal(1500, formset.GetCell("[SCHA]Page1!B1").Value.AsDouble);
+                Assert.Equal("1,500", editor.Text);
+
+                // An empty entry on a calculated cell drops its formula and leaves it empty.
+                Type(view, "B2", "x");
+                ((RichEditViewModel)view.ActiveEditControl).Text = string.Empty;
+                Assert.True(view.CommitEdit());
+                Assert.Equal(string.Empty, formset.GetCell("[SCHA]Page1!B2").Formula);
+                Assert.True(formset.GetCell("[SCHA]Page1!B2").Value.IsEmpty);
+            }
+            finally
+            {
+                Thread.CurrentThread.CurrentCulture = culture;
+            }
+        }
+
         static readonly StandardFormPresentationFactory Factory = new StandardFormPresentationFactory();
 
         // Rows 24 pixels high (row 3 hidden), columns 48 pixels wide; each named cell has text and
