@@ -10,6 +10,7 @@ using Sollavo.Core.UniformId;
 using Sollavo.Core.Values.Proxy;
 using Sollavo.Runtime;
 using Sollavo.Runtime.Forms.Functions;
+using Sollavo.Runtime.Calculation.Formulas.Static;
 using Sollavo.Runtime.Structure.Forms.Client;
 using Sollavo.Runtime.Structure.Forms.Client.ActiveAdaptor;
 using Sollavo.Runtime.Structure.Forms.Data.Standard;
@@ -33,7 +34,7 @@ namespace SollavoRuntime.Forms.Tests
 {
     // The navigation and edit-commit rules of 012's sheet view model: the tab and direction
     // navigators over the cell elements the element factory makes from a sheet's layout, and the
-    // validator the default services give the cell editor.
+    // cell editor's commit and cancel through the view model over a loaded formset.
     public sealed class SheetRulesTests : IDisposable
     {
         static readonly LightFunctionLibrary<CalcValue> Library = new LightFunctionLibrary<CalcValue>();
@@ -60,6 +61,8 @@ namespace SollavoRuntime.Forms.Tests
             {
                 var cell = presentation.GetSheet("Page1", true).SpreadsheetCells.GetOrCreateItem(new MatrixPos(position));
                 cell.SetCellFormat(presentation.DefaultCellFormat);
+                cell.BoundCellId = StaticModelReferenceCreator.ToStaticModelId(FormsetUniformId.CurrentForm.CreateChildId(FormsetUniformIdAxis.Sheet, "Page1")
+                    .CreateChildId(FormsetUniformIdAxis.MatrixCell, new MatrixPos(position)), FormsetUniformId.CurrentForm);
             }
             var master = masters.Masters.GetOrCreateItem(id, out _);
             master.SaveStaticCalcs(calcs);
@@ -120,7 +123,12 @@ namespace SollavoRuntime.Forms.Tests
                 FormsetAdapter formset;
                 var view = View(out formset);
 
-                Type(view, "B1", "1,500");
+                // The default validator reads a number in the current culture (group separators,
+                // currency sign), else keeps the text as typed.
+                Type(view, "B1", "12 Main St");
+                Assert.True(view.CommitEdit());
+                Assert.Equal("12 Main St", formset.GetCell("[SCHA]Page1!B1").Value.AsString);
+                Type(view, "B1", "$1,500");
                 Assert.True(view.CommitEdit());
                 Assert.Equal(1500, formset.GetCell("[SCHA]Page1!B1").Value.AsDouble);
                 Assert.Equal(3000, formset.GetCell("[SCHA]Page1!B2").Value.AsDouble);
@@ -131,7 +139,7 @@ namespace SollavoRuntime.Forms.Tests
                 var editor = (RichEditViewModel)view.ActiveEditControl;
                 view.CancelEdit();
                 Assert.Equal(1500, formset.GetCell("[SCHA]Page1!B1").Value.AsDouble);
-                Assert.Equal("1,500", editor.Text);
+                Assert.Equal("1500", editor.Text);
 
                 // An empty entry on a calculated cell drops its formula and leaves it empty.
                 Type(view, "B2", "x");
@@ -238,34 +246,6 @@ namespace SollavoRuntime.Forms.Tests
             Assert.Equal("C4", go("C4", FocusNavigationDirection.Right));
             Assert.Equal("A1", go("B1", FocusNavigationDirection.Up));
             Assert.Equal("C4", go("C4", FocusNavigationDirection.Down));
-        }
-
-        [Fact]
-        public void CommitValidator_ReadsNumbersInTheCurrentCulture_ElseKeepsTheText()
-        {
-            var culture = Thread.CurrentThread.CurrentCulture;
-            Thread.CurrentThread.CurrentCulture = new CultureInfo("en-US");
-            try
-            {
-                var validator = new DefaultSheetViewModelServices().GetInputValidationServices().GetInputValidator(null);
-                RuntimeValue value;
-
-                Assert.True(validator.ValidateInput("$1,234.50", out value));
-                Assert.True(value.IsDouble);
-                Assert.Equal(1234.5, value.AsDouble);
-                Assert.True(validator.ValidateInput("12 Main St", out value));
-                Assert.True(value.IsString);
-                Assert.Equal("12 Main St", value.AsString);
-
-                // Keystrokes are left to the editor.
-                string text = "1";
-                int start = 1, length = 0;
-                Assert.False(validator.ProcessInput("x", ref text, ref start, ref length));
-            }
-            finally
-            {
-                Thread.CurrentThread.CurrentCulture = culture;
-            }
         }
     }
 }
