@@ -17,7 +17,9 @@ namespace Sollavo.Runtime.UI.Views.Interactivity
 
         public void Remove(IFocusable focusable)
         {
-            _focusable.Remove(focusable);
+            // Found by reference, as WPF's sealed DependencyObject.Equals does (Mono's throws).
+            for (int i = 0; i < _focusable.Count; i++)
+                if (ReferenceEquals(_focusable[i], focusable)) { _focusable.RemoveAt(i); return; }
         }
 
         public void SetFocus(IFocusable focusable)
