@@ -61,6 +61,7 @@ namespace SollavoRuntime.Forms.Tests
             {
                 var cell = presentation.GetSheet("Page1", true).SpreadsheetCells.GetOrCreateItem(new MatrixPos(position));
                 cell.SetCellFormat(presentation.DefaultCellFormat);
+                cell.TabOrder = position[1] - '0';
                 cell.BoundCellId = StaticModelReferenceCreator.ToStaticModelId(FormsetUniformId.CurrentForm.CreateChildId(FormsetUniformIdAxis.Sheet, "Page1")
                     .CreateChildId(FormsetUniformIdAxis.MatrixCell, new MatrixPos(position)), FormsetUniformId.CurrentForm);
             }
@@ -77,7 +78,7 @@ namespace SollavoRuntime.Forms.Tests
             var sheet = formset.Forms.Single().Sheets.Single(s => s.Name == "Page1");
             var view = new SheetViewModel(new PageViewInfo(), (INavigableByUniformId)sheet, master.LoadFormPresentation().GetSheet("Page1", false),
                 new CalcModelAdaptor(sheet), new EditingServices(), null, SheetSectionCursorProvider.Create());
-            view.Refresh();
+            view.IsVisible = true;
             return view;
         }
 
@@ -221,6 +222,25 @@ namespace SollavoRuntime.Forms.Tests
             Assert.Null(services.GetNavigator(new NavigatorType { Id = Guid.NewGuid(), Name = "Other" }));
             Assert.Throws<NotSupportedException>(() => go("A1", FocusNavigationDirection.Up));
             Assert.Throws<Exception>(() => go(null, FocusNavigationDirection.Up));
+        }
+
+        [Fact]
+        public void TabCommand_CommitsTheOpenEntry_AndOpensTheNextCellInTabOrder()
+        {
+            FormsetAdapter formset;
+            var view = View(out formset);
+            // The commands take the active cell's element (the view binds it).
+            Func<SheetViewModelElement> active = () => view.Cells.Single(c => ((IMatrixCellPresentation)c.CellPresentation).CellPosition == view.ActiveViewPosition.PresentationModelPosition);
+
+            Type(view, "B1", "40");
+            view.ExecuteCommand(SheetViewModelCommands.NextCellInTabOrder, active());
+
+            Assert.Equal(40, formset.GetCell("[SCHA]Page1!B1").Value.AsDouble);
+            Assert.Equal(80, formset.GetCell("[SCHA]Page1!B2").Value.AsDouble);
+            Assert.Equal(new MatrixPos("B2"), view.ActiveViewPosition.PresentationModelPosition);
+            Assert.Equal(EditingState.Editing, view.EditingState);
+            view.ExecuteCommand(SheetViewModelCommands.PrevCellInTabOrder, active());
+            Assert.Equal(new MatrixPos("B1"), view.ActiveViewPosition.PresentationModelPosition);
         }
 
         [Fact]
