@@ -63,16 +63,13 @@ namespace DesktopHost
                 }
                 var formset = new FormsetAdapter(new FormsetLoader(new ActiveFormsetFactory(masters)).Load(stored));
                 var form = formset.Forms.FirstOrDefault(f => string.Equals(f.FormKey.Name, args[3], StringComparison.OrdinalIgnoreCase));
-                var sheet = form?.Sheets.FirstOrDefault(s => string.Equals(s.Name, args[4], StringComparison.OrdinalIgnoreCase));
-                var master = masters.Masters.Items.FirstOrDefault(m => string.Equals(m.Id.Name, args[3], StringComparison.OrdinalIgnoreCase));
-                var presentation = master?.LoadFormPresentation().GetSheet(args[4], false);
-                if (sheet == null || presentation == null)
+                var view = form == null ? null : CreateSheetView(formset, key => masters.Masters.Items.First(m => string.Equals(m.Id.Name, key.Name, StringComparison.OrdinalIgnoreCase)).LoadFormPresentation(), form.FormKey, args[4]);
+                if (view == null)
                 {
                     Console.Error.WriteLine("no sheet {0} of a form {1} in the formset and its master", args[4], args[3]);
                     return 1;
                 }
-                var view = CreateSheetView(sheet, presentation);
-                Console.WriteLine("opened {0} {1}: {2} cell elements", form.FormKey, presentation.Name, view.Cells.Count());
+                Console.WriteLine("opened {0} {1}: {2} cell elements", form.FormKey, view.Name, view.Cells.Count());
                 var state = State(view);
                 foreach (var action in args.Skip(5))
                 {
@@ -119,19 +116,121 @@ namespace DesktopHost
         }
 
         /// <summary>
-        /// The sheet view as the program makes it for a form's sheet: the view info, the sheet as
-        /// its view context, its cells through CalcModelAdaptor, the default services with the
-        /// cell editor, no watermark, a section cursor provider of its own.
+        /// The sheet view as the program makes it: a formset view over the formset opens a form
+        /// view for each form, whose view manager builds a sheet view for each sheet of the
+        /// form's presentation (its cells through CalcModelAdaptor over the form's sheet, the
+        /// default services with the cell editor); the form's sheet is made active, shown (laid
+        /// out) and activated (the first cell that takes entries is selected).
         /// </summary>
-        public static SheetViewModel CreateSheetView(ISheet sheet, ISheetPresentation presentation)
+        public static SheetViewModel CreateSheetView(IFormset formset, Func<FormKey, IFormPresentation> presentations, FormKey formKey, string sheetName)
         {
-            var view = new SheetViewModel(new PageViewInfo(presentation), (Sollavo.Core.UniformId.INavigableByUniformId)sheet,
-                presentation, new CalcModelAdaptor(sheet), new EditingSheetViewModelServices(), null, SheetSectionCursorProvider.Create());
+            var formsetView = new HostFormsetView(formset, presentations);
+            formsetView.InitializeViewModel();
+            var formView = formsetView.GetFormView(formKey);
+            var view = formView?.SheetViews.FirstOrDefault(v => string.Equals(v.Name, sheetName, StringComparison.OrdinalIgnoreCase));
+            if (view == null)
+                return null;
+            formsetView.ActiveSheetView = view;
             view.SheetUiEventHandler = new ClientAppSheetUiEventHandler();
-            // Shown (lays the sheet out) and activated (selects the first cell that takes entries).
             view.IsVisible = true;
             view.Activate();
             return view;
+        }
+
+        private sealed class HostFormsetView : FormsetViewModelBase<IFormset, IForm, HostFormsetView, HostFormView, HostSheetView>
+        {
+            private readonly Func<FormKey, IFormPresentation> _presentations;
+
+            public HostFormsetView(IFormset formset, Func<FormKey, IFormPresentation> presentations) : base(formset)
+            {
+                _presentations = presentations;
+            }
+
+            public override void AddForm(FormMasterId id) => throw new NotSupportedException("forms are added to the formset, not through its view");
+            public override void Recalculate() => ActiveSheetView?.Recalculate();
+            public override Guid GetFormsetGuid(IFormset formset) => Guid.Empty;
+            public override FormKey GetFormKey(IForm form) => form.FormKey;
+            public override bool AutoOpenForm(IForm form) => true;
+            public override HostFormView CreateFormView(IForm form, IFormViewManager<HostFormView> formViewManager) => new HostFormView(this, form, formViewManager);
+            public override IEnumerable<IForm> GetFormsFromFormset(IFormset formset) => formset.Forms;
+            public override IFormViewManager<HostFormView> GetFormViewManager(FormKey formKey) => new HostFormViewManager(Formset.GetForm(formKey), formKey, _presentations(formKey));
+            public override IEnumerable<Sollavo.Runtime.Reference.IReference> GetCellPrecedents(ICellBase cell, string navigationMode) => Enumerable.Empty<Sollavo.Runtime.Reference.IReference>();
+            protected override ICellBase GetCell(FormKey formKey, string definedName) => null;
+            protected override ICellBase GetCell(Sollavo.Core.UniformId.IUniformId cellUniformId) => null;
+            protected override FormKey GetFormKeyFromName(Sollavo.Core.UniformId.IUniformId context, string formName) => Formset.Forms.First(f => f.FormKey.Name == formName).FormKey;
+        }
+
+        private sealed class HostFormView : FormViewModelBase<IFormset, IForm, HostFormsetView, HostFormView, HostSheetView>, IInternalViewModel
+        {
+            private readonly IForm _form;
+
+            public HostFormView(HostFormsetView parent, IForm form, IFormViewManager<HostFormView> formViewManager) : base(parent, form, formViewManager)
+            {
+                _form = form;
+            }
+
+            public override FormKey FormKey => _form.FormKey;
+
+            public void SetIndex(int idx)
+            {
+            }
+
+            protected override Sollavo.Core.UniformId.INavigableByUniformId GetViewContextForSheet(ISheetViewInfo view) =>
+                (Sollavo.Core.UniformId.INavigableByUniformId)_form.Sheets.FirstOrDefault(s => string.Equals(s.Name, view.DisplayName, StringComparison.OrdinalIgnoreCase));
+
+            protected override bool AutoOpenView(Sollavo.Core.UniformId.INavigableByUniformId viewContext, IFormViewManager<HostFormView> formViewManager, out Guid viewId)
+            {
+                viewId = Guid.Empty;
+                return false;
+            }
+
+            protected override HostSheetView CreateView(Guid viewInfoId, Sollavo.Core.UniformId.INavigableByUniformId viewContext, IFormViewManager<HostFormView> formViewManager) =>
+                (HostSheetView)formViewManager.CreateView(this, viewInfoId, viewContext);
+
+            protected override IEnumerable<Sollavo.Core.UniformId.INavigableByUniformId> GetAllViewContexts(IForm form) => form.Sheets.Cast<Sollavo.Core.UniformId.INavigableByUniformId>();
+        }
+
+        private sealed class HostSheetView : HierarchicalSheetViewModel<IFormset, IForm, HostFormsetView, HostFormView, HostSheetView>, IInternalViewModel
+        {
+            public HostSheetView(HostFormView parent, ISheetViewInfo viewInfo, Sollavo.Core.UniformId.INavigableByUniformId viewContext, ISheetPresentation presentation,
+                ICalcModelAdaptor calcModelAdaptor, ISheetViewModelServices services, IWatermarkProvider watermarkProvider)
+                : base(parent, viewInfo, viewContext, presentation, calcModelAdaptor, services, watermarkProvider, null)
+            {
+            }
+
+            public int Index { get; private set; }
+
+            public void InternalClose() => Dispose();
+
+            public void SetIndex(int idx) => Index = idx;
+        }
+
+        private sealed class HostFormViewManager : FormViewManager<HostFormView, IForm>
+        {
+            public HostFormViewManager(IForm form, FormKey formKey, IFormPresentation formPresentation) : base(form, formKey, formPresentation)
+            {
+            }
+
+            public override void SetActiveFormInformation(FormKey activeForm)
+            {
+            }
+
+            public override void SetPriorActiveInformation(FormKey priorActiveForm)
+            {
+            }
+
+            protected override SheetViewInfoFlags GetSheetViewInfoFlags(ISheetPresentation sheetPresentation) => SheetViewInfoFlags.Page;
+
+            protected override Sollavo.Core.UniformId.IUniformId FindContextBySheetName(string displayName) =>
+                ((Sollavo.Core.UniformId.IHasUniformId)Form.Sheets.FirstOrDefault(s => string.Equals(s.Name, displayName, StringComparison.OrdinalIgnoreCase)))?.UniformId;
+
+            protected override ISimpleSheetViewModel BuildViewWithAdaptor(HostFormView owner, ISheetViewInfo viewInfo, Sollavo.Core.UniformId.INavigableByUniformId viewContext,
+                ISheetPresentation presentation, ICalcModelAdaptor adaptor, ISheetViewModelServices services) =>
+                new HostSheetView(owner, viewInfo, viewContext, presentation, adaptor, services, WatermarkProvider);
+
+            protected override ISheetViewModelServices GetSheetViewModelServices(HostFormView owner, Sollavo.Core.UniformId.INavigableByUniformId viewContext) => new EditingSheetViewModelServices();
+
+            protected override ICalcModelAdaptor GetCalcModelAdaptor(Sollavo.Core.UniformId.INavigableByUniformId viewContext) => new CalcModelAdaptor((ISheet)viewContext);
         }
 
         /// <summary>
@@ -160,10 +259,13 @@ namespace DesktopHost
                     var before = view.ActiveViewPosition;
                     view.ExecuteCommand(action == "tab" ? SheetViewModelCommands.NextCellInTabOrder : SheetViewModelCommands.PrevCellInTabOrder, ActiveElement(view));
                     // No cell with a tab order: the Tab key's own order (the sheet's TabOrder).
-                    if (view.ActiveViewPosition.Equals(before))
+                    if (!view.ActiveViewPosition.Equals(before))
+                        Console.WriteLine("  moved by the tab order command");
+                    else
                     {
                         if (view.EditingState == EditingState.Editing) view.CommitEdit();
                         if (action == "tab") keys.NavigateTabForward(view); else keys.NavigateTabBackward(view);
+                        Console.WriteLine("  moved by the Tab key's handler");
                     }
                     break;
                 case "up": Arrow(view, () => keys.NavigateUp(view)); break;
@@ -237,23 +339,6 @@ namespace DesktopHost
             {
                 return new RichEditViewModel(viewModel, services) { CellPresentation = cellPresentation, Cell = element, IsSubCellElement = isSubCellElement };
             }
-        }
-
-        /// <summary>A form's page, the view the program opens a sheet in.</summary>
-        private sealed class PageViewInfo : ISheetViewInfo
-        {
-            private readonly ISheetPresentation _presentation;
-
-            public PageViewInfo(ISheetPresentation presentation)
-            {
-                _presentation = presentation;
-            }
-
-            public Guid Id { get; } = Guid.NewGuid();
-            public string DisplayName => _presentation.Name;
-            public SheetViewInfoFlags Flags => SheetViewInfoFlags.Page;
-            public int SortOrder => 0;
-            public string Group => string.Empty;
         }
 
         private static StoredFormsetRepositoryContainer OpenFormsetRepository(string folder)
