@@ -294,10 +294,15 @@ namespace DesktopHost
             key();
         }
 
-        /// <summary>The element the view's commands take: the active cell's element.</summary>
+        /// <summary>
+        /// The element the view's commands take: the active cell's element (the cell the view
+        /// focuses; the active cell model's CellElement is set by the view's bindings only).
+        /// </summary>
         private static SheetViewModelElement ActiveElement(SheetViewModel view)
         {
-            return (SheetViewModelElement)view.ActiveCellModel?.CellElement ?? view.ActiveCellModel;
+            var pos = view.ActiveViewPosition.PresentationModelPosition;
+            return (SheetViewModelElement)view.ActiveCellModel?.CellElement
+                ?? view.Cells.FirstOrDefault(c => (c.CellPresentation as IMatrixCellPresentation)?.MergedRange.Contains(pos) == true);
         }
 
         /// <summary>Active cell, selection, editing state and the active cell's text as the view shows it.</summary>
