@@ -1,0 +1,126 @@
+using System;
+using System.Globalization;
+using System.IO;
+using System.Linq;
+using System.Threading;
+using ActiveFormsEngine;
+using Sollavo.Core.Matrix;
+using Sollavo.Core.UniformId;
+using Sollavo.Core.Values.Proxy;
+using Sollavo.Runtime;
+using Sollavo.Runtime.Calculation.Values;
+using Sollavo.Runtime.Forms.Functions;
+using Sollavo.Runtime.Presentation;
+using Sollavo.Runtime.Presentation.Layout;
+using Sollavo.Runtime.Presentation.Standard;
+using Sollavo.Runtime.Structure.Forms.Client.ActiveAdaptor;
+using Sollavo.Runtime.Structure.Forms.Common;
+using Sollavo.Runtime.Structure.Forms.Data.Standard;
+using Sollavo.Runtime.Structure.Forms.Masters;
+using Sollavo.Runtime.Structure.Forms.Masters.Storage;
+using Sollavo.Runtime.UI.ViewModel;
+using Sollavo.Runtime.UI.ViewModel.Sheet;
+using Sollavo.Runtime.UI.Views.Controls;
+using Xunit;
+
+namespace SollavoRuntime.Forms.Tests
+{
+    // The job of 012's sheet view model (the SheetDrive host command): a sheet view over a loaded
+    // formset takes an entry through its cell editor, shows the recalculated cells, and moves to
+    // the next cell by the tab order command.
+    public sealed class SheetDriveTests : IDisposable
+    {
+        static readonly LightFunctionLibrary<CalcValue> Library = new LightFunctionLibrary<CalcValue>();
+        readonly string _folder = Path.Combine(Path.GetTempPath(), "drive-" + Guid.NewGuid().ToString("N"));
+
+        public void Dispose()
+        {
+            if (Directory.Exists(_folder)) Directory.Delete(_folder, true);
+        }
+
+        [Fact]
+        public void SheetView_EntryRecalculatesTheShownCells_TabMovesToTheNextCellInTabOrder()
+        {
+            var culture = Thread.CurrentThread.CurrentCulture;
+            Thread.CurrentThread.CurrentCulture = new CultureInfo("en-US");
+            try
+            {
+                // Page1: B1 and B3 take entries (tab order 1 and 2), B2 = B1's name doubled.
+                ModuleInitializer.Run();
+                var masters = FormMasterRepositoryFactory.CreateWithDirectoryMasters(Directory.CreateDirectory(_folder), Library, null);
+                var id = FormMasterId.Create(2025, "SCHA", 0, 1);
+                var calcs = MastersTests.Calcs(id, "B2 Double =MedicalExpenses*2");
+                var presentation = new StandardFormPresentationFactory().Create("SCHA");
+                foreach (var entry in new[] { "B1 MedicalExpenses 1", "B2 Double 0", "B3 DentalExpenses 2" }.Select(e => e.Split(' ')))
+                {
+                    if (entry[2] != "0")
+                        calcs.Sheets.GetItem("Page1").SpreadsheetCells.GetOrCreateItem(new MatrixPos(entry[0])).DataBindingName =
+                            FormsetUniformId.CurrentForm.CreateChildId(FormsetUniformIdAxis.NamedCell, entry[1]);
+                    var cell = presentation.GetSheet("Page1", true).SpreadsheetCells.GetOrCreateItem(new MatrixPos(entry[0]));
+                    cell.SetCellFormat(presentation.DefaultCellFormat);
+                    cell.BoundCellId = new MatrixPosUniformId(new MatrixPos(entry[0]), FormsetUniformIdAxis.MatrixCell);
+                    cell.TabOrder = int.Parse(entry[2]);
+                    cell.LockState = cell.TabOrder > 0 ? CellPresentationLockState.Unlocked : CellPresentationLockState.Normal;
+                }
+                var master = masters.Masters.GetOrCreateItem(id, out _);
+                master.SaveStaticCalcs(calcs);
+                master.SaveFormPresentation(presentation);
+                var data = new FormsetDataFactory().Create(FormsetId.New().ToString());
+                var form = data.Forms.GetItem(FormKey.Create("SCHA", 1), true);
+                form.MasterId = id;
+                form.Cells.GetItem("MedicalExpenses", true).Value = CalcValue.Create(9200.0);
+                var active = new ActiveFormsetFactory(masters, Library).Create(FormsetId.Parse(data.Id));
+                active.InitializeFormsetData(data);
+                var sheet = new FormsetAdapter(active).Forms.Single().Sheets.Single();
+                var view = new SheetViewModel(new PageViewInfo(), (INavigableByUniformId)sheet, master.LoadFormPresentation().GetSheet("Page1", false),
+                    new CalcModelAdaptor(sheet), new EditingServices(), null, SheetSectionCursorProvider.Create());
+                view.IsVisible = true;
+                view.Activate();
+                Func<string, string> shown = pos => view.Cells.Single(c => ((IMatrixCellPresentation)c.CellPresentation).CellPosition == new MatrixPos(pos)).DisplayValue;
+                Assert.Equal(new MatrixPos("B1"), view.ActiveViewPosition.PresentationModelPosition);
+                Assert.Equal("18400", shown("B2"));
+
+                Assert.True(view.SetCell("B1") || view.EditingState == EditingState.Editing);
+                foreach (var c in "9500") view.ActiveEditControl.SendChar(c);
+                Assert.True(view.CommitEdit());
+                Assert.Equal("9500", shown("B1"));
+                Assert.Equal("19000", shown("B2"));
+
+                view.ExecuteCommand(SheetViewModelCommands.NextCellInTabOrder, view.Cells.Single(c => c.BoundCell == view.SelectedActiveModelCell));
+                Assert.Equal(new MatrixPos("B3"), view.ActiveViewPosition.PresentationModelPosition);
+                Assert.Equal(EditingState.Editing, view.EditingState);
+                Assert.Equal("", ((RichEditViewModel)view.ActiveEditControl).Text);
+            }
+            finally
+            {
+                Thread.CurrentThread.CurrentCulture = culture;
+            }
+        }
+
+        // The program's services: the defaults, with the RichEditViewModel cell editor.
+        sealed class EditingServices : DefaultSheetViewModelServices
+        {
+            public override IViewModelElementFactory GetViewModelElementFactory()
+            {
+                return new EditingFactory();
+            }
+        }
+
+        sealed class EditingFactory : DefaultViewModelElementFactory, IViewModelElementFactory
+        {
+            public new IEditControlView CreateCellEditControl(SheetViewModel viewModel, ICellBase element, ICellPresentation cellPresentation, ISheetViewModelServices services, bool isSubCellElement)
+            {
+                return new RichEditViewModel(viewModel, services) { CellPresentation = cellPresentation, Cell = element, IsSubCellElement = isSubCellElement };
+            }
+        }
+
+        sealed class PageViewInfo : ISheetViewInfo
+        {
+            public Guid Id { get; } = Guid.NewGuid();
+            public string DisplayName => "Page1";
+            public SheetViewInfoFlags Flags => SheetViewInfoFlags.Page;
+            public int SortOrder => 0;
+            public string Group => string.Empty;
+        }
+    }
+}
