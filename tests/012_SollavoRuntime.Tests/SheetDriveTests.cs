@@ -4,15 +4,18 @@ using System.IO;
 using System.Linq;
 using System.Threading;
 using ActiveFormsEngine;
+using Sollavo.Core.Collections;
 using Sollavo.Core.Matrix;
 using Sollavo.Core.UniformId;
 using Sollavo.Core.Values.Proxy;
 using Sollavo.Runtime;
+using Sollavo.Runtime.Calculation.Formulas.Static;
 using Sollavo.Runtime.Calculation.Values;
 using Sollavo.Runtime.Forms.Functions;
 using Sollavo.Runtime.Presentation;
 using Sollavo.Runtime.Presentation.Layout;
 using Sollavo.Runtime.Presentation.Standard;
+using Sollavo.Runtime.Structure.Forms.Client;
 using Sollavo.Runtime.Structure.Forms.Client.ActiveAdaptor;
 using Sollavo.Runtime.Structure.Forms.Common;
 using Sollavo.Runtime.Structure.Forms.Data.Standard;
@@ -20,6 +23,7 @@ using Sollavo.Runtime.Structure.Forms.Masters;
 using Sollavo.Runtime.Structure.Forms.Masters.Storage;
 using Sollavo.Runtime.UI.ViewModel;
 using Sollavo.Runtime.UI.ViewModel.Sheet;
+using Sollavo.Runtime.UI.ViewModel.Sheet.Elements;
 using Sollavo.Runtime.UI.Views.Controls;
 using Xunit;
 
@@ -58,7 +62,8 @@ namespace SollavoRuntime.Forms.Tests
                             FormsetUniformId.CurrentForm.CreateChildId(FormsetUniformIdAxis.NamedCell, entry[1]);
                     var cell = presentation.GetSheet("Page1", true).SpreadsheetCells.GetOrCreateItem(new MatrixPos(entry[0]));
                     cell.SetCellFormat(presentation.DefaultCellFormat);
-                    cell.BoundCellId = new MatrixPosUniformId(new MatrixPos(entry[0]), FormsetUniformIdAxis.MatrixCell);
+                    cell.BoundCellId = StaticModelReferenceCreator.ToStaticModelId(FormsetUniformId.CurrentForm.CreateChildId(FormsetUniformIdAxis.Sheet, "Page1")
+                        .CreateChildId(FormsetUniformIdAxis.MatrixCell, new MatrixPos(entry[0])), FormsetUniformId.CurrentForm);
                     cell.TabOrder = int.Parse(entry[2]);
                     cell.LockState = cell.TabOrder > 0 ? CellPresentationLockState.Unlocked : CellPresentationLockState.Normal;
                 }
@@ -76,7 +81,8 @@ namespace SollavoRuntime.Forms.Tests
                     new CalcModelAdaptor(sheet), new EditingServices(), null, SheetSectionCursorProvider.Create());
                 view.IsVisible = true;
                 view.Activate();
-                Func<string, string> shown = pos => view.Cells.Single(c => ((IMatrixCellPresentation)c.CellPresentation).CellPosition == new MatrixPos(pos)).DisplayValue;
+                Func<string, CellElement> element = pos => view.Cells.Single(c => ((IMatrixCellPresentation)c.CellPresentation).CellPosition == new MatrixPos(pos));
+                Func<string, string> shown = pos => element(pos).DisplayValue;
                 Assert.Equal(new MatrixPos("B1"), view.ActiveViewPosition.PresentationModelPosition);
                 Assert.Equal("18400", shown("B2"));
 
@@ -86,7 +92,7 @@ namespace SollavoRuntime.Forms.Tests
                 Assert.Equal("9500", shown("B1"));
                 Assert.Equal("19000", shown("B2"));
 
-                view.ExecuteCommand(SheetViewModelCommands.NextCellInTabOrder, view.Cells.Single(c => c.BoundCell == view.SelectedActiveModelCell));
+                view.ExecuteCommand(SheetViewModelCommands.NextCellInTabOrder, element("B1"));
                 Assert.Equal(new MatrixPos("B3"), view.ActiveViewPosition.PresentationModelPosition);
                 Assert.Equal(EditingState.Editing, view.EditingState);
                 Assert.Equal("", ((RichEditViewModel)view.ActiveEditControl).Text);
