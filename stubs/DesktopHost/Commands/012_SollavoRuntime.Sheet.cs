@@ -33,10 +33,14 @@ namespace DesktopHost
 {
     /// <summary>
     /// The sheet view of the forms runtime (Sollavo.Runtime.Forms): the desktop program shows a
-    /// form's sheet through a SheetViewModel over the sheet's presentation and its cells
+    /// formset through a formset view model (FormsetViewModelBase) whose form views
+    /// (FormViewModelBase) get their sheet views (HierarchicalSheetViewModel, a SheetViewModel)
+    /// from a form view manager (FormViewManager) over the form's presentation and its cells
     /// (CalcModelAdaptor), with the default services and an element factory that makes its
     /// RichEditViewModel cell editor; keys go through the view model's commands and its key
-    /// handler (ClientAppSheetUiEventHandler).
+    /// handler (ClientAppSheetUiEventHandler). Until the lead folds this class into
+    /// 012_SollavoRuntime.cs, the store is opened through that class's private
+    /// OpenFormsetRepository by reflection.
     /// </summary>
     public static class SollavoRuntimeSheetCommands
     {
