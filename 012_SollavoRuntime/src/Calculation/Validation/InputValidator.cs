@@ -35,23 +35,20 @@ namespace Sollavo.Runtime.Calculation.Validation
         /// </summary>
         public bool ProcessInput(string enteredText, ref string text, ref int selectionStart, ref int selectionLength)
         {
-            var current = text ?? string.Empty;
-            var start = System.Math.Max(0, System.Math.Min(selectionStart, current.Length));
-            var length = System.Math.Max(0, System.Math.Min(selectionLength, current.Length - start));
-            var proposed = current.Substring(0, start) + enteredText + current.Substring(start + length);
+            var proposed = text.Substring(0, selectionStart) + enteredText + text.Substring(selectionStart + selectionLength);
             if (IsTooLong(proposed) || !_validationEngine.IsPartialInputValid(_partialInputRule, proposed))
             {
                 return true;
             }
             text = proposed;
-            selectionStart = start + (enteredText ?? string.Empty).Length;
+            selectionStart += enteredText.Length;
             selectionLength = 0;
             return true;
         }
 
         private bool IsTooLong(string text)
         {
-            return _maxLength > 0 && text != null && text.Length > _maxLength;
+            return _maxLength > 0 && text.Length > _maxLength;
         }
     }
 }
