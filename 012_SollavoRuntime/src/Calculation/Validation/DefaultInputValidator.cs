@@ -10,11 +10,8 @@ namespace Sollavo.Runtime.Calculation.Validation
     /// </summary>
     public class DefaultInputValidator : IInputValidator
     {
-        private readonly ICellBase _cell;
-
         public DefaultInputValidator(ICellBase cell)
         {
-            _cell = cell;
         }
 
         public bool ValidateInput(string text, out RuntimeValue value)
