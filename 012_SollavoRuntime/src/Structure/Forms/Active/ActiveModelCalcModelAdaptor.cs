@@ -153,9 +153,7 @@ namespace Sollavo.Runtime.Structure.Forms.Active
         /// </summary>
         public void SetGlobalName(string identifier, IUniformId uniformId)
         {
-            var form = _formsetElement.Formset.ResolveId(uniformId.Parent.Parent) as IActiveForm;
-            if (form == null)
-                return;
+            var form = (IActiveForm)_formsetElement.Formset.ResolveId(uniformId.Parent.Parent);
             var cellReference = form.Formset.ReferenceCreator.CreateMatrixCellReference(uniformId.Parent, uniformId, true, true);
             form.NamedReferences.GetItem(identifier, true).SetIndirectReference(cellReference);
         }
