@@ -101,6 +101,12 @@ namespace Sollavo.Core.Layout
         /// <summary>
         /// A page point in device pixels, unrounded (for text and images placed between pixels).
         /// </summary>
+        public static Point ToDevicePrecise(this IViewportMapping mapping, PointDimension point)
+        {
+            return new Point(mapping.DeviceViewport.Left + mapping.GetHorizontalScale().DimensionToDoublePixels(point.X - mapping.ModelViewport.Left),
+                             mapping.DeviceViewport.Top + mapping.GetVerticalScale().DimensionToDoublePixels(point.Y - mapping.ModelViewport.Top));
+        }
+
         public static RectInt ToDevice(this RectDimension rect, IViewportMapping mapping) { return mapping.ToDevice(rect); }
 
         public static PointInt ToDevice(this PointDimension point, IViewportMapping mapping) { return mapping.ToDevice(point); }
@@ -111,12 +117,6 @@ namespace Sollavo.Core.Layout
         public static int ToDeviceHorizontalLength(this IViewportMapping mapping, Dimension length)
         {
             return (int)Math.Round(mapping.GetHorizontalScale().DimensionToDoublePixels(length));
-        }
-
-        public static Point ToDevicePrecise(this IViewportMapping mapping, PointDimension point)
-        {
-            return new Point(mapping.DeviceViewport.Left + mapping.GetHorizontalScale().DimensionToDoublePixels(point.X - mapping.ModelViewport.Left),
-                             mapping.DeviceViewport.Top + mapping.GetVerticalScale().DimensionToDoublePixels(point.Y - mapping.ModelViewport.Top));
         }
     }
 }
