@@ -50,8 +50,7 @@ namespace Sollavo.Runtime.Calculation.Values
         /// </summary>
         public void ClearOverride()
         {
-            if (IsOverridden)
-                _inner.Value = RawValue.Unset;
+            _inner.Value = RawValue.Unset;
         }
 
         /// <summary>
