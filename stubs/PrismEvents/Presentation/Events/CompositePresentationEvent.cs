@@ -12,25 +12,23 @@ namespace Microsoft.Practices.Composite.Presentation.Events
     /// </summary>
     public class CompositePresentationEvent<TPayload> : EventBase
     {
-        private readonly List<KeyValuePair<SubscriptionToken, Action<TPayload>>> _subscriptions =
-            new List<KeyValuePair<SubscriptionToken, Action<TPayload>>>();
+        private readonly List<Action<TPayload>> _subscriptions = new List<Action<TPayload>>();
 
         public virtual SubscriptionToken Subscribe(Action<TPayload> action)
         {
-            var token = new SubscriptionToken();
             lock (_subscriptions)
-                _subscriptions.Add(new KeyValuePair<SubscriptionToken, Action<TPayload>>(token, action));
-            return token;
+                _subscriptions.Add(action);
+            return new SubscriptionToken();
         }
 
         public virtual void Publish(TPayload payload)
         {
-            KeyValuePair<SubscriptionToken, Action<TPayload>>[] subscriptions;
+            Action<TPayload>[] subscriptions;
             lock (_subscriptions)
                 subscriptions = _subscriptions.ToArray();
 
             foreach (var subscription in subscriptions)
-                subscription.Value(payload);
+                subscription(payload);
         }
     }
 }
