@@ -1,8 +1,6 @@
 using System;
-using System.Globalization;
 using System.IO;
 using System.Linq;
-using System.Threading;
 using ActiveFormsEngine;
 using Sollavo.Core.Collections;
 using Sollavo.Core.Matrix;
@@ -45,62 +43,69 @@ namespace SollavoRuntime.Forms.Tests
         [Fact]
         public void SheetView_EntryRecalculatesTheShownCells_TabMovesToTheNextCellInTabOrder()
         {
-            var culture = Thread.CurrentThread.CurrentCulture;
-            Thread.CurrentThread.CurrentCulture = new CultureInfo("en-US");
-            try
-            {
-                // Page1: B1 and B3 take entries (tab order 1 and 2), B2 = B1's name doubled.
-                ModuleInitializer.Run();
-                var masters = FormMasterRepositoryFactory.CreateWithDirectoryMasters(Directory.CreateDirectory(_folder), Library, null);
-                var id = FormMasterId.Create(2025, "SCHA", 0, 1);
-                var calcs = MastersTests.Calcs(id, "B2 Double =MedicalExpenses*2");
-                var presentation = new StandardFormPresentationFactory().Create("SCHA");
-                foreach (var entry in new[] { "B1 MedicalExpenses 1", "B2 Double 0", "B3 DentalExpenses 2" }.Select(e => e.Split(' ')))
-                {
-                    if (entry[2] != "0")
-                        calcs.Sheets.GetItem("Page1").SpreadsheetCells.GetOrCreateItem(new MatrixPos(entry[0])).DataBindingName =
-                            FormsetUniformId.CurrentForm.CreateChildId(FormsetUniformIdAxis.NamedCell, entry[1]);
-                    var cell = presentation.GetSheet("Page1", true).SpreadsheetCells.GetOrCreateItem(new MatrixPos(entry[0]));
-                    cell.SetCellFormat(presentation.DefaultCellFormat);
-                    cell.BoundCellId = StaticModelReferenceCreator.ToStaticModelId(FormsetUniformId.CurrentForm.CreateChildId(FormsetUniformIdAxis.Sheet, "Page1")
-                        .CreateChildId(FormsetUniformIdAxis.MatrixCell, new MatrixPos(entry[0])), FormsetUniformId.CurrentForm);
-                    cell.TabOrder = int.Parse(entry[2]);
-                    cell.LockState = cell.TabOrder > 0 ? CellPresentationLockState.Unlocked : CellPresentationLockState.Normal;
-                }
-                var master = masters.Masters.GetOrCreateItem(id, out _);
-                master.SaveStaticCalcs(calcs);
-                master.SaveFormPresentation(presentation);
-                var data = new FormsetDataFactory().Create(FormsetId.New().ToString());
-                var form = data.Forms.GetItem(FormKey.Create("SCHA", 1), true);
-                form.MasterId = id;
-                form.Cells.GetItem("MedicalExpenses", true).Value = CalcValue.Create(9200.0);
-                var active = new ActiveFormsetFactory(masters, Library).Create(FormsetId.Parse(data.Id));
-                active.InitializeFormsetData(data);
-                var sheet = new FormsetAdapter(active).Forms.Single().Sheets.Single();
-                var view = new SheetViewModel(new PageViewInfo(), (INavigableByUniformId)sheet, master.LoadFormPresentation().GetSheet("Page1", false),
-                    new CalcModelAdaptor(sheet), new EditingServices(), null, SheetSectionCursorProvider.Create());
-                view.IsVisible = true;
-                view.Activate();
-                Func<string, CellElement> element = pos => view.Cells.Single(c => ((IMatrixCellPresentation)c.CellPresentation).CellPosition == new MatrixPos(pos));
-                Func<string, string> shown = pos => element(pos).DisplayValue;
-                Assert.Equal(new MatrixPos("B1"), view.ActiveViewPosition.PresentationModelPosition);
-                Assert.Equal("18400", shown("B2"));
+            var view = View(_folder, out _);
+            view.Activate();
+            Func<string, string> shown = pos => Cell(view, new MatrixPos(pos)).DisplayValue;
+            Assert.Equal(new MatrixPos("B1"), view.ActiveViewPosition.PresentationModelPosition);
+            Assert.Equal(EditingState.Editing, view.EditingState);
+            Assert.Equal("18400", shown("B2"));
 
-                Assert.True(view.SetCell("B1") || view.EditingState == EditingState.Editing);
-                foreach (var c in "9500") view.ActiveEditControl.SendChar(c);
-                Assert.True(view.CommitEdit());
-                Assert.Equal("9500", shown("B1"));
-                Assert.Equal("19000", shown("B2"));
+            foreach (var c in "9500") view.ActiveEditControl.SendChar(c);
+            Assert.True(view.CommitEdit());
+            Assert.Equal("9500", shown("B1"));
+            Assert.Equal("19000", shown("B2"));
 
-                view.ExecuteCommand(SheetViewModelCommands.NextCellInTabOrder, element("B1"));
-                Assert.Equal(new MatrixPos("B3"), view.ActiveViewPosition.PresentationModelPosition);
-                Assert.Equal(EditingState.Editing, view.EditingState);
-                Assert.Equal("", ((RichEditViewModel)view.ActiveEditControl).Text);
-            }
-            finally
+            view.ExecuteCommand(SheetViewModelCommands.NextCellInTabOrder, Cell(view, new MatrixPos("B1")));
+            Assert.Equal(new MatrixPos("B3"), view.ActiveViewPosition.PresentationModelPosition);
+            Assert.Equal(new MatrixPos("B3").AsRange(), ((SelectedRangeViewModel)view.Selection.ActiveRange).Range);
+            Assert.Equal(EditingState.Editing, view.EditingState);
+            Assert.Equal("", ((RichEditViewModel)view.ActiveEditControl).Text);
+        }
+
+        // Schedule A's Page1 as the program shows it: B1 (MedicalExpenses, 9200) and B3 take
+        // entries (tab order 1 and 2), B2 = MedicalExpenses*2; the sheet view over the loaded
+        // formset with the default services and the RichEditViewModel cell editor (as the
+        // SheetDrive host command makes it).
+        internal static SheetViewModel View(string folder, out FormsetAdapter formset)
+        {
+            ModuleInitializer.Run();
+            var masters = FormMasterRepositoryFactory.CreateWithDirectoryMasters(Directory.CreateDirectory(folder), Library, null);
+            var id = FormMasterId.Create(2025, "SCHA", 0, 1);
+            var calcs = MastersTests.Calcs(id, "B2 Double =MedicalExpenses*2");
+            var presentation = new StandardFormPresentationFactory().Create("SCHA");
+            foreach (var entry in new[] { "B1 MedicalExpenses 1", "B2 Double 0", "B3 DentalExpenses 2" }.Select(e => e.Split(' ')))
             {
-                Thread.CurrentThread.CurrentCulture = culture;
+                if (entry[2] != "0")
+                    calcs.Sheets.GetItem("Page1").SpreadsheetCells.GetOrCreateItem(new MatrixPos(entry[0])).DataBindingName =
+                        FormsetUniformId.CurrentForm.CreateChildId(FormsetUniformIdAxis.NamedCell, entry[1]);
+                var cell = presentation.GetSheet("Page1", true).SpreadsheetCells.GetOrCreateItem(new MatrixPos(entry[0]));
+                cell.SetCellFormat(presentation.DefaultCellFormat);
+                cell.BoundCellId = StaticModelReferenceCreator.ToStaticModelId(FormsetUniformId.CurrentForm.CreateChildId(FormsetUniformIdAxis.Sheet, "Page1")
+                    .CreateChildId(FormsetUniformIdAxis.MatrixCell, new MatrixPos(entry[0])), FormsetUniformId.CurrentForm);
+                cell.TabOrder = int.Parse(entry[2]);
+                cell.LockState = cell.TabOrder > 0 ? CellPresentationLockState.Unlocked : CellPresentationLockState.Normal;
             }
+            var master = masters.Masters.GetOrCreateItem(id, out _);
+            master.SaveStaticCalcs(calcs);
+            master.SaveFormPresentation(presentation);
+            var data = new FormsetDataFactory().Create(FormsetId.New().ToString());
+            var form = data.Forms.GetItem(FormKey.Create("SCHA", 1), true);
+            form.MasterId = id;
+            form.Cells.GetItem("MedicalExpenses", true).Value = CalcValue.Create(9200.0);
+            var active = new ActiveFormsetFactory(masters, Library).Create(FormsetId.Parse(data.Id));
+            active.InitializeFormsetData(data);
+            formset = new FormsetAdapter(active);
+            var sheet = formset.Forms.Single().Sheets.Single();
+            var view = new SheetViewModel(new PageViewInfo(), (INavigableByUniformId)sheet, master.LoadFormPresentation().GetSheet("Page1", false),
+                new CalcModelAdaptor(sheet), new EditingServices(), null, SheetSectionCursorProvider.Create());
+            view.IsVisible = true;
+            return view;
+        }
+
+        // The cell element at POS: what the sheet shows, and what the view's commands take.
+        internal static CellElement Cell(SheetViewModel view, MatrixPos pos)
+        {
+            return view.Cells.Single(c => ((IMatrixCellPresentation)c.CellPresentation).CellPosition == pos);
         }
 
         // The program's services: the defaults, with the RichEditViewModel cell editor.

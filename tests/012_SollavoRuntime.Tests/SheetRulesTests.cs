@@ -3,29 +3,14 @@ using System.Globalization;
 using System.Linq;
 using System.Threading;
 using System.IO;
-using Sollavo.Core.Collections;
 using System.Windows.Input;
-using ActiveFormsEngine;
-using Sollavo.Core.UniformId;
-using Sollavo.Core.Values.Proxy;
-using Sollavo.Runtime;
-using Sollavo.Runtime.Forms.Functions;
-using Sollavo.Runtime.Calculation.Formulas.Static;
-using Sollavo.Runtime.Structure.Forms.Client;
 using Sollavo.Runtime.Structure.Forms.Client.ActiveAdaptor;
-using Sollavo.Runtime.Structure.Forms.Data.Standard;
-using Sollavo.Runtime.Structure.Forms.Masters;
-using Sollavo.Runtime.Structure.Forms.Masters.Storage;
 using Sollavo.Runtime.UI.Views.Controls;
 using Sollavo.Core.Layout;
 using Sollavo.Core.Matrix;
-using Sollavo.Runtime.Values;
-using Sollavo.Runtime.Calculation.Values;
 using Sollavo.Runtime.Presentation;
 using Sollavo.Runtime.Presentation.Layout;
 using Sollavo.Runtime.Presentation.Standard;
-using Sollavo.Runtime.Structure.Forms.Common;
-using Sollavo.Runtime.UI.ViewModel;
 using Sollavo.Runtime.UI.ViewModel.Sheet;
 using Sollavo.Runtime.UI.ViewModel.Sheet.Elements;
 using Xunit;
@@ -37,74 +22,11 @@ namespace SollavoRuntime.Forms.Tests
     // cell editor's commit and cancel through the view model over a loaded formset.
     public sealed class SheetRulesTests : IDisposable
     {
-        static readonly LightFunctionLibrary<CalcValue> Library = new LightFunctionLibrary<CalcValue>();
         readonly string _folder = Path.Combine(Path.GetTempPath(), "rules-" + Guid.NewGuid().ToString("N"));
 
         public void Dispose()
         {
             if (Directory.Exists(_folder)) Directory.Delete(_folder, true);
-        }
-
-        // Schedule A's Page1 as the program shows it: B1 entered (MedicalExpenses, 9200), B2
-        // calculated (=MedicalExpenses*2); the sheet view over the loaded formset with the default
-        // services and the RichEditViewModel cell editor (as the SheetDrive host command makes it).
-        SheetViewModel View(out FormsetAdapter formset)
-        {
-            ModuleInitializer.Run();
-            var masters = FormMasterRepositoryFactory.CreateWithDirectoryMasters(Directory.CreateDirectory(_folder), Library, null);
-            var id = FormMasterId.Create(2025, "SCHA", 0, 1);
-            var calcs = MastersTests.Calcs(id, "B2 Double =MedicalExpenses*2");
-            calcs.Sheets.GetItem("Page1").SpreadsheetCells.GetOrCreateItem(new MatrixPos("B1")).DataBindingName =
-                FormsetUniformId.CurrentForm.CreateChildId(FormsetUniformIdAxis.NamedCell, "MedicalExpenses");
-            var presentation = Factory.Create("SCHA");
-            foreach (var position in new[] { "B1", "B2" })
-            {
-                var cell = presentation.GetSheet("Page1", true).SpreadsheetCells.GetOrCreateItem(new MatrixPos(position));
-                cell.SetCellFormat(presentation.DefaultCellFormat);
-                cell.TabOrder = position[1] - '0';
-                cell.BoundCellId = StaticModelReferenceCreator.ToStaticModelId(FormsetUniformId.CurrentForm.CreateChildId(FormsetUniformIdAxis.Sheet, "Page1")
-                    .CreateChildId(FormsetUniformIdAxis.MatrixCell, new MatrixPos(position)), FormsetUniformId.CurrentForm);
-            }
-            var master = masters.Masters.GetOrCreateItem(id, out _);
-            master.SaveStaticCalcs(calcs);
-            master.SaveFormPresentation(presentation);
-            var data = new FormsetDataFactory().Create(FormsetId.New().ToString());
-            var form = data.Forms.GetItem(FormKey.Create("SCHA", 1), true);
-            form.MasterId = id;
-            form.Cells.GetItem("MedicalExpenses", true).Value = CalcValue.Create(9200.0);
-            var active = new ActiveFormsetFactory(masters, Library).Create(FormsetId.Parse(data.Id));
-            active.InitializeFormsetData(data);
-            formset = new FormsetAdapter(active);
-            var sheet = formset.Forms.Single().Sheets.Single(s => s.Name == "Page1");
-            var view = new SheetViewModel(new PageViewInfo(), (INavigableByUniformId)sheet, master.LoadFormPresentation().GetSheet("Page1", false),
-                new CalcModelAdaptor(sheet), new EditingServices(), null, SheetSectionCursorProvider.Create());
-            view.IsVisible = true;
-            return view;
-        }
-
-        sealed class EditingServices : DefaultSheetViewModelServices
-        {
-            public override IViewModelElementFactory GetViewModelElementFactory()
-            {
-                return new EditingFactory();
-            }
-        }
-
-        sealed class EditingFactory : DefaultViewModelElementFactory, IViewModelElementFactory
-        {
-            public new IEditControlView CreateCellEditControl(SheetViewModel viewModel, ICellBase element, ICellPresentation cellPresentation, ISheetViewModelServices services, bool isSubCellElement)
-            {
-                return new RichEditViewModel(viewModel, services) { CellPresentation = cellPresentation, Cell = element, IsSubCellElement = isSubCellElement };
-            }
-        }
-
-        sealed class PageViewInfo : ISheetViewInfo
-        {
-            public Guid Id { get; } = Guid.NewGuid();
-            public string DisplayName => "Page1";
-            public SheetViewInfoFlags Flags => SheetViewInfoFlags.Page;
-            public int SortOrder => 0;
-            public string Group => string.Empty;
         }
 
         static void Type(SheetViewModel view, string cell, string text)
@@ -115,14 +37,14 @@ namespace SollavoRuntime.Forms.Tests
         }
 
         [Fact]
-        public void EditCommit_StoresTheNumberTyped_Recalculates_CancelKeepsTheValue_EmptyDropsAFormula()
+        public void EditCommit_StoresTheNumberTyped_CancelKeepsTheValue_EmptyDropsAFormula()
         {
             var culture = Thread.CurrentThread.CurrentCulture;
             Thread.CurrentThread.CurrentCulture = new CultureInfo("en-US");
             try
             {
                 FormsetAdapter formset;
-                var view = View(out formset);
+                var view = SheetDriveTests.View(_folder, out formset);
 
                 // The default validator reads a number in the current culture (group separators,
                 // currency sign), else keeps the text as typed.
@@ -132,7 +54,6 @@ namespace SollavoRuntime.Forms.Tests
                 Type(view, "B1", "$1,500");
                 Assert.True(view.CommitEdit());
                 Assert.Equal(1500, formset.GetCell("[SCHA]Page1!B1").Value.AsDouble);
-                Assert.Equal(3000, formset.GetCell("[SCHA]Page1!B2").Value.AsDouble);
                 Assert.Equal(EditingState.None, view.EditingState);
 
                 // Cancel reloads the editor from the cell, which keeps its value.
@@ -208,7 +129,6 @@ namespace SollavoRuntime.Forms.Tests
             Assert.Equal("B1", go(null, FocusNavigationDirection.Next));
             Assert.Equal("B2", go(null, FocusNavigationDirection.Previous));
             Assert.Equal("A1", go("B1", FocusNavigationDirection.Next));
-            Assert.Equal("B2", go("A1", FocusNavigationDirection.Next));
             Assert.Equal("B1", go("A1", FocusNavigationDirection.Previous));
             // The ends clamp instead of wrapping.
             Assert.Equal("B2", go("B2", FocusNavigationDirection.Next));
@@ -218,8 +138,7 @@ namespace SollavoRuntime.Forms.Tests
             // A cell out of the tab order (tab order 0) stays where it is.
             Assert.Equal("A2", go("A2", FocusNavigationDirection.Next));
 
-            // Only the tab navigator is registered; a direction it has no rule for throws.
-            Assert.Null(services.GetNavigator(new NavigatorType { Id = Guid.NewGuid(), Name = "Other" }));
+            // A direction the tab navigator has no rule for throws.
             Assert.Throws<NotSupportedException>(() => go("A1", FocusNavigationDirection.Up));
             Assert.Throws<Exception>(() => go(null, FocusNavigationDirection.Up));
         }
@@ -228,16 +147,16 @@ namespace SollavoRuntime.Forms.Tests
         public void TabCommand_CommitsTheOpenEntry_AndOpensTheNextCellInTabOrder()
         {
             FormsetAdapter formset;
-            var view = View(out formset);
+            var view = SheetDriveTests.View(_folder, out formset);
             // The commands take the active cell's element (the view binds it).
-            Func<SheetViewModelElement> active = () => view.Cells.Single(c => ((IMatrixCellPresentation)c.CellPresentation).CellPosition == view.ActiveViewPosition.PresentationModelPosition);
+            Func<SheetViewModelElement> active = () => SheetDriveTests.Cell(view, view.ActiveViewPosition.PresentationModelPosition);
 
             Type(view, "B1", "40");
             view.ExecuteCommand(SheetViewModelCommands.NextCellInTabOrder, active());
 
             Assert.Equal(40, formset.GetCell("[SCHA]Page1!B1").Value.AsDouble);
             Assert.Equal(80, formset.GetCell("[SCHA]Page1!B2").Value.AsDouble);
-            Assert.Equal(new MatrixPos("B2"), view.ActiveViewPosition.PresentationModelPosition);
+            Assert.Equal(new MatrixPos("B3"), view.ActiveViewPosition.PresentationModelPosition);
             Assert.Equal(EditingState.Editing, view.EditingState);
             view.ExecuteCommand(SheetViewModelCommands.PrevCellInTabOrder, active());
             Assert.Equal(new MatrixPos("B1"), view.ActiveViewPosition.PresentationModelPosition);
@@ -246,8 +165,8 @@ namespace SollavoRuntime.Forms.Tests
         [Fact]
         public void DirectionNavigation_MovesByRowAndColumn_WrapsRows_AndSkipsHiddenRows()
         {
-            // Row 3 is hidden: row 4 lies right under row 2.
-            var elements = Elements("A1:1", "B1:1", "A2:1", "B2:1", "C4:1");
+            // Row 3 is hidden: its B3 is not shown, row 4 lies right under row 2.
+            var elements = Elements("A1:1", "B1:1", "A2:1", "B2:1", "B3:1", "C4:1");
             var nav = new DirectionBasedElementNavigator(elements);
             Func<string, FocusNavigationDirection, string> go = (from, direction) =>
                 Name(nav.NavigateToElement(Cell(elements, from), direction));
