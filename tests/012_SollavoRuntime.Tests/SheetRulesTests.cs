@@ -1,13 +1,13 @@
 using System;
-using System.Globalization;
 using System.Linq;
-using System.Threading;
 using System.IO;
 using System.Windows.Input;
 using Sollavo.Runtime.Structure.Forms.Client.ActiveAdaptor;
 using Sollavo.Runtime.UI.Views.Controls;
 using Sollavo.Core.Layout;
 using Sollavo.Core.Matrix;
+using Sollavo.Core.Values.Proxy;
+using Sollavo.Runtime.Values.Proxy;
 using Sollavo.Runtime.Presentation;
 using Sollavo.Runtime.Presentation.Layout;
 using Sollavo.Runtime.Presentation.Standard;
@@ -39,41 +39,32 @@ namespace SollavoRuntime.Forms.Tests
         [Fact]
         public void EditCommit_StoresTheNumberTyped_CancelKeepsTheValue_EmptyDropsAFormula()
         {
-            var culture = Thread.CurrentThread.CurrentCulture;
-            Thread.CurrentThread.CurrentCulture = new CultureInfo("en-US");
-            try
-            {
-                FormsetAdapter formset;
-                var view = SheetDriveTests.View(_folder, out formset);
+            FormsetAdapter formset;
+            var view = SheetDriveTests.View(_folder, out formset);
 
-                // The default validator reads a number in the current culture (group separators,
-                // currency sign), else keeps the text as typed.
-                Type(view, "B1", "12 Main St");
-                Assert.True(view.CommitEdit());
-                Assert.Equal("12 Main St", formset.GetCell("[SCHA]Page1!B1").Value.AsString);
-                Type(view, "B1", "$1,500");
-                Assert.True(view.CommitEdit());
-                Assert.Equal(1500, formset.GetCell("[SCHA]Page1!B1").Value.AsDouble);
-                Assert.Equal(EditingState.None, view.EditingState);
+            // The default validator reads an entry as the runtime reads a user's entry: a number,
+            // else the text as typed.
+            Type(view, "B1", "12 Main St");
+            Assert.True(view.CommitEdit());
+            Assert.Equal("12 Main St", formset.GetCell("[SCHA]Page1!B1").Value.AsString);
+            Type(view, "B1", "1500");
+            Assert.True(view.CommitEdit());
+            Assert.Equal("Int32:1500", RuntimeValueProxy<CalcValue>.Proxy.ToDebugString(formset.GetCell("[SCHA]Page1!B1").Value.RawValue));
+            Assert.Equal(EditingState.None, view.EditingState);
 
-                // Cancel reloads the editor from the cell, which keeps its value.
-                Type(view, "B1", "77");
-                var editor = (RichEditViewModel)view.ActiveEditControl;
-                view.CancelEdit();
-                Assert.Equal(1500, formset.GetCell("[SCHA]Page1!B1").Value.AsDouble);
-                Assert.Equal("1500", editor.Text);
+            // Cancel reloads the editor from the cell, which keeps its value.
+            Type(view, "B1", "77");
+            var editor = (RichEditViewModel)view.ActiveEditControl;
+            view.CancelEdit();
+            Assert.Equal("Int32:1500", RuntimeValueProxy<CalcValue>.Proxy.ToDebugString(formset.GetCell("[SCHA]Page1!B1").Value.RawValue));
+            Assert.Equal("1500", editor.Text);
 
-                // An empty entry on a calculated cell drops its formula and leaves it empty.
-                Type(view, "B2", "x");
-                ((RichEditViewModel)view.ActiveEditControl).Text = string.Empty;
-                Assert.True(view.CommitEdit());
-                Assert.Equal(string.Empty, formset.GetCell("[SCHA]Page1!B2").Formula);
-                Assert.True(formset.GetCell("[SCHA]Page1!B2").Value.IsEmpty);
-            }
-            finally
-            {
-                Thread.CurrentThread.CurrentCulture = culture;
-            }
+            // An empty entry on a calculated cell drops its formula and leaves it empty.
+            Type(view, "B2", "x");
+            ((RichEditViewModel)view.ActiveEditControl).Text = string.Empty;
+            Assert.True(view.CommitEdit());
+            Assert.Equal(string.Empty, formset.GetCell("[SCHA]Page1!B2").Formula);
+            Assert.True(formset.GetCell("[SCHA]Page1!B2").Value.IsEmpty);
         }
 
         static readonly StandardFormPresentationFactory Factory = new StandardFormPresentationFactory();

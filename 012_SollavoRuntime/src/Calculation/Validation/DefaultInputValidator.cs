@@ -1,12 +1,12 @@
-using System.Globalization;
 using Sollavo.Runtime.Calculation.Values;
+using Sollavo.Runtime.Forms.Values.Helpers;
 
 namespace Sollavo.Runtime.Calculation.Validation
 {
     /// <summary>
     /// The validator of a cell that names no rules: every keystroke is let through, and a committed
-    /// entry is a number when it reads as one (in the current culture, with group separators and a
-    /// currency sign), else the text as typed.
+    /// entry is read as the runtime reads a user's entry (an error name, a whole number, a number,
+    /// a yes/no, else the text as typed).
     /// </summary>
     public class DefaultInputValidator : IInputValidator
     {
@@ -16,15 +16,7 @@ namespace Sollavo.Runtime.Calculation.Validation
 
         public bool ValidateInput(string text, out RuntimeValue value)
         {
-            double number;
-            if (double.TryParse(text, NumberStyles.Number | NumberStyles.AllowCurrencySymbol, CultureInfo.CurrentCulture, out number))
-            {
-                value = RuntimeValue.Create(number);
-            }
-            else
-            {
-                value = RuntimeValue.Create(text);
-            }
+            value = RuntimeValue.FromRawValue(ValueConverterHelper<RawValue>.CreateValueFromUserEntry(text));
             return true;
         }
 
