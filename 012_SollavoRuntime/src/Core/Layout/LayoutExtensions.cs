@@ -106,5 +106,17 @@ namespace Sollavo.Core.Layout
             return new Point(mapping.DeviceViewport.Left + mapping.GetHorizontalScale().DimensionToDoublePixels(point.X - mapping.ModelViewport.Left),
                              mapping.DeviceViewport.Top + mapping.GetVerticalScale().DimensionToDoublePixels(point.Y - mapping.ModelViewport.Top));
         }
+
+        public static RectInt ToDevice(this RectDimension rect, IViewportMapping mapping) { return mapping.ToDevice(rect); }
+
+        public static PointInt ToDevice(this PointDimension point, IViewportMapping mapping) { return mapping.ToDevice(point); }
+
+        /// <summary>
+        /// A horizontal page length in whole device pixels.
+        /// </summary>
+        public static int ToDeviceHorizontalLength(this IViewportMapping mapping, Dimension length)
+        {
+            return (int)Math.Round(mapping.GetHorizontalScale().DimensionToDoublePixels(length));
+        }
     }
 }

@@ -2,6 +2,7 @@ namespace Sollavo.Runtime.Structure.Forms.Active
 {
     using System;
     using Sollavo.Core;
+    using Sollavo.Core.Collections;
     using Sollavo.Core.Layout;
     using Sollavo.Core.UniformId;
     using Sollavo.Runtime.Calculation.Formatting;
@@ -144,6 +145,17 @@ namespace Sollavo.Runtime.Structure.Forms.Active
         public IObservable<UnusedType> Recalculated
         {
             get { return _formsetElement.Formset.Recalculated; }
+        }
+
+        /// <summary>
+        /// As FormAdapter.DefineName: the name, made when missing, refers to the cell; the cell's
+        /// form is the parent of its sheet.
+        /// </summary>
+        public void SetGlobalName(string identifier, IUniformId uniformId)
+        {
+            var form = (IActiveForm)_formsetElement.Formset.ResolveId(uniformId.Parent.Parent);
+            var cellReference = form.Formset.ReferenceCreator.CreateMatrixCellReference(uniformId.Parent, uniformId, true, true);
+            form.NamedReferences.GetItem(identifier, true).SetIndirectReference(cellReference);
         }
 
         public void SendDebugCommand(string cmd, ViewPosId activeViewPosition, ICellBase selectedActiveModelCell)
