@@ -1172,37 +1172,34 @@ namespace DesktopHost
         /// </summary>
         public static int SheetDrive(string[] args)
         {
-            ModuleInitializer.Run();
-            using (var masters = FormMasterRepositoryFactory.CreateWithDirectoryMasters(new DirectoryInfo(args[0]), new LightFunctionLibrary<CalcValue>(), null))
-            using (var repository = OpenFormsetRepository(args[1]))
+            int result = 1;
+            int loaded = LoadStored(new[] { args[1], args[2], args[0] }, (active, engine) =>
             {
-                var stored = repository.StoredFormsets.GetItem(FormsetId.Parse(args[2]));
-                if (stored == null)
+                using (var masters = FormMasterRepositoryFactory.CreateWithDirectoryMasters(new DirectoryInfo(args[0]), new LightFunctionLibrary<CalcValue>(), null))
                 {
-                    Console.Error.WriteLine("no stored formset {0}", args[2]);
-                    return 1;
+                    var formset = new FormsetAdapter(active);
+                    var form = formset.Forms.FirstOrDefault(f => string.Equals(f.FormKey.Name, args[3], StringComparison.OrdinalIgnoreCase));
+                    var view = form == null ? null : CreateSheetView(formset, key => masters.Masters.Items.First(m => string.Equals(m.Id.Name, key.Name, StringComparison.OrdinalIgnoreCase)).LoadFormPresentation(), form.FormKey, args[4]);
+                    if (view == null)
+                    {
+                        Console.Error.WriteLine("no sheet {0} of a form {1} in the formset and its master", args[4], args[3]);
+                        return;
+                    }
+                    Console.WriteLine("opened {0} {1}: {2} cell elements", form.FormKey, view.Name, view.Cells.Count());
+                    var state = State(view);
+                    foreach (var action in args.Skip(5))
+                    {
+                        Run(view, action);
+                        var now = State(view);
+                        Console.WriteLine("{0}: {1}", action, string.Join(", ", now.Where(p => !state.TryGetValue(p.Key, out var old) || old != p.Value || action == "print")
+                            .Select(p => p.Key + " " + p.Value).DefaultIfEmpty("no change")));
+                        state = now;
+                    }
+                    view.Dispose();
+                    result = 0;
                 }
-                var formset = new FormsetAdapter(new FormsetLoader(new ActiveFormsetFactory(masters)).Load(stored));
-                var form = formset.Forms.FirstOrDefault(f => string.Equals(f.FormKey.Name, args[3], StringComparison.OrdinalIgnoreCase));
-                var view = form == null ? null : CreateSheetView(formset, key => masters.Masters.Items.First(m => string.Equals(m.Id.Name, key.Name, StringComparison.OrdinalIgnoreCase)).LoadFormPresentation(), form.FormKey, args[4]);
-                if (view == null)
-                {
-                    Console.Error.WriteLine("no sheet {0} of a form {1} in the formset and its master", args[4], args[3]);
-                    return 1;
-                }
-                Console.WriteLine("opened {0} {1}: {2} cell elements", form.FormKey, view.Name, view.Cells.Count());
-                var state = State(view);
-                foreach (var action in args.Skip(5))
-                {
-                    Run(view, action);
-                    var now = State(view);
-                    Console.WriteLine("{0}: {1}", action, string.Join(", ", now.Where(p => !state.TryGetValue(p.Key, out var old) || old != p.Value || action == "print")
-                        .Select(p => p.Key + " " + p.Value).DefaultIfEmpty("no change")));
-                    state = now;
-                }
-                view.Dispose();
-                return 0;
-            }
+            });
+            return loaded != 0 ? loaded : result;
         }
 
         /// <summary>
