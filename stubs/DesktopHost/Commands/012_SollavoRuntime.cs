@@ -1244,7 +1244,7 @@ namespace DesktopHost
             public override IEnumerable<Sollavo.Runtime.Reference.IReference> GetCellPrecedents(ICellBase cell, string navigationMode) => Enumerable.Empty<Sollavo.Runtime.Reference.IReference>();
             protected override ICellBase GetCell(FormKey formKey, string definedName) => null;
             protected override ICellBase GetCell(Sollavo.Core.UniformId.IUniformId cellUniformId) => null;
-            protected override FormKey GetFormKeyFromName(Sollavo.Core.UniformId.IUniformId context, string formName) => Formset.Forms.First(f => f.FormKey.Name == formName).FormKey;
+            protected override FormKey GetFormKeyFromName(Sollavo.Core.UniformId.IUniformId context, string formName) => default(FormKey);
         }
 
         private sealed class HostFormView : FormViewModelBase<IFormset, IForm, HostFormsetView, HostFormView, HostSheetView>, IInternalViewModel
@@ -1277,19 +1277,13 @@ namespace DesktopHost
             protected override IEnumerable<Sollavo.Core.UniformId.INavigableByUniformId> GetAllViewContexts(IForm form) => form.Sheets.Cast<Sollavo.Core.UniformId.INavigableByUniformId>();
         }
 
-        private sealed class HostSheetView : HierarchicalSheetViewModel<IFormset, IForm, HostFormsetView, HostFormView, HostSheetView>, IInternalViewModel
+        private sealed class HostSheetView : HierarchicalSheetViewModel<IFormset, IForm, HostFormsetView, HostFormView, HostSheetView>
         {
             public HostSheetView(HostFormView parent, ISheetViewInfo viewInfo, Sollavo.Core.UniformId.INavigableByUniformId viewContext, ISheetPresentation presentation,
                 ICalcModelAdaptor calcModelAdaptor, ISheetViewModelServices services, IWatermarkProvider watermarkProvider)
                 : base(parent, viewInfo, viewContext, presentation, calcModelAdaptor, services, watermarkProvider, null)
             {
             }
-
-            public int Index { get; private set; }
-
-            public void InternalClose() => Dispose();
-
-            public void SetIndex(int idx) => Index = idx;
         }
 
         private sealed class HostFormViewManager : FormViewManager<HostFormView, IForm>
@@ -1330,7 +1324,7 @@ namespace DesktopHost
             if (pair.Length == 2)
             {
                 if (view.EditingState == EditingState.Editing) view.CommitEdit();
-                if (!view.SetCell(pair[0]) && !view.BeginEdit(false))
+                if (!view.SetCell(pair[0]))
                     Console.WriteLine("  {0} can't be edited", pair[0]);
                 else
                 {
@@ -1345,7 +1339,7 @@ namespace DesktopHost
                 case "shift-tab":
                     var before = view.ActiveViewPosition;
                     view.ExecuteCommand(action == "tab" ? SheetViewModelCommands.NextCellInTabOrder : SheetViewModelCommands.PrevCellInTabOrder, ActiveElement(view));
-                    // No cell with a tab order: the Tab key's own order (the sheet's TabOrder).
+                    // Not moved (at either end of the tab order, or no cell has one): the Tab key's handler, in the sheet's TabOrder.
                     if (!view.ActiveViewPosition.Equals(before))
                         Console.WriteLine("  moved by the tab order command");
                     else
@@ -1382,15 +1376,10 @@ namespace DesktopHost
         }
 
         /// <summary>
-        /// The element the view's commands take: the active cell's element (the cell the view
-        /// focuses; the active cell model's CellElement is set by the view's bindings only).
+        /// The element the view's commands take: the active cell's element (the view hands in the
+        /// active cell model, whose CellElement only the view's bindings set).
         /// </summary>
-        private static SheetViewModelElement ActiveElement(SheetViewModel view)
-        {
-            var pos = view.ActiveViewPosition.PresentationModelPosition;
-            return (SheetViewModelElement)view.ActiveCellModel?.CellElement
-                ?? view.Cells.FirstOrDefault(c => (c.CellPresentation as IMatrixCellPresentation)?.MergedRange.Contains(pos) == true);
-        }
+        private static CellElement ActiveElement(SheetViewModel view) => Cell(view, view.ActiveViewPosition.PresentationModelPosition);
 
         /// <summary>Active cell, selection, editing state and the active cell's text as the view shows it.</summary>
         public static Dictionary<string, string> State(SheetViewModel view)
@@ -1407,11 +1396,10 @@ namespace DesktopHost
         }
 
         /// <summary>The text of the cell element at POS (what the sheet shows), or "" with none.</summary>
-        public static string CellText(SheetViewModel view, MatrixPos pos)
-        {
-            var element = view.Cells.FirstOrDefault(c => (c.CellPresentation as IMatrixCellPresentation)?.MergedRange.Contains(pos) == true);
-            return element == null ? "" : element.DisplayValue;
-        }
+        public static string CellText(SheetViewModel view, MatrixPos pos) => Cell(view, pos)?.DisplayValue ?? "";
+
+        private static CellElement Cell(SheetViewModel view, MatrixPos pos) =>
+            view.Cells.FirstOrDefault(c => (c.CellPresentation as IMatrixCellPresentation)?.MergedRange.Contains(pos) == true);
 
         /// <summary>
         /// The program's services: the defaults, with an element factory whose cell editor is the
