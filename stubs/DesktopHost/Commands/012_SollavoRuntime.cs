@@ -1344,15 +1344,14 @@ namespace DesktopHost
                         Console.WriteLine("  moved by the tab order command");
                     else
                     {
-                        if (view.EditingState == EditingState.Editing) view.CommitEdit();
                         if (action == "tab") keys.NavigateTabForward(view); else keys.NavigateTabBackward(view);
                         Console.WriteLine("  moved by the Tab key's handler");
                     }
                     break;
-                case "up": Arrow(view, () => keys.NavigateUp(view)); break;
-                case "down": Arrow(view, () => keys.NavigateDown(view)); break;
-                case "left": Arrow(view, () => keys.NavigateLeft(view)); break;
-                case "right": Arrow(view, () => keys.NavigateRight(view)); break;
+                case "up": keys.NavigateUp(view); break;
+                case "down": keys.NavigateDown(view); break;
+                case "left": keys.NavigateLeft(view); break;
+                case "right": keys.NavigateRight(view); break;
                 case "print":
                     break;
                 default:
@@ -1367,12 +1366,6 @@ namespace DesktopHost
                         Console.WriteLine("  unknown action {0}", action);
                     break;
             }
-        }
-
-        private static void Arrow(SheetViewModel view, Action key)
-        {
-            if (view.EditingState == EditingState.Editing) view.CommitEdit();
-            key();
         }
 
         /// <summary>
