@@ -1244,26 +1244,23 @@ namespace DesktopHost
             public override IEnumerable<Sollavo.Runtime.Reference.IReference> GetCellPrecedents(ICellBase cell, string navigationMode) => Enumerable.Empty<Sollavo.Runtime.Reference.IReference>();
             protected override ICellBase GetCell(FormKey formKey, string definedName) => null;
             protected override ICellBase GetCell(Sollavo.Core.UniformId.IUniformId cellUniformId) => null;
-            protected override FormKey GetFormKeyFromName(Sollavo.Core.UniformId.IUniformId context, string formName) => default(FormKey);
+            protected override FormKey GetFormKeyFromName(Sollavo.Core.UniformId.IUniformId context, string formName) => Formset.Forms.First(f => f.FormKey.Name == formName).FormKey;
         }
 
         private sealed class HostFormView : FormViewModelBase<IFormset, IForm, HostFormsetView, HostFormView, HostSheetView>, IInternalViewModel
         {
-            private readonly IForm _form;
-
             public HostFormView(HostFormsetView parent, IForm form, IFormViewManager<HostFormView> formViewManager) : base(parent, form, formViewManager)
             {
-                _form = form;
             }
 
-            public override FormKey FormKey => _form.FormKey;
+            public override FormKey FormKey => Form.FormKey;
 
             public void SetIndex(int idx)
             {
             }
 
             protected override Sollavo.Core.UniformId.INavigableByUniformId GetViewContextForSheet(ISheetViewInfo view) =>
-                (Sollavo.Core.UniformId.INavigableByUniformId)_form.Sheets.FirstOrDefault(s => string.Equals(s.Name, view.DisplayName, StringComparison.OrdinalIgnoreCase));
+                (Sollavo.Core.UniformId.INavigableByUniformId)Form.Sheets.FirstOrDefault(s => string.Equals(s.Name, view.DisplayName, StringComparison.OrdinalIgnoreCase));
 
             protected override bool AutoOpenView(Sollavo.Core.UniformId.INavigableByUniformId viewContext, IFormViewManager<HostFormView> formViewManager, out Guid viewId)
             {
