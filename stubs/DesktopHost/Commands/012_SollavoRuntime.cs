@@ -1160,7 +1160,7 @@ namespace DesktopHost
         /// FormsetOpen does) and the form's sheet view over it, then runs the actions in order:
         /// "A1=text" selects the cell, begins an edit, types the text and commits it; "tab",
         /// "shift-tab" (the tab order commands, else the Tab key's handler), "up", "down", "left",
-        /// "right" (the arrow keys' handler), "goto:B3" (SetCell), "print" (active cell, selection,
+        /// "right" (the arrow keys' handler), "goto:B3" (SetCell), "print" (active cell, selection, editing state,
         /// the cell's text as the view shows it), "show:B5" (a cell's text as the view shows it).
         /// After each action it prints what changed. The view is made as the desktop program
         /// makes it: a formset view (FormsetViewModelBase) whose form views (FormViewModelBase) get
