@@ -1160,7 +1160,7 @@ namespace DesktopHost
         /// FormsetOpen does) and the form's sheet view over it, then runs the actions in order:
         /// "A1=text" selects the cell, begins an edit, types the text and commits it; "tab",
         /// "shift-tab" (the tab order commands, else the Tab key's handler), "up", "down", "left",
-        /// "right" (the arrow keys' handler), "goto:B3" (SetCell), "print" (active cell, selection,
+        /// "right" (the arrow keys' handler), "goto:B3" (SetCell), "print" (active cell, selection, editing state,
         /// the cell's text as the view shows it), "show:B5" (a cell's text as the view shows it).
         /// After each action it prints what changed. The view is made as the desktop program
         /// makes it: a formset view (FormsetViewModelBase) whose form views (FormViewModelBase) get
@@ -1249,21 +1249,18 @@ namespace DesktopHost
 
         private sealed class HostFormView : FormViewModelBase<IFormset, IForm, HostFormsetView, HostFormView, HostSheetView>, IInternalViewModel
         {
-            private readonly IForm _form;
-
             public HostFormView(HostFormsetView parent, IForm form, IFormViewManager<HostFormView> formViewManager) : base(parent, form, formViewManager)
             {
-                _form = form;
             }
 
-            public override FormKey FormKey => _form.FormKey;
+            public override FormKey FormKey => Form.FormKey;
 
             public void SetIndex(int idx)
             {
             }
 
             protected override Sollavo.Core.UniformId.INavigableByUniformId GetViewContextForSheet(ISheetViewInfo view) =>
-                (Sollavo.Core.UniformId.INavigableByUniformId)_form.Sheets.FirstOrDefault(s => string.Equals(s.Name, view.DisplayName, StringComparison.OrdinalIgnoreCase));
+                (Sollavo.Core.UniformId.INavigableByUniformId)Form.Sheets.FirstOrDefault(s => string.Equals(s.Name, view.DisplayName, StringComparison.OrdinalIgnoreCase));
 
             protected override bool AutoOpenView(Sollavo.Core.UniformId.INavigableByUniformId viewContext, IFormViewManager<HostFormView> formViewManager, out Guid viewId)
             {
@@ -1277,19 +1274,13 @@ namespace DesktopHost
             protected override IEnumerable<Sollavo.Core.UniformId.INavigableByUniformId> GetAllViewContexts(IForm form) => form.Sheets.Cast<Sollavo.Core.UniformId.INavigableByUniformId>();
         }
 
-        private sealed class HostSheetView : HierarchicalSheetViewModel<IFormset, IForm, HostFormsetView, HostFormView, HostSheetView>, IInternalViewModel
+        private sealed class HostSheetView : HierarchicalSheetViewModel<IFormset, IForm, HostFormsetView, HostFormView, HostSheetView>
         {
             public HostSheetView(HostFormView parent, ISheetViewInfo viewInfo, Sollavo.Core.UniformId.INavigableByUniformId viewContext, ISheetPresentation presentation,
                 ICalcModelAdaptor calcModelAdaptor, ISheetViewModelServices services, IWatermarkProvider watermarkProvider)
                 : base(parent, viewInfo, viewContext, presentation, calcModelAdaptor, services, watermarkProvider, null)
             {
             }
-
-            public int Index { get; private set; }
-
-            public void InternalClose() => Dispose();
-
-            public void SetIndex(int idx) => Index = idx;
         }
 
         private sealed class HostFormViewManager : FormViewManager<HostFormView, IForm>
@@ -1330,7 +1321,7 @@ namespace DesktopHost
             if (pair.Length == 2)
             {
                 if (view.EditingState == EditingState.Editing) view.CommitEdit();
-                if (!view.SetCell(pair[0]) && !view.BeginEdit(false))
+                if (!view.SetCell(pair[0]))
                     Console.WriteLine("  {0} can't be edited", pair[0]);
                 else
                 {
@@ -1345,20 +1336,19 @@ namespace DesktopHost
                 case "shift-tab":
                     var before = view.ActiveViewPosition;
                     view.ExecuteCommand(action == "tab" ? SheetViewModelCommands.NextCellInTabOrder : SheetViewModelCommands.PrevCellInTabOrder, ActiveElement(view));
-                    // No cell with a tab order: the Tab key's own order (the sheet's TabOrder).
+                    // Not moved (at either end of the tab order, or no cell has one): the Tab key's handler, in the sheet's TabOrder.
                     if (!view.ActiveViewPosition.Equals(before))
                         Console.WriteLine("  moved by the tab order command");
                     else
                     {
-                        if (view.EditingState == EditingState.Editing) view.CommitEdit();
                         if (action == "tab") keys.NavigateTabForward(view); else keys.NavigateTabBackward(view);
                         Console.WriteLine("  moved by the Tab key's handler");
                     }
                     break;
-                case "up": Arrow(view, () => keys.NavigateUp(view)); break;
-                case "down": Arrow(view, () => keys.NavigateDown(view)); break;
-                case "left": Arrow(view, () => keys.NavigateLeft(view)); break;
-                case "right": Arrow(view, () => keys.NavigateRight(view)); break;
+                case "up": keys.NavigateUp(view); break;
+                case "down": keys.NavigateDown(view); break;
+                case "left": keys.NavigateLeft(view); break;
+                case "right": keys.NavigateRight(view); break;
                 case "print":
                     break;
                 default:
@@ -1375,22 +1365,11 @@ namespace DesktopHost
             }
         }
 
-        private static void Arrow(SheetViewModel view, Action key)
-        {
-            if (view.EditingState == EditingState.Editing) view.CommitEdit();
-            key();
-        }
-
         /// <summary>
-        /// The element the view's commands take: the active cell's element (the cell the view
-        /// focuses; the active cell model's CellElement is set by the view's bindings only).
+        /// The element the view's commands take: the active cell's element (the view hands in the
+        /// active cell model, whose CellElement only the view's bindings set).
         /// </summary>
-        private static SheetViewModelElement ActiveElement(SheetViewModel view)
-        {
-            var pos = view.ActiveViewPosition.PresentationModelPosition;
-            return (SheetViewModelElement)view.ActiveCellModel?.CellElement
-                ?? view.Cells.FirstOrDefault(c => (c.CellPresentation as IMatrixCellPresentation)?.MergedRange.Contains(pos) == true);
-        }
+        private static CellElement ActiveElement(SheetViewModel view) => Cell(view, view.ActiveViewPosition.PresentationModelPosition);
 
         /// <summary>Active cell, selection, editing state and the active cell's text as the view shows it.</summary>
         public static Dictionary<string, string> State(SheetViewModel view)
@@ -1407,11 +1386,10 @@ namespace DesktopHost
         }
 
         /// <summary>The text of the cell element at POS (what the sheet shows), or "" with none.</summary>
-        public static string CellText(SheetViewModel view, MatrixPos pos)
-        {
-            var element = view.Cells.FirstOrDefault(c => (c.CellPresentation as IMatrixCellPresentation)?.MergedRange.Contains(pos) == true);
-            return element == null ? "" : element.DisplayValue;
-        }
+        public static string CellText(SheetViewModel view, MatrixPos pos) => Cell(view, pos)?.DisplayValue ?? "";
+
+        private static CellElement Cell(SheetViewModel view, MatrixPos pos) =>
+            view.Cells.FirstOrDefault(c => (c.CellPresentation as IMatrixCellPresentation)?.MergedRange.Contains(pos) == true);
 
         /// <summary>
         /// The program's services: the defaults, with an element factory whose cell editor is the
