@@ -22,7 +22,7 @@ namespace Sollavo.Runtime.Presentation.Layout
     /// Lays out a sheet for display: the grid cells, freely placed cells, borders and graphics that
     /// fall in the visible range, plus mapping between view and presentation-model positions.
     /// </summary>
-    public class SheetLayout : MatrixViewLayout, ISheetLayout, ILayedOutCellResolver
+    public class SheetLayout : MatrixViewLayout, ISheetLayout
     {
         public SheetLayout(ISheetPresentation sheet, ICalcModelAdaptor calcModelAdaptor, IValueFormattingServices formattingServices, ISheetSectionCursorProvider sheetSectionCursorProvider, IRowColVisibilityResolver rowColVisibilityResolver)
         {

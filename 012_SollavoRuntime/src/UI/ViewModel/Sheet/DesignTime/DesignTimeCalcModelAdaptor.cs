@@ -3,6 +3,7 @@ using System.Reactive.Subjects;
 using System.Runtime.CompilerServices;
 using Sollavo.Core;
 using Sollavo.Core.Layout;
+using Sollavo.Core.Matrix;
 using Sollavo.Core.UniformId;
 using Sollavo.Runtime.Calculation.Formatting;
 using Sollavo.Runtime.Calculation.Reference;
@@ -44,7 +45,7 @@ namespace Sollavo.Runtime.UI.ViewModel.Sheet.DesignTime
             SheetAdapter adapted = (SheetAdapter)_sheet;
             // The matrix cell must exist before Cell(cellId) can return it; GetOrCreateItem leaves
             // an existing cell in place.
-            adapted.Inner.SpreadsheetCells.GetOrCreateItem(cellId.GetCellPosition());
+            adapted.Inner.SpreadsheetCells.GetOrCreateItem(cellId.GetCellPosition(), out bool _);
             cell = _sheet.Cell(cellId);
             return cell.UniformId;
         }
@@ -234,7 +235,7 @@ namespace Sollavo.Runtime.UI.ViewModel.Sheet.DesignTime
         private static ICellBase CreateRealCell(ISheet sheet, IUniformId cellId)
         {
             SheetAdapter adapted = (SheetAdapter)sheet;
-            adapted.Inner.SpreadsheetCells.GetOrCreateItem(cellId.GetCellPosition());
+            adapted.Inner.SpreadsheetCells.GetOrCreateItem(cellId.GetCellPosition(), out bool _);
             ICell cell = sheet.Cell(cellId);
             return cell;
         }
