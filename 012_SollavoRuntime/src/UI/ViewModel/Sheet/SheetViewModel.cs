@@ -776,7 +776,7 @@ namespace Sollavo.Runtime.UI.ViewModel.Sheet
         /// </summary>
         public TextBlockElement CreateTextBlockElement(IHasSheetUniqueId sourceObject, bool updating)
         {
-            var textBlock = _textBlockDictionary.GetOrAddCountingHits(sourceObject.SheetUniqueId,
+            var textBlock = _textBlockDictionary.GetOrAdd(sourceObject.SheetUniqueId,
                 () => new TextBlockElement(this));
 
             // Text blocks are reused by SheetUniqueId. The Used flag keeps a reused block from
