@@ -18,8 +18,9 @@ namespace Sollavo.Runtime.UI.Views.Interactivity
         public void Remove(IFocusable focusable)
         {
             // Found by reference, as WPF's sealed DependencyObject.Equals does (Mono's throws).
-            for (int i = 0; i < _focusable.Count; i++)
-                if (ReferenceEquals(_focusable[i], focusable)) { _focusable.RemoveAt(i); return; }
+            int index = _focusable.FindIndex(item => ReferenceEquals(item, focusable));
+            if (index >= 0)
+                _focusable.RemoveAt(index);
         }
 
         public void SetFocus(IFocusable focusable)
