@@ -59,14 +59,7 @@ namespace Sollavo.Core.Layout
         /// </summary>
         public void MoveModelViewport(MatrixPos viewOrigin)
         {
-            Dimension left = _positionedCols[viewOrigin.Column - 1].StartPosition;
-            Dimension top = _positionedRows[viewOrigin.Row - 1].StartPosition;
-            RectDimension model = ViewportMapping.ModelViewport;
-            SetViewportMapping(new ViewportMapping
-            {
-                ModelViewport = RectDimension.Create(left, top, model.Width, model.Height),
-                DeviceViewport = ViewportMapping.DeviceViewport
-            });
+            MoveModelViewport(_positionedCols[viewOrigin.Column - 1].StartPosition, _positionedRows[viewOrigin.Row - 1].StartPosition);
         }
 
         /// <summary>
