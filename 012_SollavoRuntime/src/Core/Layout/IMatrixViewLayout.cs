@@ -8,8 +8,6 @@ namespace Sollavo.Core.Layout
     /// </summary>
     public interface IMatrixViewLayout
     {
-        IViewportMapping ViewportMapping { get; }
-
         void SetViewportMapping(IViewportMapping viewportMapping);
 
         /// <summary>
