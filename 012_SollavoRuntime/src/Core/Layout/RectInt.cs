@@ -29,10 +29,5 @@ namespace Sollavo.Core.Layout
 
         public int X { get { return Left; } }
         public int Y { get { return Top; } }
-
-        public override string ToString()
-        {
-            return string.Format("{0},{1},{2},{3}", Left, Top, Width, Height);
-        }
     }
 }
