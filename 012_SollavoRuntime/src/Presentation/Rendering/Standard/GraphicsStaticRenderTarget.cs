@@ -68,15 +68,8 @@ namespace Sollavo.Runtime.Presentation.Rendering.Standard
                 _context.FillRectangle(brush, (float) targetRect.X, (float) targetRect.Y, (float) targetRect.Width, (float) targetRect.Height);
         }
 
-        /// <summary>
-        /// GDI+ draws WPF's solid brushes (a pattern drawn as a flat grey); a tiled pattern brush
-        /// is WPF's own and is not drawn.
-        /// </summary>
         public void FillRectangle(System.Windows.Rect targetRect, RectDimension modelRect, System.Windows.Media.Brush brush)
         {
-            var solidBrush = brush as System.Windows.Media.SolidColorBrush;
-            if (solidBrush != null)
-                FillRectangle(targetRect, modelRect, System.Windows.Media.ColorExtensions.ToRuntimePresentationColor(solidBrush.Color));
         }
 
         public IEnumerable<ProcessedTextChunk> ProcessTextChunks(IEnumerable<LayedOutTextChunk> chunks)
