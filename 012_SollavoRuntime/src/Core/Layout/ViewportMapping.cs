@@ -48,8 +48,7 @@ namespace Sollavo.Core.Layout
 
         public PointInt ToDevice(PointDimension modelPoint)
         {
-            Point precise = this.ToDevicePrecise(modelPoint);
-            return new PointInt((int)Math.Round(precise.X), (int)Math.Round(precise.Y));
+            return this.ToDevicePrecise(modelPoint).ToPointInt(MidpointRounding.ToEven);
         }
 
         public RectDimension ToModel(RectInt deviceRect)
