@@ -1,5 +1,4 @@
 using Neodynamic.SDK.Barcode;
-using Sollavo.Core.Values;
 
 namespace Sollavo.Runtime.Calculation
 {

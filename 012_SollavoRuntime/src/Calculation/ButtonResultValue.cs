@@ -1,6 +1,5 @@
 using Sollavo.Core.Layout;
 using Sollavo.Core.UniformId;
-using Sollavo.Core.Values;
 
 namespace Sollavo.Runtime.Calculation
 {

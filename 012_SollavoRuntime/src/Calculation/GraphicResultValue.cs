@@ -1,5 +1,4 @@
 using Sollavo.Core.Layout;
-using Sollavo.Core.Values;
 
 namespace Sollavo.Runtime.Calculation
 {

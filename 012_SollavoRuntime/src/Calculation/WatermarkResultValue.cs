@@ -1,5 +1,3 @@
-using Sollavo.Core.Values;
-
 namespace Sollavo.Runtime.Calculation
 {
     /// <summary>

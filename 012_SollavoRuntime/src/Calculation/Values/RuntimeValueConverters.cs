@@ -1,9 +1,7 @@
 using System.Collections.Generic;
-using Sollavo.Core.Values;
 using Sollavo.Core.Values.Proxy;
 using Sollavo.Runtime.Reference;
 using Sollavo.Runtime.Values;
-using Sollavo.Runtime.Values.Proxy;
 
 namespace Sollavo.Runtime.Calculation.Values
 {
