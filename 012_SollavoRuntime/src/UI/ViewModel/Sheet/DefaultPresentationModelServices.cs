@@ -1,4 +1,3 @@
-using Sollavo.Runtime.Presentation;
 using Sollavo.Runtime.Structure.Forms.Masters;
 
 namespace Sollavo.Runtime.UI.ViewModel.Sheet
@@ -7,25 +6,11 @@ namespace Sollavo.Runtime.UI.ViewModel.Sheet
     /// Presentations as the form masters of a repository store them: each call loads the master's
     /// form presentation anew; an unknown master gives null.
     /// </summary>
-    public partial class DefaultPresentationModelServices
+    public partial class DefaultPresentationModelServices : PresentationModelServices
     {
-        private readonly IFormMasterRepository _repository;
-
         public DefaultPresentationModelServices(IFormMasterRepository repository)
+            : base(id => repository.Masters.GetItem(id)?.LoadFormPresentation())
         {
-            _repository = repository;
-        }
-
-        public IFormPresentation GetFormPresentation(FormMasterId id)
-        {
-            var master = _repository.Masters.GetItem(id);
-            return master == null ? null : master.LoadFormPresentation();
-        }
-
-        public ISheetPresentation GetSheetPresentation(FormMasterId formId, string sheetName)
-        {
-            var form = GetFormPresentation(formId);
-            return form == null ? null : form.Sheets.GetItem(sheetName);
         }
     }
 }
