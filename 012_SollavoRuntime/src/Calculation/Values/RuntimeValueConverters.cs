@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using Sollavo.Core.Values.Proxy;
 using Sollavo.Runtime.Reference;
 using Sollavo.Runtime.Values;
 
