@@ -1335,7 +1335,8 @@ namespace DesktopHost
                 case "tab":
                 case "shift-tab":
                     var before = view.ActiveViewPosition;
-                    view.ExecuteCommand(action == "tab" ? SheetViewModelCommands.NextCellInTabOrder : SheetViewModelCommands.PrevCellInTabOrder, ActiveElement(view));
+                    // The commands take the active cell's element (the active cell model's CellElement only the view's bindings set).
+                    view.ExecuteCommand(action == "tab" ? SheetViewModelCommands.NextCellInTabOrder : SheetViewModelCommands.PrevCellInTabOrder, Cell(view, before.PresentationModelPosition));
                     // Not moved (at either end of the tab order, or no cell has one): the Tab key's handler, in the sheet's TabOrder.
                     if (!view.ActiveViewPosition.Equals(before))
                         Console.WriteLine("  moved by the tab order command");
@@ -1364,12 +1365,6 @@ namespace DesktopHost
                     break;
             }
         }
-
-        /// <summary>
-        /// The element the view's commands take: the active cell's element (the view hands in the
-        /// active cell model, whose CellElement only the view's bindings set).
-        /// </summary>
-        private static CellElement ActiveElement(SheetViewModel view) => Cell(view, view.ActiveViewPosition.PresentationModelPosition);
 
         /// <summary>Active cell, selection, editing state and the active cell's text as the view shows it.</summary>
         public static Dictionary<string, string> State(SheetViewModel view)
