@@ -6,7 +6,6 @@ using ActiveFormsEngine;
 using Sollavo.Core.Collections;
 using Sollavo.Core.Matrix;
 using Sollavo.Core.Storage.FileSystem;
-using Sollavo.Core.UniformId;
 using Sollavo.Core.Values;
 using Sollavo.Core.Values.Proxy;
 using Sollavo.Runtime;
@@ -44,11 +43,8 @@ namespace SollavoRuntime.Forms.Tests
             ModuleInitializer.Run();
             _masters = FormMasterRepositoryFactory.CreateWithDirectoryMasters(Directory.CreateDirectory(Path.Combine(_folder, "masters")), Library, null);
             var id = FormMasterId.Create(2025, "SCHA", 0, 1);
-            var calcs = MastersTests.Calcs(id, "B3 Floor =ROUND(AGI*0.075,0)", "B4 Deductible =IF(MedicalExpenses>Floor,MedicalExpenses-Floor,0)");
-            foreach (var entered in new[] { "B1 MedicalExpenses", "B2 AGI" }.Select(e => e.Split(' ')))
-                calcs.Sheets.GetItem("Page1").SpreadsheetCells.GetOrCreateItem(new MatrixPos(entered[0])).DataBindingName =
-                    FormsetUniformId.CurrentForm.CreateChildId(FormsetUniformIdAxis.NamedCell, entered[1]);
-            _masters.Masters.GetOrCreateItem(id, out _).SaveStaticCalcs(calcs);
+            _masters.Masters.GetOrCreateItem(id, out _).SaveStaticCalcs(MastersTests.Calcs(id, "B1 MedicalExpenses", "B2 AGI",
+                "B3 Floor =ROUND(AGI*0.075,0)", "B4 Deductible =IF(MedicalExpenses>Floor,MedicalExpenses-Floor,0)"));
             _engine = new ActiveFormsetFactory(_masters, Library);
             _store = BackupTests.Open(Path.Combine(_folder, "store"), new FileBasedContainerBuilder());
         }

@@ -61,7 +61,8 @@ namespace SollavoRuntime.Forms.Tests
                 var parts = text.Split(new[] { ' ' }, 3);
                 var cell = sheet.SpreadsheetCells.GetOrCreateItem(new MatrixPos(parts[0]));
                 cell.DataBindingName = FormsetUniformId.CurrentForm.CreateChildId(FormsetUniformIdAxis.NamedCell, parts[1]);
-                Assert.True(parsingHost.Parse((INavigableByUniformId)cell, cell.PrimaryFormula.GetFormulaBuilder(), parts[2]));
+                if (parts.Length > 2)
+                    Assert.True(parsingHost.Parse((INavigableByUniformId)cell, cell.PrimaryFormula.GetFormulaBuilder(), parts[2]));
             }
             return form;
         }

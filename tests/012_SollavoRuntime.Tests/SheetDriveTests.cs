@@ -71,18 +71,15 @@ namespace SollavoRuntime.Forms.Tests
             ModuleInitializer.Run();
             var masters = FormMasterRepositoryFactory.CreateWithDirectoryMasters(Directory.CreateDirectory(folder), Library, null);
             var id = FormMasterId.Create(2025, "SCHA", 0, 1);
-            var calcs = MastersTests.Calcs(id, "B2 Double =MedicalExpenses*2");
+            var calcs = MastersTests.Calcs(id, "B1 MedicalExpenses", "B2 Double =MedicalExpenses*2", "B3 DentalExpenses");
             var presentation = new StandardFormPresentationFactory().Create("SCHA");
-            foreach (var entry in new[] { "B1 MedicalExpenses 1", "B2 Double 0", "B3 DentalExpenses 2" }.Select(e => e.Split(' ')))
+            foreach (var entry in new[] { "B1 1", "B2 0", "B3 2" }.Select(e => e.Split(' ')))
             {
-                if (entry[2] != "0")
-                    calcs.Sheets.GetItem("Page1").SpreadsheetCells.GetOrCreateItem(new MatrixPos(entry[0])).DataBindingName =
-                        FormsetUniformId.CurrentForm.CreateChildId(FormsetUniformIdAxis.NamedCell, entry[1]);
                 var cell = presentation.GetSheet("Page1", true).SpreadsheetCells.GetOrCreateItem(new MatrixPos(entry[0]));
                 cell.SetCellFormat(presentation.DefaultCellFormat);
                 cell.BoundCellId = StaticModelReferenceCreator.ToStaticModelId(FormsetUniformId.CurrentForm.CreateChildId(FormsetUniformIdAxis.Sheet, "Page1")
                     .CreateChildId(FormsetUniformIdAxis.MatrixCell, new MatrixPos(entry[0])), FormsetUniformId.CurrentForm);
-                cell.TabOrder = int.Parse(entry[2]);
+                cell.TabOrder = int.Parse(entry[1]);
                 cell.LockState = cell.TabOrder > 0 ? CellPresentationLockState.Unlocked : CellPresentationLockState.Normal;
             }
             var master = masters.Masters.GetOrCreateItem(id, out _);
