@@ -17,7 +17,7 @@ namespace SollavoRuntime.Forms.Tests
 
         // 20 rows 18pt (24 pixels) high, row 3 hidden; 10 columns 36pt (48 pixels) wide; each cell
         // shows its own position.
-        static ISheetPresentation Sheet(params string[] cells)
+        internal static ISheetPresentation Sheet(params string[] cells)
         {
             var sheet = Factory.Create("W2").GetSheet("Page1", true);
             sheet.RowFormats.ApplyFormat(1, 20, new RowFormat(Dimension.FromPoints(18)));
@@ -29,7 +29,7 @@ namespace SollavoRuntime.Forms.Tests
         }
 
         // A viewport of the given size in points from the page's top left corner, at 96 dpi.
-        static ISheetLayout Layout(ISheetPresentation sheet, double width, double height)
+        internal static ISheetLayout Layout(ISheetPresentation sheet, double width, double height)
         {
             var layout = SheetLayout.Create(sheet, new EmptySheetCalcModelAdaptor(), new DefaultValueFormattingServices());
             layout.SetViewportMapping(ViewportMapping.Create(Dimension.FromPoints(width), Dimension.FromPoints(height), 96, 96));

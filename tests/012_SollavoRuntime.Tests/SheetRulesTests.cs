@@ -4,13 +4,9 @@ using System.IO;
 using System.Windows.Input;
 using Sollavo.Runtime.Structure.Forms.Client.ActiveAdaptor;
 using Sollavo.Runtime.UI.Views.Controls;
-using Sollavo.Core.Layout;
 using Sollavo.Core.Matrix;
 using Sollavo.Core.Values.Proxy;
 using Sollavo.Runtime.Values.Proxy;
-using Sollavo.Runtime.Presentation;
-using Sollavo.Runtime.Presentation.Layout;
-using Sollavo.Runtime.Presentation.Standard;
 using Sollavo.Runtime.UI.ViewModel.Sheet;
 using Sollavo.Runtime.UI.ViewModel.Sheet.Elements;
 using Xunit;
@@ -67,25 +63,14 @@ namespace SollavoRuntime.Forms.Tests
             Assert.True(formset.GetCell("[SCHA]Page1!B2").Value.IsEmpty);
         }
 
-        static readonly StandardFormPresentationFactory Factory = new StandardFormPresentationFactory();
-
-        // Rows 24 pixels high (row 3 hidden), columns 48 pixels wide; each named cell has text and
-        // the given tab order ("A1:2" = cell A1, tab order 2).
+        // LayoutTests' sheet (rows 24 pixels high, row 3 hidden, columns 48 pixels wide); each named
+        // cell has text and the given tab order ("A1:2" = cell A1, tab order 2).
         static CellElementBase[] Elements(params string[] cells)
         {
-            var sheet = Factory.Create("W2").GetSheet("Page1", true);
-            sheet.RowFormats.ApplyFormat(1, 20, new RowFormat(Dimension.FromPoints(18)));
-            sheet.RowFormats.ApplyFormat(3, 3, new RowFormat(Dimension.FromPoints(18), true));
-            sheet.ColFormats.ApplyFormat(1, 10, new ColFormat(Dimension.FromPoints(36)));
-            foreach (var cell in cells)
-            {
-                var parts = cell.Split(':');
-                var presentation = sheet.SpreadsheetCells.GetOrCreateItem(new MatrixPos(parts[0]));
-                presentation.GetFormattedText(true).Text = parts[0];
-                presentation.TabOrder = int.Parse(parts[1]);
-            }
-            var layout = SheetLayout.Create(sheet, new EmptySheetCalcModelAdaptor(), new DefaultValueFormattingServices());
-            layout.SetViewportMapping(ViewportMapping.Create(Dimension.FromPoints(360), Dimension.FromPoints(360), 96, 96));
+            var sheet = LayoutTests.Sheet(cells.Select(c => c.Split(':')[0]).ToArray());
+            foreach (var parts in cells.Select(c => c.Split(':')))
+                sheet.SpreadsheetCells.GetOrCreateItem(new MatrixPos(parts[0])).TabOrder = int.Parse(parts[1]);
+            var layout = LayoutTests.Layout(sheet, 360, 360);
             var factory = new DefaultSheetViewModelServices().GetViewModelElementFactory();
             return layout.VisibleCells.Where(c => c.FormattedText != null).Select(c =>
             {
