@@ -1179,7 +1179,7 @@ namespace DesktopHost
                 {
                     var formset = new FormsetAdapter(active);
                     var form = formset.Forms.FirstOrDefault(f => string.Equals(f.FormKey.Name, args[3], StringComparison.OrdinalIgnoreCase));
-                    var view = form == null ? null : CreateSheetView(formset, key => masters.Masters.Items.First(m => string.Equals(m.Id.Name, key.Name, StringComparison.OrdinalIgnoreCase)).LoadFormPresentation(), form.FormKey, args[4]);
+                    var view = form == null ? null : CreateSheetView(formset, key => masters.Masters.Items.FirstOrDefault(m => string.Equals(m.Id.Name, key.Name, StringComparison.OrdinalIgnoreCase))?.LoadFormPresentation(), form.FormKey, args[4]);
                     if (view == null)
                     {
                         Console.Error.WriteLine("no sheet {0} of a form {1} in the formset and its master", args[4], args[3]);
@@ -1204,7 +1204,7 @@ namespace DesktopHost
 
         /// <summary>
         /// The sheet view as the program makes it: a formset view over the formset opens a form
-        /// view for each form, whose view manager builds a sheet view for each sheet of the
+        /// view for each form that has a presentation (none: its master is missing), whose view manager builds a sheet view for each sheet of the
         /// form's presentation (its cells through CalcModelAdaptor over the form's sheet, the
         /// default services with the cell editor); the form's sheet is made active, shown (laid
         /// out) and activated (the first cell that takes entries is selected).
@@ -1237,7 +1237,7 @@ namespace DesktopHost
             public override void Recalculate() => ActiveSheetView?.Recalculate();
             public override Guid GetFormsetGuid(IFormset formset) => Guid.Empty;
             public override FormKey GetFormKey(IForm form) => form.FormKey;
-            public override bool AutoOpenForm(IForm form) => true;
+            public override bool AutoOpenForm(IForm form) => _presentations(form.FormKey) != null;
             public override HostFormView CreateFormView(IForm form, IFormViewManager<HostFormView> formViewManager) => new HostFormView(this, form, formViewManager);
             public override IEnumerable<IForm> GetFormsFromFormset(IFormset formset) => formset.Forms;
             public override IFormViewManager<HostFormView> GetFormViewManager(FormKey formKey) => new HostFormViewManager(Formset.GetForm(formKey), formKey, _presentations(formKey));
