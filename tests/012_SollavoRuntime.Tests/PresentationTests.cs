@@ -6,6 +6,8 @@ using Sollavo.Core.Collections;
 using Sollavo.Core.IO;
 using Sollavo.Core.Layout;
 using Sollavo.Core.Matrix;
+using Sollavo.Core.UniformId;
+using Sollavo.Runtime.Calculation.Formulas.Static;
 using Sollavo.Runtime.Presentation;
 using Sollavo.Runtime.Presentation.Delta;
 using Sollavo.Runtime.Presentation.Records;
@@ -97,6 +99,24 @@ namespace SollavoRuntime.Forms.Tests
             var changed = copy.GetSheet("Page1", false).SpreadsheetCells.Items.Where(c => sheet.SpreadsheetCells.GetItem(c.CellPosition).CompareTo(c) != 0);
             Assert.Equal(new[] { new MatrixPos("B1") }, changed.Select(c => c.CellPosition));
             Assert.Equal(700, b1.TextFormat.ToDelta().Weight.Value);
+        }
+
+        [Fact]
+        public void SheetBoundCell_CopyEqual_ChangedBindingDiffers()
+        {
+            // Bound as a master's design binds a cell: relative to the form (`bind B2 C5 sheet`).
+            Func<string, IUniformId> bound = p => StaticModelReferenceCreator.ToStaticModelId(FormsetUniformId.CurrentForm
+                .CreateChildId(FormsetUniformIdAxis.Sheet, "Page1").CreateChildId(FormsetUniformIdAxis.MatrixCell, new MatrixPos(p)), FormsetUniformId.CurrentForm);
+            var form = Build();
+            var b2 = Cell(form, form.GetSheet("Page1", false), "B2");
+            b2.BoundCellId = bound("C5");
+            var copy = Read(Write(form));
+
+            Assert.True(FormPresentationEqualityComparer.Default.Equals(form, copy));
+            var copied = copy.GetSheet("Page1", false).SpreadsheetCells.GetItem(new MatrixPos("B2"));
+            copied.BoundCellId = bound("C6");
+            Assert.False(FormPresentationEqualityComparer.Default.Equals(form, copy));
+            Assert.NotEqual(0, b2.CompareTo(copied));
         }
 
         [Fact]

@@ -59,8 +59,9 @@ namespace Sollavo.Core.UniformId
             if (axisCompare != 0)
                 return axisCompare;
             // Values of the same axis are ordered by their ToString text with culture-sensitive
-            // string compare, not by their native type; a null value throws.
-            return segment1.Value.ToString().CompareTo(segment2.Value.ToString());
+            // string compare, not by their native type. Segments of the value-less (relative) axes
+            // hold null and compare equal.
+            return string.Compare(segment1.Value?.ToString(), segment2.Value?.ToString());
         }
 
         /// <summary>
