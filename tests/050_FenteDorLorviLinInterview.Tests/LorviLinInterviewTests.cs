@@ -103,7 +103,7 @@ namespace FenteDorLorviLinInterview.Tests
         {
             string tin = Tin.Replace("-", "");
             byte[] file = File.ReadAllBytes(Path.Combine(MainForm.DataDir, "I.5." + MainForm.EncodeTinToBase32(tin) + ".int"));
-            string passPhrase = new JFileEncryptor().GeneratePassphrase(tin, "Individual", 2025, "");
+            string passPhrase = new JFileEncryptor().GeneratePassphrase(tin, "Individual", TaxYearSettings.Current.Year, "");
             return Encoding.UTF8.GetString(new JFileCipher().Decrypt(passPhrase, file, "1", 1));
         }
 

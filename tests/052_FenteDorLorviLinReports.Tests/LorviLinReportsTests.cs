@@ -171,7 +171,7 @@ namespace FenteDorLorviLinReports.Tests
             {
                 LorviLinReports.PopulateUnprocessedJFileTable();
 
-                using (var conn = new OdbcConnection("Driver={SQLite3};Database=LorviLin2025.db"))
+                using (var conn = new OdbcConnection("Driver={SQLite3};Database=LorviLin2015.db"))
                 {
                     conn.Open();
                     var cmd = conn.CreateCommand();

@@ -74,7 +74,7 @@ namespace FenteDor.LorviLin.Interview.Properties {
         public string FormW2GPath => ((string)(this["FormW2GPath"]));
         [global::System.Configuration.ApplicationScopedSettingAttribute(), global::System.Configuration.DefaultSettingValueAttribute(@"/Return/W2")]
         public string FormW2Path => ((string)(this["FormW2Path"]));
-        [global::System.Configuration.ApplicationScopedSettingAttribute(), global::System.Configuration.DefaultSettingValueAttribute(@"2025")]
+        [global::System.Configuration.ApplicationScopedSettingAttribute(), global::System.Configuration.DefaultSettingValueAttribute(@"2015")]
         public string FourDigitYear => ((string)(this["FourDigitYear"]));
         [global::System.Configuration.ApplicationScopedSettingAttribute(), global::System.Configuration.DefaultSettingValueAttribute(@"/Index")]
         public string IndexEntry => ((string)(this["IndexEntry"]));

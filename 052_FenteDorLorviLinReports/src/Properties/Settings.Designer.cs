@@ -57,7 +57,7 @@ namespace FenteDor.LorviLin.Reports.Properties {
         public string ExemptOrgPkgAbbr => ((string)(this["ExemptOrgPkgAbbr"]));
         [global::System.Configuration.ApplicationScopedSettingAttribute(), global::System.Configuration.DefaultSettingValueAttribute(@"FF")]
         public string FiduciaryPkgAbbr => ((string)(this["FiduciaryPkgAbbr"]));
-        [global::System.Configuration.ApplicationScopedSettingAttribute(), global::System.Configuration.DefaultSettingValueAttribute(@"2025")]
+        [global::System.Configuration.ApplicationScopedSettingAttribute(), global::System.Configuration.DefaultSettingValueAttribute(@"2015")]
         public string FourDigitYear => ((string)(this["FourDigitYear"]));
         [global::System.Configuration.ApplicationScopedSettingAttribute(), global::System.Configuration.DefaultSettingValueAttribute(@"GG")]
         public string GiftTaxPkgAbbr => ((string)(this["GiftTaxPkgAbbr"]));
