@@ -112,10 +112,10 @@ namespace DesktopHost
                     string[] nameText = action.Value.Split(new[] { '=' }, 2);
                     var box = Find(nameText[0]);
                     var before = controls.OfType<TextBoxBase>().ToDictionary(c => c, c => c.Text);
-                    box.Focus();
                     box.Text = nameText[1];
                     Console.WriteLine(window.Text + ": typed " + nameText[1] + " into " + nameText[0]);
-                    // Left after this tick: what leaving opens (a dialog) waits for the next options.
+                    // Left after this tick: what leaving opens (a dialog) waits for the next options. Left only so: a box
+                    // given the focus is left again by the next option's focus or screen, inside a tick no option answers.
                     box.BeginInvoke((Action)(() =>
                     {
                         Raise(box, "OnValidating", new CancelEventArgs());
@@ -142,7 +142,7 @@ namespace DesktopHost
             if (window == LorviLinInterview.mainForm)
                 return string.Empty;
             var texts = Screens.All(window).Where(c => c is Label || c is TextBox).Select(c => c.Text).Where(t => t.Length > 0);
-            return " (" + string.Join(" / ", texts) + ")";
+            return " (" + (Screens.MessageText(window) ?? string.Join(" / ", texts)) + ")";
         }
 
         /// <summary>What the user's leaving a box raises (validation, then Leave).</summary>
