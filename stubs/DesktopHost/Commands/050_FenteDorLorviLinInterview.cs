@@ -60,7 +60,7 @@ namespace DesktopHost
             Console.WriteLine("exported " + file + " as " + path);
         }
 
-        /// <summary>The interview file the finish wrote into the Import folder, decrypted.</summary>
+        /// <summary>The interview file the finish wrote into the Import folder, decrypted (year 2015: the part's FourDigitYear).</summary>
         private static void PrintInterviewFile(string tin)
         {
             string file = InterviewFile(tin);
@@ -70,7 +70,7 @@ namespace DesktopHost
                 Console.WriteLine("no interview file written");
                 return;
             }
-            string passPhrase = new JFileEncryptor().GeneratePassphrase(tin, "Individual", 2025, string.Empty);
+            string passPhrase = new JFileEncryptor().GeneratePassphrase(tin, "Individual", 2015, string.Empty);
             byte[] plain = new JFileCipher().Decrypt(passPhrase, File.ReadAllBytes(file), "1", 1);
             Console.WriteLine("wrote " + file + ":");
             Console.Write(Encoding.UTF8.GetString(plain));
@@ -112,10 +112,10 @@ namespace DesktopHost
                     string[] nameText = action.Value.Split(new[] { '=' }, 2);
                     var box = Find(nameText[0]);
                     var before = controls.OfType<TextBoxBase>().ToDictionary(c => c, c => c.Text);
-                    box.Focus();
                     box.Text = nameText[1];
                     Console.WriteLine(window.Text + ": typed " + nameText[1] + " into " + nameText[0]);
-                    // Left after this tick: what leaving opens (a dialog) waits for the next options.
+                    // Left after this tick: what leaving opens (a dialog) waits for the next options. Left only so: a box
+                    // given the focus is left again by the next option's focus or screen, inside a tick no option answers.
                     box.BeginInvoke((Action)(() =>
                     {
                         Raise(box, "OnValidating", new CancelEventArgs());
@@ -142,7 +142,7 @@ namespace DesktopHost
             if (window == LorviLinInterview.mainForm)
                 return string.Empty;
             var texts = Screens.All(window).Where(c => c is Label || c is TextBox).Select(c => c.Text).Where(t => t.Length > 0);
-            return " (" + string.Join(" / ", texts) + ")";
+            return " (" + (Screens.MessageText(window) ?? string.Join(" / ", texts)) + ")";
         }
 
         /// <summary>What the user's leaving a box raises (validation, then Leave).</summary>
