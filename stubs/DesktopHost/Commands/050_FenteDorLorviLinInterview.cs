@@ -60,7 +60,7 @@ namespace DesktopHost
             Console.WriteLine("exported " + file + " as " + path);
         }
 
-        /// <summary>The interview file the finish wrote into the Import folder, decrypted (year 2015: the part's FourDigitYear).</summary>
+        /// <summary>The interview file the finish wrote into the Import folder, decrypted (the current year of 051, the part's FourDigitYear).</summary>
         private static void PrintInterviewFile(string tin)
         {
             string file = InterviewFile(tin);
@@ -70,7 +70,7 @@ namespace DesktopHost
                 Console.WriteLine("no interview file written");
                 return;
             }
-            string passPhrase = new JFileEncryptor().GeneratePassphrase(tin, "Individual", 2015, string.Empty);
+            string passPhrase = new JFileEncryptor().GeneratePassphrase(tin, "Individual", TaxYearSettings.Current.Year, string.Empty);
             byte[] plain = new JFileCipher().Decrypt(passPhrase, File.ReadAllBytes(file), "1", 1);
             Console.WriteLine("wrote " + file + ":");
             Console.Write(Encoding.UTF8.GetString(plain));
