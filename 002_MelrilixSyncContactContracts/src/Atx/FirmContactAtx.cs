@@ -121,7 +121,8 @@ namespace Melrilix.Sync.ContactContracts.Atx
             // culture-invariant, so the null provider does not change the result.
             this.LastChangedUtc = DateTime.ParseExact(nav.SelectSingleNode("LastChangedUtc").GetString(),
                 "O",
-                null);
+                null,
+                System.Globalization.DateTimeStyles.RoundtripKind);
             this.EntityType = nav.SelectSingleNode("EntityType").GetString();
         }
     }
