@@ -93,6 +93,7 @@ namespace Melrilix.Sync.ContactContracts.MelrilixTax
 			// The Type attribute must precede every element written here and the Tfn and Email
 			// elements the base writes afterwards.
 			writer.WriteAttributeString("Type", "Company");
+			base.PropertiesToXml(writer);
 			writer.WriteElementString("Name", Name);
 			writer.WriteElementString("Abn", Abn);
 
@@ -106,6 +107,7 @@ namespace Melrilix.Sync.ContactContracts.MelrilixTax
 			Abn = nav.SelectSingleNode("Abn").GetString();
 			PostalAddress = FirmAddress.FromXml(nav.SelectSingleNode("PostalAddress"));
 			PhysicalAddress = FirmAddress.FromXml(nav.SelectSingleNode("PhysicalAddress"));
+			base.PropertiesFromXml(nav);
 		}
 	}
 
@@ -132,6 +134,7 @@ namespace Melrilix.Sync.ContactContracts.MelrilixTax
 		protected override void PropertiesToXml(XmlWriter writer)
 		{
 			writer.WriteAttributeString("Type", "Individual");
+			base.PropertiesToXml(writer);
 			// bool.ToString writes "True" or "False". The reader compares exactly to
 			// bool.TrueString, so any other text, such as "true", reads as false.
 			writer.WriteElementString("ResidentOfAustralia", ResidentOfAustralia.ToString());
@@ -161,6 +164,7 @@ namespace Melrilix.Sync.ContactContracts.MelrilixTax
 
 			DateOfBirth = nav.SelectSingleNode("DateOfBirth").GetDateTime();
 			DateOfDeath = nav.SelectSingleNode("DateOfDeath").GetDateTime();
+			base.PropertiesFromXml(nav);
 		}
 	}
 
@@ -181,6 +185,7 @@ namespace Melrilix.Sync.ContactContracts.MelrilixTax
 		protected override void PropertiesToXml(XmlWriter writer)
 		{
 			writer.WriteAttributeString("Type", "Partnership");
+			base.PropertiesToXml(writer);
 			writer.WriteElementString("Name", Name);
 			writer.WriteElementString("Abn", Abn);
 
@@ -192,6 +197,7 @@ namespace Melrilix.Sync.ContactContracts.MelrilixTax
 			Name = nav.SelectSingleNode("Name").GetString();
 			Abn = nav.SelectSingleNode("Abn").GetString();
 			PostalAddress = FirmAddress.FromXml(nav.SelectSingleNode("PostalAddress"));
+			base.PropertiesFromXml(nav);
 		}
 	}
 
@@ -212,6 +218,7 @@ namespace Melrilix.Sync.ContactContracts.MelrilixTax
 			// "SMSF" is the only thing separating this from "SuperFund" in XML. Both classes share
 			// the same fields and element names.
 			writer.WriteAttributeString("Type", "SMSF");
+			base.PropertiesToXml(writer);
 			writer.WriteElementString("Name", Name);
 			writer.WriteElementString("Abn", Abn);
 			writer.WriteElementString("Sfn", Sfn);
@@ -225,6 +232,7 @@ namespace Melrilix.Sync.ContactContracts.MelrilixTax
 			Abn = nav.SelectSingleNode("Abn").GetString();
 			Sfn = nav.SelectSingleNode("Sfn").GetString();
 			PostalAddress = FirmAddress.FromXml(nav.SelectSingleNode("PostalAddress"));
+			base.PropertiesFromXml(nav);
 		}
 	}
 
@@ -247,6 +255,7 @@ namespace Melrilix.Sync.ContactContracts.MelrilixTax
 		protected override void PropertiesToXml(XmlWriter writer)
 		{
 			writer.WriteAttributeString("Type", "SuperFund");
+			base.PropertiesToXml(writer);
 			writer.WriteElementString("Name", Name);
 			writer.WriteElementString("Abn", Abn);
 			writer.WriteElementString("Sfn", Sfn);
@@ -260,6 +269,7 @@ namespace Melrilix.Sync.ContactContracts.MelrilixTax
 			Abn = nav.SelectSingleNode("Abn").GetString();
 			Sfn = nav.SelectSingleNode("Sfn").GetString();
 			PostalAddress = FirmAddress.FromXml(nav.SelectSingleNode("PostalAddress"));
+			base.PropertiesFromXml(nav);
 		}
 	}
 
@@ -277,6 +287,7 @@ namespace Melrilix.Sync.ContactContracts.MelrilixTax
 		protected override void PropertiesToXml(XmlWriter writer)
 		{
 			writer.WriteAttributeString("Type", "Trust");
+			base.PropertiesToXml(writer);
 			writer.WriteElementString("Name", Name);
 
 			(PostalAddress ?? new FirmAddress()).ToXml("PostalAddress", writer);
@@ -286,6 +297,7 @@ namespace Melrilix.Sync.ContactContracts.MelrilixTax
 		{
 			Name = nav.SelectSingleNode("Name").GetString();
 			PostalAddress = FirmAddress.FromXml(nav.SelectSingleNode("PostalAddress"));
+			base.PropertiesFromXml(nav);
 		}
 	}
 }
