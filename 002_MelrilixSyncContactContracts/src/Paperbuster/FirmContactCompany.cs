@@ -181,6 +181,7 @@ namespace Melrilix.Sync.ContactContracts.Paperbuster
         /// </summary>
         protected override void PropertiesFromXml(XPathNavigator nav)
         {
+            ContactType = nav.SelectSingleNode("@Type").GetString();
             Name = nav.SelectSingleNode("Name").GetString();
             Abn = nav.SelectSingleNode("Abn").GetString();
             Acn = nav.SelectSingleNode("Acn").GetString();
