@@ -27,6 +27,11 @@ namespace Melrilix.SyncCore
             object objval;
             foreach (var p in tprops)
             {
+                if (p.GetIndexParameters().Length > 0)
+                {
+                    continue;
+                }
+
                 // Value types and strings become leaves; every other property type is recursed
                 // into.
                 if (p.PropertyType.IsValueType || p.PropertyType == typeof(string))
