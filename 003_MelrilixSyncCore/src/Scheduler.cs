@@ -138,17 +138,20 @@ namespace Melrilix.SyncCore
 
                 Log.DebugFormat("Checking lock '{0}'", lockfile);
 
+                bool acquired;
                 using (var locking = new LockFile(lockfile))
                 {
-                    if (locking.Success)
-                    {
-                        Log.Debug("...re-check lock success!  Starting scheduler");
-                        // Start launches a new CheckTriggers thread, which takes the lock again
-                        // itself; this lock is released as the using block ends.
-                        this.Start();
-                        Log.Debug("CheckLock finished");
-                        break;
-                    }
+                    acquired = locking.Success;
+                }
+
+                if (acquired)
+                {
+                    Log.Debug("...re-check lock success!  Starting scheduler");
+                    // Start launches a new CheckTriggers thread, which takes the lock again
+                    // itself; this lock has already been released as the using block ended.
+                    this.Start();
+                    Log.Debug("CheckLock finished");
+                    break;
                 }
             }
         }
