@@ -28,6 +28,11 @@ namespace Melrilix.SyncCore
         private IClientOAuthInfo clientInfo;
 
         /// <summary>
+        /// Authorization state used by the last OAuth2 HTTP Client
+        /// </summary>
+        private IAuthorizationState httpClientState;
+
+        /// <summary>
         /// Instantiates a new instance of the <see cref="WebDataSource"/> class
         /// </summary>
         /// <param name="settings">Object containing Settings for connecting to the Site</param>
@@ -88,6 +93,7 @@ namespace Melrilix.SyncCore
         /// <param name="extraData">Additional Named Values to accompany the Body</param>
         public void WriteStream(Uri address, Stream body, NameValueCollection extraData = null)
         {
+            this.httpClientState = null;
             HttpClient client = this.GetHttpClient(address);
             HttpResponseMessage response = null;
 
@@ -103,6 +109,17 @@ namespace Melrilix.SyncCore
                 content.Add(new StreamContent(body), "File", "File");
                 content.Add(new FormUrlEncodedContent(this.MakeDictionary(extraData)), "Data");
                 response = client.PostAsync(address, content).Result;
+            }
+
+            // A changed token means the handler refreshed it while sending; it is saved at once so
+            // a later run does not reuse a stale or single-use refresh token.
+            if (this.httpClientState != null && this.httpClientState.AccessToken != this.settings.OAuth.AccessToken)
+            {
+                this.settings.OAuth.AccessToken = this.httpClientState.AccessToken;
+                this.settings.OAuth.AccessTokenExpirationUtc = this.httpClientState.AccessTokenExpirationUtc;
+                this.settings.OAuth.AccessTokenIssueDateUtc = this.httpClientState.AccessTokenIssueDateUtc;
+                this.settings.OAuth.RefreshToken = this.httpClientState.RefreshToken;
+                this.settings.Save();
             }
 
             if (!response.IsSuccessStatusCode)
@@ -187,16 +204,8 @@ namespace Melrilix.SyncCore
                 IAuthorizationState state = this.GetState(this.settings.OAuth);
                 var httpHandler = client.CreateAuthorizingHandler(state, handler);
 
-                // A changed token means the handler refreshed it; it is saved at once so a later
-                // run does not reuse a stale or single-use refresh token.
-                if (state.AccessToken != this.settings.OAuth.AccessToken)
-                {
-                    this.settings.OAuth.AccessToken = state.AccessToken;
-                    this.settings.OAuth.AccessTokenExpirationUtc = state.AccessTokenExpirationUtc;
-                    this.settings.OAuth.AccessTokenIssueDateUtc = state.AccessTokenIssueDateUtc;
-                    this.settings.OAuth.RefreshToken = state.RefreshToken;
-                    this.settings.Save();
-                }
+                // The state is checked for a refreshed token after the request is sent.
+                this.httpClientState = state;
 
                 var httpClient = new HttpClient(httpHandler);
 
