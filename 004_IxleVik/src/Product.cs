@@ -228,7 +228,9 @@ namespace IxleVik
                                     if (xReader.MoveToAttribute("name"))
                                         sAttribute = xReader.Value;
 
-                                    xReader.Read();
+                                    xReader.MoveToElement();
+                                    if (!xReader.IsEmptyElement)
+                                        xReader.Read();
 
                                     // An element with no text, such as <Attr name="x"/>, keeps the
                                     // value "".
@@ -433,11 +435,17 @@ namespace IxleVik
                     throw new Exception("The 'InstallRoot' attribute value must be given a value.");
 
                 sbBuffer = new StringBuilder(255);
-                // The return value is not checked; whatever the buffer holds becomes the value.
-                // The buffer holds at most 255 characters.
-                GetLongPathName(val, sbBuffer, sbBuffer.Capacity);
+                // When the call fails, the given path is kept. A longer result gets a buffer of
+                // the size the call reports.
+                int iLen = GetLongPathName(val, sbBuffer, sbBuffer.Capacity);
+                if (iLen >= sbBuffer.Capacity)
+                {
+                    sbBuffer = new StringBuilder(iLen);
+                    iLen = GetLongPathName(val, sbBuffer, sbBuffer.Capacity);
+                }
                 
-                val = sbBuffer.ToString();
+                if (iLen > 0 && iLen < sbBuffer.Capacity)
+                    val = sbBuffer.ToString();
             }
 
             // Keys that differ only in case share one entry, and a repeated key replaces the
@@ -570,7 +578,7 @@ namespace IxleVik
                 sFileName = Path.GetFileName(msFilePath);
                 if (Directory.Exists(sConfDir))
                 {
-                    asFiles = Directory.GetFiles(sConfDir, sFileName + "*.appinfo");
+                    asFiles = Directory.GetFiles(sConfDir, sFileName + "_*.appinfo");
 
                     try
                     {
@@ -580,7 +588,8 @@ namespace IxleVik
                             // without the extension and without _08.appinfo
                             // Example: If a file is called MELRILIX_LorviLin_102._09.appinfo
                             // Parses out MELRILIX_LorviLin_102._09. to MELRILIX_LorviLin_102._09, to _09, and to 9.
-                            iExtensionVal = int.Parse(Path.GetFileNameWithoutExtension(sFile).Substring(sFileName.Length + 1));
+                            if (!int.TryParse(Path.GetFileNameWithoutExtension(sFile).Substring(sFileName.Length + 1), out iExtensionVal))
+                                continue;
                             
                             // Keeps one more than the highest number found. With no matches the
                             // result is 1, which gives "_01". Existing _03 and _07 give 8.
