@@ -199,7 +199,7 @@ namespace IxleVik
 					{
 						// A file counts as all-users only when its parent directory equals the
 						// common directory, compared as exact strings.
-						prod = new Product(Directory.GetParent(filename).FullName == ConfigurationDirectory(true));
+						prod = new Product(Directory.GetParent(filename).FullName + @"\" == ConfigurationDirectory(true));
 						prod.FilePath = filename;
 						prod.ReadProduct(""); 
 						moCollection.Add(filename, prod);
@@ -322,9 +322,9 @@ namespace IxleVik
 				}
 				else if(oProduct.HasAttribute("year"))
 				{
-					// The existing record has no year, so the new one's attributes, year included,
-					// are merged into it rather than replacing it.
-					oExist.Update(oProduct);
+					// The existing record has no year, so the new one replaces it.
+					oList.Remove(oProduct.AppName);
+					oList.Add(oProduct.AppName,oProduct);
 				}
 			}
 		}
