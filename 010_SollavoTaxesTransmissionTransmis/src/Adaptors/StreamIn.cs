@@ -33,7 +33,17 @@ namespace Sollavo.Taxes.Transmission.TransmissionPackage.Adaptors
             var arrLenInt = (int)IncomingStream.Length;
 
             var inputArray = new byte[arrLenInt];
-            IncomingStream.Read(inputArray, 0, arrLenInt);
+            IncomingStream.Position = 0;
+            var totalRead = 0;
+            while (totalRead < arrLenInt)
+            {
+                var bytesRead = IncomingStream.Read(inputArray, totalRead, arrLenInt - totalRead);
+                if (bytesRead == 0)
+                {
+                    throw new EndOfStreamException();
+                }
+                totalRead += bytesRead;
+            }
             // Rewound after reading so a later call, or another reader, starts from the beginning
             // again.
             IncomingStream.Position = 0;
