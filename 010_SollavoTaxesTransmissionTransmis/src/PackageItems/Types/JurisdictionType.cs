@@ -55,7 +55,7 @@ namespace Sollavo.Taxes.Transmission.TransmissionPackage.PackageItems.Types
     /// Unknown is the value every Parse method returns when its key is not found. Callers compare
     /// against Null or Unknown rather than checking for a null reference.
     /// </summary>
-    public static readonly JurisdictionType Unknown = new JurisdictionType(01, "AK", "Alaska", JurisdictionClassType.StateUnknown);
+    public static readonly JurisdictionType Unknown = new JurisdictionType(0, "Unknown", "Unknown", JurisdictionClassType.StateUnknown);
     /// <summary>
     /// Null and Unknown are the same instance, so either name can be used in comparisons.
     /// </summary>
