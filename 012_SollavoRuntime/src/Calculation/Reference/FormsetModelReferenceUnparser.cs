@@ -68,10 +68,11 @@ public class FormsetModelReferenceUnparser : IReferenceUnparserExtender
         if (context != null)
         {
             var contextSheetNode = context.GetParentNavigator(FormsetUniformIdAxis.Sheet);
-            // Sheets are matched by their segment text only, so two sheets with the same name in
-            // different forms count as the same sheet here.
+            // Sheets are matched by their segment text, and only when the reference has no form id
+            // or belongs to the same form as the context.
             if (contextSheetNode != null && sheetId != null
-                && contextSheetNode.UniformId.Segment.GetValue<string>() == sheetId.Segment.GetValue<string>())
+                && contextSheetNode.UniformId.Segment.GetValue<string>() == sheetId.Segment.GetValue<string>()
+                && (formId == null || context.GetParentNavigator(FormsetUniformIdAxis.FormInstance)?.UniformId.Segment.GetValue<FormKey>() == formId.Segment.GetValue<FormKey>()))
             {
                 // The adjuster may rewrite the same-sheet text. A failed adjustment keeps the
                 // unadjusted text instead of raising an error.
@@ -108,7 +109,7 @@ public class FormsetModelReferenceUnparser : IReferenceUnparserExtender
         }
         else
         {
-            return MatrixReferenceParser.BuildRef(formId.Segment.GetValue<FormKey>().TableName,
+            return MatrixReferenceParser.BuildRef(formId?.Segment.GetValue<FormKey>().TableName,
                 sheetId.Segment.GetValue<string>(),
                 postSheetReferenceString);
         }
