@@ -19,6 +19,7 @@ public class RangeReferenceArray : DerivedArrayBase, IRowAssociations
     private readonly IActiveSheet      _sheet;
     private readonly string            _uniqueName;
     private readonly bool              _firstRowHasNames;
+    private readonly int               _firstSheetRow;
     private          IList<string>     _columnNames;
 
     /// <summary>
@@ -31,6 +32,7 @@ public class RangeReferenceArray : DerivedArrayBase, IRowAssociations
         _uniqueName  = uniqueName;
         _firstRowHasNames = false;
         _columnNames = new[] { singleColumnName };
+        _firstSheetRow = range.Cell1.Row;
         var sheetValues = _sheet.SpreadsheetCells;
         var matrixCellRef = new ConvertingMatrixAdapter<IActiveMatrixCell, RawValue>(sheetValues, GetMatrixCellValue);
         _values      = new MatrixSubRangeNormalized<RawValue>(matrixCellRef, range, false);
@@ -62,6 +64,7 @@ public class RangeReferenceArray : DerivedArrayBase, IRowAssociations
         var sheetValues = _sheet.SpreadsheetCells;
         var matrixCellRef = new ConvertingMatrixAdapter<IActiveMatrixCell, RawValue>(sheetValues, GetMatrixCellValue);
         _values = new MatrixSubRangeNormalized<RawValue>(matrixCellRef, range, false);
+        _firstSheetRow = range.Cell1.Row;
     }
 
     private string StringFromCellPos(MatrixPos pos)
@@ -123,5 +126,5 @@ public class RangeReferenceArray : DerivedArrayBase, IRowAssociations
     /// <summary>
     /// Asking for a row id may create one on the sheet, so this call can change sheet state.
     /// </summary>
-    RowAssociation IRowAssociations.AssociatedRow(int rowNum) => new RowAssociation(_uniqueName, _sheet.FindOrCreateRowUniqueId(rowNum));
+    RowAssociation IRowAssociations.AssociatedRow(int rowNum) => new RowAssociation(_uniqueName, _sheet.FindOrCreateRowUniqueId(_firstSheetRow + rowNum - 1));
 }
