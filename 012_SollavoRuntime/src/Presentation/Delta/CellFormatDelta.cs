@@ -28,15 +28,15 @@ namespace Sollavo.Runtime.Presentation.Delta
             // Flags start empty. The backing fields are then written directly below, so these
             // defaults stay unflagged.
             _flags = CellFormatDeltaFlags.HasNone;
-            LeftBorder = CellBorders.None;
-            BottomBorder = CellBorders.None;
-            TopBorder = CellBorders.None;
-            RightBorder = CellBorders.None;
-            PatternStyle = CellPatternStyle.None;
-            PatternForegroundColor = Color.Black;
-            PatternBackgroundColor = Color.White;
-            HorizontalAlignment = HorizontalAlignment.General;
-            VerticalAlignment = VerticalAlignment.Bottom;
+            _leftBorder = CellBorders.None;
+            _bottomBorder = CellBorders.None;
+            _topBorder = CellBorders.None;
+            _rightBorder = CellBorders.None;
+            _patternStyle = CellPatternStyle.None;
+            _patternForegroundColor = Color.Black;
+            _patternBackgroundColor = Color.White;
+            _horizontalAlignment = HorizontalAlignment.General;
+            _verticalAlignment = VerticalAlignment.Bottom;
         } // ctor
 
         #region Implementation of ICellFormat
@@ -202,9 +202,7 @@ namespace Sollavo.Runtime.Presentation.Delta
         public override int GetHashCode()
         {
             int hash = this.ComputeHashCode();
-            // Flags go into the hash even though Equals ignores them. So two deltas that are equal
-            // can still hash differently; keep that in mind when using them as dictionary keys.
-            hash = (hash * 397) ^ Flags.GetHashCode();
+            // Flags stay out of the hash because Equals ignores them, so equal deltas hash alike.
             return hash;
         }
 
