@@ -43,8 +43,8 @@ namespace Sollavo.Runtime.Presentation.Delta
 		public Optional<int> PresentationGroupId { get; set; }
 
 		/// <summary>
-		/// PresentationGroupId is not reset here, and subclasses hide this method with their own
-		/// Empty.
+		/// Every field, PresentationGroupId included, is reset here, and subclasses hide this
+		/// method with their own Empty.
 		/// </summary>
 		public CellPresentationDelta Empty()
 		{
@@ -55,6 +55,7 @@ namespace Sollavo.Runtime.Presentation.Delta
 			LockState = Optional<CellPresentationLockState>.Empty;
 			FormattedText = Optional<FormattedTextDelta>.Empty;
 			BoundCell = Optional<MatrixPos>.Empty;
+			PresentationGroupId = Optional<int>.Empty;
 			return this;
 		}
 	}
