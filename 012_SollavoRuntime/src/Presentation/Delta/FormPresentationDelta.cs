@@ -11,8 +11,8 @@ namespace Sollavo.Runtime.Presentation.Delta
 	{
 		public FormPresentationDelta()
 		{
-			// Name starts as an explicit null Optional rather than empty, unlike the other fields.
-			Name = Optional.Create((string) null);
+			// Name starts as an empty Optional, like the other fields.
+			Name = Optional.CreateEmpty<string>();
 			DefaultCellFormat = Optional.CreateEmpty<CellFormatDelta>();
 			DefaultValueFormat = Optional.CreateEmpty<ValueFormatDelta>();
 			DefaultTextFormat = Optional.CreateEmpty<TextFormatDelta>();
