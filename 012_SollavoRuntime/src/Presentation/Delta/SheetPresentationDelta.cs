@@ -62,7 +62,7 @@ namespace Sollavo.Runtime.Presentation.Delta
 		public Optional<MatrixRange[]> MergedRanges { get; set; }
 
 		/// <summary>
-		/// MergedRanges is not reset here and keeps its default of null.
+		/// MergedRanges is reset here along with the other optional members.
 		/// </summary>
 		public SheetPresentationDelta Empty()
 		{
@@ -76,6 +76,7 @@ namespace Sollavo.Runtime.Presentation.Delta
 			PositionedCells = Optional.CreateEmpty<PositionedCellDelta>();
 			Text = Optional.CreateEmpty<TextPresentationDelta[]>();
 			Lines = Optional.CreateEmpty<LinePresentationDelta[]>();
+			MergedRanges = Optional.CreateEmpty<MatrixRange[]>();
 			return this;
 		}
 	}
