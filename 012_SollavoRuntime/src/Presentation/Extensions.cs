@@ -226,9 +226,11 @@ namespace Sollavo.Runtime.Presentation
                 cell.TabOrder = delta.TabOrder.Value;
             }
 
-            // BoundCellId is always reassigned, even when the delta carries no bound cell. So
-            // every applied delta replaces the binding.
-            cell.BoundCellId = new MatrixPosUniformId(delta.BoundCell.Value, FormsetUniformIdAxis.MatrixCell);
+            // BoundCellId is reassigned only when the delta carries a bound cell.
+            if (delta.BoundCell.HasValue)
+            {
+                cell.BoundCellId = new MatrixPosUniformId(delta.BoundCell.Value, FormsetUniformIdAxis.MatrixCell);
+            }
 
             if (delta.FormattedText.Value != null)
             {
