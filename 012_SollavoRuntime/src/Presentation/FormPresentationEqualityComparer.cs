@@ -20,10 +20,9 @@ namespace Sollavo.Runtime.Presentation
         }
 
         /// <summary>
-        /// The hash is per instance, not built from name and sheets, so two equal presentations can
-        /// hash differently.
+        /// The hash is built from the sheet count, so two equal presentations hash alike.
         /// </summary>
         public int GetHashCode(IFormPresentation obj)
-        { return obj.GetHashCode(); }
+        { return obj.Sheets.Items.Count(); }
     }
 }
