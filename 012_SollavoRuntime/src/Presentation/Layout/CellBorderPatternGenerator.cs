@@ -29,11 +29,11 @@ namespace Sollavo.Runtime.Presentation.Layout
                 Segments = GenerateWidths(style, dot, dash, space, 
                     smallDot, smallSpace).ToList()
             };
-            // Aggregate without a seed throws on an empty sequence, so CellBorderStyle.None fails
-            // here rather than yielding an empty pattern.
+            // Aggregate is seeded with zero, so CellBorderStyle.None yields an empty pattern
+            // with a zero repeat width.
             pattern.RepeatWidth = pattern.Segments
                 .Select(w => w.Item2)
-                .Aggregate((a, b) => a + b);
+                .Aggregate(Dimension.FromInches(0), (a, b) => a + b);
             return pattern;
         }
 
