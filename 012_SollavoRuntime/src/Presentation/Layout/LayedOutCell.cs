@@ -174,9 +174,8 @@ namespace Sollavo.Runtime.Presentation.Layout {
 		}
 
 		public long SortIndex {
-			// Combines top and left with bitwise OR rather than by order, so different positions
-			// can share an index.
-			get { return ModelDimensions.Top.FullPrecision | ModelDimensions.Left.FullPrecision; }
+			// Orders by top first, then by left, so different positions get different indices.
+			get { return ((long)ModelDimensions.Top.FullPrecision << 32) + ((long)ModelDimensions.Left.FullPrecision - int.MinValue); }
 		}
 
 		public override ViewPosId SheetUniqueId {
