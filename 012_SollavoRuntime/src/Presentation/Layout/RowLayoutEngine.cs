@@ -507,7 +507,7 @@ namespace Sollavo.Runtime.Presentation.Layout
                     Left = lastOpen.ModelTextRect.Left,
                     Top = lastOpen.ModelDimensions.Top,
                     Width = lastOpen.WordWrap
-                                ? lastOpen.ModelDimensions.Width
+                                ? lastOpen.ModelTextRect.Width
                                 : viewportMapping.ModelViewport.Right() - lastOpen.ModelTextRect.Left,
                     Height = lastOpen.ModelDimensions.Height
                 };
