@@ -80,8 +80,8 @@ namespace Sollavo.Runtime.Presentation.Layout
             }
 
             /// <summary>
-            /// Concat only moves on to RecordCountUpdated once ActiveRecordUpdated completes, so
-            /// record count changes reach subscribers only after the active-record stream ends.
+            /// Merge passes on both active record and record count changes to subscribers as each
+            /// one occurs.
             /// </summary>
             public IObservable<IExpandedSection> Updated
             {
@@ -89,7 +89,7 @@ namespace Sollavo.Runtime.Presentation.Layout
                 {
                     return
                         _cursor.ActiveRecordUpdated
-                            .Concat(_cursor.RecordCountUpdated)
+                            .Merge(_cursor.RecordCountUpdated)
                             .Select(c => (IExpandedSection) this);
                 }
             }
@@ -109,7 +109,7 @@ namespace Sollavo.Runtime.Presentation.Layout
                     {
                         ICellBase boundCell = Owner.GetBoundCell(cell.BoundCellId);
                         
-                        if (boundCell.CalculatedValue.IsTable)
+                        if (boundCell != null && boundCell.CalculatedValue.IsTable)
                         {
                             ITable table = boundCell.CalculatedValue.AsTable;
                             // WithIndex(1) numbers the columns from 1, so the FirstOrDefault
@@ -601,7 +601,7 @@ namespace Sollavo.Runtime.Presentation.Layout
 
         /// <summary>
         /// This is the column counterpart of RowHeights. Here, section columns get their span
-        /// number plus one.
+        /// number, as rows do.
         /// </summary>
         public IEnumerable<RowColDimension> ColumnWidths
         {
@@ -624,7 +624,6 @@ namespace Sollavo.Runtime.Presentation.Layout
                     var data = span.Value;
                     if (data != null)
                     {
-                        sectionNum++;
                         var colFormats = new ColFormat[data.Stride];
                         for (int i = 0; i < data.Stride; i++)
                         {
