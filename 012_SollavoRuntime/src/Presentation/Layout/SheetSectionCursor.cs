@@ -87,8 +87,9 @@ namespace Sollavo.Runtime.Presentation.Layout
         {
             if (_array != null)
             {
-                // Appends one row after the last. Returns false even when a row was added.
+                // Appends one row after the last and reports success.
                 _array.InsertRows(_array.NumRows + 1, 1);
+                return true;
             }
             return false;
         }
@@ -186,7 +187,7 @@ namespace Sollavo.Runtime.Presentation.Layout
 
         void UpdateSortOrdering()
         {
-            if (_sortOrdering != null)
+            if (_sortOrdering != null && _array != null)
             {
                 // Returns early when the stored ordering still matches the array's row
                 // associations one for one.
