@@ -136,5 +136,17 @@ namespace SollavoRuntime.Forms.Tests
             Assert.Equal(new RectInt(48, 48, 96, 48), merged.ScreenLocation);
             Assert.Equal(RectDimension.Create(Dimension.FromPoints(36), Dimension.FromPoints(36), Dimension.FromPoints(72), Dimension.FromPoints(36)), merged.ModelDimensions);
         }
+
+        [Fact]
+        public void MatrixCell_FoundByItsKey_AheadOfAndBehindTheLastOneFound()
+        {
+            var layout = (SheetLayout) Layout(Sheet("A1", "B2", "A4"), 144, 72);
+            var cells = layout.VisibleCells.OfType<LayedOutMatrixCell>().ToList();
+
+            // The second, the last, then the first: each lookup goes on from where the one before
+            // ended, forwards or back.
+            foreach (var cell in new[] { cells[1], cells[cells.Count - 1], cells[0] })
+                Assert.Same(cell, layout.FindMatrixCellByKeyPos(cell.KeyPosition));
+        }
     }
 }

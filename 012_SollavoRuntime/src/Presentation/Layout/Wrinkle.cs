@@ -113,20 +113,21 @@ namespace Sollavo.Runtime.Presentation.Layout
             int cmp = CompareKey(_next.Item, key);
 
             // compare order: with reference to next node
-            // -1: prev, or not found
+            // +1: prev, or not found
             //  0: ref node, or next
-            // +1: iterate
+            // -1: iterate
             while (true)
             {
                 if (cmp == 0)
                 {
-                    // iff next node is what we want, just move the head along 
+                    // iff next node is what we want, just move the head along; past the
+                    // tail it stays on the last node, so earlier keys can still be found
                     TItem item = _next.Item;
-                    _next = _next.NextNode;
+                    _next = _next.NextNode ?? _next;
                     return item;
                 }
 
-                if (cmp < 0)
+                if (cmp > 0)
                 {
                     // compare the previous node with the key:
                     // if order is 'subsequent', we've found the preceding node
@@ -137,11 +138,12 @@ namespace Sollavo.Runtime.Presentation.Layout
                         return default(TItem);
 
                     cmp = CompareKey(prev.Item, key);
-                    // The previous node sorts after the key, so the key falls between two nodes
+                    // The previous node sorts before the key, so the key falls between two nodes
                     // and is absent.
-                    if (cmp > 0)
+                    if (cmp < 0)
                         return default(TItem);
 
+                    _next = prev;
                     continue;
                 }
 
@@ -155,8 +157,10 @@ namespace Sollavo.Runtime.Presentation.Layout
                 cmp = CompareKey(next.Item, key);
                 // The key falls between two adjacent nodes, so it is absent; the cursor is left
                 // unchanged.
-                if (cmp < 0)
+                if (cmp > 0)
                     return default(TItem);
+
+                _next = next;
             }
         }
 
@@ -221,6 +225,8 @@ namespace Sollavo.Runtime.Presentation.Layout
 
                 _list.Remove(_next);
             }
+
+            _next = _list.FirstNode;
         }
 
         public bool IsEmpty
