@@ -67,7 +67,7 @@ namespace Sollavo.Runtime.Presentation
                 var destCell = zip.Item2.Item;
                 // Merged body cells are skipped; their presentation lives in the head, and Merge
                 // below rebuilds the body cells.
-                if (!sourceCell.IsMerged || sourceCell.IsMergedHead)
+                if (sourceCell != null && (!sourceCell.IsMerged || sourceCell.IsMergedHead))
                 {
                     DuplicateCellPresentation(sourceCell, destCell);
                 }
