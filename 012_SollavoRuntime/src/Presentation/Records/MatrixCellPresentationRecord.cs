@@ -100,7 +100,7 @@ namespace Sollavo.Runtime.Presentation.Records
 				return _formattedText;
 
 			// The record is read-only, so asking to create missing formatted text is refused.
-			if (createIfNotFound)
+			if (createIfNotFound && FormattedTextId < 0)
 				throw new InvalidOperationException();
 
 			// A negative id means the cell has no formatted text.
@@ -152,14 +152,14 @@ namespace Sollavo.Runtime.Presentation.Records
 
 		public bool Equals(IUniformId other)
 		{
-			// Equality and ordering are handed to the other id, which may then compare against
-			// this record.
-			return other.Equals(this);
+			// Equality and ordering go by path (the sheet's id, then the cell position), as the
+			// other ids compare.
+			return this.IsEqualTo(other);
 		}
 
 		public int CompareTo(IUniformId other)
 		{
-			return other.CompareTo(this);
+			return UniformIdExtensions.CompareTo(this, other);
 		}
 
 		public IUniformId Parent
