@@ -123,8 +123,8 @@ namespace Sollavo.Runtime.Presentation.Rendering.Standard
                     // The destination rectangle is truncated to whole pixels, like line endpoints.
                     var dest = new Rectangle((int) imageGraphic.TopLeft.X, (int) imageGraphic.TopLeft.Y,
                                             (int) imageGraphic.Width, (int) imageGraphic.Height);
-                    Image image = Image.FromStream(imageGraphic.CreateBitmapImage().StreamSource);
-                    _context.DrawImage(image, dest);
+                    using (Image image = Image.FromStream(imageGraphic.CreateBitmapImage().StreamSource))
+                        _context.DrawImage(image, dest);
                     break;
 
                 case GraphicType.Text:
