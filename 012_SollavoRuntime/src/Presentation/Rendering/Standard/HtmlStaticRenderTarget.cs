@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using System.Globalization;
 using System.IO;
 using System.Text;
 using System.Windows;
@@ -65,7 +66,7 @@ namespace Sollavo.Runtime.Presentation.Rendering.Standard
 		{
 			// Target rectangle values are written as points without conversion, so a pixel-based
 			// target rectangle is labelled as points.
-			string style = string.Format("position:absolute;top:{0}pt;left:{1}pt;width:{2}pt;height:{3}pt;background:{4}",
+			string style = string.Format(CultureInfo.InvariantCulture, "position:absolute;top:{0}pt;left:{1}pt;width:{2}pt;height:{3}pt;background:{4}",
 					targetRect.Top, targetRect.Left, targetRect.Width, targetRect.Height, color.Html);
 			// The single-space text keeps the div from being written as a self-closing element.
 			_contents.Add(new XElement("div", new XAttribute("style", style), " "));
@@ -95,7 +96,7 @@ namespace Sollavo.Runtime.Presentation.Rendering.Standard
 			// Text chunks are positioned absolutely and do not use the clip rectangle, so overflow
 			// is not clipped in HTML output.
 			_contents.Add(new XElement("div",
-						  new XAttribute("style", string.Format("position:absolute;top:{0}pt;left:{1}pt;{2}", chunk.ProcessedPrintPos.Y, chunk.ProcessedPrintPos.X, FontStyle(format))),
+						  new XAttribute("style", string.Format(CultureInfo.InvariantCulture, "position:absolute;top:{0}pt;left:{1}pt;{2}", chunk.ProcessedPrintPos.Y, chunk.ProcessedPrintPos.X, FontStyle(format))),
 						  text ));
 		}
 
@@ -135,7 +136,7 @@ namespace Sollavo.Runtime.Presentation.Rendering.Standard
 				result.Append( ";font-style:italic");
 
 			result.Append(";font-size:");
-			result.Append(format.Size.Points);
+			result.AppendFormat(CultureInfo.InvariantCulture, "{0}", format.Size.Points);
 			result.Append("pt");
 
 			if (format.IsBold())
