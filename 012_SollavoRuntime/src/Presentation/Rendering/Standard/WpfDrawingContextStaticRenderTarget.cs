@@ -158,7 +158,9 @@ namespace Sollavo.Runtime.Presentation.Rendering.Standard
             }
 
             var processedChunks = texts.Select(x => new ProcessedWpfTextChunk(){ TextChunk = x.Item1, FormattedText =  x.Item2}).ToList();
-            // Throws if every chunk was skipped, since First needs at least one.
+            // Nothing to position if every chunk was skipped.
+            if (processedChunks.Count == 0)
+                return processedChunks;
             var firstChunk = processedChunks.First().TextChunk;
             double x1 = firstChunk.PrintLocation.X;
             foreach (ProcessedWpfTextChunk processedWpfTextChunk in processedChunks)
