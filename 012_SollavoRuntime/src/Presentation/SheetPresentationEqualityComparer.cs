@@ -76,9 +76,16 @@ namespace Sollavo.Runtime.Presentation
 
         public int GetHashCode(ISheetPresentation obj)
         {
-            // Uses the sheet's own hash and not the fields compared above, so two sheets this
-            // comparer calls equal can still hash differently.
-            return obj.GetHashCode();
+            // Uses only the simple fields compared above, so two sheets this comparer calls
+            // equal always hash the same.
+            unchecked
+            {
+                int hash = ((object)obj.Name)?.GetHashCode() ?? 0;
+                hash = (hash * 397) ^ obj.Height.GetHashCode();
+                hash = (hash * 397) ^ obj.Width.GetHashCode();
+                hash = (hash * 397) ^ obj.Index.GetHashCode();
+                return hash;
+            }
         }
 
         public static readonly SheetPresentationEqualityComparer Default = new SheetPresentationEqualityComparer();
