@@ -50,7 +50,8 @@ namespace Sollavo.Runtime.Presentation.Standard
             _formats = new Dictionary<ICellFormat, ICellFormat>(new CellFormatEqualityComparer());
             foreach (ICellFormat existingFormat in _formatTable)
             {
-               _formats.Add(existingFormat, existingFormat);
+               if (!_formats.ContainsKey(existingFormat))
+                  _formats.Add(existingFormat, existingFormat);
             }
          }
 
