@@ -63,22 +63,25 @@ namespace Sollavo.Runtime.Structure.Forms.Active
         public void OnNext(T value)
         {
             // Values pushed while nobody is subscribed are dropped.
-            if (null != _subject)
-                _subject.OnNext(value);
+            var subject = _subject;
+            if (null != subject)
+                subject.OnNext(value);
         }
 
         public void OnError(Exception error)
         {
             // Once this subject errors or completes, it stays ended until every subscription is
             // disposed and a new one reconnects.
-            if (null != _subject)
-                _subject.OnError(error);
+            var subject = _subject;
+            if (null != subject)
+                subject.OnError(error);
         }
 
         public void OnCompleted()
         {
-            if (null != _subject)
-                _subject.OnCompleted();
+            var subject = _subject;
+            if (null != subject)
+                subject.OnCompleted();
         }
     }
 }
