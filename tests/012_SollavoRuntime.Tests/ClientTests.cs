@@ -257,5 +257,20 @@ namespace SollavoRuntime.Forms.Tests
             Assert.Empty(formset.GetPeristableData().Data.Forms.Items);
             Assert.Equal(new[] { FormKey.Create("SCHA", 1) }, removed);
         }
+
+        [Fact]
+        public void Sheet_MadeAgainUnderTheNameOfADeletedOrRenamedOne_GetsAnAdapterOfItsOwn()
+        {
+            var form = (FormAdapter)Open().GetForm("SCHA");
+            Assert.NotNull(form.GetSheet("Page2"));
+
+            form.Inner.Sheets.Delete("Page2");
+            var made = form.Inner.Sheets.GetItem("Page2", true);
+            Assert.Same(made, ((SheetAdapter)form.GetSheet("Page2")).Inner);
+
+            form.GetSheet("Page2").Name = "Page3";
+            made = form.Inner.Sheets.GetItem("Page2", true);
+            Assert.Same(made, ((SheetAdapter)form.GetSheet("Page2")).Inner);
+        }
     }
 }

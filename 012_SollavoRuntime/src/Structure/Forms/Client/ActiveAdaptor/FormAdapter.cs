@@ -32,8 +32,9 @@ namespace Sollavo.Runtime.Structure.Forms.Client.ActiveAdaptor
         private readonly FormsetAdapter _formset;
         private readonly IActiveForm _inner;
         /// <summary>
-        /// Keyed by sheet name. An entry is never removed when a sheet is deleted or renamed, so a
-        /// later sheet with the same name gets the cached adapter built for the earlier one.
+        /// Keyed by sheet name. An entry is removed when the sheet with that name is deleted, and
+        /// replaced when another sheet takes the name, so a later sheet with the same name gets a
+        /// new adapter.
         /// </summary>
         private readonly Dictionary<string, SheetAdapter> _wrappedSheets = new Dictionary<string, SheetAdapter>();
 
@@ -281,6 +282,11 @@ namespace Sollavo.Runtime.Structure.Forms.Client.ActiveAdaptor
         /// </summary>
         private void OnSheetDeleted(string name)
         {
+            if (name != null)
+            {
+                _wrappedSheets.Remove(name);
+            }
+
             var sheetsChanged = SheetsChanged;
             if (sheetsChanged != null)
             {
@@ -448,9 +454,10 @@ namespace Sollavo.Runtime.Structure.Forms.Client.ActiveAdaptor
             {
                 SheetAdapter result;
 
-                // A cache hit is checked by name only, so an inner sheet object that replaced an
-                // old one of the same name is not rewrapped.
-                if (_wrappedSheets.TryGetValue(sheet.Name, out result))
+                // A cache hit must wrap this very inner sheet, so a sheet that took the name of a
+                // renamed one is wrapped anew; entries for deleted sheets are removed in
+                // OnSheetDeleted.
+                if (_wrappedSheets.TryGetValue(sheet.Name, out result) && result.Inner == sheet)
                 {
                     return result;
                 }
