@@ -34,7 +34,7 @@ namespace Sollavo.Runtime.Structure.Forms.Client.ActiveAdaptor
         private FormsetId _id;
         /// <summary>
         /// Form adapters are cached by FormKey so each form keeps one adapter, and with it its
-        /// sheet cache and subscriptions. Entries are not removed when a form is removed.
+        /// sheet cache and subscriptions. Entries are removed when a form is removed through RemoveForm.
         /// </summary>
         private readonly Dictionary<FormKey, FormAdapter> _wrappedForms = new Dictionary<FormKey, FormAdapter>();
         private readonly IActiveFormset _inner;
@@ -368,6 +368,7 @@ namespace Sollavo.Runtime.Structure.Forms.Client.ActiveAdaptor
             // reappear when the data is persisted.
             _inner.Forms.Delete(form.FormKey);
             _inner.Data.Forms.Delete(form.FormKey);
+            _wrappedForms.Remove(form.FormKey);
         }
 
         public IObservable<IForm> FormLoaded
@@ -502,8 +503,8 @@ namespace Sollavo.Runtime.Structure.Forms.Client.ActiveAdaptor
 
             FormAdapter result;
 
-            // Keyed on the inner form's Id, so the same inner key always maps to the first adapter
-            // created for it.
+            // Keyed on the inner form's Id, so the same inner key maps to the first adapter
+            // created for it until the form is removed.
             if (_wrappedForms.TryGetValue(form.Id, out result))
             {
                 return result;
