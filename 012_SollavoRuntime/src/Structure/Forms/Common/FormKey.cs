@@ -20,7 +20,7 @@ namespace Sollavo.Runtime.Structure.Forms.Common
         private readonly string _name;
         private readonly int _instanceId;
 
-        public static readonly Regex InstanceRegEx = new Regex(@".+(__)(\d+)(\.vts)", RegexOptions.Compiled);
+        public static readonly Regex InstanceRegEx = new Regex(@".+(__)(\d+)(\.vts)", RegexOptions.Compiled | RegexOptions.IgnoreCase);
         public FormKey(string name, int instanceId)
         {
             _name = name;
@@ -99,8 +99,8 @@ namespace Sollavo.Runtime.Structure.Forms.Common
         {
             
             // The instance defaults to 1 when the table name has no "__<digits>.vts" suffix. The
-            // match is case-sensitive, so a name ending in ".VTS" does not match and falls back to
-            // 1.
+            // match ignores case, so a name ending in ".VTS" matches as well as one ending in
+            // ".vts".
             int instance = 1;
             Match subForm = InstanceRegEx.Match(tableName);
             if (subForm.Groups.Count > 2)
