@@ -54,10 +54,12 @@ namespace Sollavo.Runtime.Structure.Forms.Common {
 		}
 
 		/// <summary>
-		/// May only be called while attached, because _subject is null when detached.
+		/// Values pushed while detached are dropped, because _subject is null then.
 		/// </summary>
 		public void OnNext( T value ) {
-			_subject.OnNext( value );
+			Subject<T> subject = _subject;
+			if ( subject != null )
+				subject.OnNext( value );
 		}
 
 		private readonly RefCountedWatcher<T, TToWatch> _watcher;
