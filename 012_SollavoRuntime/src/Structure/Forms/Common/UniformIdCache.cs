@@ -232,8 +232,7 @@ namespace Sollavo.Runtime.Structure.Forms.Common
 
         /// <summary>
         /// Must mirror WriteReferenceToStream field for field. The id is read after the type for
-        /// every kind, and SimpleLocal and Indirect then read one more id that the writer does not
-        /// emit.
+        /// every kind.
         /// </summary>
         public IReference ReadReferenceFromStream<TValue>(
             IStreamReader<TValue> reader,
@@ -250,10 +249,10 @@ namespace Sollavo.Runtime.Structure.Forms.Common
             switch (type)
             {
                 case ReferenceType.SimpleLocal:
-                    IUniformId subContext = ReadUniformIdFromStream(reader);
+                    IUniformId subContext = id;
                     return creator.CreateSimpleReference(context, subContext);
                 case ReferenceType.Indirect:
-                    IUniformId indirectId = ReadUniformIdFromStream(reader);
+                    IUniformId indirectId = id;
                     return creator.CreateIndirectReference(context, indirectId);
                 case ReferenceType.SimpleMatrixCell:
                     int matrixCellFlags = reader.ReadInt();
@@ -501,9 +500,9 @@ namespace Sollavo.Runtime.Structure.Forms.Common
                 int numChildAxies = reader.ReadInt();
                 if (numChildAxies > 0)
                 {
-                    // Built without the segment comparer, unlike the dictionaries created by
+                    // Built with the segment comparer, like the dictionaries created by
                     // AddChild and AddLeaf.
-                    _children = new Dictionary<IUniformIdSegment, CacheLevel>();
+                    _children = new Dictionary<IUniformIdSegment, CacheLevel>(_comparer);
                     for (int i = 0; i < numChildAxies; i++)
                     {
                         int childAxisId = reader.ReadInt();
@@ -520,7 +519,7 @@ namespace Sollavo.Runtime.Structure.Forms.Common
                 int numLeafAxies = reader.ReadInt();
                 if (numLeafAxies > 0)
                 {
-                    _leaves = new Dictionary<IUniformIdSegment, CacheLeaf>();
+                    _leaves = new Dictionary<IUniformIdSegment, CacheLeaf>(_comparer);
                     for (int i = 0; i < numLeafAxies; i++)
                     {
                         int leafAxis = reader.ReadInt();
