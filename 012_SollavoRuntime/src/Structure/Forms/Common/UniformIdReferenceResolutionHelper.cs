@@ -299,7 +299,7 @@ namespace Sollavo.Runtime.Structure.Forms.Common
                     else
                     {
                         // Sheet in this form requested, but not found; return virtual sheet.
-                        var virtualSheetId = formNavigator.UniformId.CreateChildId(FormsetUniformIdAxis.Sheet, DefaultSheetName);
+                        var virtualSheetId = formNavigator.UniformId.CreateChildId(FormsetUniformIdAxis.Sheet, formOrSheet);
                         return virtualSheetId;
                     }
                 }
