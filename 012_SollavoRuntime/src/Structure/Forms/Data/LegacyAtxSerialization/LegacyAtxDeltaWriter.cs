@@ -48,7 +48,7 @@ namespace Sollavo.Runtime.Structure.Forms.Data.LegacyAtxSerialization
 
 		public void WriteRetToFolder(IFormsetData formset, DirectoryInfo di)
 		{
-			WriteRetToFile(formset, new FileInfo(Path.Combine(di.FullName, formset.Id + RetFormExt)));
+			WriteRetToFile(formset, new FileInfo(Path.Combine(di.FullName, di.Name + RetFormExt)));
 		}
 
 		public void WriteRetToFile(IFormsetData formset, FileInfo fi)
