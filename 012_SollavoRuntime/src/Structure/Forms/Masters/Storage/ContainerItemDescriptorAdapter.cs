@@ -37,9 +37,9 @@ namespace Sollavo.Runtime.Structure.Forms.Masters.Storage
 
         protected override ContainerKey UnWrapKey(FormMasterId outerKey)
         {
-            // Descriptor keys use the "Descriptor" type, so they differ from the "Master" keys for
-            // the same master id.
-            return outerKey.ToContainerKey("Descriptor");
+            // Descriptors are read from the stored master containers, so the key uses the "Master"
+            // type for the same master id.
+            return outerKey.ToContainerKey("Master");
         }
 
         public IQueryable<IFormMasterDescriptor> QueryableItems

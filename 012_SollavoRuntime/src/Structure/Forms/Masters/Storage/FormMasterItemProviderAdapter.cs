@@ -48,8 +48,7 @@ namespace Sollavo.Runtime.Structure.Forms.Masters.Storage
         }
 
         /// <summary>
-        /// The "Master" type separates these keys from the "Descriptor" keys of
-        /// ContainerItemDescriptorAdapter, even for the same master id.
+        /// The "Master" type is the stored masters' type, as in ContainerItemDescriptorAdapter.
         /// </summary>
         protected override ContainerKey UnWrapKey(FormMasterId outerKey)
         {
