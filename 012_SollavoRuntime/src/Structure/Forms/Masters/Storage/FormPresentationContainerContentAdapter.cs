@@ -21,7 +21,7 @@ namespace Sollavo.Runtime.Structure.Forms.Masters.Storage
         }
 
         /// <summary>
-        /// Any conversion failure is logged and an empty array is returned instead of an exception.
+        /// Any conversion failure is logged and the exception is rethrown.
         /// The reader treats an empty array as a blank presentation.
         /// </summary>
         private static byte[] WritePresentation(IFormPresentation presentation)
@@ -50,7 +50,7 @@ namespace Sollavo.Runtime.Structure.Forms.Masters.Storage
                 Log.ErrorException(
                     string.Format("Conversion of {0} to records failed.", presentation.Name),
                     ex);
-                return ret;
+                throw;
             }
         }
 
