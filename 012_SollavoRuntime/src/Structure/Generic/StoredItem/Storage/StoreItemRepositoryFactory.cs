@@ -101,18 +101,22 @@ namespace Sollavo.Runtime.Structure.Generic.StoredItem.Storage
 			case System.Linq.Expressions.ExpressionType.And:
 			case System.Linq.Expressions.ExpressionType.AndAlso:
 
-				// And and Or are written infix without parentheses, so grouping from the
-				// expression tree is lost.
+				// And and Or are written infix inside parentheses, so grouping from the
+				// expression tree is kept.
+				sb.Append("(");
 				Visit(b.Left);
 				sb.Append(" and ");
 				Visit(b.Right);
+				sb.Append(")");
 				break;
 			case System.Linq.Expressions.ExpressionType.Or:
 			case System.Linq.Expressions.ExpressionType.OrElse:
 
+				sb.Append("(");
 				Visit(b.Left);
 				sb.Append(" or ");
 				Visit(b.Right);
+				sb.Append(")");
 
 				break;
 			case System.Linq.Expressions.ExpressionType.Equal:
@@ -574,9 +578,8 @@ namespace Sollavo.Runtime.Structure.Generic.StoredItem.Storage
 
 		protected override ContainerKey UnWrapKey(Variant outerKey)
 		{
-			// Keys are mapped back with the "ItemData" type, not the repository item type given at
-			// construction.
-			return ContainerKey.Create ("ItemData", outerKey);
+			// Keys are mapped back with the repository item type given at construction.
+			return ContainerKey.Create (_itemType, outerKey);
 		}
 	}
 }
