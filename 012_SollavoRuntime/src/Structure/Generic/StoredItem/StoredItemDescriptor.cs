@@ -56,7 +56,8 @@ namespace Sollavo.Runtime.Structure.Generic.StoredItem
     {
       // Compares values through CompareTo, so this follows Variant's ordering rules rather than
       // reference equality; a result of zero counts as equal.
-      return _metadata.GetValue(key).CompareTo(value) == 0;
+      Variant current = _metadata.GetValue(key);
+      return current != null && current.CompareTo(value) == 0;
     }
   }
 }
