@@ -186,6 +186,11 @@ namespace Sollavo.Runtime.UI.ViewModel
                 // Subscribers hear of the closing while the view is still in the collection;
                 // closed is raised only after removal and carries just the key.
                 _formClosing.OnNext(formView);
+                if (Object.ReferenceEquals(formView, _activeForm))
+                {
+                    ActiveFormView = null;
+                    ActiveSheetView = null;
+                }
                 formView.InternalClose();
                 _forms.Remove(formView);
                 _formClosed.OnNext(formKey);
@@ -224,7 +229,17 @@ namespace Sollavo.Runtime.UI.ViewModel
 
                             // The setters call each other; the reference-equality checks in both
                             // are what stop this from recursing without end.
-                            ActiveSheetView = _activeForm.ActiveSheetView;
+                            if (_activeForm.ActiveSheetView != null)
+                            {
+                                ActiveSheetView = _activeForm.ActiveSheetView;
+                            }
+                            else if (_activeSheetView != null)
+                            {
+                                _activeSheetView = null;
+                                _activeSheetViewChanged.OnNext(null);
+                                OnPropertyChanged("ActiveSheetView");
+                                NotifyActiveCellViewChanged();
+                            }
                         }
                     }
                 }
