@@ -70,7 +70,7 @@ namespace Sollavo.Runtime.UI.ViewModel.Sheet
                 var destinationCell = _form.GetCellByName(droptable.Destination);
                 list.SelectedItemChanged += (s, e) =>
                 {
-                    if (destinationCell != null)
+                    if (destinationCell != null && e.Data != null)
                     {
                         destinationCell.Value = e.Data.Value;
                     }
