@@ -1,5 +1,6 @@
 using System;
 using System.ComponentModel;
+using System.Runtime.CompilerServices;
 
 namespace Sollavo.Runtime.UI.ViewModel.Sheet.DesignTime
 {
@@ -12,7 +13,7 @@ namespace Sollavo.Runtime.UI.ViewModel.Sheet.DesignTime
     {
         private readonly Func<object, object> _getter;
         private readonly Action<object, object> _setter;
-        private object _savedValue;
+        private readonly ConditionalWeakTable<object, object> _savedValues = new ConditionalWeakTable<object, object>();
 
         public CellPresentationPropertyDescriptor(
             string name,
@@ -55,8 +56,8 @@ namespace Sollavo.Runtime.UI.ViewModel.Sheet.DesignTime
         }
 
         /// <summary>
-        /// Restores the value captured by the last SetValue. Before any SetValue the saved value is
-        /// null, and it is shared across all components using this descriptor.
+        /// Restores the value captured by the last SetValue on the same cell. Before any SetValue
+        /// on that cell there is nothing to restore and nothing is written.
         /// </summary>
         public override void ResetValue(object component)
         {
@@ -65,7 +66,14 @@ namespace Sollavo.Runtime.UI.ViewModel.Sheet.DesignTime
                 return;
             }
 
-            _setter(((CellPresentationViewModel)component).Sheet, _savedValue);
+            var sheet = ((CellPresentationViewModel)component).Sheet;
+            object saved;
+            if (sheet.SelectedCellPresentation == null || !_savedValues.TryGetValue(sheet.SelectedCellPresentation, out saved))
+            {
+                return;
+            }
+
+            _setter(sheet, saved);
         }
 
         public override void SetValue(object component, object value)
@@ -76,8 +84,13 @@ namespace Sollavo.Runtime.UI.ViewModel.Sheet.DesignTime
             }
             // The current value is captured before writing so that ResetValue can undo this
             // change.
-            _savedValue = GetValue(component);
-            _setter(((CellPresentationViewModel)component).Sheet, value);
+            var sheet = ((CellPresentationViewModel)component).Sheet;
+            if (sheet.SelectedCellPresentation != null)
+            {
+                _savedValues.Remove(sheet.SelectedCellPresentation);
+                _savedValues.Add(sheet.SelectedCellPresentation, GetValue(component));
+            }
+            _setter(sheet, value);
         }
 
         public override bool ShouldSerializeValue(object component)

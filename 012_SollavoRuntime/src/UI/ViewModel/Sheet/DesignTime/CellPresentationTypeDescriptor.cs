@@ -30,7 +30,7 @@ namespace Sollavo.Runtime.UI.ViewModel.Sheet.DesignTime
         private readonly CellPresentationViewModel _viewModel;
         /// <summary>
         /// Static, so the descriptor list is built once and shared by every instance; descriptors
-        /// carry no per-cell state except the last saved value used by reset.
+        /// keep no state except, for each cell, the value that reset restores.
         /// </summary>
         private static PropertyDescriptorCollection _properties;
 
