@@ -147,8 +147,7 @@ namespace Sollavo.Runtime.UI.ViewModel.Sheet.DesignTime
         private partial class MatrixCellPresentationTrampoline : TrampolineBaseInner, IMatrixCellPresentation
         {
             /// <summary>
-            /// Only ever assigned null here, so CellFormat on a trampolined cell yields null rather
-            /// than the read-only copy's format.
+            /// Only ever assigned null here; CellFormat reads the read-only copy's format instead.
             /// </summary>
             readonly ICellFormat _cellFormatTrampoline;
             public MatrixCellPresentationTrampoline(
@@ -168,7 +167,7 @@ namespace Sollavo.Runtime.UI.ViewModel.Sheet.DesignTime
 
             public ICellFormat CellFormat
             {
-                get { return _cellFormatTrampoline; }
+                get { return Read.CellFormat; }
             }
 
             public TextFormat TextFormat
