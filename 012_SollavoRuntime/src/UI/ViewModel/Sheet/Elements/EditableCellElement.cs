@@ -280,6 +280,7 @@ namespace Sollavo.Runtime.UI.ViewModel.Sheet.Elements
 		private void LockChanging()
 		{
 			SetWidgets();
+			_cellElementLockChanging.OnNext(_cellElement);
 		}
 		#endregion
 
