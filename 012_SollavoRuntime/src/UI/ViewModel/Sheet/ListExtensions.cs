@@ -33,6 +33,11 @@ namespace Sollavo.Runtime.UI.ViewModel.Sheet
 			do
 			{
 				itSrcValue = itSrc.Current;
+				// Drop destination values that have been removed in source.
+				while (idxDst < dest.Count && compare(dest[idxDst], itSrcValue) < 0)
+				{
+					dest.RemoveAt(idxDst);
+				}
 				if (idxDst < dest.Count)
 				{
 					// If the value from the source is in front of the value from the destination, insert it.
