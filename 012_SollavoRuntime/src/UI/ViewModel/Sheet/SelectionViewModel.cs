@@ -150,6 +150,10 @@ namespace Sollavo.Runtime.UI.ViewModel.Sheet
             {
                 item.UpdateLayout();
             }
+            if (_activeCell != null && !SelectedItems.Contains(_activeCell, ReferenceEqualityComparer<SelectedItemViewModel>.Default))
+            {
+                _activeCell.UpdateLayout();
+            }
         }
     }
 }
