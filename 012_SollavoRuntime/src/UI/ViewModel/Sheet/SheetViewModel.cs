@@ -1275,11 +1275,11 @@ namespace Sollavo.Runtime.UI.ViewModel.Sheet
 
 
             // Zoom runs from a tenth to ten times. The current value is read back from the
-            // horizontal scale at 96 DPI, so it reflects the 10/9 factor set in OnZoom.
+            // horizontal scale at 96 DPI, with the 10/9 factor set in OnZoom taken out.
             ZoomScrollBar.Minimum = .1;
             ZoomScrollBar.Maximum = 10;
             if (!_zooming)
-                ZoomScrollBar.Value = _controller.ViewportMapping.GetHorizontalScale().ScaleFactor(96);
+                ZoomScrollBar.Value = _controller.ViewportMapping.GetHorizontalScale().ScaleFactor(96) * 9 / 10;
             // A zero viewport size makes the zoom bar's thumb carry no range of its own.
             ZoomScrollBar.ViewportSize = 0;
         }
