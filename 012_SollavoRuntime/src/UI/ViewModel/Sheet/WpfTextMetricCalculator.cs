@@ -39,7 +39,7 @@ namespace Sollavo.Runtime.UI.ViewModel.Sheet
         public TextDimension ComputeMetrics(IViewportMapping viewportMapping, string text, TextFormat format)
         {
             var horizontalScale = viewportMapping.GetHorizontalScale();
-            var verticalScale = viewportMapping.GetHorizontalScale();
+            var verticalScale = viewportMapping.GetVerticalScale();
             // A font size that maps to zero or fewer pixels skips measurement and returns
             // TextDimension.Zero.
             double size = horizontalScale.DimensionToDoublePixels(format.Size);
