@@ -146,6 +146,7 @@ namespace Sollavo.Runtime.UI.Views.Controls
             if (newText.Length == 0)
             {
                 _prevText = "";
+                SelectedItem = null;
                 SetText("");
                 return;
             }
@@ -159,6 +160,7 @@ namespace Sollavo.Runtime.UI.Views.Controls
             // We dont have a match, so unselect value.
             if (itemFound == null)
             {
+                SelectedItem = null;
                 if (textBox.SelectionLength == textBox.Text.Length && textBox.SelectionStart == 0)
                 {
                     // last char deleted, clear all
