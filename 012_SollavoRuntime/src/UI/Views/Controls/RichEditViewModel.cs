@@ -50,6 +50,7 @@ namespace Sollavo.Runtime.UI.Views.Controls
             set
             {
                 _cellPresentation = value;
+                _selectionList = null;
 
                 // Setting the presentation decides the model kind, so the boolean value must be
                 // reread right after.
@@ -69,6 +70,7 @@ namespace Sollavo.Runtime.UI.Views.Controls
             set
             {
                 _cell = value;
+                _selectionList = null;
                 // The validator follows the cell, so it is replaced whenever the cell changes and
                 // stays tied to it.
                 _inputValidator = _services.GetInputValidationServices().GetInputValidator(_cell);
@@ -121,9 +123,9 @@ namespace Sollavo.Runtime.UI.Views.Controls
         {
             get
             {
-                // Built once and cached; an absent list becomes the empty list so callers can read
-                // Items without a null check. Requires CellPresentation to be set and to carry a
-                // uniform id.
+                // Built once for the current cell and presentation and cached; an absent list
+                // becomes the empty list so callers can read Items without a null check. Requires
+                // CellPresentation to be set and to carry a uniform id.
                 if(_selectionList == null)
                 {
                     var svcs = _services.GetCellValueListServices();
@@ -195,9 +197,10 @@ namespace Sollavo.Runtime.UI.Views.Controls
         private void RefreshBooleanValue()
         {
             if (IsBooleanModel)
-                BooleanValue = _cell != null ? _cell.Value.AsString == @"X" : false;
+                _booleanValue = _cell != null ? _cell.Value.AsString == @"X" : false;
             else
-                BooleanValue = false;
+                _booleanValue = false;
+            OnPropertyChanged("BooleanValue");
         }
 
         private void RefreshTextValue() { Text = GetCellValue(); }
@@ -241,7 +244,7 @@ namespace Sollavo.Runtime.UI.Views.Controls
             if (formulaMatch.Success)
             {
                 var globalName = formulaMatch.Groups[1].Value;
-                var formula = formulaMatch.Groups[2].Value;
+                var formula = formulaMatch.Groups[2].Value.Substring(1);
 
                 valid = true;
         		// Formula is set before anything touches the value, since the value setter may
@@ -313,7 +316,7 @@ namespace Sollavo.Runtime.UI.Views.Controls
 
         private void UncheckOtherCheckBoxesInGroup()
         {
-            var groupId = Sheet.SelectedCellPresentation.PresentationGroupId;
+            var groupId = Sheet.SelectedCellPresentation != null ? Sheet.SelectedCellPresentation.PresentationGroupId : 0;
             // Runs only for a checked box in a group with a positive id; group ids of zero or less
             // mean no group.
             if (IsBooleanModel && BooleanValue && groupId > 0)
