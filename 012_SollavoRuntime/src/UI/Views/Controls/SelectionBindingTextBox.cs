@@ -91,6 +91,8 @@ namespace Sollavo.Runtime.UI.Views.Controls
         {
             base.OnTextChanged(e);
 
+            Enter(Driver.Binding);
+
             // Replacing the text can move the caret, so the last requested position is restored
             // once. The flag is cleared so later typing does not snap the cursor back.
             if (_hasDesiredSelectionStart)
@@ -104,6 +106,8 @@ namespace Sollavo.Runtime.UI.Views.Controls
                 SelectionLength = _desiredSelectionLength;
                 _hasDesiredSelectionLength = false;
             }
+
+            Leave();
         }
 
         private void Enter(Driver driver)
