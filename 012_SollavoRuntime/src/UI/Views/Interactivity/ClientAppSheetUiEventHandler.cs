@@ -303,9 +303,9 @@ namespace Sollavo.Runtime.UI.Views.Interactivity
     static bool CanStartEditing(SheetViewModel model, bool startEditing)
     {
       return startEditing && model.EditingState != EditingState.Editing &&
-          model.SelectedCellPresentation.LockState == CellPresentationLockState.Unlocked
+          (model.SelectedCellPresentation.LockState == CellPresentationLockState.Unlocked
           ||
-          model.SelectedCellPresentation.LockState == CellPresentationLockState.Normal;
+          model.SelectedCellPresentation.LockState == CellPresentationLockState.Normal);
         
     }
 
