@@ -35,9 +35,9 @@ namespace Sollavo.Runtime.UI.Views.Interactivity
 
         public override void MouseDoubleClick(SheetViewModel model, MouseButtonEventArgs e, Point pt)
         {
-            // Double-click behaviour uses the inverse flag from LeftButtonDown, so the two modes
-            // are mirror images.
-            MouseDoubleClick(model, e, pt, !_mimicAppDefaultSettings);
+            // A double-click starts editing in both modes, as in the client application; a single
+            // click starts it only in mimic mode.
+            MouseDoubleClick(model, e, pt, true);
         }
 
         public override void RightButtonUp(SheetViewModel context, MouseButtonEventArgs e, Point pt)
