@@ -54,7 +54,7 @@ namespace Sollavo.Runtime.Updating
         {
             var manifest = new CsvAppManifestRepository(WorkingManifest().FullName);
             var result = manifest.Descriptors.FirstOrDefault(f => f.Metadata.HasValue(AppManifestMetadata.Year) && f.Metadata[AppManifestMetadata.Year].AsString == year &&
-                                                                                                     f.Metadata.HasValue(AppManifestMetadata.Type) && f.Metadata[AppManifestMetadata.Type].AsString == "FRMFT");
+                                                                                                     f.Metadata.HasValue(AppManifestMetadata.Type) && f.Metadata[AppManifestMetadata.Type].AsString == type);
             return result;
         }
 
