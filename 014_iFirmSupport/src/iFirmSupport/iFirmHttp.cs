@@ -53,9 +53,8 @@ namespace iFirmSupport
             _consumerSecret = AuthorizationCreator.CreateSecret(_iFirmURL, apiKey);
             _consumerKey = consumerKey;
             _apiKey = apiKey.ToLowerInvariant();
-            // Must come last because it reads _consumerKey and the nonce and clock providers. The
-            // header, with its timestamp and nonce, is built once here and reused on every
-            // request.
+            // Must come last because it reads _consumerKey and the nonce and clock providers. Each
+            // request builds its own header, with a fresh timestamp and nonce.
             _authKey = GetAuthorization(_apiKey);
 
             // This probe search is only tested against Error, so it reports whether the host and
@@ -82,7 +81,7 @@ namespace iFirmSupport
                     _request = (HttpWebRequest)WebRequest.Create(Scheme + _iFirmURL + "/crm/api/1.0/contacts/");
                     _request.Method = "POST";
                     _request.ContentType = "application/json";
-                    _request.Headers["Authorization"] = _authKey;
+                    _request.Headers["Authorization"] = GetAuthorization(_apiKey);
 
                     // This serializes the runtime object's public properties, so for a Contact,
                     // Tin and FormattedTin are sent too.
@@ -123,7 +122,7 @@ namespace iFirmSupport
             {
                 _request = (HttpWebRequest)WebRequest.Create(Scheme + _iFirmURL + "/crm/api/1.0/contacts/search?entityType=Individual&query=" + tin);
                 _request.Method = "GET";
-                _request.Headers["Authorization"] = _authKey;
+                _request.Headers["Authorization"] = GetAuthorization(_apiKey);
                 HttpWebResponse response = (HttpWebResponse)_request.GetResponse();
                 if (response.StatusCode != HttpStatusCode.OK)
                 {
