@@ -11,6 +11,8 @@ namespace MELREMEX.PdfMerge.Filters
     {
         object dsSzl;
         DeflateStream ds;
+        Stream outStream;
+        uint adler = 1;
 
         public CommonDeflater(Stream baseStream, int CompressionLevel)
         {
@@ -26,6 +28,7 @@ namespace MELREMEX.PdfMerge.Filters
                 // The true argument leaves baseStream open after the deflater closes, so the
                 // caller can keep writing to it.
                 ds = new DeflateStream(baseStream, CompressionMode.Compress, true);
+                outStream = baseStream;
             }
         }
 
@@ -34,7 +37,10 @@ namespace MELREMEX.PdfMerge.Filters
             if (null != dsSzl)
                 SharpZipLibWrapper.SzlWrite(dsSzl, block, offset, size);
             else
+            {
+                UpdateAdler(block, offset, size);
                 ds.Write(block, offset, size);
+            }
         }
 
         public void Flush()
@@ -61,7 +67,19 @@ namespace MELREMEX.PdfMerge.Filters
                 // Closing the DeflateStream writes its final block; baseStream stays open because
                 // of the leaveOpen flag given at creation.
                 ds.Close();
+                outStream.Write(new byte[] { (byte)(adler >> 24), (byte)(adler >> 16), (byte)(adler >> 8), (byte)adler }, 0, 4);
             }
+        }
+
+        private void UpdateAdler(byte[] block, int offset, int size)
+        {
+            uint a = adler & 0xFFFF, b = adler >> 16;
+            for (int i = offset; i < offset + size; i++)
+            {
+                a = (a + block[i]) % 65521;
+                b = (b + a) % 65521;
+            }
+            adler = (b << 16) | a;
         }
     }
 }
