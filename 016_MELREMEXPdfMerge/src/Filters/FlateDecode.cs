@@ -81,6 +81,7 @@ namespace MELREMEX.PdfMerge.Filters
 
                 headerBuf = new byte[] { 0x78, 0x9C };
                 DestinationStream.Write(headerBuf, 0, headerBuf.Length);
+                uint adlerA = 1, adlerB = 0;
 
                 //	Time to compress
                 DeflateStream ds = new DeflateStream(DestinationStream, CompressionMode.Compress, true);
@@ -88,6 +89,7 @@ namespace MELREMEX.PdfMerge.Filters
                 while (true)
                 {
                     len = SourceStream.Read(block, 0, block.Length);
+                    for (int i = 0; i < len; i++) { adlerA = (adlerA + block[i]) % 65521; adlerB = (adlerB + adlerA) % 65521; }
                     // A final zero-length write happens before the loop ends; it adds no data.
                     ds.Write(block, 0, len);
 
@@ -98,6 +100,9 @@ namespace MELREMEX.PdfMerge.Filters
                 // Closing the DeflateStream writes the last block and leaves DestinationStream
                 // open.
                 ds.Close();
+                uint adler = (adlerB << 16) | adlerA;
+                byte[] trailerBuf = new byte[] { (byte)(adler >> 24), (byte)(adler >> 16), (byte)(adler >> 8), (byte)adler };
+                DestinationStream.Write(trailerBuf, 0, trailerBuf.Length);
             }
 
         }
