@@ -41,6 +41,8 @@ namespace MELREMEX.PdfMerge.Images
         int iReadLen;
         int iAtomStart;
         int iListIndex;
+        int iLiteralDepth;
+        bool bLiteralEscape;
 
         PdfImageReader pdf;
         PDFObject Container = null;
@@ -269,6 +271,8 @@ namespace MELREMEX.PdfMerge.Images
                                     case '(':
                                         state = PDFReadState.StringLiteral;
                                         iAtomStart = iPos + 1;
+                                        iLiteralDepth = 0;
+                                        bLiteralEscape = false;
                                         PDFReadStateOK = false;
                                         break;
 
@@ -388,13 +392,24 @@ namespace MELREMEX.PdfMerge.Images
 
                         case PDFReadState.StringLiteral:
 
-                            // A ')' after a backslash is escaped; nested parentheses are not
-                            // counted, so the first unescaped ')' ends the string.
-                            if (buffer[iPos] == ')' && buffer[iPos - 1] != '\\')
+                            // A byte after a backslash is escaped; unescaped nested parentheses
+                            // are counted, so the unescaped ')' at depth zero ends the string.
+                            if (bLiteralEscape)
+                                bLiteralEscape = false;
+                            else if (buffer[iPos] == '\\')
+                                bLiteralEscape = true;
+                            else if (buffer[iPos] == '(')
+                                iLiteralDepth++;
+                            else if (buffer[iPos] == ')')
                             {
-                                DelimiterLength = iPos - iAtomStart;
+                                if (iLiteralDepth == 0)
+                                {
+                                    DelimiterLength = iPos - iAtomStart;
 
-                                PDFReadStateOK = true;
+                                    PDFReadStateOK = true;
+                                }
+                                else
+                                    iLiteralDepth--;
                             }
                             iReadLen = 1;
                             break;
@@ -689,7 +704,7 @@ namespace MELREMEX.PdfMerge.Images
                             double Value = 0;
                             try
                             {
-                                Value = Convert.ToDouble(s);
+                                Value = Convert.ToDouble(s, System.Globalization.CultureInfo.InvariantCulture);
                             }
                             catch
                             {
