@@ -58,7 +58,7 @@ namespace MELREMEX.Xmp
             else if (value is ushort || value is uint || value is ulong)
                 Node.InnerText = Convert.ToUInt64(value).ToString(CultureInfo.InvariantCulture);
             else if (value is DateTime)     //XMP needs UTC dates in a concrete format
-                Node.InnerText = ((DateTime)value).ToString("u");
+                Node.InnerText = ((DateTime)value).ToUniversalTime().ToString("yyyy-MM-dd'T'HH:mm:ss'Z'", CultureInfo.InvariantCulture);
             else
                 Node.InnerText = value.ToString();
             if (Node != nod)
