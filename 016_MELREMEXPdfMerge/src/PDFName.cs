@@ -12,7 +12,7 @@ namespace MELREMEX.PdfMerge
         /// <summary>
         /// Every occurrence of these characters is written as #XX when the name is saved.
         /// </summary>
-        private static char[] specialChars = { '#', '\\', '(', ')', '\n', '\r', '\t', '\b', '\f', '<', '>', '[', ']', '{', '}', '/', '%' };
+        private static char[] specialChars = { '#', '\\', '(', ')', '\n', '\r', '\t', '\b', '\f', '<', '>', '[', ']', '{', '}', '/', '%', ' ', '\0' };
 
         public override int GetHashCode()
         {
