@@ -49,7 +49,7 @@ namespace MELREMEX.PdfMerge
             streamStart = stream.Position;
             // A Length of 0 means read up to the end of the stream.
             if (Length == 0)
-                Length = stream.Length;
+                Length = stream.Length - streamStart;
             streamEnd = streamStart + Length;
 
             PDFKeyWordsSB = new byte[PDFKeyWordsStr.Length][];
@@ -192,6 +192,8 @@ namespace MELREMEX.PdfMerge
             PDFReadState PDFAnalyzeCurrentState = PDFReadState.WhiteChars;
             List<byte> Token = new List<byte>();
             byte ch2 = 0;
+            int parenDepth = 0;
+            bool escaped = false;
 
             do
             {
@@ -200,9 +202,6 @@ namespace MELREMEX.PdfMerge
                 if (eEOF())
                     return;
 
-                // ch1 keeps the previous byte so a backslash before ')' keeps the literal string
-                // open.
-                byte ch1 = ch2;
                 ch2 = ReadByte();
 
                 if (!PDFReadStateOK)
@@ -235,6 +234,8 @@ namespace MELREMEX.PdfMerge
                                         break;
                                     case '(':
                                         PDFAnalyzeCurrentState = PDFReadState.StringLiteral;
+                                        parenDepth = 0;
+                                        escaped = false;
                                         break;
                                     case '<':
                                     case '>':
@@ -327,10 +328,17 @@ namespace MELREMEX.PdfMerge
                                 Token.Add(ch2);
                             break;
                         case PDFReadState.StringLiteral:
-                            if (ch2 == 0x29 && ch1 != 0x5C) //	Right parentheses & Backslah
+                            if (ch2 == 0x29 && !escaped && parenDepth == 0) //	Right parentheses & Backslah
                                 PDFReadStateOK = true;
                             else
+                            {
+                                if (!escaped && ch2 == 0x28)
+                                    parenDepth++;
+                                else if (!escaped && ch2 == 0x29)
+                                    parenDepth--;
+                                escaped = !escaped && ch2 == 0x5C;
                                 Token.Add(ch2);
+                            }
                             break;
                         case PDFReadState.Stream:
                             // Stream data begins after the first LF following "stream".
@@ -360,7 +368,7 @@ namespace MELREMEX.PdfMerge
                                 int n = FindBlock(ref PDFKeyWordsSB[(int)PDFKeyWords._endstream_], ref Block);
                                 n -= OldBlockTail.Length;
 
-                                if (n >= 0)
+                                if (n >= -OldBlockTail.Length)
                                 {
                                     // n counts from the end of the carried tail, so position minus
                                     // read plus n is the absolute offset of "endstream".
