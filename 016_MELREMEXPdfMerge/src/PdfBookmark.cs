@@ -238,9 +238,8 @@ namespace MELREMEX.PdfMerge
                 int total = 0;
                 PDFObject po = selfInner["F"];
                 if (po != null) total = (int)(float)po;
-                // The bit is only ORed in, so setting false leaves an already-set bold flag in
-                // place.
-                total |= (value ? 2 : 0);
+                // The bold bit is set or cleared according to value; other bits are kept.
+                total = value ? (total | 2) : (total & ~2);
                 // The F entry is removed rather than written as 0.
                 if (total == 0)
                 {
@@ -269,8 +268,8 @@ namespace MELREMEX.PdfMerge
                 int total = 0;
                 PDFObject po = selfInner["F"];
                 if (po != null) total = (int)(float)po;
-                // As with Bold, setting false does not clear an italic bit that is already set.
-                total |= (value ? 1 : 0);
+                // As with Bold, the italic bit is set or cleared according to value.
+                total = value ? (total | 1) : (total & ~1);
                 if (total == 0)
                 {
                     selfInner["F"] = null;
