@@ -951,7 +951,9 @@ namespace MELREMEX.PdfMerge
 
                 // Cloning into this document copies the page content and every object it refers
                 // to, using _AssignedIndirectObjects to copy shared objects once.
-                pioDictionary["Contents"] = ppioDict["Contents"].Clone(this);
+                PDFObject sourceContents = ppioDict["Contents"];
+                if (null != sourceContents)
+                    pioDictionary["Contents"] = sourceContents.Clone(this);
                 // Resources and MediaBox may be inherited from parent Pages nodes, so they are
                 // taken from the nearest ancestor that defines them; the new page has no ancestors
                 // from the source.
