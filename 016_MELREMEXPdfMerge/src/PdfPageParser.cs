@@ -16,7 +16,7 @@ namespace MELREMEX.PdfMerge
         /// and space.
         /// </summary>
         private char[] PDFWhite = { '\0', '\x9', '\xA', '\xC', '\xD', ' ' };
-        private char[] PDFDelimiter = { '(', ')', '[', ']', '/' };
+        private char[] PDFDelimiter = { '(', ')', '[', ']', '/', '<' };
         List<Object> l;
 
         public PdfPageParser(StreamReader streamReader)
@@ -126,7 +126,7 @@ namespace MELREMEX.PdfMerge
                 retval += Read();
             }
 
-            return Convert.ToDouble(retval);
+            return Convert.ToDouble(retval, System.Globalization.CultureInfo.InvariantCulture);
         }
 
         private string ReadStringText(char cStart)
@@ -136,7 +136,7 @@ namespace MELREMEX.PdfMerge
             char cEnd = cStart == '(' ? ')' : ']';
             string retval="";
 
-            bool isInner = false;
+            int depth = 0;
 
             while (!eEOF())
             {
@@ -154,19 +154,19 @@ namespace MELREMEX.PdfMerge
                         retval += Read();
                         continue;
                     case '(':
-                        // Nesting is a single flag rather than a depth count, so a ')' inside a
-                        // nested pair clears it.
-                        isInner = true;
+                        // Nesting is counted by depth, so a ')' inside a nested pair does not
+                        // end the string.
+                        depth++;
                         break;
                     case ')':
-                        isInner = false;
+                        depth--;
                         break;
                     case ']':
                         if (cEnd == ']')
                         {
                             // Inside an array, a ']' within a parenthesised string does not end
                             // the array.
-                            if (isInner)
+                            if (depth > 0)
                             {
                                 retval += Read();
                                 if (!eEOF()) continue;
@@ -177,12 +177,31 @@ namespace MELREMEX.PdfMerge
                 }
                 // The closing character is included in the returned text.
                 retval += Read();
-                if (ch == cEnd)
+                if (ch == cEnd && (cEnd == ']' || depth == 0))
                 {
                     break;
                 }
             }
 
+            return retval;
+        }
+
+        private string ReadAngleText()
+        {
+            string retval = "";
+            int depth = 0;
+            while (!eEOF())
+            {
+                char ch = Peek();
+                if (ch == '(')
+                {
+                    retval += ReadStringText(ch);
+                    continue;
+                }
+                retval += Read();
+                if (ch == '<') depth++;
+                else if (ch == '>' && --depth <= 0) break;
+            }
             return retval;
         }
 
@@ -220,6 +239,9 @@ namespace MELREMEX.PdfMerge
                         case '('://String
                         case '['://Array
                             l.Add(ReadStringText(ch));
+                            break;
+                        case '<'://Hex string or dictionary
+                            l.Add(ReadAngleText());
                             break;
                         case '/'://Dictionary entry
                             Read();//Discard the '/' character
