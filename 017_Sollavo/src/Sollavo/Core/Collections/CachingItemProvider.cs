@@ -98,7 +98,7 @@ namespace Sollavo.Core.Collections
             // A cache hit reports created as false even when the earlier lookup produced the item.
             created = false;
             var cacheSearch = _cache.TryFind(key);
-            if (cacheSearch.IsSuccess) { return cacheSearch.Value; }
+            if (cacheSearch.IsSuccess && !EqualityComparer<TItem>.Default.Equals(cacheSearch.Value, default(TItem))) { return cacheSearch.Value; }
 
             var res = _innerProvider.GetOrCreateItem(key, out created);
             _cache[key] = res;
