@@ -40,9 +40,9 @@ namespace Sollavo.Core.Collections
 
         public IEnumerable<KeyValuePair<string, FileInfo>> SortedItemsWithKey
         {
-            // Keys here are bare file names, while lookups combine the key with the root; under
-            // AllDirectories these keys do not find files in subfolders.
-            get { return SortedItems.Select(fi => KeyValuePair.Create(fi.Name, fi)); }
+            // Keys here are paths relative to the root, matching how lookups combine the key with the root;
+            // under AllDirectories these keys also find files in subfolders.
+            get { return SortedItems.Select(fi => KeyValuePair.Create(fi.FullName.Substring(_root.FullName.Length).TrimStart(Path.DirectorySeparatorChar), fi)); }
         }
 
         public void Clear()
