@@ -83,9 +83,14 @@ namespace Sollavo.Core.Collections
             if (Container.TryGetValue(oldKey, out item))
             {
                 Container.Remove(oldKey);
+                // The item goes back under its old key when newKey is taken, so it is not lost.
+                if (Container.ContainsKey(newKey))
+                {
+                    Container.Add(oldKey, item);
+                    throw new ArgumentException("An item with the same key has already been added.");
+                }
                 ChangeItemKey(item, newKey);
-                // Add throws when newKey is already present, and the item has then already been
-                // removed and rekeyed.
+                // newKey is known to be free here, so Add does not throw for a duplicate key.
                 Container.Add(newKey, item);
                 return true;
             }
