@@ -44,8 +44,12 @@ namespace Sollavo.Core.Metadata
 				if (createIfNotFound)
 				{
 					result = CreateMetadataValue(key);
-					// Add throws if the key was inserted between the TryGetValue and this call.
-					_valueList.Add(result.Id, result); 
+					var concurrentList = _valueList as ConcurrentDictionary<MetadataTypeDescriptor, IMetadataValue<T>>;
+					if (concurrentList != null)
+						result = concurrentList.GetOrAdd(result.Id, result);
+					else
+						// On a non-concurrent store, Add throws if the key was inserted between the TryGetValue and this call.
+						_valueList.Add(result.Id, result); 
 				}
 			}
 			return result;
