@@ -174,9 +174,8 @@ namespace Sollavo.Core.UniformId {
         /// of the preceding segments (starting at the original "left" hand segment.
         /// </param>
         public virtual bool Matches(object thisAxisValue, IUniformIdSegment otherSegment, ref bool shortCircuit) {
-            // The base Matches never sets shortCircuit. thisAxisValue must not be null here, or
-            // Equals throws.
-            return otherSegment.Axis.AxisId == AxisId && thisAxisValue.Equals(otherSegment.Value);
+            // The base Matches never sets shortCircuit. A null thisAxisValue matches only a null value.
+            return otherSegment.Axis.AxisId == AxisId && object.Equals(thisAxisValue, otherSegment.Value);
         }
 
         #endregion
