@@ -333,11 +333,11 @@ namespace Sollavo.Core.UniformId
                 if (idToResolve.Parent != null)
                 {
                     IUniformId parent = MakeNonRelative(navigator, idToResolve.Parent);
-                    // MakeNonRelative returns an IUniformId, so this branch holds only when the
-                    // returned id also implements INavigableByUniformId.
-                    if (parent is INavigableByUniformId)
+                    // The resolved parent is already non-relative, so the last segment is
+                    // appended to it.
+                    if (parent != null)
                     {
-                        return ((INavigableByUniformId)parent).UniformId.CreatePortableId(idToResolve.Segment);
+                        return parent.CreatePortableId(idToResolve.Segment);
                     }
                 }
                 navigator = navigator.ParentNavigator;
