@@ -237,7 +237,7 @@ namespace Sollavo.Core.Values.Proxy.Implementation
         {
             public override bool Visit(byte[] firstValue, byte[] value)
             {
-                return firstValue == value;
+                return ReferenceEquals(firstValue, value) || (firstValue != null && value != null && firstValue.SequenceEqual(value));
             }
         }
 
