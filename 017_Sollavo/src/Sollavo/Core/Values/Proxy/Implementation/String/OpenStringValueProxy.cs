@@ -55,7 +55,7 @@ namespace Sollavo.Core.Values.Proxy.Implementation.String
                 case VariantTypeNum.Guid:
                     return visitor.Visit(context, Net35CompatibilityHelper.ParseGuid(input.Substring(1)));
                 case VariantTypeNum.DateTime:
-                    return visitor.Visit(context, DateTime.Parse(input.Substring(1)));
+                    return visitor.Visit(context, DateTime.Parse(input.Substring(1), null, System.Globalization.DateTimeStyles.RoundtripKind));
                 case VariantTypeNum.ByteArray:
                     return visitor.Visit(context, System.Convert.FromBase64String(input.Substring(1)));
                 case VariantTypeNum.ValueList:
