@@ -8,8 +8,15 @@ namespace Sollavo.Core.Values.Proxy.Implementation
         public override decimal? Visit(TValueProxy context, double value)
         {
             // The cast throws OverflowException for NaN, infinity, or values beyond the decimal
-            // range, because it is not caught here.
-            return (decimal)value;
+            // range; such values fail with null.
+            try
+            {
+                return (decimal)value;
+            }
+            catch (System.OverflowException)
+            {
+                return null;
+            }
         }
 
         public override decimal? Visit(TValueProxy context, int value)
