@@ -40,9 +40,11 @@ namespace Sollavo.Core.Values.Proxy.Implementation
 
         public override int? Visit(TValueProxy context, decimal value)
         {
-            // The explicit decimal cast truncates toward zero and throws OverflowException outside
-            // the int range.
-            return new Nullable<int>((int)value);
+            // The explicit decimal cast truncates toward zero; values outside the int range give null.
+            decimal truncated = decimal.Truncate(value);
+            if (truncated < int.MinValue || truncated > int.MaxValue)
+                return null;
+            return new Nullable<int>((int)truncated);
         }
 
         public override int? VisitSpecial(TValueProxy context, VariantTypeNum specialType)
