@@ -18,8 +18,8 @@ namespace Sollavo.Core.Values.Proxy.Implementation
 
         public override string Visit(TValueProxy context, byte[] value)
         {
-            // Array ToString gives the type name, not the contents.
-            return value.ToString();
+            // Base64 renders the full contents of the array.
+            return Convert.ToBase64String(value);
         }
 
         public override string Visit(TValueProxy context, DateTime value)
