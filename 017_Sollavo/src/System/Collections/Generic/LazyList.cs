@@ -42,14 +42,20 @@ namespace System.Collections.Generic
         {
             // Already generated items are yielded first, then further items are pulled and cached;
             // two enumerations running at once share the one source.
-            foreach (var item in _generatedItems)
+            for (var index = 0; ; index++)
             {
-                yield return item;
-            }
-
-            while (GenerateItem( out var next ))
-            {
-                yield return next;
+                if (index < _generatedItems.Count)
+                {
+                    yield return _generatedItems[index];
+                }
+                else if (GenerateItem( out var next ))
+                {
+                    yield return next;
+                }
+                else
+                {
+                    yield break;
+                }
             }
         }
 
