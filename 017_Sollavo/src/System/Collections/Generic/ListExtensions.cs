@@ -223,8 +223,8 @@ namespace System.Collections.Generic
         {
             for (var i = _start; i < _end; i++)
             {
-                // Calls Equals on the stored item, so a null item in the range throws.
-                if (_inner[i].Equals( item ))
+                // Compares with the default equality comparer, so a null item in the range is handled.
+                if (EqualityComparer<T>.Default.Equals( _inner[i], item ))
                 {
                     return i - _start;
                 }
