@@ -80,7 +80,10 @@ namespace System
                            .Do(
                                id =>
                                {
-                                   SetupObservation( id );
+                                   if (!_monitoredIds.ContainsKey( id ))
+                                   {
+                                       SetupObservation( id );
+                                   }
                                }
                            )
                            .Select( id => _monitoredIds.GetOrAdd( id, () => GetCleanupDiposable( id ) ) )
