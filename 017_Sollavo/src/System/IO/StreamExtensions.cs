@@ -34,9 +34,14 @@ namespace System.IO
             // Reading always starts from the beginning, so the stream must be seekable and its
             // position is moved.
             source.Position = 0;
-            // The return value of Read is ignored, so a stream that returns fewer bytes leaves the
-            // rest of the array zero.
-            source.Read( retVal, 0, (int)count );
+            // Read is repeated until count bytes are read or the stream ends; if it ends early the
+            // rest of the array stays zero.
+            int offset = 0;
+            int read;
+            while (offset < (int)count && (read = source.Read( retVal, offset, (int)count - offset )) > 0)
+            {
+                offset += read;
+            }
             return retVal;
         }
 
