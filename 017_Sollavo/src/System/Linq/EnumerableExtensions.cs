@@ -328,10 +328,13 @@ namespace System.Linq
 				TLeft v1 = enum1.Current;
 				TRight v2 = enum2.Current;
 				if (v1 == null)
-					return v2 == null;
+				{
+					if (v2 != null)
+						return false;
+				}
 				else if (v2 == null)
 					return false;
-				if (!areItemsEqual(v1, v2))
+				else if (!areItemsEqual(v1, v2))
 					return false;
 				has1 = enum1.MoveNext();
 				has2 = enum2.MoveNext();
