@@ -14,10 +14,10 @@ namespace System {
         /// </summary>
         /// <returns>A new string which contains the type name and assembly name</returns>
         public static string GetAssemblyQualifiedPartialName(this Type type) {
-            // This assumes AssemblyQualifiedName has ", " after the type name and after the
-            // assembly name. It is null for generic parameters, which makes this throw.
-            var qualifiedParts = type.AssemblyQualifiedName.Split(new string[] { ", " }, StringSplitOptions.None);
-            return qualifiedParts[0] + ", " + qualifiedParts[1];
+            // This assumes AssemblyQualifiedName ends with ", " followed by the assembly's full
+            // name. It is null for generic parameters, which makes this throw.
+            var qualifiedName = type.AssemblyQualifiedName;
+            return qualifiedName.Substring(0, qualifiedName.Length - type.Assembly.FullName.Length) + type.Assembly.GetName().Name;
         }
 
         /// <summary>
