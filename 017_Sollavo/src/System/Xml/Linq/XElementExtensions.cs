@@ -1,3 +1,4 @@
+using System.Globalization;
 using System.Linq;
 using Sollavo.Core;
 
@@ -33,10 +34,9 @@ namespace System.Xml.Linq {
 
         public static XElement Extract(this XElement element, string name, Action<double> action) {
             var x = element.Attribute(name);
-            // Double.Parse is culture-sensitive, so a value written as "1.5" can fail or misread
-            // under a culture that uses comma decimals.
+            // Parsing uses the invariant culture, matching the form XAttribute writes.
             if (x != null)
-                action(Double.Parse(x.Value));
+                action(Double.Parse(x.Value, CultureInfo.InvariantCulture));
             return element;
         }
 
@@ -129,7 +129,7 @@ namespace System.Xml.Linq {
         public static T GetAttributeValue<T>(this XElement element, string name, bool required = false, T defaultValue = default(T)) {
             Result<string> maybe = element.TryGetAttributeValue(name, required);
             if (maybe.IsSuccess)
-                return (T)Convert.ChangeType(maybe.Value, typeof(T));
+                return (T)Convert.ChangeType(maybe.Value, typeof(T), CultureInfo.InvariantCulture);
 
             return defaultValue;
         }
