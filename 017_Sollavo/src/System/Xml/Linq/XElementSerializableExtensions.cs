@@ -153,9 +153,9 @@ namespace System.Xml.Linq {
         /// <remarks>Similar to Extract but reads in an inline style</remarks>
         public static XElement Extract<T>(this XElement element, string containerName, string childName, Action<IEnumerable<T>> action)
             where T : IXElementSerializable, new() {
-            // ExtractMultiple returns null when the container is missing, so ToArray throws
-            // ArgumentNullException in that case.
-            T[] result = element.ExtractMultiple<T>(containerName, childName).ToArray();
+            // ExtractMultiple returns null when the container is missing, so an empty
+            // collection is passed in that case.
+            T[] result = (element.ExtractMultiple<T>(containerName, childName) ?? Enumerable.Empty<T>()).ToArray();
             action(result);
             return element;
         }
