@@ -22,13 +22,17 @@ namespace Sollavo.Aldeno.Comm.Transmission
         #region IOutAdaptor Members
 
         /// <summary>
-        /// Reads from the current position but sizes the buffer by Length, and the count returned
-        /// by Read is not checked.
+        /// Reads from the start of the stream into a buffer sized by Length, until the buffer is full
+        /// or the stream ends.
         /// </summary>
         public void WriteToAdaptor(Stream input)
         {
             _byteArray = new byte[input.Length];
-            input.Read(_byteArray, 0, (int)input.Length);
+            input.Position = 0;
+            int offset = 0, read;
+            while (offset < _byteArray.Length && (read = input.Read(_byteArray, offset, _byteArray.Length - offset)) > 0)
+                offset += read;
+            Array.Resize(ref _byteArray, offset);
         }
 
         #endregion
