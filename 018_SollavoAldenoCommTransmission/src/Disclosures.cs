@@ -119,16 +119,16 @@ namespace Sollavo.Aldeno.Comm.Transmission
 
 
         /// <summary>
-        /// COM entry point. Values above 100 keep only the remainder, so 112 becomes 12, while
-        /// exactly 100 is passed on as it is.
+        /// COM entry point. Values of 100 and above keep only the remainder, so 112 becomes 12,
+        /// and exactly 100 becomes 0.
         /// </summary>
         [Obsolete("Use SetDisclosures(DisclosureFlags disclosures) with .NET languages.  This routine is for COM compatibility")]
         public void SetDisclosures(int diclosureFlags)
         {
             int disclosureFlagsDecoded;
 
-            //values above 100 are old codes; the flags are the remainder modulo 100
-            if (diclosureFlags > 100)
+            //values of 100 and above are old codes; the flags are the remainder modulo 100
+            if (diclosureFlags >= 100)
             {
                 disclosureFlagsDecoded = diclosureFlags % 100;
             }
