@@ -20,13 +20,19 @@ namespace Sollavo.Aldeno.Comm.Transmission
         }
 
         /// <summary>
-        /// The read starts at the current position and the buffer is sized by Length.
+        /// The read starts at position 0 and the buffer is sized by Length.
         /// </summary>
         public byte[] ReadFromAdaptor()
         {
             int size = (int)IncomingStream.Length;
             byte[] buffer = new byte[size];
-            IncomingStream.Read(buffer, 0, size);
+            IncomingStream.Position = 0;
+            int total = 0;
+            int read;
+            while (total < size && (read = IncomingStream.Read(buffer, total, size - total)) > 0)
+            {
+                total += read;
+            }
             // Rewinding to position 0 lets the same stream be read again later, so the stream must
             // be seekable.
             IncomingStream.Position = 0;
