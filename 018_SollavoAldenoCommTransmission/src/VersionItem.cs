@@ -122,14 +122,14 @@ namespace Sollavo.Aldeno.Comm.Transmission
             // VersionType is dereferenced here without a null check, so a null version type
             // throws.
             manifest.Type = this.VersionType.AldenoType;
-            // The Specified flags make the serializer always write Unprotected and PackageType,
-            // even when they hold default values.
+            // The Specified flags make the serializer always write Unprotected, even when it holds
+            // its default value, and PackageType whenever one is given.
             manifest.UnprotectedSpecified = true;
             manifest.Unprotected = this.Unprotected;
             manifest.Version = this.Version;
-            // This flag is set even when packageType is null, so PackageType is then written with
-            // its enum default value.
-            manifest.PackageTypeSpecified = true;
+            // This flag is set only when packageType is given, so a missing package type is not
+            // written.
+            manifest.PackageTypeSpecified = packageType != null;
 
             if (packageType != null)
             {
