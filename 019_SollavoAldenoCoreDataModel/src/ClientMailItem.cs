@@ -56,9 +56,8 @@ namespace Sollavo.Aldeno.Core.DataModel {
 		public virtual long ItemId { get; set; }
 		public virtual string DataSource { get; set; }
 		public virtual string FileName {
-			// The generated name is not stored, so each read without a set name can return a
-			// different timestamp.
-			get { return BuildFileName(_fileName); }
+			// The generated name is stored on first read, so later reads return the same name.
+			get { _fileName = BuildFileName(_fileName); return _fileName; }
 			set { _fileName = value; }
 		}
 		public virtual DateTime? CreatedAt { get; set; }
