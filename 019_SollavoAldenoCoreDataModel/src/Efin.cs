@@ -16,8 +16,8 @@ namespace Sollavo.Aldeno.Core.DataModel {
 			set;
 		}
 		/// <summary>
-		/// Equality compares ClientEfin while the hash uses ClientId. Equal instances from
-		/// different clients then hash differently, so hashed collections can hold both.
+		/// Equality compares ClientEfin and the hash uses ClientEfin as well. Equal instances from
+		/// different clients then hash alike, so hashed collections treat them as one.
 		/// </summary>
 		public override bool Equals(object obj) {
 			if (this == obj) {
@@ -33,7 +33,7 @@ namespace Sollavo.Aldeno.Core.DataModel {
 		}
 
 		public override int GetHashCode() {
-			return ClientId;
+			return ClientEfin == null ? 0 : ClientEfin.GetHashCode();
 		}
 	}
 }
