@@ -91,6 +91,10 @@ namespace Sollavo.Aldeno.ArchiveUtils.Zip
 			ASCIIEncoding ascii = new ASCIIEncoding();
 			byte[] fileNameBytes = ascii.GetBytes( FileName );
 			writer.Write(fileNameBytes);
+			if ( ExtraLength > 0 && _extraData != null )
+			{
+				writer.Write( _extraData );
+			}
 		}
 
 		#endregion
