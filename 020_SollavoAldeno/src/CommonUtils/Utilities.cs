@@ -117,6 +117,7 @@ namespace Sollavo.Aldeno.CommonUtils
 			}
 			MemoryStream result = new MemoryStream();
 			result.Write( array, 0, array.Length );
+			result.Position = 0;
 			return result;
 		}
 
