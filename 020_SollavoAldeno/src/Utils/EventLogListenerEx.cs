@@ -42,7 +42,7 @@ namespace Sollavo.Aldeno.Utils
             bool register;
             try
             {
-                register = EventLog.SourceExists( _EventLogName );
+                register = EventLog.SourceExists( _EventLogSource );
             }
             catch(SecurityException)
             {
@@ -61,7 +61,7 @@ namespace Sollavo.Aldeno.Utils
             {
                 try
                 {
-                    EventLog.CreateEventSource( _EventLogName, _EventLogSource );
+                    EventLog.CreateEventSource( _EventLogSource, _EventLogName );
                     ConfigureEventLog( _EventLogName );
                 }
                 catch ( SecurityException )
@@ -87,7 +87,7 @@ namespace Sollavo.Aldeno.Utils
         public override void Write( string message )
         {
             string trimmed = message.Trim();
-            if(trimmed[trimmed.Length-1] != ':')
+            if(trimmed.Length > 0 && trimmed[trimmed.Length-1] != ':')
             {                
                 WriteLine( trimmed );
             }
