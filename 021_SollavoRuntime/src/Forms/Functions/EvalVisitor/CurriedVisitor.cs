@@ -143,14 +143,14 @@ namespace Sollavo.Runtime.Forms.Functions.EvalVisitor
         }
 
         /// <summary>
-        /// The copy shares the same NextVisitor instance, and writing a value through either copy
-        /// changes what the other one sees.
+        /// The copy gets its own duplicate of NextVisitor, so writing a value through one copy
+        /// does not change what the other one sees.
         /// </summary>
         public override ICurriedVisitor<TContext, TValue> Duplicate()
         {
             return new CurriedVisitorBinaryOpLeftValue<TContext, TValue>
                 {
-                    NextVisitor = NextVisitor
+                    NextVisitor = NextVisitor == null ? null : (ICurriedVisitorWithValue<TContext, TValue, double>) NextVisitor.Duplicate()
                 };
 
         }
@@ -218,16 +218,16 @@ namespace Sollavo.Runtime.Forms.Functions.EvalVisitor
         }
 
         /// <summary>
-        /// The copy shares the same StringBuilder, so appending through either copy changes both.
-        /// HasDelimiter is not copied and starts false, which means the copy takes its next string
-        /// as a new delimiter.
+        /// The copy gets its own StringBuilder with the same text, so appending through one copy
+        /// does not change the other. HasDelimiter is copied along with the delimiter.
         /// </summary>
         public override ICurriedVisitor<TContext, TValue> Duplicate()
         {
             return new CurriedVisitorConcat<TContext, TValue>()
             {
                 _delimiter = _delimiter, 
-                _value = _value
+                HasDelimiter = HasDelimiter,
+                _value = new StringBuilder(_value.ToString())
             };
         }
 
