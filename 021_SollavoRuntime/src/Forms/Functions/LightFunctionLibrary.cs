@@ -344,9 +344,9 @@ namespace Sollavo.Runtime.Forms.Functions
 			_unparseExceptions[new FunctionId(0x3ef)] = FunctionUnparseInfoFactory.CreateInFixUnparseInfo("<");
 			_unparseExceptions[new FunctionId(0x3f0)] = FunctionUnparseInfoFactory.CreateInFixUnparseInfo("<=");
 			_unparseExceptions[new FunctionId(0x3f2)] = FunctionUnparseInfoFactory.CreateInFixUnparseInfo("<>");
-			// Percent and Power are given infix symbols here ("%" and "^"), so they come out as
-			// operators between operands rather than as named calls.
-			_unparseExceptions[new FunctionId(0x3f4)] = FunctionUnparseInfoFactory.CreateInFixUnparseInfo("%");
+			// Percent is given the postfix symbol "%" and Power the infix symbol "^", so they come
+			// out as operators rather than as named calls.
+			_unparseExceptions[new FunctionId(0x3f4)] = FunctionUnparseInfoFactory.CreatePostFixUnparseInfo("%");
 			_unparseExceptions[new FunctionId(0x3f3)] = FunctionUnparseInfoFactory.CreateInFixUnparseInfo("^");
 			_unparseExceptions[new FunctionId(0x3f6)] = FunctionUnparseInfoFactory.CreateInFixUnparseInfo(":");
 			// Region is written with ",", Range with ":", and DEFINESLICE with "..". These three
