@@ -252,8 +252,8 @@ namespace Sollavo.Runtime.Forms.Functions
                     }
                     // With the whole-input wrapper there is at most one match, and matches[0]
                     // exists because the wrapped pattern matches only when the whole trimmed text
-                    // does; this relies on the empty-result check above when no match is possible.
-                    if (_flattenAnchoredGroup && !WantCaptures)
+                    // does; when there is no match this branch is skipped and an empty list results.
+                    if (_flattenAnchoredGroup && !WantCaptures && matches.Count > 0)
                     {
                         var groupVals = new List<TValue>();
                         var match = matches[0];
