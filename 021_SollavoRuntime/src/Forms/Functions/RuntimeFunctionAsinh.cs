@@ -51,10 +51,10 @@ namespace Sollavo.Runtime.Forms.Functions
 
         {
             
-            // This computes ln(x + sqrt(x*x + 1)). For x = 0, s = 1 and the result is 0. For x =
+            // This computes ln(|x| + sqrt(x*x + 1)) and gives it the sign of x. For x = 0, s = 1 and the result is 0. For x =
             // 1, s is about 2.414 and the result is about 0.881.
-            var s = argnumber + System.Math.Pow(argnumber * argnumber + 1, 0.5);
-            double result= System.Math.Log(s);
+            var s = System.Math.Abs(argnumber) + System.Math.Pow(argnumber * argnumber + 1, 0.5);
+            double result= argnumber < 0 ? -System.Math.Log(s) : System.Math.Log(s);
             // A non-finite result is reported as an invalid number instead of being returned. For
             // example, a very large x can overflow x*x to infinity.
             if (double.IsNaN(result) || double.IsInfinity(result))
