@@ -45,8 +45,12 @@ namespace Sollavo.Runtime.Forms.Functions
         public TValue Implementation(IRuntimeFunctionContext<TValue> context, double argnumber)
         {
             // Convert.ToInt32 rounds to the nearest even integer, so 65.5 becomes 66 and 66.5 also
-            // becomes 66. A NaN or a value beyond the int range throws instead of being rejected
-            // by the range check.
+            // becomes 66. A NaN or a value beyond the int range is rejected before the conversion.
+            if (double.IsNaN(argnumber) || argnumber < int.MinValue || argnumber > int.MaxValue)
+            {
+                context.LogError(() => "The value {0} passed to CHAR is out of the valid range of 1..255.".FormatWith(argnumber));
+                return (RuntimeValueProxy<TValue>.RuntimeErrorInvalidValue);
+            }
             int num = Convert.ToInt32(argnumber);
 
             string result;
