@@ -33,6 +33,10 @@ namespace Sollavo.Runtime.Forms.Functions
 			if (gotError)
 				return RuntimeValueProxy<TValue>.RuntimeErrorInvalidValue;
 
+			DateTime parsed;
+			if (!DateTime.TryParse(argtext, out parsed))
+				return RuntimeValueProxy<TValue>.RuntimeErrorInvalidValue;
+
             double result = Implementation(argtext);
 
             return context.CreateValue(result);
@@ -49,7 +53,8 @@ namespace Sollavo.Runtime.Forms.Functions
                 return value.ToOADate();
             }
 
-            // Text that cannot be parsed returns 0, not an error, and 0 is itself a valid OA date.
+            // Text that cannot be parsed returns 0 here; Call refuses such text before this, as 0
+            // is itself a valid OA date.
             return 0;
 		}
 	}
