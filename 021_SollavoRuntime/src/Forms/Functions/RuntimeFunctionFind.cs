@@ -57,7 +57,12 @@ namespace Sollavo.Runtime.Forms.Functions
                 }
                 else
                 {
-                    // Exact mode has no such guard, so a null search text here would throw.
+                    // In exact mode a search value that cannot convert to text gives an error value.
+                    if (p || s == null)
+                    {
+                        result = RuntimeValueProxy<TValue>.RuntimeErrorInvalidValue;
+                        return true;
+                    }
                     if (s.Equals(i,System.StringComparison.InvariantCultureIgnoreCase))
                     {
                         result = item;
@@ -92,7 +97,7 @@ namespace Sollavo.Runtime.Forms.Functions
                     itemNumber++;
                     if (TestItem(context,valueToFind,item,out var result, options))
                     {
-                        return (options & ReturnIndex) != 0
+                        return (options & ReturnIndex) != 0 && result != RuntimeValueProxy<TValue>.RuntimeErrorInvalidValue
                             ? ValueProxy<TValue>.Proxy.CreateValue(itemNumber) : result;
                     }
                 }
