@@ -39,9 +39,9 @@ namespace Sollavo.Runtime.Forms.Functions
             var sig = context.ResolveAndConvertToDouble(significance, ref hadErrors);
             if (hadErrors)
                 return RuntimeValueProxy<TValue>.RuntimeErrorInvalidValue;
-            // Signs must match, e.g. FLOOR(-2.5, 2) is an invalid-number error; 0 against a
-            // nonzero significance also fails, since Math.Sign(0) is 0.
-            if (Math.Sign(num) != Math.Sign(sig))
+            // Signs must match, e.g. FLOOR(-2.5, 2) is an invalid-number error; a number of 0
+            // is accepted with any significance.
+            if (num != 0 && Math.Sign(num) != Math.Sign(sig))
                 return RuntimeValueProxy<TValue>.RuntimeErrorInvalidNumber;
             var floor = ExcelMathHelpers.Floor(num, sig);
             return context.CreateValue(floor);
