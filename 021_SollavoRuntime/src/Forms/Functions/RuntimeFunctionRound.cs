@@ -47,6 +47,8 @@ namespace Sollavo.Runtime.Forms.Functions
             }
             else
             {
+                if (places > 15)
+                    return arg1;
                 // AwayFromZero makes 2.5 round to 3 and -2.5 to -3. The default banker's rounding
                 // would give 2 and -2.
                 return Math.Round(arg1, places, MidpointRounding.AwayFromZero);
