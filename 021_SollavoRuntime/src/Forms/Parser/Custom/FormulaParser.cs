@@ -1648,6 +1648,7 @@ namespace Sollavo.Runtime.Forms.Parser.Custom
             // has no such early exit.
             if (ps.Current == ']')
             {
+                ps.Advance();
                 ast = CreateConstant(Variant.Create(expressions));
                 return true;
             }
@@ -1752,17 +1753,10 @@ namespace Sollavo.Runtime.Forms.Parser.Custom
                         }
                         else
                         {
-                            // An empty slot before this comma is filled with Unset only once an
-                            // earlier argument has been seen. A leading comma only marks that an
-                            // argument was seen.
-                            if (hasArgument)
-                            {
-                                expressions.Add(CreateConstant(Variant.UnsetValue));
-                            }
-                            else
-                            {
-                                hasArgument = true;
-                            }
+                            // An empty slot before this comma is filled with Unset. A leading
+                            // comma also marks that an argument was seen.
+                            expressions.Add(CreateConstant(Variant.UnsetValue));
+                            hasArgument = true;
                         }
                         break;
 
@@ -2173,7 +2167,9 @@ namespace Sollavo.Runtime.Forms.Parser.Custom
 
             if (m.Success)
             {
-                ast = CreateConstant(Variant.Create(int.Parse(m.Value)));
+                ast = int.TryParse(m.Value, out int intValue)
+                        ? CreateConstant(Variant.Create(intValue))
+                        : CreateConstant(Variant.Create(double.Parse(m.Value, CultureInfo.InvariantCulture)));
                 ps.ConsumeThenSkipWhite(m.Length);
 
                 return true;
@@ -2356,7 +2352,7 @@ namespace Sollavo.Runtime.Forms.Parser.Custom
             {
                 // Integers inside literal parameter lists are stored as doubles, unlike
                 // ParseLiteral.
-                ast = CreateConstant(Variant.Create((double)int.Parse(m.Value)));
+                ast = CreateConstant(Variant.Create(double.Parse(m.Value, CultureInfo.InvariantCulture)));
                 ps.ConsumeThenSkipWhite(m.Length);
 
                 return true;
