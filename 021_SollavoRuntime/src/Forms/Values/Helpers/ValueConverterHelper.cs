@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 using System.Text.RegularExpressions;
 using Sollavo.Core.Values.Proxy;
 using Sollavo.Runtime.Reference;
@@ -152,15 +153,16 @@ namespace Sollavo.Runtime.Forms.Values.Helpers
 			{
 				return RuntimeValueProxy<TValue>.Proxy.CreateValue(runtimeError);
 			}
-			if (_isInteger.IsMatch(value))
+			int intValue;
+			if (_isInteger.IsMatch(value) && int.TryParse(value, NumberStyles.Integer, CultureInfo.InvariantCulture, out intValue))
 			{
-				// Digit strings that exceed Int32 still match the integer pattern, so
-				// Convert.ToInt32 throws OverflowException rather than falling through to double.
-				return RuntimeValueProxy<TValue>.Proxy.CreateValue(Convert.ToInt32(value));
+				// Digit strings that exceed Int32 still match the integer pattern, but fail to
+				// parse here and so fall through to double.
+				return RuntimeValueProxy<TValue>.Proxy.CreateValue(intValue);
 			}
 			if (_isDouble.IsMatch(value))
 			{
-				return RuntimeValueProxy<TValue>.Proxy.CreateValue(Convert.ToDouble(value));
+				return RuntimeValueProxy<TValue>.Proxy.CreateValue(Convert.ToDouble(value, CultureInfo.InvariantCulture));
 			}
 			bool isBoolSetter;
 			if (StringToBoolean(value, true, out isBoolSetter))
