@@ -123,11 +123,15 @@ namespace Sollavo.Runtime.Forms.Values.Helpers
 					hasOperator = false;
 				}
 			}
-			// A plain string criterion with no operator leaves _value null here, so it never
-			// matches a string cell.
+			// A plain string criterion with no operator is read as a user entry, as the text
+			// after "=" is, so "12" matches the number 12 and "abc" the text abc.
 			if (hasOperator && Op != Operator.RegEx)
 			{
 				_value = ValueConverterHelper<TValue>.CreateValueFromUserEntry(source);
+			}
+			else if (Op != Operator.RegEx)
+			{
+				_value = ValueConverterHelper<TValue>.CreateValueFromUserEntry(RuntimeValueProxy<TValue>.Proxy.ActualValue<string>(criterion));
 			}
             //  If the value is an int32 change it to a double - the comparison will be OpDouble
 			if (RuntimeValueProxy<TValue>.Proxy.IsInt32(_value))
