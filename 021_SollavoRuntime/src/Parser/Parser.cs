@@ -51,7 +51,7 @@ namespace Sollavo.Runtime.Parser {
 				return;
 			}
 
-			var count = CountComponents(astTree);
+			var count = CountComponents(astTree) + CountUnknownFunctions(parsingHost, astTree);
 			builder.Reserve(count);
 
 			WalkNodes(parsingHost, context, builder, astTree, forcePortable);
@@ -237,6 +237,24 @@ namespace Sollavo.Runtime.Parser {
 			}
 
 			return n;
+		}
+
+		/// <summary>
+		/// A call of a name the library does not know emits one step more: the name's reference.
+		/// </summary>
+		private static int CountUnknownFunctions(IParsingHost parsingHost, IAstNode node) {
+			if (node.NodeType != AstNodeType.Function) {
+				return 0;
+			}
+			switch (node.FunctionName) {
+				case "Lambda:Explicit":
+				case "Lambda:Implicit":
+				case "Lambda:Match":
+				case "TypeCode":
+					return 0;
+			}
+			var n = parsingHost.FunctionLibrary.GetFunctionId(node.FunctionName, false) == null ? 1 : 0;
+			return n + node.Children.Sum(child => CountUnknownFunctions(parsingHost, child));
 		}
 
 		/// <summary>
