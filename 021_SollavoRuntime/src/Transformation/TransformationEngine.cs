@@ -25,7 +25,7 @@ namespace Sollavo.Runtime.Transformation
         /// including its leading "=" (group 2). The second range is "A-z", so some punctuation
         /// between "Z" and "a" is also accepted in the identifier.
         /// </summary>
-        protected static readonly Regex IsNamedFunction = new Regex(@"^\s*(\*|(?:[a-zA-Z][A-zA-Z0-9]*))?" +
+        protected static readonly Regex IsNamedFunction = new Regex(@"^\s*(\*|(?:[a-zA-Z_][A-zA-Z0-9]*))?" +
                                                              @"\s*(=.*)$", RegexOptions.Compiled);
         private string _sourcePoolName;
         private string _destinationPoolName;
