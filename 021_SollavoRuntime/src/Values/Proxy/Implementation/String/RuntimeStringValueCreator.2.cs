@@ -68,7 +68,7 @@ namespace Sollavo.Runtime.Values.Proxy.Implementation.String
         public string CreateReflectReference(string innerReference)
         {
             var numType = ((VariantTypeNum)VariantType.ReflectedReference).ToString(CultureInfo.InvariantCulture);
-            return numType + '#' + innerReference;
+            return numType + 'R' + innerReference;
         }
 
     }
