@@ -105,11 +105,11 @@ namespace Sollavo.Runtime.Values.Proxy
                         proxy.CreateValue(proxy.ConvertToDecimal(value,
                             ref gotErrorInConversion));
                     break;
-                // "b" matches byte arrays in MatchesTypeCodeString, but this branch converts to
-                // double.
+                // "b" matches byte arrays in MatchesTypeCodeString, and this branch converts to
+                // a byte array.
                 case "b":
                     value =
-                        proxy.CreateValue(proxy.ConvertToDouble(value,
+                        proxy.CreateValue(proxy.ConvertToByteArray(value,
                             ref gotErrorInConversion));
                     break;
                 case "L":
