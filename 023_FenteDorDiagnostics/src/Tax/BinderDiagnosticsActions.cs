@@ -226,10 +226,10 @@ namespace FenteDor.Diagnostics.Tax
             if (DiagnosticMessagesFactory.CanCreateWarnings(packageName, agencyId))
             {
                 _messagesFactory = DiagnosticMessagesFactory.CreateWarnings(packageName, agencyId);
-                // Unlike exclusions, this passes the agency id as the module name and does not
-                // update _currentModuleName, so warning messages are attached to the module from
-                // the last exclusion run.
-                _binderMediator.PerformWarnings(agencyId, this);
+                // Must be set before the binder calls back, because AddMessage(ResultType, int)
+                // reads it.
+                _currentModuleName = returnMediator.ModuleName;
+                _binderMediator.PerformWarnings(_currentModuleName, this);
             }
 		}
 
