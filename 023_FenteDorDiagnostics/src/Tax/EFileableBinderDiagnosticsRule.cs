@@ -171,7 +171,10 @@ namespace FenteDor.Diagnostics.Tax
                         if (rdStatus.IsEFileEligible)
                         {
                             rdStatus.EFileType = TargetEFileType.StandAloneState;
-                            DiagnosticsStatus.Status = BinderStatus.EFile;
+                            if (DiagnosticsStatus.Status != BinderStatus.Error)
+                            {
+                                DiagnosticsStatus.Status = BinderStatus.EFile;
+                            }
                         }
                     }
                     else if (!TaxUtilities.IsFederalAgency(rdStatus.ModuleName)
@@ -180,7 +183,10 @@ namespace FenteDor.Diagnostics.Tax
                         if (rdStatus.IsEFileEligible)
                         {
                             rdStatus.EFileType = TargetEFileType.StandAloneState;
-                            DiagnosticsStatus.Status = BinderStatus.EFile;
+                            if (DiagnosticsStatus.Status != BinderStatus.Error)
+                            {
+                                DiagnosticsStatus.Status = BinderStatus.EFile;
+                            }
                         }
 					}
 				}
