@@ -1,3 +1,4 @@
+using System;
 using System.Globalization;
 
 namespace FenteDor.Diagnostics.Tax
@@ -43,8 +44,8 @@ namespace FenteDor.Diagnostics.Tax
 
 		public override int GetHashCode()
 		{
-			// Throws for Empty, because the name is null.
-			return _entryName.GetHashCode() + Copy;
+			// Empty has a null name, which hashes to zero.
+			return ( _entryName == null ? 0 : StringComparer.InvariantCultureIgnoreCase.GetHashCode( _entryName ) ) + Copy;
 		}
 
 		public string ElementReference
