@@ -39,8 +39,8 @@ namespace FenteDor.Diagnostics.Tax
 
 		public override int GetHashCode()
 		{
-			// Throws for Empty, because the name is null.
-			return _formName.GetHashCode() + _copyNumber;
+			// Empty has a null name, which hashes as zero; names hash case-insensitively to match ==.
+			return ( _formName == null ? 0 : System.StringComparer.InvariantCultureIgnoreCase.GetHashCode( _formName ) ) + _copyNumber;
 		}
 
 		public string Name
