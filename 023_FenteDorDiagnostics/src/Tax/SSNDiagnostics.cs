@@ -101,9 +101,9 @@ namespace FenteDor.Diagnostics.Tax
 
 		private bool SSNIsIssuedBeforeYearOfBirth( SSNInformation ssnInformation )
 		{
-			// Fires when the birth year is later than the first issuance year, e.g. born 1990 with
-			// issuance starting 1985.
-			return ssnInformation.YearBorn > ssnInformation.YearIssuedStart;
+			// Fires when the birth year is later than the last issuance year, e.g. born 1990 with
+			// issuance ending 1985.
+			return ssnInformation.YearBorn > ssnInformation.YearIssuedEnd;
 		}
 
 		private bool WrongSSNIssuancePeriod( SSNInformation ssnInformation )
