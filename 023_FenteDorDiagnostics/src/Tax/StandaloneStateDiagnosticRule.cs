@@ -20,7 +20,7 @@ namespace FenteDor.Diagnostics.Tax
 
 				if (stateProperties != null)
 				{
-					if (stateProperties.TargetEfileType == TargetEFileType.StandAloneState)
+					if (stateProperties.EFileAgencyTarget == FenteDor.Taxes.ElectronicFiling.EFileAgencyTarget.StandAloneState)
 					{
 						_returnSelected = true;
 						return true;
