@@ -20,7 +20,7 @@ namespace FenteDor.Forms.CarryForward
 
 		private static string GetPipelineNameForData(BinderSerializationData priorYearData)
 		{
-			return priorYearData.PackageName;
+			return priorYearData.PackageName + CarryForwardPipelineNameExtension;
 		}
 
 		/// <summary>
