@@ -44,9 +44,8 @@ namespace FenteDor.Forms.Client
 			try
 			{
 				object value = binder.GetEntryValue(mapping.Reference.ModuleId, mapping.Reference.FormId, 1, mapping.Reference.EntryId);
-				// Throws if the entry value is null; that NullReferenceException is wrapped in
-				// EngineException by the catch below.
-				return new MappingValue(mapping.KnownName, value.ToString(), false);
+				// A null entry value is reported as an empty string.
+				return new MappingValue(mapping.KnownName, value == null ? string.Empty : value.ToString(), false);
 			}
 			catch (Exception ex)
 			{
