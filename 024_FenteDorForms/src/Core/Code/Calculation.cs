@@ -236,6 +236,14 @@ namespace FenteDor.Forms.Core.Code
         /// </summary>
         public static bool operator == (Calculation c1, Calculation c2)
         {
+            if (ReferenceEquals(c1, c2))
+            {
+                return true;
+            }
+            if (ReferenceEquals(c1, null) || ReferenceEquals(c2, null))
+            {
+                return false;
+            }
             if (c1.Length == c2.Length)
             {
                 for (int ii = 0; ii < c1.Length; ii++)
