@@ -41,8 +41,9 @@ namespace FenteDor.Forms.Core.DataValidation {
             string xxx = targetParts[0];
             string yyy = targetParts[1];
             string zzzz = targetParts[2];
-            // Lengths only; the parts are never checked to be digits, so "2a3-456-7890" passes.
-            if (xxx.Length != 3 || yyy.Length != 3 || zzzz.Length != 4) {
+            // Each part must have the right length and hold digits only, so "2a3-456-7890" fails.
+            if (xxx.Length != 3 || yyy.Length != 3 || zzzz.Length != 4
+                || !IsAllDigits(xxx) || !IsAllDigits(yyy) || !IsAllDigits(zzzz)) {
                 bValidationSuccess = false;
                 context.InsertMessage(Resources.PhoneNumberLengthError);
             }
@@ -56,6 +57,13 @@ namespace FenteDor.Forms.Core.DataValidation {
             }
 
             return bValidationSuccess;
+        }
+
+        private static bool IsAllDigits(string value) {
+            foreach (char c in value) {
+                if (c < '0' || c > '9') return false;
+            }
+            return true;
         }
     }
 }
