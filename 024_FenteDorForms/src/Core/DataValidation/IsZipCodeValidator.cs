@@ -6,7 +6,7 @@ namespace FenteDor.Forms.Core.DataValidation {
     internal class IsZipCodeValidator : Validator {
         private Validator _zipValidator;
         protected override void DoInitialization() {
-            // IsInteger accepts a sign, so "+1234" passes that check and has the right length.
+            // IsInteger accepts a sign, so the first part is also required to start with a digit.
             _zipValidator = GetValidator("IsInteger");
         }
 
@@ -19,13 +19,12 @@ namespace FenteDor.Forms.Core.DataValidation {
 
             string xxxxx = targetParts[0];
             bIsValid &= _zipValidator.Validate(xxxxx, context);
-            // A six-character first part is allowed, such as a signed "+12345".
-            if (xxxxx.Length != 5 && xxxxx.Length != 6) {
+            // The first part must be exactly five characters and begin with a digit, not a sign.
+            if (xxxxx.Length != 5 || !char.IsDigit(xxxxx[0])) {
                 bIsValid = false;
             }
             if (bIsValid) {
-                // Characters 3 and 4 of the first part; "12300" fails, but in "+12300" they are
-                // "30", so it passes.
+                // Characters 3 and 4 of the first part; "12300" fails.
                 string xx = xxxxx.Substring(3, 2);
                 if (xx == "00") {
                     bIsValid = false;
