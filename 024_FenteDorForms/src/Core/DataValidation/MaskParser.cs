@@ -124,11 +124,12 @@ namespace FenteDor.Forms.Core.DataValidation
 		/// </summary>
 		private void InternalParse()
 		{
-			// The offset is declared outside the loop, so a value parsed for one position is also
-			// assigned to later positions that have no braces.
+			// The offset is declared outside the loop and reset for each position, so positions
+			// that have no braces carry no offset.
 			int offset = 0;
 			while (!AtEnd)
 			{
+				offset = 0;
 				MaskCharacterAttributes attr = MaskCharacterAttributes.None;
 				MaskCharacter mc = null;
 
