@@ -31,7 +31,7 @@ namespace FenteDor.Forms.Core.DataValidation
 		/// <summary>
 		/// Default is a single-character "0" mask expanded to 255 positions.
 		/// </summary>
-		static public MaskSpecification Default = Parse("0").CloneExpanded(255);
+		static public MaskSpecification Default = Parse("0{!}").CloneExpanded(255);
 		#endregion
 
 		public MaskSpecification(IEnumerable<MaskCharacter> characters)
