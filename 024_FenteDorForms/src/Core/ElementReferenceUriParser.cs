@@ -203,9 +203,9 @@ namespace FenteDor.Forms.Core
 			bool flag2 = IsByName(uri);
 			while (num < segments.Length && flag != false)
 			{
-				// Only the last segment of a path with at least four segments is treated as an
-				// entry, so the above-1000 rule applies to it alone.
-				bool isEntryElement = segments.Length >= 4 && num == segments.Length - 1;
+				// Only the segment at the entry position is treated as an entry, so the above-1000
+				// rule applies to it alone.
+				bool isEntryElement = num == TranslateSegmentIndex(4, ContainsBinderId(uri));
 				flag = ValidateSegment(GetSegment(segments, num), isEntryElement, flag2);
 				num++;
 			}
