@@ -1689,12 +1689,16 @@ namespace FenteDor.Forms.Engine
         }
 
         /// <summary>
-        /// Unlike SetEntryValue, the GetEntryValue overloads do not check for a missing entry
-        /// before reading its value.
+        /// Unlike SetEntryValue, the id-based GetEntryValue overloads do not check for a missing
+        /// entry before reading its value. This name-based overload returns null for one.
         /// </summary>
         public object GetEntryValue(string moduleName, string formName, int formCopy, string entryName, int entryCopy)
         {
             Entry entry = GetEntry(moduleName, formName, formCopy, entryName, entryCopy);
+            if (entry == null)
+            {
+                return null;
+            }
             return entry.Value;
         }
 
