@@ -359,11 +359,10 @@ namespace FenteDor.Forms.Engine
             _validationErrors.AddRange(resultsToMerge.GetValidationResults());
             _literals.AddRange(resultsToMerge.GetLiterals());
 
-            // Dictionary.Add throws ArgumentException when a name already exists here, compared
-            // case-insensitively, so merging two results that both hold "Total" and "TOTAL" fails
-            // partway, after the lists above were already appended.
+            // A name that already exists here, compared case-insensitively, takes the value from
+            // the merged results.
             foreach (var resultValue in resultsToMerge._resultValues)
-                _resultValues.Add(resultValue.Key, resultValue.Value);
+                _resultValues[resultValue.Key] = resultValue.Value;
         }
 
 
@@ -436,8 +435,7 @@ namespace FenteDor.Forms.Engine
 
         internal void AddResultItem(string name,object item)
         {
-            // The indexer overwrites any earlier value under the same name, unlike Merge, which
-            // throws on a duplicate.
+            // The indexer overwrites any earlier value under the same name, as Merge does.
             _resultValues[name] = item;
         }
         #endregion
