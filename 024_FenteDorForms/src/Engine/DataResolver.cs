@@ -602,6 +602,7 @@ namespace FenteDor.Forms.Engine {
 
 					// Bug 7127 and 7170
 					var statementCount = 0;
+					var countedStatus = f.Status;
 					if(f.IsStatement) {
 						var statement = (Statement)f;
 						// callingLocation must name an existing form, or destinationForm is null
@@ -618,7 +619,7 @@ namespace FenteDor.Forms.Engine {
 					/* You aren't counting if your status is any of these. 
 					 * Wait until it has some value
 					 */
-					if( f.Status == FormStatus.Complete || f.Status == FormStatus.Incomplete) {
+					if( countedStatus == FormStatus.Complete || countedStatus == FormStatus.Incomplete) {
 						// If not statement, count the form.
 						if(!(f.IsStatement || f.IsWorksheet)) {
 							// An ordinary form adds 1 per copy.
