@@ -233,7 +233,7 @@ namespace FenteDor.Forms.Engine
         {
             // The cached reference is rebuilt whenever the owner form's copy changes, so a
             // reference built before the form copy was renumbered is never returned. A change to
-            // the entry's own Copy alone does not rebuild it.
+            // the entry's own Copy clears the cached reference so it is rebuilt.
             get
             {
                 if (_elementReference == null || _elementReference.FormCopy != OwnerForm.Copy)
@@ -486,6 +486,7 @@ namespace FenteDor.Forms.Engine
                         value, Reference.ToString("N"));
                 }
                 _copy = value;
+                _elementReference = null;
             }
         }
 
@@ -1499,7 +1500,7 @@ namespace FenteDor.Forms.Engine
         {
             scratchpad.ParentForm = null;
             scratchpad.ParentEntry = null;
-            ICollection<Scratchpad> attachedScratchpads = AttachedScratchpads(this);
+            ICollection<Scratchpad> attachedScratchpads = GetAttachedScratchpads();
             AttachedScratchpads -= getAttachedScratchpadHandler;
             if (attachedScratchpads.Count == 0)
             {
