@@ -15,7 +15,8 @@ namespace FenteDor.Forms.Engine
     public class FormLinkFilter : IFormLinkFilter
     {
         #region Static section
-        private static List<IFormLinkFilter> _filters;
+        private static volatile List<IFormLinkFilter> _filters;
+        private static readonly object _filtersLock = new object();
 
         /// <summary>
         /// Filters are collected from assemblies already loaded and from every assembly loaded
@@ -206,7 +207,12 @@ namespace FenteDor.Forms.Engine
                 // Each filter type needs a public parameterless constructor, and an instance is
                 // created per attribute.
                 IFormLinkFilter filter = (IFormLinkFilter) Activator.CreateInstance(t);
-                _filters.Add(filter);
+                lock (_filtersLock)
+                {
+                    List<IFormLinkFilter> filters = new List<IFormLinkFilter>(_filters);
+                    filters.Add(filter);
+                    _filters = filters;
+                }
             }
         }
         #endregion
