@@ -330,9 +330,9 @@ namespace FenteDor.Forms.Engine
                             if ( staticData.PageNumber > 0 )
                             {
                                 FormGroupInfo groupInfo = staticData.Parent.GetFormGroupInfoByGroupId( staticData.FormGroupId );
-                                // The first page is taken from the module of the dependent
-                                // reference and not of the parent.
-                                staticData = StaticDataManager.GetFormStaticData( reference.PackageId, reference.ModuleId, groupInfo.GetFirstPage() );
+                                // The first page is taken from the module of the parent
+                                // reference.
+                                staticData = StaticDataManager.GetFormStaticData( parent.PackageId, parent.ModuleId, groupInfo.GetFirstPage() );
 
                                 if ( staticData.IsSupporting )
                                 {
