@@ -63,6 +63,8 @@ namespace FenteDor.Forms.Engine.Runtime
 
             val1.DoubleValue = ((IConvertible)val1).ToDouble(null);
             val2.DoubleValue = ((IConvertible)val2).ToDouble(null);
+            val1.ValueType = TypeCode.Double;
+            val2.ValueType = TypeCode.Double;
         }
 
         #region Native API Functions
