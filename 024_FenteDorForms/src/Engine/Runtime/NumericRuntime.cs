@@ -28,8 +28,8 @@ namespace FenteDor.Forms.Engine.Runtime
             }
             else
             {
-                // With mixed types exactly one of the two branches below runs. If neither type is
-                // Int32 the operands are never popped and 0 is pushed on top of them.
+                // With mixed types exactly one of the branches below runs. If neither type is
+                // Int32 both operands are popped as double.
                 double n1 = 0, n2 = 0;
 
                 //if this operand is a integer, it is first....
@@ -45,6 +45,12 @@ namespace FenteDor.Forms.Engine.Runtime
                 {
                     n1 = eng.PopDouble();
                     n2 = eng.PopInt32();
+                }
+
+                if ( t1 != TypeCode.Int32 && t2 != TypeCode.Int32 )
+                {
+                    n1 = eng.PopDouble();
+                    n2 = eng.PopDouble();
                 }
 
                 eng.PushDouble( n1 + n2 ); //double pushed since the values differ
@@ -113,6 +119,12 @@ namespace FenteDor.Forms.Engine.Runtime
                     d2 = eng.PopInt32();
                 }
 
+                if ( t1 != TypeCode.Int32 && t2 != TypeCode.Int32 )
+                {
+                    d1 = eng.PopDouble();
+                    d2 = eng.PopDouble();
+                }
+
                 // all conversions finished, do the arithmetic
                 dResult = d2 - d1;
 
@@ -151,6 +163,12 @@ namespace FenteDor.Forms.Engine.Runtime
                 {
                     n1 = eng.PopDouble();
                     n2 = eng.PopInt32();
+                }
+
+                if ( t1 != TypeCode.Int32 && t2 != TypeCode.Int32 )
+                {
+                    n1 = eng.PopDouble();
+                    n2 = eng.PopDouble();
                 }
 
                 eng.PushDouble( n1 * n2 ); //double pushed since the values differ
