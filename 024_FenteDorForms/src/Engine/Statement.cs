@@ -299,8 +299,8 @@ namespace FenteDor.Forms.Engine
         }
 
         /// <summary>
-        /// rowToDelete is 1-based. Rows below it shift up one at a time; the last row is never
-        /// cleared here, so it keeps its old values.
+        /// rowToDelete is 1-based. Rows below it shift up one at a time; when the shift reaches
+        /// the last row, that row is cleared.
         /// </summary>
         public void DeleteRow(int rowToDelete)
         {
@@ -340,6 +340,17 @@ namespace FenteDor.Forms.Engine
                 // needs moving when rows are packed at the top.
                 if (IsRowEmpty(t))
                     break;
+            }
+
+            // The last row has nothing below it to copy from, so clear it.
+            if (t == maxRows)
+            {
+                foreach (Entry last in GetRow(t))
+                {
+                    if (last.IsOverridden)
+                        last.IsOverridden = false;
+                    last.ClearValue();
+                }
             }
         }
 
