@@ -170,8 +170,8 @@ namespace FenteDor.Forms.Serialization
             EntryName = entry.Name;
             EntryNumber = entry.Id;
             EntryCopy = entry.Copy;
-            // The locked state is never read from the entry here; it always starts unlocked.
-            IsLocked  = false;
+            // The locked state is read from the entry.
+            IsLocked  = entry.IsLocked;
         }
 
         #region Public Properties
