@@ -63,11 +63,11 @@ namespace FenteDor.Forms.Serialization
             WriteAttribute("name", entry.EntryName);
             WriteAttribute("copy", entry.EntryCopy.ToString(CultureInfo.InvariantCulture));
 
-            // Text is written before the carryForwardOnly attribute; XmlWriter rejects attributes
-            // after content, so this order throws.
+            // The carryForwardOnly attribute is written before the text, because XmlWriter rejects
+            // attributes after content.
             if (entry.CarryForwardOnly) {
-                _writer.WriteString(entry.EntryValue.ToString());
                 WriteAttribute("carryForwardOnly", true.ToString(CultureInfo.InvariantCulture));
+                _writer.WriteString(Convert.ToString(entry.EntryValue));
             } else {
                 // An entry with a default, non-overridden value is written with no text and marked
                 // overrideInfoOnly.
@@ -101,7 +101,7 @@ namespace FenteDor.Forms.Serialization
                 }
 
                 if (ShouldValueBeSaved(entry)) {
-                    _writer.WriteString(entry.EntryValue.ToString());
+                    _writer.WriteString(Convert.ToString(entry.EntryValue));
                 }
             }
             _writer.WriteEndElement();
