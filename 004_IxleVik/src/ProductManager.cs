@@ -99,13 +99,19 @@ namespace IxleVik
 				// Long path expansion lets a short 8.3 root path match the stored InstallRoot; the
 				// result does not depend on the product, so it is the same on every pass.
 				StringBuilder s = new StringBuilder(255);
-				// If the path is longer than 255 characters or does not exist, the buffer stays
-				// empty and no product matches.
-				GetLongPathName(sRootPath,s,s.Capacity);
+				// When the call fails, the given path is kept, as SetAttribute keeps it for the stored
+				// InstallRoot. A longer result gets a buffer of the size the call reports.
+				int iLen = GetLongPathName(sRootPath,s,s.Capacity);
+				if (iLen >= s.Capacity)
+				{
+					s = new StringBuilder(iLen);
+					iLen = GetLongPathName(sRootPath,s,s.Capacity);
+				}
+				string sRoot = (iLen > 0 && iLen < s.Capacity) ? s.ToString() : sRootPath;
 				string sPath = prod.GetAttribute("InstallRoot").ToUpper();
 				// Comparison ignores case, so "C:\App" and "c:\app" match; the app name comparison
 				// is case sensitive.
-				bool bPathEqual = string.Compare(s.ToString().ToUpper(),sPath.ToUpper())==0;
+				bool bPathEqual = string.Compare(sRoot.ToUpper(),sPath.ToUpper())==0;
 				if (bAppNameEqual && bPathEqual)
 				{
 					return prod;

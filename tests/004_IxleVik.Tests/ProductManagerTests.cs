@@ -73,6 +73,19 @@ namespace IxleVik.Tests
         }
 
         [Fact]
+        public void AnInstallRootNotYetCreatedIsKeptAndFound()
+        {
+            using (var folder = new RegistryFolder())
+            {
+                string later = Path.Combine(folder.Root, "later");
+                Write("App1", later, "2024");
+                Write("App1", later, "2025");
+                Assert.Single(folder.Files());
+                Assert.Equal("2025", new ProductManager().FindInstallation("App1", later).GetAttribute("year"));
+            }
+        }
+
+        [Fact]
         public void ProductsWithoutInstallRootAreRefused()
         {
             using (var folder = new RegistryFolder())
