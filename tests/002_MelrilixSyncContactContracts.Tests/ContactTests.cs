@@ -59,6 +59,17 @@ namespace MelrilixSyncContactContracts.Tests
         }
 
         [Fact]
+        public void PhonesAndBankDetailsRoundTripThroughXml()
+        {
+            var back = RoundTrip(new Tax.FirmContactCompany { Id = 3, Name = "Acme", DaytimePhone = "02 9999 0000", Fax = "02 9999 0001", Bsb = "062000", AccountNumber = "12345678" });
+            Assert.Equal("Acme", back.Name);
+            Assert.Equal("02 9999 0000", back.DaytimePhone);
+            Assert.Equal("02 9999 0001", back.Fax);
+            Assert.Equal("062000", back.Bsb);
+            Assert.Equal("12345678", back.AccountNumber);
+        }
+
+        [Fact]
         public void IndividualXmlRoundTripsAddressesDatesAndBaseFields()
         {
             var born = new DateTime(1980, 2, 3, 0, 0, 0, DateTimeKind.Utc);
@@ -79,6 +90,12 @@ namespace MelrilixSyncContactContracts.Tests
         }
 
         [Fact]
+        public void CompanyContactTypeRoundTripsThroughXml()
+        {
+            Assert.Equal("Company", RoundTrip(new Paper.FirmContactCompany { Id = 1, ContactType = "Company" }).ContactType);
+        }
+
+        [Fact]
         public void NullableValuesAndRenamedElementsRoundTrip()
         {
             var company = RoundTrip(new Paper.FirmContactCompany { Id = 1, ContactType = "Company", NoOfEmployees = 12, ClientFromDate = new DateTime(2020, 1, 1) });
@@ -92,6 +109,15 @@ namespace MelrilixSyncContactContracts.Tests
             Assert.Contains("<SSN>123456789</SSN>", Xml(atx));
             Assert.Equal("987654321", atx.Ein);
             Assert.Equal(changed, atx.LastChangedUtc);
+        }
+
+        [Fact]
+        public void LastChangedUtcReadsBackAsUtc()
+        {
+            var changed = new DateTime(2024, 5, 1, 10, 30, 0, DateTimeKind.Utc);
+            DateTime back = RoundTrip(new Atx.FirmContactAtx { Id = 2, LastChangedUtc = changed }).LastChangedUtc;
+            Assert.Equal(DateTimeKind.Utc, back.Kind);
+            Assert.Equal(changed, back);
         }
 
         [Fact]

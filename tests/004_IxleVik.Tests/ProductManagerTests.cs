@@ -42,6 +42,24 @@ namespace IxleVik.Tests
         }
 
         [Fact]
+        public void AnEmptyAttributeKeepsTheNextOneAndALongerAppNameDoesNotStopAWrite()
+        {
+            using (var folder = new RegistryFolder())
+            {
+                var manager = new ProductManager();
+                Product product = manager.CreateProduct("App1", false);
+                product.SetAttribute("InstallRoot", folder.InstallRoot);
+                product.SetAttribute("Note", "");
+                product.SetAttribute("Year", "2024");
+                Assert.Equal(0, manager.WriteProduct(product));
+                Write("App", folder.InstallRoot, "2023");
+
+                Assert.Equal("2024", new ProductManager().FindInstallation("App1", folder.InstallRoot).GetAttribute("year"));
+                Assert.Equal(2, folder.Files().Length);
+            }
+        }
+
+        [Fact]
         public void RewritingAnInstallUpdatesItsFileInPlace()
         {
             using (var folder = new RegistryFolder())
@@ -50,6 +68,24 @@ namespace IxleVik.Tests
                 Write("App1", folder.InstallRoot, "2025");
                 Assert.Single(folder.Files());
                 Assert.Equal("2025", new ProductManager().FindInstallation("App1", folder.InstallRoot).GetAttribute("year"));
+            }
+        }
+
+        [Fact]
+        public void MenuListLeavesTheRecordWithoutAYearAsItIs()
+        {
+            using (var folder = new RegistryFolder())
+            {
+                string older = Directory.CreateDirectory(Path.Combine(folder.Root, "older")).FullName;
+                var manager = new ProductManager();
+                Product product = manager.CreateProduct("App1", false);
+                product.SetAttribute("InstallRoot", older);
+                Assert.Equal(0, manager.WriteProduct(product));
+                Write("App1", folder.InstallRoot, "2024", "First");
+
+                manager = new ProductManager();
+                Assert.Equal("2024", manager.GetMenuList().FirstProduct().GetAttribute("year"));
+                Assert.False(manager.FindInstallation("App1", older).HasAttribute("year"));
             }
         }
 

@@ -189,6 +189,14 @@ namespace Sollavo.Taxes.Transmission.TransmissionPackage.Tests
         }
 
         [Fact]
+        public void StreamIn_ReadsTheWholeStream_WhereverItsPositionIs()
+        {
+            var stream = new MemoryStream();
+            stream.Write(new byte[] { 1, 2, 3 }, 0, 3);
+            Assert.Equal(new byte[] { 1, 2, 3 }, Adaptors.CreateStreamIn(stream).ReadFromAdaptor());
+        }
+
+        [Fact]
         public void Lookups_MapTheDesktopIds()
         {
             var helper = new LorviLinDataModelHelper();
