@@ -132,6 +132,30 @@ namespace SollavoRuntime.Forms.Tests
         }
 
         [Fact]
+        public void CellFormatDelta_OnAFormReadBack_ChangesOnlyWhatItCarries()
+        {
+            // A1 and B1 differ only in the colours of a pattern None, which the stream doesn't
+            // keep: read back, the form's table holds the same format twice.
+            var form = Factory.Create("W2");
+            var sheet = form.GetSheet("Page1", true);
+            var border = CellBorders.Create(CellBorderStyle.ThinSolid, Color.Black);
+            Action<string, Color> format = (position, colour) => Cell(form, sheet, position).SetCellFormat(new MutableCellFormat
+            {
+                HorizontalAlignment = HorizontalAlignment.Left, PatternForegroundColor = colour, PatternBackgroundColor = Color.White,
+                LeftBorder = border, RightBorder = border, TopBorder = border, BottomBorder = border
+            });
+            format("A1", Color.White);
+            format("B1", Color.FromArgb(0xFF808080));
+            var b1 = Read(Write(form)).GetSheet("Page1", false).SpreadsheetCells.GetItem(new MatrixPos("B1"));
+
+            b1.ApplyCellFormat(new CellFormatDelta { WordWrap = true });
+
+            Assert.True(b1.CellFormat.WordWrap);
+            Assert.Equal(HorizontalAlignment.Left, b1.CellFormat.HorizontalAlignment);
+            Assert.Equal(CellBorderStyle.ThinSolid, b1.CellFormat.LeftBorder.Style);
+        }
+
+        [Fact]
         public void MergedRange_StreamKeepsTheHeadAndRebuildsTheBody()
         {
             var form = Build();
