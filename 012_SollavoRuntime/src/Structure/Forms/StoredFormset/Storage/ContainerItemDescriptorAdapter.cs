@@ -37,9 +37,8 @@ namespace Sollavo.Runtime.Structure.Forms.StoredFormset.Storage
 
         protected override ContainerKey UnWrapKey(FormsetId outerKey)
         {
-            // Maps ids to the "Descriptor" item type, while the repository reads children of type
-            // "Formset".
-            return outerKey.ToContainerKey("Descriptor");
+            // Maps ids to the "Formset" item type, the type of the children the repository reads.
+            return outerKey.ToContainerKey("Formset");
         }
 
         public IQueryable<IFormsetDescriptor> QueryableItems
