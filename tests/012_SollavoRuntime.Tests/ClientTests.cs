@@ -214,6 +214,20 @@ namespace SollavoRuntime.Forms.Tests
         }
 
         [Fact]
+        public void Formula_ReadingASheetNotYetMade_KeepsThatSheetAndReadsItOnceMade()
+        {
+            var formset = Open();
+            var cell = formset.GetCell("[SCHA]Page1!C1");
+            cell.Formula = "=Page3!B1";
+            Assert.Equal("Page3!B1", cell.Formula);
+
+            formset.GetForm("SCHA").CreateSheet("Page3");
+            formset.GetCell("[SCHA]Page3!B1").Value = 5;
+            formset.Update();
+            Assert.Equal(5, Number(formset.GetCell("[SCHA]Page1!C1")));
+        }
+
+        [Fact]
         public void ObservedNames_AreNotifiedOnceForEachChangeOfTheirCells()
         {
             var formset = Open();
@@ -256,6 +270,10 @@ namespace SollavoRuntime.Forms.Tests
             Assert.Equal(0, formset.FormCount);
             Assert.Empty(formset.GetPeristableData().Data.Forms.Items);
             Assert.Equal(new[] { FormKey.Create("SCHA", 1) }, removed);
+
+            // A form made again under the removed one's name gets an adapter of its own.
+            var again = (FormAdapter)formset.CreateForm("SCHA");
+            Assert.Same(formset.Inner.Forms.GetItem(FormKey.Create("SCHA", 1)), again.Inner);
         }
 
         [Fact]

@@ -174,6 +174,7 @@ namespace SollavoRuntime.Forms.Tests
             var reader = new PackedBinaryStreamReader(new NoCloseBinaryReader(stream), null,
                 r => readCache.ReadReferenceFromBinaryReader(r, copySheet.UniformId));
             readCache.ReadTableFromStream(reader);
+            Assert.Equal(cache.GetIndexForUniformId(cell.DataBindingName), readCache.GetIndexForUniformId(cell.DataBindingName));
             new StaticCellsReader(library, reader, readCache).Read(copySheet.SpreadsheetCells);
 
             var copy = copySheet.SpreadsheetCells.GetItem(new MatrixPos("B2"));

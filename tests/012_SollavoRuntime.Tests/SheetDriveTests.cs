@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using ActiveFormsEngine;
@@ -60,6 +61,30 @@ namespace SollavoRuntime.Forms.Tests
             Assert.Equal(new MatrixPos("B3").AsRange(), ((SelectedRangeViewModel)view.Selection.ActiveRange).Range);
             Assert.Equal(EditingState.Editing, view.EditingState);
             Assert.Equal("", ((RichEditViewModel)view.ActiveEditControl).Text);
+        }
+
+        [Fact]
+        public void Scrolling_LeavesTheZoomAsItWas()
+        {
+            var view = View(_folder, out _);
+            view.Activate();
+            var zoom = view.ZoomScrollBar.Value;
+            var scale = view.ViewportMapping.GetHorizontalScale();
+
+            view.VerticalScrollBar.Value = 0.5;
+            view.VerticalScrollBar.Value = 0;
+
+            Assert.Equal(zoom, view.ZoomScrollBar.Value);
+            Assert.Equal(scale.ScaleFactor(96), view.ViewportMapping.GetHorizontalScale().ScaleFactor(96));
+        }
+
+        // The row and column headers follow the visible rows and columns this way on each refresh.
+        [Fact]
+        public void OrderedList_Updated_DropsTheItemsGoneFromTheSourceWhereverTheyStand()
+        {
+            var headers = new List<int> { 1, 2, 3, 4 };
+            headers.UpdateOrderedList(new List<int> { 1, 3, 4 }, (d, s) => d.CompareTo(s), s => s, (d, s) => { });
+            Assert.Equal(new[] { 1, 3, 4 }, headers);
         }
 
         // Schedule A's Page1 as the program shows it: B1 (MedicalExpenses, 9200) and B3 take

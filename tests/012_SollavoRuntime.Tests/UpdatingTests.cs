@@ -78,6 +78,7 @@ namespace SollavoRuntime.Forms.Tests
             Assert.True(updater.CommitRecord("2025", AppManifestRecords.Forms));
             Assert.False(updater.IsNewerManifestAvailable("2025", AppManifestRecords.Forms));
             Assert.Equal("Forms/2025", updater.Record("2025", AppManifestRecords.Forms).Metadata[AppManifestMetadata.ServerPath].AsString);
+            Assert.Equal("Components/2025", updater.Record("2025", "COMFT").Metadata[AppManifestMetadata.ServerPath].AsString);
 
             // Versions compare as numbers: 42.5 is newer than 42, 41.9 is not.
             WriteManifest("42.5");
