@@ -110,9 +110,17 @@ namespace MELREMEX.PdfMerge
             int index = 0;
             while ((index = Operand.IndexOf('(', index)) >= 0)
             {
-                int end = index + 1;
-                while (end < Operand.Length && (Operand[end] != ')' || Operand[end - 1] == '\\'))
+                int end = index + 1, depth = 0;
+                while (end < Operand.Length && (Operand[end] != ')' || depth > 0))
+                {
+                    if (Operand[end] == '\\')
+                        end++;
+                    else if (Operand[end] == '(')
+                        depth++;
+                    else if (Operand[end] == ')')
+                        depth--;
                     end++;
+                }
                 PDFString part = new PDFString();
                 part.LoadObjectFromStream(new MemoryStream(PDFUtils.GetBytes(Operand.Substring(index + 1, end - index - 1))));
                 text.Append(part.Value);
