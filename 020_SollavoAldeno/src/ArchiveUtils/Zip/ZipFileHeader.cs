@@ -121,8 +121,7 @@ namespace Sollavo.Aldeno.ArchiveUtils.Zip
             // ASCII writes one byte per character, so FileName.Length equals the number of name
             // bytes. Any non-ASCII character is written as '?'.
             writer.Write((ushort)FileName.Length);
-            // The length is written but no extra bytes follow the name, so writers must keep
-            // ExtraLength at 0 as ArchiveBuilderZip does.
+            // The extra bytes read with the header follow the name.
             writer.Write(ExtraLength);
             // The comment length is always written as 0, so no comment bytes follow.
             writer.Write((ushort)0);        //file comment length
@@ -135,6 +134,10 @@ namespace Sollavo.Aldeno.ArchiveUtils.Zip
             ASCIIEncoding encoding = new ASCIIEncoding();
             byte[] bytes = encoding.GetBytes(FileName);
             writer.Write(bytes); 
+            if (ExtraLength > 0 && _extraData != null)
+            {
+                writer.Write(_extraData);
+            }
         }
 
         #endregion Protected methods
