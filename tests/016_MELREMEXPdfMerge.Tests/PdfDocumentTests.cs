@@ -103,5 +103,60 @@ namespace MELREMEXPdfMerge.Tests
             var document = new PdfDocument(null, File.OpenRead(Path.Combine(Examples, "state-return.pdf")));
             Assert.Throws<Exception>(() => document.FlushAndReleaseFlushedObjects());
         }
+
+        [Fact]
+        public void A_string_with_an_inner_pair_of_parentheses_and_a_stream_ending_across_a_read_block_are_read()
+        {
+            string content = "BT /F1 12 Tf 72 700 Td (Schedule B) Tj ET".PadRight(20464) + "\n";
+            string pdf = "%PDF-1.5\n1 0 obj\n<< /Producer (cairo 1.16.0 (https://cairographics.org)) >>\nendobj\n"
+                + "2 0 obj\n<< /Type /Catalog /Pages 3 0 R >>\nendobj\n3 0 obj\n<< /Type /Pages /Kids [4 0 R] /Count 1 >>\nendobj\n"
+                + "4 0 obj\n<< /Type /Page /Parent 3 0 R /MediaBox [0 0 612 792] /Contents 5 0 R >>\nendobj\n"
+                + "5 0 obj\n<< /Length " + content.Length + " >>\nstream\n" + content + "endstream\nendobj\ntrailer\n<< /Root 2 0 R /Info 1 0 R >>\n%%EOF\n";
+            var document = new PdfDocument(null, new MemoryStream(Encoding.ASCII.GetBytes(pdf)));
+
+            Assert.Equal(1, document.PageCount);
+            Assert.Equal(new[] { "Schedule B" }, document.RetrievePage(0).ExtractText(144, 144).ConvertAll(w => w.Text));
+        }
+
+        [Fact]
+        public void AppendPDF_copies_a_blank_page_without_contents_and_a_name_that_holds_a_space()
+        {
+            string source = Path.Combine(folder, "source.pdf");
+            File.WriteAllText(source, "%PDF-1.4\n1 0 obj\n<< /Type /Catalog /Pages 2 0 R >>\nendobj\n"
+                + "2 0 obj\n<< /Type /Pages /Kids [3 0 R 4 0 R] /Count 2 /MediaBox [0 0 612 792] /Resources << /Font << /F1 5 0 R >> >> >>\nendobj\n"
+                + "3 0 obj\n<< /Type /Page /Parent 2 0 R /Contents 6 0 R >>\nendobj\n4 0 obj\n<< /Type /Page /Parent 2 0 R >>\nendobj\n"
+                + "5 0 obj\n<< /Type /Font /Subtype /TrueType /BaseFont /Arial#20Bold >>\nendobj\n"
+                + "6 0 obj\n<< /Length 37 >>\nstream\nBT /F1 12 Tf 72 700 Td (Total) Tj ET\nendstream\nendobj\ntrailer\n<< /Root 1 0 R >>\n%%EOF\n");
+            string output = Path.Combine(folder, "merged.pdf");
+            using (var stream = File.Create(output))
+            {
+                var document = new PdfDocument(stream);
+                document.AppendPDF(source);
+                document.Save();
+                document.Dispose();
+            }
+
+            Assert.Contains("/BaseFont /Arial#20Bold", Latin1(File.ReadAllBytes(output)));
+            using (var input = File.OpenRead(output))
+            {
+                var document = new PdfDocument(null, input);
+                Assert.Equal(2, document.PageCount);
+                document.Dispose();
+            }
+        }
+
+        [Fact]
+        public void ExtractText_keeps_a_balanced_inner_pair_of_parentheses_in_the_shown_text()
+        {
+            const string content = "/P <</MCID 0>> BDC BT /F1 12 Tf 72 700 Td (Schedule (B) line 1) Tj [(Part) -250 ( (II))] TJ ET EMC";
+            string pdf = "%PDF-1.4\n1 0 obj\n<< /Type /Catalog /Pages 2 0 R >>\nendobj\n2 0 obj\n<< /Type /Pages /Kids [3 0 R] /Count 1 >>\nendobj\n"
+                + "3 0 obj\n<< /Type /Page /Parent 2 0 R /MediaBox [0 0 612 792] /Contents 4 0 R >>\nendobj\n"
+                + "4 0 obj\n<< /Length " + content.Length + " >>\nstream\n" + content + "\nendstream\nendobj\ntrailer\n<< /Root 1 0 R >>\n%%EOF\n";
+            var document = new PdfDocument(null, new MemoryStream(Encoding.ASCII.GetBytes(pdf)));
+
+            var words = document.RetrievePage(0).ExtractText(144, 144);
+
+            Assert.Equal(new[] { "Schedule (B) line 1", "Part (II)" }, words.ConvertAll(w => w.Text));
+        }
     }
 }
