@@ -72,5 +72,39 @@ namespace Sollavo.Tests
             Assert.False(MatrixReferenceParser.StringToRef("A0", out cell));
             Assert.False(MatrixReferenceParser.StringToRef("A1:", out range, true));
         }
+
+        [Fact]
+        public void ADoubleBeyondTheDecimalRangeFailsToConvert()
+        {
+            Assert.False(Variant.Create(double.NaN).ConvertToDecimal(out _));
+            Assert.False(Variant.Create(1e300).ConvertToDecimal(out _));
+            Assert.True(Variant.Create(2.5).ConvertToDecimal(out var d) && d == 2.5m);
+        }
+
+        [Fact]
+        public void ADecimalBeyondTheInt32RangeFailsToConvert()
+        {
+            Assert.False(Variant.Create(3000000000m).TryConvertToInt32(out _));
+            Assert.True(Variant.Create(-2.9m).TryConvertToInt32(out var i) && i == -2);
+        }
+
+        [Fact]
+        public void AByteArrayConvertsToItsContents()
+        {
+            Assert.True(Variant.Create(new byte[] { 1, 2, 3 }).ConvertToString(out var text));
+            Assert.Equal("AQID", text);
+        }
+
+        [Fact]
+        public void AUtcTimeReadsBackFromTextStorageAsUtc()
+        {
+            var proxy = new Sollavo.Core.Values.Proxy.Implementation.String.StringValueProxy();
+            var utc = new DateTime(2024, 1, 31, 13, 5, 0, DateTimeKind.Utc);
+            var gotError = false;
+            var read = proxy.ConvertToDateTime(proxy.CreateValue(utc), ref gotError);
+            Assert.False(gotError);
+            Assert.Equal(DateTimeKind.Utc, read.Kind);
+            Assert.Equal(utc, read);
+        }
     }
 }
