@@ -59,11 +59,42 @@ namespace Sollavo.Runtime.Tests
         [InlineData("=(1+2", CalcValueError.ParseError)]
         [InlineData("=1/0", CalcValueError.DivideByZero)]
         [InlineData("=PRODUCT(\"abc\")", CalcValueError.InvalidValue)]
+        [InlineData("=CHAR(3000000000)", CalcValueError.InvalidValue)]
+        [InlineData("=DATEVALUE(\"xyz\")", CalcValueError.InvalidValue)]
+        [InlineData("=MONTH(3000000)", CalcValueError.InvalidValue)]
+        [InlineData("=YEAR(3000000)", CalcValueError.InvalidValue)]
         public void ErrorsComeBackAsErrorValues(string formula, CalcValueError error)
         {
             var value = Engine().EvaluateFormula(formula);
             Assert.True(value.IsError);
             Assert.Equal(error, value.AsError);
+        }
+
+        [Theory]
+        [InlineData("=ASINH(-100000000)", -19.1138279245123)]
+        [InlineData("=FLOOR(0,5)", 0)]
+        [InlineData("=ROUND(1.5,20)", 1.5)]
+        public void FunctionsGiveTheirSpreadsheetResults(string formula, double expected)
+        {
+            Assert.Equal(expected, Engine().EvaluateFormula(formula).AsDouble, 10);
+        }
+
+        [Fact]
+        public void ParsesEmptyListsEmptyFirstArgumentsAndLongIntegers()
+        {
+            var engine = Engine();
+            Assert.Empty(engine.EvaluateFormula("=[]").AsValueList);
+            Assert.Equal(0.0, engine.EvaluateFormula("=ROUND(,2)").AsDouble);
+            Assert.Equal(12345678901.0, engine.EvaluateFormula("=12345678901").AsDouble);
+        }
+
+        [Theory]
+        [InlineData("=COUNTIF(C4:C6,\"<12345678901\")", 1)]
+        [InlineData("=COUNTIF(C4:C6,\"apple\")", 1)]
+        [InlineData("=COUNTIF(C4:C6,\"12\")", 1)]
+        public void CriteriaCountTheMatchingCells(string formula, double expected)
+        {
+            Assert.Equal(expected, Engine("C4=\"apple\"", "C5=\"pear\"", "C6=12").EvaluateFormula(formula).AsDouble);
         }
 
         [Theory]
@@ -104,6 +135,7 @@ namespace Sollavo.Runtime.Tests
         [InlineData("=IF(a>=2,\"y\",\"n\")", "IF(a>=2,\"y\",\"n\")")]
         [InlineData("=((a,b) -> a*b)(3,4)", "((a,b) -> a*b)(3,4)")]
         [InlineData("=\"abc\" |> {[a-z]+}[G]", "\"abc\"|>{[a-z]+}[G]")]
+        [InlineData("=x%", "x%")]
         public void UnparsesAParsedFormula(string formula, string text)
         {
             var engine = Engine();
@@ -134,6 +166,14 @@ namespace Sollavo.Runtime.Tests
             Assert.Equal(20.0, destination["price"].AsDouble);
             Assert.Equal(6.0, destination["qty"].AsDouble);
             Assert.Equal("Widget!", destination["name"].AsString);
+        }
+
+        [Fact]
+        public void RulesNamedWithAnUnderscoreGoToTheRulesPool()
+        {
+            var engine = Engine("price=10");
+            Assert.True(engine.ExecuteRules(new[] { "_rate=price*2" }));
+            Assert.Equal(20.0, engine.GetDataPool("Rules")["_rate"].AsDouble);
         }
 
         [Fact]
