@@ -63,6 +63,7 @@ namespace Sollavo.Runtime.Tests
         [InlineData("=DATEVALUE(\"xyz\")", CalcValueError.InvalidValue)]
         [InlineData("=MONTH(3000000)", CalcValueError.InvalidValue)]
         [InlineData("=YEAR(3000000)", CalcValueError.InvalidValue)]
+        [InlineData("=DAY(3000000)", CalcValueError.InvalidValue)]
         public void ErrorsComeBackAsErrorValues(string formula, CalcValueError error)
         {
             var value = Engine().EvaluateFormula(formula);

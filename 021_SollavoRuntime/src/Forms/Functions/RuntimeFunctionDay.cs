@@ -33,7 +33,15 @@ namespace Sollavo.Runtime.Forms.Functions
 			if (gotError)
 				return RuntimeValueProxy<TValue>.RuntimeErrorInvalidValue;
 
-            double result = Implementation(argdate);
+            double result;
+            try
+            {
+                result = Implementation(argdate);
+            }
+            catch (ArgumentException)
+            {
+                return RuntimeValueProxy<TValue>.RuntimeErrorInvalidValue;
+            }
 
             return context.CreateValue(result);
 		}
