@@ -64,6 +64,7 @@ namespace Sollavo.Runtime.Tests
         [InlineData("=MONTH(3000000)", CalcValueError.InvalidValue)]
         [InlineData("=YEAR(3000000)", CalcValueError.InvalidValue)]
         [InlineData("=DAY(3000000)", CalcValueError.InvalidValue)]
+        [InlineData("=WEEKDAY(3000000)", CalcValueError.InvalidValue)]
         public void ErrorsComeBackAsErrorValues(string formula, CalcValueError error)
         {
             var value = Engine().EvaluateFormula(formula);

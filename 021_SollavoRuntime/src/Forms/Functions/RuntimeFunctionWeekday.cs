@@ -32,7 +32,15 @@ namespace Sollavo.Runtime.Forms.Functions
                 return RuntimeValueProxy<TValue>.RuntimeErrorInvalidValue;
             }
 
-            var result = Implementation(argdate);
+            double result;
+            try
+            {
+                result = Implementation(argdate);
+            }
+            catch (ArgumentException)
+            {
+                return RuntimeValueProxy<TValue>.RuntimeErrorInvalidValue;
+            }
             return context.CreateValue(result);
         }
 
