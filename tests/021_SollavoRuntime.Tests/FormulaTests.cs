@@ -76,6 +76,8 @@ namespace Sollavo.Runtime.Tests
         [InlineData("=ASINH(-100000000)", -19.1138279245123)]
         [InlineData("=FLOOR(0,5)", 0)]
         [InlineData("=ROUND(1.5,20)", 1.5)]
+        [InlineData("=ROUNDDOWN(1.5,20)", 1.5)]
+        [InlineData("=TRUNC(1.5,20)", 1.5)]
         public void FunctionsGiveTheirSpreadsheetResults(string formula, double expected)
         {
             Assert.Equal(expected, Engine().EvaluateFormula(formula).AsDouble, 10);

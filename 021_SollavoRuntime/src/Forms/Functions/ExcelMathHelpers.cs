@@ -60,7 +60,7 @@ namespace Sollavo.Runtime.Forms.Functions
         /// <summary>
         /// Rounding works on the magnitude and then puts the sign back, so rounding up moves away
         /// from zero for negative numbers too. Digit counts below -16 return 0, and counts above 16
-        /// also fall through to 0.
+        /// return the number unchanged.
         /// </summary>
         private static double RoundUpOrDown(double number, double numberOfDigits, Func<double, double, double> floorOrCeiling, bool useCeiling)
         {
@@ -69,7 +69,7 @@ namespace Sollavo.Runtime.Forms.Functions
             {
                 return 0.0d;
             }
-            double rval = 0;
+            double rval = number;
             if (digits <= 16)
             {
                 var sign = number < 0;
@@ -110,7 +110,8 @@ namespace Sollavo.Runtime.Forms.Functions
             if (numberOfDigits < -16)
                 return rval;
 
-            // Digit counts of 16 or more are not scaled and return 0.
+            // Digit counts of 16 or more are not scaled and return the number unchanged.
+            rval = number;
             if (numberOfDigits < 16)
             {
                 var fTens = numberOfDigits < 0 ? 1.0 / PosTens[-numberOfDigits] : PosTens[numberOfDigits];
