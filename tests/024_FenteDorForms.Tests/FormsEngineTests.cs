@@ -140,9 +140,11 @@ namespace FenteDorForms.Tests
         [InlineData("IsSSN", "740-12-3456", false)]
         [InlineData("IsEIN", "12-3456789", true)]
         [InlineData("IsEIN", "1234", false)]
+        [InlineData("IsPhoneNumber", "2a3-456-7890", false)]
         [InlineData("IsZipCode", "12345", true)]
         [InlineData("IsZipCode", "12345-6789", true)]
         [InlineData("IsZipCode", "1234X", false)]
+        [InlineData("IsZipCode", "+1234", false)]
         public void ValidatorsAcceptAndReject(string validator, string value, bool valid)
         {
             Assert.Equal(valid, ValidatorFactory.GetValidator(validator).Validate(value).IsValid);
@@ -156,6 +158,18 @@ namespace FenteDorForms.Tests
         public void ARejectedValueIsToldWhy(string validator, string value, string message)
         {
             Assert.Contains(ValidatorFactory.GetValidator(validator).Validate(value).Messages, m => m.StartsWith(message));
+        }
+
+        [Fact]
+        public void BinderDataWithACarryForwardOnlyEntryIsWritten()
+        {
+            var data = new BinderSerializationData(Sample.Filled());
+            data.EntryInfo.First(e => e.EntryName == "SSN").CarryForwardOnly = true;
+            var stream = new MemoryStream();
+
+            ((System.Runtime.Serialization.IFormatter)new XmlBinderFormatter()).Serialize(stream, data);
+
+            Assert.Contains("carryForwardOnly=\"True\">123-45-6789<", System.Text.Encoding.UTF8.GetString(stream.ToArray()));
         }
 
         [Theory]
@@ -203,6 +217,14 @@ namespace FenteDorForms.Tests
             Assert.Equal(-3, Eval(Int(3), UelOpcodeValue.Negate).IntegerValue);
             Assert.Equal(TypeCode.Decimal, Eval(Dbl(1.5), UelOpcodeValue.ConvertDecimal).ValueType);
             Assert.Equal(TypeCode.Double, Eval(Int(2), UelOpcodeValue.ConvertDouble).ValueType);
+        }
+
+        [Fact]
+        public void MixedOperandsWithoutAnIntegerAreComputed()
+        {
+            Assert.Equal(3.5, Eval(Dbl(1.5), Dbl(2), UelOpcodeValue.ConvertDecimal, UelOpcodeValue.Add).DoubleValue);
+            Assert.Equal(3.5, Eval(Dbl(5.5), Dbl(2), UelOpcodeValue.ConvertDecimal, UelOpcodeValue.Subtract).DoubleValue);
+            Assert.Equal(3.0, Eval(Dbl(1.5), Dbl(2), UelOpcodeValue.ConvertDecimal, UelOpcodeValue.Multiply).DoubleValue);
         }
 
         [Fact]
