@@ -46,11 +46,11 @@ namespace FenteDor.Diagnostics.Tax
         }
 
         /// <summary>
-        /// Hashes the name with case intact, while equality ignores case.
+        /// Hashes the name case-insensitively, as equality compares it; a null name hashes as zero.
         /// </summary>
         public override int GetHashCode()
         {
-            return _formName.GetHashCode() + _copyNumber;
+            return (_formName == null ? 0 : StringComparer.InvariantCultureIgnoreCase.GetHashCode(_formName)) + _copyNumber;
         }
 
         #region IFormId Members
