@@ -79,10 +79,9 @@ namespace Sollavo.Taxes.Transmission.TransmissionPackage
             if (array == null)
 				throw new ArgumentNullException("array");
 
-			// The stream is left positioned at its end after the write, so callers must seek to
-			// zero before reading from it.
 			MemoryStream stream = new MemoryStream();
             stream.Write(array, 0, array.Length);
+            stream.Position = 0;
             return stream;
 		}
 
