@@ -68,8 +68,8 @@ namespace Sollavo.Taxes.Transmission.TransmissionPackage.PackageItems
         /// <returns></returns>
         internal WebServiceComms.TransmissionManifestReturnBundleEFileVersion ToVersionDataManifest()
         {
-            // The Specified flags tell the serializer to write Unprotected and PackageType;
-            // without them those values are left out even when set.
+            // The Specified flags tell the serializer to write Unprotected, and PackageType when
+            // one is given; without them those values are left out even when set.
             WebServiceComms.TransmissionManifestReturnBundleEFileVersion version =
                         new WebServiceComms.TransmissionManifestReturnBundleEFileVersion()
                         {
@@ -79,12 +79,10 @@ namespace Sollavo.Taxes.Transmission.TransmissionPackage.PackageItems
                             UnprotectedSpecified = true,
                             Unprotected = this.Unprotected,
                             Version = this.Version,
-                            PackageTypeSpecified = true,
+                            PackageTypeSpecified = this.packageType != null,
                             SchemaVersion = schemaVersion
                         };
 
-            // PackageTypeSpecified is always true, so when packageType is null the element is
-            // still written with the default value of the service type.
             if (this.packageType != null)
                 version.PackageType = this.packageType.AldenoType;
 
@@ -106,12 +104,10 @@ namespace Sollavo.Taxes.Transmission.TransmissionPackage.PackageItems
                     UnprotectedSpecified = true,
                     Unprotected = this.Unprotected,
                     Version = this.Version,
-                    PackageTypeSpecified = true,
+                    PackageTypeSpecified = this.packageType != null,
                     SchemaVersion = schemaVersion
                 };
 
-            // With no package type, PackageType keeps its default value even though it is marked
-            // as specified.
             if (this.packageType != null)
                 version.PackageType = this.packageType.AldenoType;
 
