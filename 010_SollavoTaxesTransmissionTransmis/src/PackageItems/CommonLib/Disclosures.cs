@@ -181,9 +181,9 @@ namespace Sollavo.Taxes.Transmission.TransmissionPackage.PackageItems.CommonLib
         public void SetDisclosures(int diclosureFlags)
         {
             int disclosuresToSet;
-            // For values over 100, only the last two decimal digits are kept; 105 becomes 5, while
-            // 100 itself is used unchanged.
-            if (diclosureFlags > 100)
+            // For values of 100 and over, only the last two decimal digits are kept; 105 becomes 5,
+            // and 100 becomes 0.
+            if (diclosureFlags >= 100)
             {
                 disclosuresToSet = diclosureFlags % 100;
             }
