@@ -192,8 +192,8 @@ namespace Sollavo.Runtime.Presentation.Layout
             {
                case GraphicType.Image:
                   var imageLag = (LayedOutGraphicImage) lag;
-                  // This changes TopLeft on the layout's object, so drawing the same layout again
-                  // moves the image a second time.
+                  // This changes TopLeft on a laid-out copy: VisibleGraphics lays the images out
+                  // anew on every read, so the layout itself does not move.
                   imageLag.TopLeft = new Point(imageLag.TopLeft.X + _offset32.WpfUnits + _offset64.WpfUnits, imageLag.TopLeft.Y);
                   break;
                case GraphicType.Text:
