@@ -146,14 +146,9 @@ namespace Sollavo.Runtime.UI.ViewModel.Sheet.DesignTime
 
         private partial class MatrixCellPresentationTrampoline : TrampolineBaseInner, IMatrixCellPresentation
         {
-            /// <summary>
-            /// Only ever assigned null here; CellFormat reads the read-only copy's format instead.
-            /// </summary>
-            readonly ICellFormat _cellFormatTrampoline;
             public MatrixCellPresentationTrampoline(
                 TrampolineBase<IMatrixCellPresentation> wrapper) : base(wrapper)
             {
-                _cellFormatTrampoline = null;
             }
 
             /// <summary>
