@@ -75,9 +75,17 @@ namespace FenteDor.Forms.StaticData
 
         public ICollection<EntryLink> GetEntriesThatUse(ElementReference reference)
         {
-            ICollection<EntryLink> links = _usedByMap[reference];
-            // An empty result returns a fresh list without taking the lock.
-            return links.Count == 0 ? new List<EntryLink>() : ConvertToList(links);
+            _lock.AcquireReaderLock(_lockTimeout);
+            try
+            {
+                ICollection<EntryLink> links = _usedByMap[reference];
+                // An empty result returns a fresh list.
+                return links.Count == 0 ? new List<EntryLink>() : ConvertToList(links);
+            }
+            finally
+            {
+                _lock.ReleaseReaderLock();
+            }
         }
 
         public ICollection<EntryLink> GetEntriesThatUse(int packageId, int moduleId, int formId, int entryId)
@@ -88,8 +96,16 @@ namespace FenteDor.Forms.StaticData
 
         public ICollection<EntryLink> GetEntriesReferenced(ElementReference reference)
         {
-            ICollection<EntryLink> links = _usesMap[reference];
-            return links.Count == 0 ? new List<EntryLink>() : ConvertToList(links);
+            _lock.AcquireReaderLock(_lockTimeout);
+            try
+            {
+                ICollection<EntryLink> links = _usesMap[reference];
+                return links.Count == 0 ? new List<EntryLink>() : ConvertToList(links);
+            }
+            finally
+            {
+                _lock.ReleaseReaderLock();
+            }
         }
 
         public ICollection<EntryLink> GetEntriesReferenced(int packageId, int moduleId,
