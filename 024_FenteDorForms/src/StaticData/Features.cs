@@ -18,7 +18,7 @@ namespace FenteDor.Forms.StaticData
 
         public static Feature None = new Feature( "Default.None", DefaultScope, 0 );
 
-        private Set<Feature> _data;
+        private Set<Feature> _data = new Set<Feature>( Feature.Comparer );
 
         private bool _frozen;
 
@@ -33,9 +33,8 @@ namespace FenteDor.Forms.StaticData
                 throw new FeatureException( Properties.Resources.FeaturesFrozenAddingNewFeaturesNotPermitted );
             }
 
-            // The set is created lazily, so an instance that never had Add called keeps _data
-            // null; Count, GetFeatures, ToString and enumeration then throw, while Contains
-            // returns false.
+            // The set is created with the instance, so an instance that never had Add called
+            // is simply empty; this check only guards against a missing set.
             if( _data == null )
             {
                 _data = new Set<Feature>( Feature.Comparer );
@@ -187,7 +186,7 @@ namespace FenteDor.Forms.StaticData
         }
 
         /// <summary>
-        /// A null args gives an empty set that is frozen and never gets its backing set created.
+        /// A null args gives an empty set that is frozen.
         /// </summary>
         public static Features Create( params Feature[] args )
         {
