@@ -297,10 +297,22 @@ namespace FenteDor.Forms.StaticData
                 // close enough match that a match could be presumed without 
                 // loss of data.
                 
-                if ( typeCode != Type.GetTypeCode(literal.GetType()))
+                if ( typeCode != Convert.GetTypeCode(literal.Value))
                 {
-                    object converted = Convert.ChangeType(literal.Value, typeCode, 
-                        System.Globalization.CultureInfo.InvariantCulture);
+                    object converted;
+                    try
+                    {
+                        converted = Convert.ChangeType(literal.Value, typeCode, 
+                            System.Globalization.CultureInfo.InvariantCulture);
+                    }
+                    catch (FormatException)
+                    {
+                        continue;
+                    }
+                    catch (InvalidCastException)
+                    {
+                        continue;
+                    }
 
                     if (value.Equals(converted)) return true;                     
                 }
@@ -381,6 +393,7 @@ namespace FenteDor.Forms.StaticData
                 validationResult.Clear();
             }
 
+            validationResult.IsValid = valid;
             return valid;
         }
 
