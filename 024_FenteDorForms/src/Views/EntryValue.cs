@@ -263,7 +263,7 @@ namespace FenteDor.Forms.Views {
 					}
 					try {
 						value = Convert.ChangeType(value, _value.GetType()); // convert to target
-					} catch { _value = Convert.ChangeType(_value, value.GetType()); } // convert target
+					} catch { if (value != null) { _value = Convert.ChangeType(_value, value.GetType()); } } // convert target
 				}
 				// The change flag is raised only when the values still differ after conversion, so
 				// writing 5 over 5.0 is not a change.
