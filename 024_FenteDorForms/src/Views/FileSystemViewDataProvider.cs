@@ -69,9 +69,9 @@ namespace FenteDor.Forms.Views
         {
             _watcher.IncludeSubdirectories = true;
             _watcher.Path = GetDirectoryRoot();
-            // Only write-time and creation-time changes raise Changed. Deletes and renames are
-            // still reported through their own events.
-            _watcher.NotifyFilter = NotifyFilters.LastWrite | NotifyFilters.CreationTime;
+            // Write-time and creation-time changes raise Changed; the file-name filter lets
+            // creates, deletes and renames raise their own events.
+            _watcher.NotifyFilter = NotifyFilters.LastWrite | NotifyFilters.CreationTime | NotifyFilters.FileName;
             _watcher.Filter = ViewsFileMask;
             _watcher.Changed += new FileSystemEventHandler(_watcher_Changed);
             _watcher.Deleted += new FileSystemEventHandler(_watcher_Deleted);
