@@ -39,10 +39,13 @@ namespace FenteDor.Forms.Views
         {
             _fileInfo = new FileInfo(fileName);
             // A file in a folder named after a culture, such as "de-DE", takes that culture.
-            // GetCultureInfo throws if the folder name is not a known culture name.
+            // A folder name that is not a known culture name leaves the invariant culture.
             string directoryName = _fileInfo.Directory.Name;
             if (!string.IsNullOrEmpty(directoryName))
-                _culture = CultureInfo.GetCultureInfo(directoryName);
+            {
+                try { _culture = CultureInfo.GetCultureInfo(directoryName); }
+                catch (ArgumentException) { _culture = CultureInfo.InvariantCulture; }
+            }
         }
 
         #endregion
