@@ -376,8 +376,7 @@ namespace FenteDor.Forms.Views
 
         /// <summary>
         /// Format: an Int32 number of type groups. Each group holds a type name string, an Int32
-        /// count and that many elements. Controls come back grouped by type, not in their saved
-        /// order.
+        /// count and that many elements. Controls come back in the order the groups were written.
         /// </summary>
         private static Collection<GuiElement> LoadGuiElements(BinaryReader reader)
         {
@@ -426,22 +425,22 @@ namespace FenteDor.Forms.Views
 
         private void SaveGuiElements(BinaryWriter writer)
         {
-            // Groups controls by exact runtime type so that each type name is written only once.
-            // For example, three edit boxes and one checkbox give two groups with counts 3 and 1.
-            // A Dictionary gives no order guarantee for its groups.
-            Dictionary<Type, List<GuiElement>> itemsByType = new Dictionary<Type, List<GuiElement>>();
+            // Groups consecutive controls of the same exact runtime type so that each run's type
+            // name is written once. For example, three edit boxes followed by one checkbox give two
+            // groups with counts 3 and 1. Groups keep the controls' order.
+            List<KeyValuePair<Type, List<GuiElement>>> itemsByType = new List<KeyValuePair<Type, List<GuiElement>>>();
             foreach (GuiElement item in GuiElements)
             {
                 Type itemType = item.GetType();
                 List<GuiElement> items;
-                if (itemsByType.ContainsKey(itemType))
+                if (itemsByType.Count > 0 && itemsByType[itemsByType.Count - 1].Key == itemType)
                 {
-                    items = itemsByType[itemType];
+                    items = itemsByType[itemsByType.Count - 1].Value;
                 }
                 else
                 {
                     items = new List<GuiElement>();
-                    itemsByType.Add(itemType, items);
+                    itemsByType.Add(new KeyValuePair<Type, List<GuiElement>>(itemType, items));
                 }
                 items.Add(item);
             }
@@ -468,9 +467,8 @@ namespace FenteDor.Forms.Views
         public static ViewDefinition Load(Stream data)
         {
             ViewDefinition viewDefinition = new ViewDefinition();
-            // Strings are read as ASCII here but written with BinaryWriter's default UTF-8. The
-            // two agree only for ASCII text.
-            BinaryReader reader = new BinaryReader(data, Encoding.ASCII);
+            // Strings are read as UTF-8, matching BinaryWriter's default encoding used by Save.
+            BinaryReader reader = new BinaryReader(data, Encoding.UTF8);
             // Ids are stored as their string form. An empty or malformed string throws
             // FormatException.
             viewDefinition._id = new Guid(reader.ReadString());
