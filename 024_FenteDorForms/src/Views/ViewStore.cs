@@ -128,18 +128,28 @@ namespace FenteDor.Forms.Views
         /// </summary>
         private static void DoQueuedReload(object state)
         {
-            _updateStatus = UpdateStatus.Processing;
-            ReloadData();
-            if (_updateStatus == UpdateStatus.UpdateRequired)
+            lock (_sync)
             {
-                _updateStatus = UpdateStatus.Pending;
-                _timer.Change(UpdateProcessingDelay, Timeout.Infinite);
+                if (_updateStatus != UpdateStatus.Pending || _timer == null)
+                {
+                    return;
+                }
+                _updateStatus = UpdateStatus.Processing;
             }
-            else
+            ReloadData();
+            lock (_sync)
             {
-                _updateStatus = UpdateStatus.None;
-                _timer.Dispose();
-                _timer = null;
+                if (_updateStatus == UpdateStatus.UpdateRequired)
+                {
+                    _updateStatus = UpdateStatus.Pending;
+                    _timer.Change(UpdateProcessingDelay, Timeout.Infinite);
+                }
+                else
+                {
+                    _updateStatus = UpdateStatus.None;
+                    _timer.Dispose();
+                    _timer = null;
+                }
             }
         }
 
