@@ -24,9 +24,9 @@ namespace Sollavo.Etl
 
             if ( os.Contains( "=" ) )
             {
-                // Only the text between the first and second '=' becomes the value; "a=b=c" gives
-                // key "a" and value "b".
-                var splitval = os.Split( '=' );
+                // Everything after the first '=' becomes the value; "a=b=c" gives
+                // key "a" and value "b=c".
+                var splitval = os.Split( new[] { '=' }, 2 );
                 key = splitval[0];
                 val = splitval[1];
             }
