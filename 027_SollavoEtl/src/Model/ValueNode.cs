@@ -111,7 +111,7 @@ namespace Sollavo.Etl.Model
 		{
 			get
 			{
-				var parent = (ValueNode)_parent.Target;
+				var parent = _parent == null ? null : (ValueNode)_parent.Target;
 				return parent;
 			}
 		}
@@ -162,7 +162,8 @@ namespace Sollavo.Etl.Model
 		public void AddChild(ValueNode child)
 		{
 			// A node may have only one parent; detach it with RemoveChild first.
-			if (child._parent != null) throw new EtlException("Before calling AddChild() the node being added must be removed from other parents.");
+			var currentParent = child.Parent;
+			if (currentParent != null && currentParent._children.Contains(child)) throw new EtlException("Before calling AddChild() the node being added must be removed from other parents.");
 			child._parent = new WeakReference(this);
 			_children.Add(child);
 		}
