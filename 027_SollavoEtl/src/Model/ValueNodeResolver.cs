@@ -19,6 +19,11 @@ namespace Sollavo.Etl.Model
 			// Returns empty when the slot's first segment is not the starting node's segment.
 			if (startingSegment.Id != startingNode.Segment.Id)
 				return _results;
+			if (_segments.Count == 0)
+			{
+				_results.Add(startingNode);
+				return _results;
+			}
 			Resolve(startingNode.Children.Cast<TNode>(), _segments.Dequeue());
 			return _results;
 		}
