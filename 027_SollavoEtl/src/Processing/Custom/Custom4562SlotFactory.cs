@@ -13,7 +13,7 @@ namespace Sollavo.Etl.Processing.Custom
     {
         readonly Dictionary<DataSlot, int> _x4562Count = new Dictionary<DataSlot, int>();
 
-        private int _summaryCopy = 0;
+        readonly List<Tuple<DataSlot, IDataElement>> _summaryItems = new List<Tuple<DataSlot, IDataElement>>();
 
         public override DataSlot CreateSlot(DataSlot destSlot, Tuple<Binding, IDataElement> data, int sequence, ISlotFactory parentFactory = null)
         {
@@ -47,16 +47,24 @@ namespace Sollavo.Etl.Processing.Custom
                 return newOutput;
             }
 
-            // The summary copy is fixed once, when the first X4562 element is seen after any
-            // X4562-1 page; X4562-1 pages seen later never move it.
-            if (_summaryCopy == 0 && _x4562Count.Count > 0)
+            // Summary elements are held back until every X4562-1 page has been seen.
+            _summaryItems.Add(Tuple.Create(newOutput, data.Item2));
+            return null;
+        }
+
+        public override void DoPostProcessing(DataSlotMappingNodeBuilder builder)
+        {
+            // The summary copy is placed after the highest X4562-1 page copy; with no X4562-1 page
+            // the summary keeps the parent factory's slot.
+            int summaryCopy = _x4562Count.Count > 0 ? _x4562Count.Values.Max() + 1 : 0;
+            foreach (Tuple<DataSlot, IDataElement> item in _summaryItems)
             {
-                _summaryCopy = _x4562Count.Values.Max() + 1;
+                DataSlot slot = summaryCopy == 0 ? item.Item1 : ReplaceCopyOnSegment(item.Item1, "IRS4562", summaryCopy);
+                builder.Add(new DataElement(slot, item.Item2.Value, item.Item2, item.Item2.Order));
             }
 
-            // If no X4562-1 page came first, _summaryCopy is still 0 and the X4562 element is
-            // written with copy 0.
-            return ReplaceCopyOnSegment(newOutput, "IRS4562", _summaryCopy);
+            _summaryItems.Clear();
+            _x4562Count.Clear();
         }
     }
 }
