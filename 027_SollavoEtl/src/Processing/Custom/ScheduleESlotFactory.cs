@@ -105,12 +105,16 @@ namespace Sollavo.Etl.Processing.Custom
                 ProcessNonSpawnableSchEItems(scheduleProperties, builder);
 
                 // Statement items are only written when non-spawnable schedule items exist;
-                // without them the statement list is left unused.
+                // without them the statement list is dropped below.
                 if (_schEStatementProperties.Count > 0)
                 {
                     ProcessNonSpawnableSchEStatementItems(_schEStatementProperties, builder);
                 }
+
+                _nonSpawnableSchEProperties.Clear();
             }
+
+            _schEStatementProperties.Clear();
 
             if (_schEProperties.Count == 0)
             {
@@ -189,11 +193,11 @@ namespace Sollavo.Etl.Processing.Custom
                     foreach (CachedInfo item in items)
                     {
                         // A mismatch between the entry's trailing letter and the column ends all
-                        // post processing at once, not just this item, and then the cache is not
-                        // cleared.
+                        // post processing at once, not just this item, and drops the cache.
                         char propertyIndicator = item.SourceEntry[item.SourceEntry.Length - 1];
                         if (propertyIndicator != currentProperty)
                         {
+                            _schEProperties.Clear();
                             return;
                         }
 
