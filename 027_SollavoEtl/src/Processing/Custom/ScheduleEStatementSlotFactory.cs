@@ -97,8 +97,7 @@ namespace Sollavo.Etl.Processing.Custom
             foreach (CachedInfo amount in amounts)
             {
                 CachedInfo description;
-                // A missing description leaves this null, and the dereference below then throws a
-                // NullReferenceException, so every amount needs a matching description.
+                // A missing description leaves this null, and only the amount is then emitted.
                 descriptions.TryGetValue(isStatement ? amount.SourceEntryCopy : amount.Element.Slot.LastSegment.ElementGroup, out description);
 
                 // The last character of the entry id picks the property column; any other letter
@@ -109,21 +108,24 @@ namespace Sollavo.Etl.Processing.Custom
                 {
                     case 'A':
                         // Off page one, each form copy spans three properties; for example copy 2
-                        // gives A = 3, B = 4, C = 5.
-                        property = isPageOne ? 1 : amount.SourceFormCopy + 3 - 2;
+                        // gives A = 4, B = 5, C = 6.
+                        property = isPageOne ? 1 : amount.SourceFormCopy * 3 - 2;
                         break;
                     case 'B':
-                        property = isPageOne ? 2 : amount.SourceFormCopy + 3 - 1;
+                        property = isPageOne ? 2 : amount.SourceFormCopy * 3 - 1;
                         break;
                     case 'C':
-                        property = isPageOne ? 3 : amount.SourceFormCopy + 3;
+                        property = isPageOne ? 3 : amount.SourceFormCopy * 3;
                         break;
                 }
 
                 // The description and the amount get the same property and entry copy, so they
                 // land in the same output group.
-                DataSlot resultStatementSlot = GetNewResultSlot(description.ComputedResult, property, amount.SourceEntryCopy);
-                builder.Add(new DataElement(resultStatementSlot, description.Element.Value, description.Element, description.Element.Order));
+                if (description != null)
+                {
+                    DataSlot resultStatementSlot = GetNewResultSlot(description.ComputedResult, property, amount.SourceEntryCopy);
+                    builder.Add(new DataElement(resultStatementSlot, description.Element.Value, description.Element, description.Element.Order));
+                }
 
                 DataSlot resultAmountSlot = GetNewResultSlot(amount.ComputedResult, property, amount.SourceEntryCopy);
                 builder.Add(new DataElement(resultAmountSlot, amount.Element.Value, amount.Element, amount.Element.Order));
