@@ -93,12 +93,20 @@ namespace Sollavo.Etl.Processing
                 sourceList.Add(sourceSlot);
             }
 
+            var adjustedElements = new HashSet<IDataElement>();
+
             foreach (KeyValuePair<DataSlot, IList<IDataElement>> kvp in _lookup)
             {
                 DataSlot newParentSlot = kvp.Key;
 
                 foreach (IDataElement element in kvp.Value)
                 {
+                    // An element bound to several destinations is adjusted only once.
+                    if (!adjustedElements.Add(element))
+                    {
+                        continue;
+                    }
+
                     DataSlot sourceSlot = element.Slot;
                     DataSlot sourceParent = sourceSlot.Parent;
 
