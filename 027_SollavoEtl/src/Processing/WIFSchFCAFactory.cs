@@ -109,7 +109,7 @@ namespace Sollavo.Etl.Processing
                 return null;
             }
 
-            return ReplaceCopyOnSegment(returnSlot, _xmlSegmentKey, formGroup.GetCopy(xmlLevel2Segment.Copy));
+            return ReplaceCopyOnSegment(returnSlot, _xmlSegmentKey, formGroup.GetCopy(copy));
         }
 
         public override void DoPostProcessing(DataSlotMappingNodeBuilder builder)
