@@ -132,7 +132,7 @@ namespace Sollavo.Etl.Taxes.Efiling.MeF.Model
             foreach(var extVisitor in extensions.CustomVisitorFactories)
             {
                 // Look for global extension first then any extension targeted to target by name
-                foreach (var etlTargetName in extVisitor.Metadata.VisitorFactoryName.Where(etlTargetName => !UpdateVisitorConfigVisitor(config, extVisitor.Value)).Where(etlTargetName => etlTargetName.Equals(GLOBAL_EXTENSION_TARGET)))
+                foreach (var etlTargetName in extVisitor.Metadata.VisitorFactoryName.Where(etlTargetName => etlTargetName.Equals(GLOBAL_EXTENSION_TARGET)).Where(etlTargetName => !UpdateVisitorConfigVisitor(config, extVisitor.Value)))
                 {
                     // Count + 1 works as a new key only while keys stay contiguous from 1, which
                     // replace-at-same-key keeps true.
@@ -144,7 +144,7 @@ namespace Sollavo.Etl.Taxes.Efiling.MeF.Model
             foreach (var extVisitor in extensions.CustomVisitorFactories)
             {
                 // Look for global extension first then any extension targeted to target by name
-                foreach (var etlTargetName in extVisitor.Metadata.VisitorFactoryName.Where(etlTargetName => !UpdateVisitorConfigVisitor(config, extVisitor.Value)).Where(etlTargetName => etlTargetName.Equals(_target.Name)))
+                foreach (var etlTargetName in extVisitor.Metadata.VisitorFactoryName.Where(etlTargetName => etlTargetName.Equals(_target.Name)).Where(etlTargetName => !UpdateVisitorConfigVisitor(config, extVisitor.Value)))
                 {
                     config.Add(config.Count + 1, extVisitor.Value);
                 }
