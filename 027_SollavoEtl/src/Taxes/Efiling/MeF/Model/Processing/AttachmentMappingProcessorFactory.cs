@@ -48,14 +48,17 @@ namespace Sollavo.Etl.Taxes.Efiling.MeF.Model.Processing
         /// </summary>
         public IAttachmentMappingProcessor GetFactory(IEtlSession session, IEtlTarget target)
         {
-            // Factories is read without a null check, unlike in the constructor.
-            foreach (var factoryEsdf in this.mappingProcessors.Factories)
+            // Factories is checked for null, as in the constructor.
+            if (this.mappingProcessors.Factories != null)
             {
-                foreach (var name in factoryEsdf.Metadata.FactoryNameId)
+                foreach (var factoryEsdf in this.mappingProcessors.Factories)
                 {
-                    if (name.EqualsIgnoreCase(target.Name))
+                    foreach (var name in factoryEsdf.Metadata.FactoryNameId)
                     {
-                        return factoryEsdf.Value;
+                        if (name.EqualsIgnoreCase(target.Name))
+                        {
+                            return factoryEsdf.Value;
+                        }
                     }
                 }
             }
