@@ -20,14 +20,14 @@ namespace Sollavo.Etl.Taxes.Efiling.MeF.Model.Processing.Custom
 
         public override void AddBindingsToPool()
         {
-            // Metadata is set up on the third source segment and the second destination segment of
+            // Metadata is set up on the third source segment and the third destination segment of
             // each binding, Attachment and AttachmentLink.
             SetupMetadata(statetypeBinding.Source[2]);
-            SetupMetadata(statetypeBinding.Destination[1]);
+            SetupMetadata(statetypeBinding.Destination[2]);
             SetupMetadata(statedescBinding.Source[2]);
-            SetupMetadata(statedescBinding.Destination[1]);
+            SetupMetadata(statedescBinding.Destination[2]);
             SetupMetadata(statelocationBinding.Source[2]);
-            SetupMetadata(statelocationBinding.Destination[1]);
+            SetupMetadata(statelocationBinding.Destination[2]);
 
 
             LocalStatePool.Add(statetypeBinding);
