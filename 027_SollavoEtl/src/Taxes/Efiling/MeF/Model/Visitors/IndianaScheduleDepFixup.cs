@@ -27,16 +27,16 @@ namespace Sollavo.Etl.Taxes.Efiling.MeF.Model.Visitors
 				return;
 
 			var first = nodes.First ();
-
+			var span = first.Children.Where(c => !c.IsAttribute).Cast<MefValueNode>().Select(c => c.OutputOrder).DefaultIfEmpty().Max() + 1;
 
 			foreach (MefValueNode child in first.Children.Where(c => !c.IsAttribute))
 			{
 				var outputOrder = child.OutputOrder;
 				var copy = child.Slot.LastSegment.Copy;
 
-				// Multiplies output order by the copy number, so with order 2, copy 1 stays 2 and
-				// copy 3 becomes 6.
-				child.OutputOrder = outputOrder * copy;
+				// Offsets output order by the copy number times a span larger than any child order,
+				// so each copy's elements stay grouped and keep their relative order.
+				child.OutputOrder = copy * span + outputOrder;
 
 			}
 
