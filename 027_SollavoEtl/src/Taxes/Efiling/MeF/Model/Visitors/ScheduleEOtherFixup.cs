@@ -115,6 +115,10 @@ namespace Sollavo.Etl.Taxes.Efiling.MeF.Model.Visitors
         private void ReparentOtherItems()
         {
             var count = _namedGroups.Count;
+            if (count == 0)
+            {
+                return;
+            }
 
             var orderedExtraGroups = _extraGroups.Values.OrderBy(t => t.Item1).ToArray();
             foreach (var t in orderedExtraGroups)
