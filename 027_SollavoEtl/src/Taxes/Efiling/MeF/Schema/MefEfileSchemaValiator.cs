@@ -54,6 +54,12 @@ namespace Sollavo.Etl.Taxes.Efiling.MeF.Schema
                             reader.MoveToElement();
                         }
                     }
+                    // Attribute errors still held when reading ends take the last vid seen.
+                    foreach (ValidationEventArgs e in this.PendingValidationEventArgs)
+                    {
+                        this.AddError(e.Message, e.Severity);
+                    }
+                    this.PendingValidationEventArgs.Clear();
                 }
             }
             finally
