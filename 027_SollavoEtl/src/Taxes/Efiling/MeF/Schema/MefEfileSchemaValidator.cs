@@ -75,6 +75,11 @@ namespace Sollavo.Etl.Taxes.Efiling.MeF.Schema
                         validateXmlReader.MoveToElement();
                     }
                 }
+                foreach (var pendingArg in PendingValidationEventArgs)
+                {
+                    AddError(pendingArg.Message, pendingArg.Severity);
+                }
+                PendingValidationEventArgs.Clear();
             }
             finally
             {
