@@ -237,7 +237,10 @@ namespace Sollavo.Etl.Taxes.Efiling.MeF.Schema
             else
             {
                 var elementInfo = GetCurrentElement();
-                elementInfo.TypeInfo = typeInfo;
+                if (elementInfo != null)
+                {
+                    elementInfo.TypeInfo = typeInfo;
+                }
             }
             base.EndSimpleType();
         }
