@@ -12,8 +12,8 @@ namespace Sollavo.Etl.Xml.Schema
     {
         /// <summary>
         /// The element's own form="qualified" wins. Otherwise elementFormDefault of the nearest
-        /// enclosing schema applies. An explicit form="unqualified" still falls through to the
-        /// schema default.
+        /// enclosing schema applies. An explicit form="unqualified" makes the element
+        /// unqualified.
         /// </summary>
         protected static bool IsElementQualified(XmlSchemaElement element)
         {
@@ -22,7 +22,7 @@ namespace Sollavo.Etl.Xml.Schema
 
             // Stops at the first XmlSchema ancestor. With no schema ancestor the element is
             // treated as unqualified.
-            while (!isQualified && parent != null)
+            while (!isQualified && element.Form == XmlSchemaForm.None && parent != null)
             {
                 var schema = parent as XmlSchema;
                 if (schema != null)
@@ -45,7 +45,7 @@ namespace Sollavo.Etl.Xml.Schema
             bool isQualified = attribute.Form == XmlSchemaForm.Qualified;
             var parent = attribute.Parent;
 
-            while (!isQualified && parent != null)
+            while (!isQualified && attribute.Form == XmlSchemaForm.None && parent != null)
             {
                 var schema = parent as XmlSchema;
                 if (schema != null)
