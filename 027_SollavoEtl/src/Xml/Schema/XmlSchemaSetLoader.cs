@@ -22,21 +22,25 @@ namespace Sollavo.Etl.Xml.Schema
 
             // Move to where the schema file is.
             string newCurrentDirectory = rootSchemaFile.DirectoryName;
-            // The current directory is process-wide and is not restored if reading or compiling
+            // The current directory is process-wide and is restored even if reading or compiling
             // throws.
             Directory.SetCurrentDirectory(newCurrentDirectory);
 
             var xmlSchemaSet = new XmlSchemaSet();
-   
-            using (FileStream tmpStream = rootSchemaFile.OpenRead())
+            try
             {
-                XmlSchema xmlSchema = XmlSchema.Read(System.Xml.XmlReader.Create(tmpStream), null);
-                xmlSchemaSet.Add(xmlSchema);
-                xmlSchemaSet.Compile();
+                using (FileStream tmpStream = rootSchemaFile.OpenRead())
+                {
+                    XmlSchema xmlSchema = XmlSchema.Read(System.Xml.XmlReader.Create(tmpStream), null);
+                    xmlSchemaSet.Add(xmlSchema);
+                    xmlSchemaSet.Compile();
+                }
             }
-
-            // Move back.
-            Directory.SetCurrentDirectory(originalCurrentDirectory);
+            finally
+            {
+                // Move back.
+                Directory.SetCurrentDirectory(originalCurrentDirectory);
+            }
 
             return xmlSchemaSet;
         }
