@@ -110,6 +110,12 @@ namespace Sollavo.Etl.Xml.Schema
 
         private void ParseElement(XmlSchemaElement element)
         {
+            var elementName = element.RefName.IsEmpty ? element.Name : element.RefName.Name;
+            if (elementName != null && _ignoreElements.Contains(elementName.ToUpper(CultureInfo.CurrentCulture)))
+            {
+                return;
+            }
+
             // StartElement receives the element as written, so a reference is reported before it
             // is resolved; everything after it describes the referenced global declaration.
             _processor.StartElement(element);
