@@ -28,7 +28,7 @@ namespace Sollavo.Etl.Support.Kman.Data
 			get
 			{
 				Rebuild();
-				return _childRepos.Values.SelectMany(r => r.Keys);
+				return _childRepos.Keys;
 			}
 		}
 
