@@ -15,7 +15,7 @@ namespace Sollavo.Etl.Support.Mapping
         /// is "Command".
         /// </summary>
         public PipeCommandClient()
-            : this("net.pipe://localhost/Pipe")
+            : this("net.pipe://localhost/Command")
         {
         }
 
