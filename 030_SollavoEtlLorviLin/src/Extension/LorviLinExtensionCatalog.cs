@@ -46,7 +46,7 @@ namespace Sollavo.Etl.LorviLin.Extension
             extFileNameSearchPatterns.Add(Tuple.Create(".", "Sollavo.Etl.*.dll"));
 
             //otherwise, we can be instructed to look in these other assemblies or places higher up in the file heirarchy, based on its load method
-            var searchRoot = configuration.ExtensionRepository.RootDirectory;
+            var searchRoot = configuration.ExtensionRepository != null ? configuration.ExtensionRepository.RootDirectory : null;
 
             // RootDirectory is used as given, and RootIsRelative is not consulted.
             // Directory.Exists resolves a relative path against the current working directory, and
