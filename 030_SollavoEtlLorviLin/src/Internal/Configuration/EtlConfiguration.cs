@@ -34,6 +34,10 @@ namespace Sollavo.Etl.LorviLin.Internal.Configuration
             }
 
             var directoryName = Path.GetDirectoryName(file);
+            if (directoryName?.Length == 0)
+            {
+                directoryName = ".";
+            }
             var files =
                 Directory.EnumerateFiles(directoryName ?? throw new System.InvalidOperationException(),
                     "*.Config.mefcfg");
