@@ -37,7 +37,7 @@ namespace Sollavo.iFirm.Client.Contacts
             using (LogFeatureUsage(UsageMetricHelper.ConcatMetric("sync_relationships", "dialog", "syncrelationships_closereturn", "click", "count"), "RelationshipSyncService - AddRelationshipsAsync"))
             {
                 var relationships = _relationshipFinder.FindRelationships(taxContacts);
-                var newRelationships = _relationshipDiffEvaluator.GetDifferences(relationships, relationshipService);
+                var newRelationships = _relationshipDiffEvaluator.GetDifferences(relationships, relationshipService).ToList();
                 var tasks = newRelationships.Select(r => relationshipService.AddAsync(r));
 
                 try
@@ -51,7 +51,7 @@ namespace Sollavo.iFirm.Client.Contacts
                     LogWarning("Unable to sync relationships.", ex);
                 }
                 
-                // The returned sequence is not materialised, so enumerating it again reruns the
+                // The returned sequence is materialised, so enumerating it again does not rerun the
                 // diff evaluation.
                 return newRelationships;
             }
