@@ -69,7 +69,7 @@ namespace Sollavo.Taxes.BankProducts.WELSAVO
 						new XElement
 						(
 							mtvnSvcReqXmlns + "PrcsRule",
-							new XElement(mtvnSvcReqXmlns + "PrcsAsTranStpOnFrstErr", CbSvcParamId)
+							new XElement(mtvnSvcReqXmlns + "PrcsAsTranStpOnFrstErr")
 						)
 					),
 
@@ -106,7 +106,7 @@ namespace Sollavo.Taxes.BankProducts.WELSAVO
 		/// <returns></returns>
 		public static XDocument BuildXmlRequest(MvtnSvcReqParams mvtnSvcReqParams, PrcsParmsParams prcsParams, SecurityParams securityParams, ICBNewAccount accountData)
 		{
-			// Unlike the list-based overload, PrcsAsTranStpOnFrstErr is written here as an empty
+			// As in the list-based overload, PrcsAsTranStpOnFrstErr is written here as an empty
 			// element with no value.
 			var xDocument = new XDocument
 			(
