@@ -49,7 +49,7 @@ namespace Sollavo.Taxes.BankProducts.WELSAVO
 
     }
 
-    [System.ComponentModel.Composition.Export(typeof(ISvcReqSvc))]
+    [System.ComponentModel.Composition.Export(typeof(SvcReqSvcExt))]
     public class SvcReqSvcExt
     {
         public string MsgDataElementText { get; set; }
