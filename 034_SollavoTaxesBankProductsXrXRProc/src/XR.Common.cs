@@ -30,7 +30,7 @@ namespace Sollavo.Taxes.BankProducts.Xr.XRProcessor
             }
 
             // The document is parsed once here; Read and ReadUrl both work on this parsed copy.
-            using (var stream = new FileStream(filename, FileMode.Open))
+            using (var stream = new FileStream(filename, FileMode.Open, FileAccess.Read))
             {
                 this.xDocument = XDocument.Load(stream);
             }
