@@ -15,8 +15,8 @@ namespace Sollavo.Taxes.BankProducts.Xr.XRProcessor
         private readonly IXRConfig configFile;
 
         /// <summary>
-        /// Reused across calls and binderDataSet is never cleared, so a second Build appends
-        /// duplicate entries and Find keeps returning the first-read values.
+        /// Replaced at the start of each Build, and binderDataSet is cleared then, so every call
+        /// returns a fresh request built from freshly read values.
         /// </summary>
         private XrRequest req;
 
@@ -50,6 +50,9 @@ namespace Sollavo.Taxes.BankProducts.Xr.XRProcessor
         /// <returns></returns>
         public XrRequest Build()
         {
+            this.binderDataSet.Clear();
+            this.req = new XrRequest();
+
             // for each Node configured with an entry in the XML config file
             foreach (XRConfigFieldEntry entry in this.configFile.Entries)
             {
@@ -487,7 +490,14 @@ namespace Sollavo.Taxes.BankProducts.Xr.XRProcessor
             string entryValue = this.binderAdaptor.GetFormEntryValueAsDouble(entry.FormId, entry.FieldId).ToString();
             if (entryValue.Length < entry.DataLength)
             {
-                entryValue = entryValue.PadLeft(entry.DataLength, '0');
+                if (entryValue.StartsWith("-"))
+                {
+                    entryValue = "-" + entryValue.Substring(1).PadLeft(entry.DataLength - 1, '0');
+                }
+                else
+                {
+                    entryValue = entryValue.PadLeft(entry.DataLength, '0');
+                }
             }
 
             // When the integer reading is 0 and the double text is too long, the zero-padded
