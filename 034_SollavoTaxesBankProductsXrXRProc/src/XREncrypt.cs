@@ -155,7 +155,7 @@ namespace Sollavo.Taxes.BankProducts.Xr.XRProcessor
             // 60, so 3 chunks.
             int numbRead = data.Length / keySize;
 
-            if (data.Length % keySize > 1)
+            if (data.Length % keySize > 0)
             {
                 numbRead = numbRead + 1;
             }
