@@ -413,7 +413,7 @@ namespace Sollavo.Taxes.DataModel
 			Jurisdiction = prototype.Jurisdiction;
 			Package = prototype.Package;
 			AckThreshold = prototype.AckThreshold;
-			// Period is not copied from the prototype here.
+			Period = prototype.Period;
 			QueueName = prototype.QueueName;
 		}
 
