@@ -397,9 +397,9 @@ namespace Sollavo.Taxes.ElectronicFiling
             using (StreamWriter streamWriter = new StreamWriter(memoryStream, new System.Text.UTF8Encoding(false)))
             {
                 XmlDeclaration xmlDeclaration = xmlDocument.CreateXmlDeclaration("1.0", "UTF-8", null);
-                // Only a document whose text does not begin with the declaration body is
-                // rewritten.
-                if (!xmlDocument.InnerXml.StartsWith(xmlDeclaration.InnerText))
+                // Only a document that has a declaration gets it rewritten; one without is left
+                // as it is.
+                if (!xmlDocument.InnerXml.StartsWith(xmlDeclaration.InnerText) && xmlDocument.FirstChild is XmlDeclaration)
                 {
                     int indexXmlDeclarationStart = xmlDocument.InnerXml.IndexOf("<?xml");
                     int indexXmlDeclarationEnd = xmlDocument.InnerXml.IndexOf("?>");
