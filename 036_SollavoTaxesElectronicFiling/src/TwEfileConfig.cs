@@ -87,7 +87,7 @@ namespace Sollavo.Taxes.ElectronicFiling
             var xmlDocument = new XmlDocument();
             // FileMode.Open fails if the file does not exist, unlike the prefix check, which tests
             // File.Exists first.
-            using (var configFileStream = new FileStream(efileConfigFilePath, FileMode.Open))
+            using (var configFileStream = new FileStream(efileConfigFilePath, FileMode.Open, FileAccess.Read))
             {
                 xmlDocument.Load(configFileStream);
                 var stateSchemaVersionNode = xmlDocument.SelectSingleNode(SuppressStateSchemaVersionNodeName);
@@ -104,7 +104,7 @@ namespace Sollavo.Taxes.ElectronicFiling
 
             var shouldSuppressManifestNodes = false;
             var xmlDocument = new XmlDocument();
-            using (var configFileStream = new FileStream(efileConfigFilePath, FileMode.Open))
+            using (var configFileStream = new FileStream(efileConfigFilePath, FileMode.Open, FileAccess.Read))
             {
                 xmlDocument.Load(configFileStream);
                 var suppressManifestNode = xmlDocument.SelectSingleNode(SuppressManifestNodesNode);
@@ -124,7 +124,7 @@ namespace Sollavo.Taxes.ElectronicFiling
 
             var shouldSuppressEfileNodes = false;
             var xmlDocument = new XmlDocument();
-            using (var configFileStream = new FileStream(efileConfigFilePath, FileMode.Open))
+            using (var configFileStream = new FileStream(efileConfigFilePath, FileMode.Open, FileAccess.Read))
             {
                 xmlDocument.Load(configFileStream);
                 var suppressEfileNode = xmlDocument.SelectSingleNode(SuppressEfileNodesNode);
@@ -147,7 +147,7 @@ namespace Sollavo.Taxes.ElectronicFiling
             // Stays an empty array, never null, when the section is absent or empty.
             var nodeNames = new String[0];
             var xmlDocument = new XmlDocument();
-            using (var configFileStream = new FileStream(efileConfigFilePath, FileMode.Open))
+            using (var configFileStream = new FileStream(efileConfigFilePath, FileMode.Open, FileAccess.Read))
             {
                 xmlDocument.Load(configFileStream);
                 var  suppressManifestNode = xmlDocument.SelectSingleNode(SuppressManifestNodesNode);
@@ -177,7 +177,7 @@ namespace Sollavo.Taxes.ElectronicFiling
 
             var nodeNames = new String[0];
             var xmlDocument = new XmlDocument();
-            using (var configFileStream = new FileStream(efileConfigFilePath, FileMode.Open))
+            using (var configFileStream = new FileStream(efileConfigFilePath, FileMode.Open, FileAccess.Read))
             {
                 xmlDocument.Load(configFileStream);
                 var suppressEfileNode = xmlDocument.SelectSingleNode(SuppressEfileNodesNode);
@@ -209,7 +209,7 @@ namespace Sollavo.Taxes.ElectronicFiling
             }
 
             var xmlDocument = new XmlDocument();
-            using (var efileTemplateFileStream = new FileStream(efileTemplateFilePath, FileMode.Open))
+            using (var efileTemplateFileStream = new FileStream(efileTemplateFilePath, FileMode.Open, FileAccess.Read))
             {
                 xmlDocument.Load(efileTemplateFileStream);
                 var efileConfigurationNodes = xmlDocument.SelectNodes(EfileConfigNodeName);
