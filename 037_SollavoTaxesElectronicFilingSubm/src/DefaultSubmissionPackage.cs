@@ -1398,7 +1398,7 @@ namespace Sollavo.Taxes.ElectronicFiling.SubmissionPackager.Core
             }
 
             var resourceNames = Assembly.GetExecutingAssembly().GetManifestResourceNames();
-            foreach (var resourceName in resourceNames.Where(name => !File.Exists(Path.Combine(xsltPath, xsltResourceName))))
+            foreach (var resourceName in resourceNames.Where(name => (name == xsltResourceName || name.EndsWith("." + xsltResourceName)) && !File.Exists(Path.Combine(xsltPath, xsltResourceName))))
             {
                 using (var stream = GetResourceData(resourceName))
                 {
