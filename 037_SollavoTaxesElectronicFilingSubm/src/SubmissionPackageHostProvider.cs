@@ -85,8 +85,8 @@ namespace Sollavo.Taxes.ElectronicFiling.SubmissionPackager.Core
         private IEnumerable<Assembly> LoadPlugInAssemblies()
         {
             // Plain concatenation, so the setting must begin with a directory separator; the
-            // result depends on the process's current directory, not the assembly location.
-            var pluginDir = Directory.GetCurrentDirectory() + Properties.Settings.Default.PluginDir;
+            // result is resolved from the assembly location, not the process's current directory.
+            var pluginDir = Path.GetDirectoryName(typeof(SubmissionPackageHostProvider).Assembly.Location) + Properties.Settings.Default.PluginDir;
             var d = new DirectoryInfo(pluginDir);
             // Matches names like "CA.Something.Submission.dll": the first two characters, then a
             // dot, then anything ending in ".Submission.dll".
