@@ -46,12 +46,12 @@ namespace Sollavo.Taxes.eSignature.Signix.Model
         }
 
         /// <summary>
-        /// Advances the index without updating Current, so calling it skips a participant that
-        /// MoveNext will then not return. Mixing the two calls loses items.
+        /// Reports whether MoveNext would return another participant, without moving the index
+        /// or updating Current.
         /// </summary>
         public bool HasNext()
         {
-            if (++currentIndex >= collection.Count)
+            if (currentIndex + 1 >= collection.Count)
             {
                 return false;
             }
