@@ -85,7 +85,7 @@ namespace Sollavo.LorviLin.IFirm
 							// The date is turned into text and parsed back in the current culture
 							// before formatting to the fixed pattern.
 							if (DateTime.TryParse(ivalue.ToString(), out DateTime date)) {
-								s = date.ToString(_dtFormatPattern, CultureInfo.CurrentCulture);
+								s = date.ToString(_dtFormatPattern, CultureInfo.InvariantCulture);
 							} else {
 								s = string.Empty;
 							}
