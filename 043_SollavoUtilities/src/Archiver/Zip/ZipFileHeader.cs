@@ -80,6 +80,7 @@ namespace Sollavo.Utilities.Archiver.Zip
                 _extraData = new byte[_extraLength];
                 reader.Read(_extraData, 0, _extraLength);
             }
+            reader.ReadBytes(fileCommentLength);
         }
 
         protected override void InternalWrite(BinaryWriter writer)
@@ -109,6 +110,8 @@ namespace Sollavo.Utilities.Archiver.Zip
 
             byte[] fileName = new ASCIIEncoding().GetBytes(this.FileName);
             writer.Write(fileName);
+            if (this.ExtraLength > 0)
+                writer.Write(this._extraData ?? new byte[this.ExtraLength], 0, this.ExtraLength);
 
         }
 
