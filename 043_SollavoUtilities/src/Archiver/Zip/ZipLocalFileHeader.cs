@@ -88,6 +88,8 @@ namespace Sollavo.Utilities.Archiver.Zip
 
             byte[] fileName = new ASCIIEncoding().GetBytes(this.FileName);
             writer.Write(fileName);
+            if (this.ExtraLength > 0)
+                writer.Write(_extraData ?? new byte[this.ExtraLength]);
 
         }
 
