@@ -172,7 +172,7 @@ namespace Sollavo.Utilities.Common
             var regEx = GetRegexForNodeContent(name);
             // Replaces every matching element, not only the first, and keeps the result as the new
             // current XML, so later lookups see the changes.
-            _xml = regEx.Replace(_xml, newContent);
+            _xml = regEx.Replace(_xml, m => newContent);
 
             return _xml;
         }
@@ -187,7 +187,7 @@ namespace Sollavo.Utilities.Common
         {
             var regEx = GetRegexForNode(name);
             // Every match is replaced, and the stored XML is updated to the result.
-            _xml = regEx.Replace(_xml, newElement);
+            _xml = regEx.Replace(_xml, m => newElement);
 
             return _xml;
         }
