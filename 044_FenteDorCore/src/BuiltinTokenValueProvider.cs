@@ -66,7 +66,14 @@ namespace FenteDor.Core
 			}
 
 			string baseDir = AppDomain.CurrentDomain.BaseDirectory;
-			return baseDir.Substring(0, baseDir.IndexOf(appRoot, StringComparison.OrdinalIgnoreCase) + appRoot.Length);
+			int index = baseDir.IndexOf(appRoot, StringComparison.OrdinalIgnoreCase);
+
+			if (index < 0)
+			{
+				throw new TokenReplacementException("The AppRoot setting does not match any folder in the application base directory.");
+			}
+
+			return baseDir.Substring(0, index + appRoot.Length);
 		}
 
 		/// <summary>
