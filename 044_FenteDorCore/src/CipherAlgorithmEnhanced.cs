@@ -262,7 +262,7 @@ namespace FenteDor.Core
 					return password.GetBytes(keySize / 8);
 				}
 			};
-			return new CipherAlgorithmEnhanced(passPhrase, "389484382901-038", 12, 32, 128, "FIPS_SALT_PLACEHOLDER", 1195, new TripleDESCryptoServiceProvider(), provider);
+			return new CipherAlgorithmEnhanced(passPhrase, "389484382901-038".Substring(0, 8), 12, 32, 128, "FIPS_SALT_PLACEHOLDER", 1195, new TripleDESCryptoServiceProvider(), provider);
 		}
 	}
 }
