@@ -52,6 +52,11 @@ namespace FenteDor.Core.DelphiInterop
         value = string.Empty;
       }
 
+      if (value.Length > Math.Min(length, 255))
+      {
+        value = value.Substring(0, Math.Min(length, 255));
+      }
+
       this.Write(value);
 
       // Zero padding fills the field to the reader's layout: "AB" with length 5 writes 1 + 2 + 3 =
