@@ -150,6 +150,8 @@ namespace FenteDor.Core
 					  {
 							ReplaceTokenValue(stringBuilder, replacementValue, token);
 					  }
+
+					  _processedTokens.Remove(token.MatchText);
 				 }
 			}
 
