@@ -73,10 +73,16 @@ namespace FenteDor.Diagnostics.Tax {
         }
 
         /// <summary>
-        /// This is a class, so a null operand causes a NullReferenceException here. Names are
+        /// This is a class, so a null operand equals only another null. Names are
         /// compared without regard to case.
         /// </summary>
         public static bool operator ==(FormId left, FormId right) {
+            if (object.ReferenceEquals(left, right)) {
+                return true;
+            }
+            if (object.ReferenceEquals(left, null) || object.ReferenceEquals(right, null)) {
+                return false;
+            }
             return string.Compare(left._formName, right._formName, true, System.Globalization.CultureInfo.InvariantCulture) == 0 &&
                    left.Copy == right.Copy;
         }
@@ -141,7 +147,7 @@ namespace FenteDor.Diagnostics.Tax {
         /// EntryLinksCollection.Add.
         /// </summary>
         public static EntryLink CreateEntryLink(string moduleName, FormId formId, EntryId entryId) {
-            if (formId.Equals(FormId.Empty)) {
+            if (formId == FormId.Empty) {
                 return null;
             }
             return new EntryLink() {
