@@ -125,12 +125,11 @@ namespace FenteDor.Diagnostics.Tax {
                     prepared = prepared.Substring(separatorPosition + 1).TrimStart(new Char[0]);
                     // Parse the entry ID
                     separatorPosition = prepared.IndexOf(' ');
-                    // If no space follows the comma, Substring gets a length of -1 and throws
-                    // ArgumentOutOfRangeException, which the FormatException handler does not
-                    // catch.
+                    // If no space follows the entry id, Substring gets a length of -1 and throws
+                    // ArgumentOutOfRangeException, which is handled like a parse failure.
                     entryId = Convert.ToInt32(prepared.Substring(0, separatorPosition), CultureInfo.InvariantCulture);
                     prepared = prepared.Substring(separatorPosition + 1).TrimStart(new Char[0]);
-                } catch (FormatException) {
+                } catch (Exception e) when (e is FormatException || e is ArgumentOutOfRangeException) {
                     formId = 0;
                     entryId = 0;
                     prepared = message.Trim();
