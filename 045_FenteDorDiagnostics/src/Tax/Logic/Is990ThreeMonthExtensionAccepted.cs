@@ -15,11 +15,11 @@ namespace FenteDor.Diagnostics.Tax.Logic
             // The status comes from the binder's federal return, not this context's own return, so
             // state contexts see the federal extension.
             ITaxReturnAdaptorExtended federalReturn = context.BinderContext.BinderMediator.FederalReturn as ITaxReturnAdaptorExtended;
-            // A federal return without the extended adaptor is reported as an
-            // ArgumentNullException on context.
+            // A binder without a federal return, or one without the extended adaptor,
+            // evaluates to false.
             if (federalReturn == null)
             {
-                throw new ArgumentNullException("context");
+                return false;
             }
             return federalReturn.Is990ThreeMonthExtensionAccepted && !context.BinderContext.IsDevModeEnabled;
         }
