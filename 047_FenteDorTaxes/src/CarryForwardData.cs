@@ -30,7 +30,9 @@ namespace FenteDor.Taxes
             _package = package;
             _data = new byte[data.Length];  // easy but uses 32bit len capacity
             data.Position = 0;
-            data.Read(_data, 0, _data.Length);
+            int offset = 0, read;
+            while (offset < _data.Length && (read = data.Read(_data, offset, _data.Length - offset)) > 0)
+                offset += read;
         }
 
         public Package Package
