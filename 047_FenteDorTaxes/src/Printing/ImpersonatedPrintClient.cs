@@ -49,7 +49,7 @@ namespace FenteDor.Taxes.Printing
         /// The result is produced inside the impersonated scope; only its retrieval from the inner
         /// client needs the account.
         /// </summary>
-        public PrintResult GetResponse(Guid requestId)
+        public PrintResponse GetResponse(Guid requestId)
         {
             using (new Impersonator(this.UserName, this.Password, this.Domain))
             {
