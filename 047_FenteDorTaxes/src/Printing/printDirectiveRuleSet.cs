@@ -43,7 +43,7 @@ namespace FenteDor.Taxes.Printing
             if (reader == null) { throw new ArgumentNullException("reader"); }
 
             base.ReadXml(reader);
-            _xmlRules = reader.ReadString();
+            _xmlRules = reader.ReadInnerXml();
         }
 
         /// <summary>
