@@ -178,6 +178,7 @@ namespace FenteDor.LorviLin.Interview.Logic
                 CityStateZipProvince = string.Empty;
                 Country = string.Empty;
                 createDataLine(jText, 21, 1, 6, 0, 0, string.Empty);
+                createDataLine(jText, 21, 1, 190, 0, 0, string.Empty);
                 createDataLine(jText, 21, 1, 2, 0, 0, string.Empty);
                 // Fields 247 to 250 are cleared only on this path. The foreign path never writes
                 // them.
