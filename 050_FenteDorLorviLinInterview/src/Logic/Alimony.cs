@@ -28,9 +28,9 @@ namespace FenteDor.LorviLin.Interview.Logic
         public override void generateJ(System.Text.StringBuilder jText)
         {
             // Both lines are always written, even with a null SSN or a zero amount. Amount is
-            // formatted with the current culture, so 1234.5 may appear as "1234,5".
+            // formatted with the invariant culture, so 1234.5 appears as "1234.5".
             createDataLine(jText, 19, 1, 186, 0, 0, RecipientSSN);
-            createDataLine(jText, 19, 1, 9, 0, 0, Amount.ToString());
+            createDataLine(jText, 19, 1, 9, 0, 0, Amount.ToString(System.Globalization.CultureInfo.InvariantCulture));
         }
     }
 }
