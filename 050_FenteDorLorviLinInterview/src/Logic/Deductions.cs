@@ -94,18 +94,30 @@ namespace FenteDor.LorviLin.Interview.Logic
                 Double vehicleeOrRealEstatePersonalProperty = 0.00;
                 Double realEstateTaxesWithhold = 0.00;
                 Double personalPropertyTax = 0.00;
-                // The three reads share one try, so one missing or non-numeric entry zeroes all
-                // three, including any read before it.
+                // Each read has its own try, so a missing or non-numeric entry counts as zero
+                // without affecting the others.
                 try
                 {
                     realEstateTaxesWithhold = Convert.ToDouble(InterviewVariables.nav.SelectSingleNode(Settings.Default.FormSchAPath + "/EntryPRO-5A").InnerXml);
-                    vehicleeOrRealEstatePersonalProperty = Convert.ToDouble(InterviewVariables.nav.SelectSingleNode(Settings.Default.FormSchAPath + "/EntryORGLN6").InnerXml);
-                    personalPropertyTax = Convert.ToDouble(InterviewVariables.nav.SelectSingleNode(Settings.Default.FormSchAPath + "/EntryORGLN8").InnerXml);
                 }
                 catch
                 {
                     realEstateTaxesWithhold = 0.00;
+                }
+                try
+                {
+                    vehicleeOrRealEstatePersonalProperty = Convert.ToDouble(InterviewVariables.nav.SelectSingleNode(Settings.Default.FormSchAPath + "/EntryORGLN6").InnerXml);
+                }
+                catch
+                {
                     vehicleeOrRealEstatePersonalProperty = 0.00;
+                }
+                try
+                {
+                    personalPropertyTax = Convert.ToDouble(InterviewVariables.nav.SelectSingleNode(Settings.Default.FormSchAPath + "/EntryORGLN8").InnerXml);
+                }
+                catch
+                {
                     personalPropertyTax = 0.00;
                 }
                 
@@ -140,16 +152,22 @@ namespace FenteDor.LorviLin.Interview.Logic
 
                 Double nonCashChariContributions = 0.00;
                 Double charitableCashContributions = 0.00;
-                // As with the property taxes, a failure on line 12 also zeroes line 11, since both
-                // share one try.
+                // As with the property taxes, each line has its own try, so a failure on one
+                // leaves the other as read.
                 try
                 {
                     nonCashChariContributions = Convert.ToDouble(InterviewVariables.nav.SelectSingleNode(Settings.Default.FormSchAPath + "/EntryLINE-12").InnerXml);
-                    charitableCashContributions = Convert.ToDouble(InterviewVariables.nav.SelectSingleNode(Settings.Default.FormSchAPath + "/EntryLINE-11").InnerXml);
                 }
                 catch
                 {
                     nonCashChariContributions = 0.00;
+                }
+                try
+                {
+                    charitableCashContributions = Convert.ToDouble(InterviewVariables.nav.SelectSingleNode(Settings.Default.FormSchAPath + "/EntryLINE-11").InnerXml);
+                }
+                catch
+                {
                     charitableCashContributions = 0.00;
                 }
                 // Set through the fields rather than the properties; the effect is the same
