@@ -54,13 +54,13 @@ namespace FenteDor.LorviLin.Interview.Logic
         {
             if (InterviewVariables.dataDocument != null)
             {
-                // When no node matches, MoveNext returns false and Current still points at the
-                // navigator's start, so Value there is not this entry's text.
+                // When no node matches, Count is 0 (Current would still be the navigator's start,
+                // whose Value is not this entry's text), so the slot counts as unused.
                 XPathNodeIterator ndiIter = InterviewVariables.nav.Select(Settings.Default.FormMainSheetPath + "/Entry1ST" + personIdentifier);
                 ndiIter.MoveNext();
                 // An empty first name means the slot is unused; every field then keeps its
                 // default, and FirstName stays null.
-                if (ndiIter.Current.Value != "")
+                if (ndiIter.Count > 0 && ndiIter.Current.Value != "")
                 {
                     this.FirstName = InterviewVariables.nav.SelectSingleNode(Settings.Default.FormMainSheetPath + "/Entry1ST" + personIdentifier).InnerXml;
                     this.LastName = InterviewVariables.nav.SelectSingleNode(Settings.Default.FormMainSheetPath + "/EntryLAST" + personIdentifier).InnerXml;
@@ -79,14 +79,14 @@ namespace FenteDor.LorviLin.Interview.Logic
                     this.SocialSecurityNo = InterviewVariables.nav.SelectSingleNode(Settings.Default.FormMainSheetPath + "/EntrySSN" + personIdentifier).InnerXml;
                     this.Relationship = InterviewVariables.nav.SelectSingleNode(Settings.Default.FormMainSheetPath + "/EntryREL" + personIdentifier).InnerXml;
                     this.MonthsInHome = InterviewVariables.nav.SelectSingleNode(Settings.Default.FormMainSheetPath + "/EntryMOS" + personIdentifier).InnerXml;
-                    // Convert.ToBoolean accepts only "True" or "False" text in any case; "1", "X"
-                    // or an empty entry throws FormatException.
-                    this.DependentCare = Convert.ToBoolean(InterviewVariables.nav.SelectSingleNode(Settings.Default.FormMainSheetPath + "/EntryDC" + personIdentifier).InnerXml);
+                    // Boolean.TryParse accepts only "True" or "False" text in any case; "1", "X"
+                    // or an empty entry leaves the flag false.
+                    Boolean.TryParse(InterviewVariables.nav.SelectSingleNode(Settings.Default.FormMainSheetPath + "/EntryDC" + personIdentifier).InnerXml, out dependentCare);
                     // Kept whole here; DependentList writes only its first character, and only
                     // when it has at least two.
                     this.Code = InterviewVariables.nav.SelectSingleNode(Settings.Default.FormMainSheetPath + "/EntryDEP" + personIdentifier).InnerXml;
 
-                    this.QualifiesEIC = Convert.ToBoolean(InterviewVariables.nav.SelectSingleNode(Settings.Default.FormMainSheetPath + "/EntryEIC" + personIdentifier).InnerXml);
+                    Boolean.TryParse(InterviewVariables.nav.SelectSingleNode(Settings.Default.FormMainSheetPath + "/EntryEIC" + personIdentifier).InnerXml, out qualifiesEIC);
                 }
             }
         }
