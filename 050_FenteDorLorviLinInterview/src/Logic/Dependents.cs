@@ -30,10 +30,8 @@ namespace FenteDor.LorviLin.Interview.Logic
                 for (personIdentifier = 'A'; personIdentifier <= 'D'; personIdentifier++)
                 {
                     XPathNodeIterator ndiIter = InterviewVariables.nav.Select(Settings.Default.FormMainSheetPath + "/Entry1ST" + personIdentifier);
-                    // With no matching node, Current stays at the navigator's start, so its Value,
-                    // not an empty entry, decides the test.
-                    ndiIter.MoveNext();
-                    if (ndiIter.Current.Value != "")
+                    // With no matching node, the entry counts as empty.
+                    if (ndiIter.MoveNext() && ndiIter.Current.Value != "")
                     {
                         this.AnyDependents = true;
                         break;
