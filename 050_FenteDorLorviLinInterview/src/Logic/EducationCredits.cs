@@ -483,10 +483,9 @@ namespace FenteDor.LorviLin.Interview.Logic
             // Educational credits
             int c = 0;
 
-            // A slot is written if any of name, SSN or expense is non-empty. AocSSN1.Replace is
-            // called without a null check, so a slot never filled from the return throws here
-            // unless AocSSN1 was set.
-            if (!string.IsNullOrEmpty(this.AocFirstName1) || !string.IsNullOrEmpty(this.AocLastName1) || !string.IsNullOrEmpty(this.AocSSN1.Replace("-", "").Trim()) || !string.IsNullOrEmpty(this.Expenses1))
+            // A slot is written if any of name, SSN or expense is non-empty. A null SSN counts
+            // as empty, so a slot never filled from the return writes no record.
+            if (!string.IsNullOrEmpty(this.AocFirstName1) || !string.IsNullOrEmpty(this.AocLastName1) || !string.IsNullOrEmpty((this.AocSSN1 ?? "").Replace("-", "").Trim()) || !string.IsNullOrEmpty(this.Expenses1))
             {
                 // Incremented before the declaration line so the first written record is
                 // occurrence 1.
@@ -508,7 +507,7 @@ namespace FenteDor.LorviLin.Interview.Logic
             }
 
             // Same rules as slot 1; c carries on from whatever the earlier slots wrote.
-            if (!string.IsNullOrEmpty(this.AocFirstName2) || !string.IsNullOrEmpty(this.AocLastName2) || !string.IsNullOrEmpty(this.AocSSN2.Replace("-", "").Trim()) || !string.IsNullOrEmpty(this.Expenses2))
+            if (!string.IsNullOrEmpty(this.AocFirstName2) || !string.IsNullOrEmpty(this.AocLastName2) || !string.IsNullOrEmpty((this.AocSSN2 ?? "").Replace("-", "").Trim()) || !string.IsNullOrEmpty(this.Expenses2))
             {
                 c++;
 
@@ -523,7 +522,7 @@ namespace FenteDor.LorviLin.Interview.Logic
                 else if (LLC2) { createDataLine(jText, 396, c, 30, 0, 0, this.Expenses2); }
             }
 
-            if (!string.IsNullOrEmpty(this.AocFirstName3) || !string.IsNullOrEmpty(this.AocLastName3) || !string.IsNullOrEmpty(this.AocSSN3.Replace("-", "").Trim()) || !string.IsNullOrEmpty(this.Expenses3))
+            if (!string.IsNullOrEmpty(this.AocFirstName3) || !string.IsNullOrEmpty(this.AocLastName3) || !string.IsNullOrEmpty((this.AocSSN3 ?? "").Replace("-", "").Trim()) || !string.IsNullOrEmpty(this.Expenses3))
             {
                 c++;
 
@@ -538,7 +537,7 @@ namespace FenteDor.LorviLin.Interview.Logic
                 else if (LLC3) { createDataLine(jText, 396, c, 30, 0, 0, this.Expenses3); }
             }
 
-            if (!string.IsNullOrEmpty(this.AocFirstName4) || !string.IsNullOrEmpty(this.AocLastName4) || !string.IsNullOrEmpty(this.AocSSN4.Replace("-", "").Trim()) || !string.IsNullOrEmpty(this.Expenses4))
+            if (!string.IsNullOrEmpty(this.AocFirstName4) || !string.IsNullOrEmpty(this.AocLastName4) || !string.IsNullOrEmpty((this.AocSSN4 ?? "").Replace("-", "").Trim()) || !string.IsNullOrEmpty(this.Expenses4))
             {
                 c++;
 
@@ -553,7 +552,7 @@ namespace FenteDor.LorviLin.Interview.Logic
                 else if (LLC4) { createDataLine(jText, 396, c, 30, 0, 0, this.Expenses4); }
             }
 
-            if (!string.IsNullOrEmpty(this.AocFirstName5) || !string.IsNullOrEmpty(this.AocLastName5) || !string.IsNullOrEmpty(this.AocSSN5.Replace("-", "").Trim()) || !string.IsNullOrEmpty(this.Expenses5))
+            if (!string.IsNullOrEmpty(this.AocFirstName5) || !string.IsNullOrEmpty(this.AocLastName5) || !string.IsNullOrEmpty((this.AocSSN5 ?? "").Replace("-", "").Trim()) || !string.IsNullOrEmpty(this.Expenses5))
             {
                 c++;
 
@@ -567,7 +566,7 @@ namespace FenteDor.LorviLin.Interview.Logic
                 if (AOC5) { createDataLine(jText, 396, c, 26, 0, 0, this.Expenses5); }
                 else if (LLC5) { createDataLine(jText, 396, c, 30, 0, 0, this.Expenses5); } }
 
-            if (!string.IsNullOrEmpty(this.AocFirstName6) || !string.IsNullOrEmpty(this.AocLastName6) || !string.IsNullOrEmpty(this.AocSSN6.Replace("-", "").Trim()) || !string.IsNullOrEmpty(this.Expenses6))
+            if (!string.IsNullOrEmpty(this.AocFirstName6) || !string.IsNullOrEmpty(this.AocLastName6) || !string.IsNullOrEmpty((this.AocSSN6 ?? "").Replace("-", "").Trim()) || !string.IsNullOrEmpty(this.Expenses6))
             {
                 c++;
 
