@@ -84,9 +84,12 @@ namespace FenteDor.LorviLin.Interview.Logic.States
                     ExciseTaxCreditAmount = InterviewVariables.nav.SelectSingleNode(Properties.Settings.Default.FormAZ140Page1 + "/EntryLINE-31A").InnerXml;
                     ElectronicallyFiling = Convert.ToBoolean(InterviewVariables.nav.SelectSingleNode(Properties.Settings.Default.FormAZ140Page1 + "/EntryEF-Y").InnerXml);
                     // These two flags come from the AZ 8453 node. If that node is missing,
-                    // SelectSingleNode returns null and this line throws.
-                    FederalPIN = Convert.ToBoolean(InterviewVariables.nav.SelectSingleNode(Properties.Settings.Default.FormAZ18453J + "/EntryTP-YES").InnerXml);
-                    SpouseFederalPIN = Convert.ToBoolean(InterviewVariables.nav.SelectSingleNode(Properties.Settings.Default.FormAZ18453J + "/EntrySP-YES").InnerXml);
+                    // both flags stay false.
+                    if (!(InterviewVariables.nav.SelectSingleNode(Properties.Settings.Default.FormAZ18453J) == null))
+                    {
+                        FederalPIN = Convert.ToBoolean(InterviewVariables.nav.SelectSingleNode(Properties.Settings.Default.FormAZ18453J + "/EntryTP-YES").InnerXml);
+                        SpouseFederalPIN = Convert.ToBoolean(InterviewVariables.nav.SelectSingleNode(Properties.Settings.Default.FormAZ18453J + "/EntrySP-YES").InnerXml);
+                    }
                 }
             }
         }
