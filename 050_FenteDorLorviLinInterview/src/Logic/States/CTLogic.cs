@@ -30,7 +30,7 @@ namespace FenteDor.LorviLin.Interview.Logic.States
         public CTLogic()
         {
             // Without a loaded data document or a Page1 node, every string property stays null,
-            // and generateJ calls Replace on the date fields, so those must be set before output.
+            // and generateJ writes null date fields as empty text.
             if (InterviewVariables.dataDocument != null)
             {
                 // Only the Page1 node is checked, yet the reads below go to Page4 and Page2, so
@@ -75,20 +75,20 @@ namespace FenteDor.LorviLin.Interview.Logic.States
             jText.AppendLine(this.createDataLine(3540, 1, 3, 0, 0, this.PropertyDescription_Residence));
             // Slashes are removed, so "MM/DD/YYYY" is written as "MMDDYYYY". Other separators pass
             // through unchanged.
-            jText.AppendLine(this.createDataLine(3540, 1, 4, 0, 0, this.DatePaid_1_Residence.Replace("/", "")));
+            jText.AppendLine(this.createDataLine(3540, 1, 4, 0, 0, (this.DatePaid_1_Residence ?? "").Replace("/", "")));
             // This line is emitted before field 5, so line order does not follow field number.
             // Keep each value paired with its number rather than renumbering by position.
-            jText.AppendLine(this.createDataLine(3540, 1, 6, 0, 0, this.DatePaid_2_Residence.Replace("/", "")));
+            jText.AppendLine(this.createDataLine(3540, 1, 6, 0, 0, (this.DatePaid_2_Residence ?? "").Replace("/", "")));
             jText.AppendLine(this.createDataLine(3540, 1, 5, 0, 0, this.AmountPaid_Residence));
             jText.AppendLine(this.createDataLine(3540, 1, 7, 0, 0, this.TownOrDistrict_Auto1));
             jText.AppendLine(this.createDataLine(3540, 1, 8, 0, 0, this.PropertyDescription_Auto1));
-            jText.AppendLine(this.createDataLine(3540, 1, 9, 0, 0, this.DatePaid_1_Auto1.Replace("/", "")));
-            jText.AppendLine(this.createDataLine(3540, 1, 11, 0, 0, this.DatePaid_2_Auto1.Replace("/", "")));
+            jText.AppendLine(this.createDataLine(3540, 1, 9, 0, 0, (this.DatePaid_1_Auto1 ?? "").Replace("/", "")));
+            jText.AppendLine(this.createDataLine(3540, 1, 11, 0, 0, (this.DatePaid_2_Auto1 ?? "").Replace("/", "")));
             jText.AppendLine(this.createDataLine(3540, 1, 10, 0, 0, this.AmountPaid_Auto1));
             jText.AppendLine(this.createDataLine(3540, 1, 12, 0, 0, this.TownOrDistrict_Auto2));
             jText.AppendLine(this.createDataLine(3540, 1, 13, 0, 0, this.PropertyDescription_Auto2));
-            jText.AppendLine(this.createDataLine(3540, 1, 14, 0, 0, this.DatePaid_1_Auto2.Replace("/", "")));
-            jText.AppendLine(this.createDataLine(3540, 1, 16, 0, 0, this.DatePaid_2_Auto2.Replace("/", "")));
+            jText.AppendLine(this.createDataLine(3540, 1, 14, 0, 0, (this.DatePaid_1_Auto2 ?? "").Replace("/", "")));
+            jText.AppendLine(this.createDataLine(3540, 1, 16, 0, 0, (this.DatePaid_2_Auto2 ?? "").Replace("/", "")));
             jText.AppendLine(this.createDataLine(3540, 1, 15, 0, 0, this.AmountPaid_Auto2));
             // This flag goes to field 24, apart from the property-tax block, and uses "12" rather
             // than "X" as its marked value.
