@@ -109,9 +109,9 @@ namespace FenteDor.LorviLin.Interview.Logic.States
                 this.NumberIndividualsBlind = InterviewVariables.nav.SelectSingleNode(Settings.Default.FormMI1040Page1 + "/EntryLINE-9BB").InnerXml;
                 this.NumberIndividualsPermanentlyDisabled = InterviewVariables.nav.SelectSingleNode(Settings.Default.FormMI1040Page1 + "/EntryLINE-9BC").InnerXml;
                 this.NumberIndividualsDisabledVeterans = InterviewVariables.nav.SelectSingleNode(Settings.Default.FormMI1040Page1 + "/EntryLINE-9CA").InnerXml;
-                // From here the values come from the MI-CR7 page, yet only the MI-1040 page was
-                // checked above, so a return holding the first page without the second fails on
-                // this line.
+                // From here the values come from the MI-CR7 page, so they are read only when that
+                // page is present; otherwise they keep their defaults.
+                if (InterviewVariables.nav.SelectSingleNode(Settings.Default.FormMICR7Page1) == null) return;
                 this.CountyCode = InterviewVariables.nav.SelectSingleNode(Settings.Default.FormMICR7Page1 + "/EntryLINE-4").InnerXml;
                 this.OwnOrRentHome = Convert.ToBoolean(InterviewVariables.nav.SelectSingleNode(Settings.Default.FormMICR7Page1 + "/EntryHOME-Y").InnerXml);
                 this.CostIncludedInYourRent = Convert.ToBoolean(InterviewVariables.nav.SelectSingleNode(Settings.Default.FormMICR7Page1 + "/EntryLINE-7Y").InnerXml);
