@@ -367,12 +367,12 @@ namespace FenteDor.LorviLin.Interview.Logic
                             createDataLine(jText, 69, 1, 18, 0, 0, "1");
                             if (einData.Found)
                             {
-                                createDataLine(jText, 47, indices[5], 16, 0, 0, einData.EmployerName);
-                                createDataLine(jText, 47, indices[5], 43, 0, 0, einData.CareOfAddress);
-                                createDataLine(jText, 47, indices[5], 19, 0, 0, einData.Address);
-                                createDataLine(jText, 47, indices[5], 40, 0, 0, einData.Zip);
-                                createDataLine(jText, 47, indices[5], 20, 0, 0, einData.City);
-                                createDataLine(jText, 47, indices[5], 39, 0, 0, einData.State);
+                                createDataLine(jText, 50, indices[5], 16, 0, 0, einData.EmployerName);
+                                createDataLine(jText, 50, indices[5], 43, 0, 0, einData.CareOfAddress);
+                                createDataLine(jText, 50, indices[5], 19, 0, 0, einData.Address);
+                                createDataLine(jText, 50, indices[5], 40, 0, 0, einData.Zip);
+                                createDataLine(jText, 50, indices[5], 20, 0, 0, einData.City);
+                                createDataLine(jText, 50, indices[5], 39, 0, 0, einData.State);
                             }
                             indices[5]++;
                             break;
@@ -393,6 +393,7 @@ namespace FenteDor.LorviLin.Interview.Logic
                             createDataLine(jText, 11, indices[7], 2, 0, 0, Income[number].Amount.ToString());
                             createDataLine(jText, 11, indices[7], 11, 0, 0, Income[number].Tax.ToString());
                             createDataLine(jText, 69, 1, 3, 0, 0, "1");
+                            indices[7]++;
                             break;
                         case 6:
                             if (!declarationPrinted)
@@ -403,6 +404,7 @@ namespace FenteDor.LorviLin.Interview.Logic
                             createDataLine(jText, 10, indices[6], 2, 0, 0, Income[number].Amount.ToString());
                             createDataLine(jText, 10, indices[6], 10, 0, 0, Income[number].Tax.ToString());
                             createDataLine(jText, 69, 1, 3, 0, 0, "1");
+                            indices[6]++;
                             break;
                         case 8:
                             // The 1099-G flag uses the running occurrence number rather than 1.
