@@ -413,15 +413,15 @@ namespace FenteDor.LorviLin.Interview.Logic.Validation
                     break;
                 case Feature.ftZip:
                     context.validCharacters = @"^[0-9\b]*$";
-                    // Each group has only one anchor, so the match is partial. For example, any
-                    // text that contains five digits in a row matches.
-                    context.validationRegex = @"^(     \-)|(\d{5})|(\d{5}\-)|(\d{5}\-\d{4})$";
+                    // The anchors apply to the whole alternation, so the entire text must match
+                    // one of the forms.
+                    context.validationRegex = @"^((     \-)|(\d{5})|(\d{5}\-)|(\d{5}\-\d{4}))$";
                     context.errorMessage += "a Zip Code";
                     break;
                 case Feature.ftPhoneNumber:
                     context.validCharacters = @"^[0-9\b]*$";
                     // The blank mask "   -   -" matches, so a phone field can be left unfilled.
-                    // The groups are partly anchored, as with the zip pattern.
+                    // The groups are partly anchored.
                     context.validationRegex = @"^(   -   -)|(\d{3}\-\d{3}\-\d{4})$"; // need to be able to write lines without all lines filled..
                     context.errorMessage += "a Phone Number";
                     break;
