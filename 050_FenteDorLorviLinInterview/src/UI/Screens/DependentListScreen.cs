@@ -17,8 +17,7 @@ namespace FenteDor.LorviLin.Interview.UI.Screens
     public class DependentListScreen : TitleInterviewPanel
     {
         /// <summary>
-        /// This is the key of this screen's entry in the left menu, which setDependentScreen
-        /// removes when a detail screen is opened.
+        /// This is the key of this screen's entry in the left menu.
         /// </summary>
         public const string SCREEN_KEY = "DEPENDENT_LIST_SCREEN";
         private DependentList data;
@@ -198,7 +197,8 @@ namespace FenteDor.LorviLin.Interview.UI.Screens
         private void setDependentScreen(string key)
         {           
             // Remove Detail Screen link in left menu if it already exists to maintain the order
-            this.MainForm.LeftMenu.removeMenu(SCREEN_KEY);
+            for (int i = 1; i <= 4; i++)
+                this.MainForm.LeftMenu.removeMenu("DEPENDENT_DETAIL_SCREEN" + i);
             // The chosen detail screen is placed after the dependents entry in the left menu.
             this.MainForm.LeftMenu.insertMenuAfter(key,MainForm_msg.DEPENDENT_LIST_MENU ,"DEPENDENTS_SCREEN");
 
