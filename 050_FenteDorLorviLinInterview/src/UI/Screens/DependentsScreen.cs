@@ -13,6 +13,8 @@ namespace FenteDor.LorviLin.Interview.UI.Screens
     {
         public const string SCREEN_KEY = "DEPENDENTS_SCREEN";
         private Dependents data;
+        // True once a single filer got the default "Yes"; later visits keep the answer given.
+        private bool singleDefaultGiven;
 
         public DependentsScreen()
             : base()
@@ -63,7 +65,9 @@ namespace FenteDor.LorviLin.Interview.UI.Screens
             // Default to "Yes" for Single filing status:
             if(filingStatus == (int)FilingStatus.ASFilingStatus.Single)
             {
-                rbAnyDependentsYes.Checked = true;
+                if (!singleDefaultGiven)
+                    rbAnyDependentsYes.Checked = true;
+                singleDefaultGiven = true;
             }
             // Copy "Yes" for Married Filing Separately:
             else if(filingStatus == (int)FilingStatus.ASFilingStatus.MarriedFilingSeperate)
