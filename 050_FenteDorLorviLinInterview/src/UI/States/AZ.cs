@@ -63,6 +63,10 @@ namespace FenteDor.LorviLin.Interview.UI.States
                 {
                     this.ckbSpouseItemized.Checked = true;
                 }
+                else
+                {
+                    this.ckbSpouseItemized.Checked = false;
+                }
                 if (data.ExciseTaxCredit == true)
                 {
                     this.rbExciseTaxCreditYes.Checked = true;
