@@ -851,7 +851,7 @@ namespace FenteDor.LorviLin.Interview.UI.States
             // 
             // mskedTxtSpDateReturned
             // 
-            this.mskedTxtSpDateReturned.Location = new System.Drawing.Point(365, 131);
+            this.mskedTxtSpDateReturned.Location = new System.Drawing.Point(365, 115);
             this.mskedTxtSpDateReturned.Mask = "00/00/0000";
             this.mskedTxtSpDateReturned.Name = "mskedTxtSpDateReturned";
             this.mskedTxtSpDateReturned.Size = new System.Drawing.Size(100, 23);
@@ -860,7 +860,7 @@ namespace FenteDor.LorviLin.Interview.UI.States
             // 
             // lblSpDateReturned
             // 
-            this.lblSpDateReturned.Location = new System.Drawing.Point(7, 116);
+            this.lblSpDateReturned.Location = new System.Drawing.Point(7, 106);
             this.lblSpDateReturned.Name = "lblSpDateReturned";
             this.lblSpDateReturned.Size = new System.Drawing.Size(326, 38);
             this.lblSpDateReturned.TabIndex = 7;
@@ -868,16 +868,16 @@ namespace FenteDor.LorviLin.Interview.UI.States
             // 
             // txtSpZoneServed
             // 
-            this.txtSpZoneServed.Location = new System.Drawing.Point(316, 215);
+            this.txtSpZoneServed.Location = new System.Drawing.Point(311, 141);
             this.txtSpZoneServed.MaxLength = 50;
             this.txtSpZoneServed.Name = "txtSpZoneServed";
-            this.txtSpZoneServed.Size = new System.Drawing.Size(219, 23);
+            this.txtSpZoneServed.Size = new System.Drawing.Size(154, 23);
             this.txtSpZoneServed.TabIndex = 3;
             // 
             // lblSpCombatZoneServed
             // 
             this.lblSpCombatZoneServed.AutoSize = true;
-            this.lblSpCombatZoneServed.Location = new System.Drawing.Point(5, 215);
+            this.lblSpCombatZoneServed.Location = new System.Drawing.Point(5, 144);
             this.lblSpCombatZoneServed.Name = "lblSpCombatZoneServed";
             this.lblSpCombatZoneServed.Size = new System.Drawing.Size(300, 17);
             this.lblSpCombatZoneServed.TabIndex = 5;
