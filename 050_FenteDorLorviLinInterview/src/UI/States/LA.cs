@@ -434,49 +434,49 @@ namespace FenteDor.LorviLin.Interview.UI.States
                 {
                     // A date is written only when isValidDate accepts it. Otherwise the box is not
                     // cleared and keeps whatever text it already holds.
-                    this.mskdTxtDateRetiredFRB.Text = data.DateRetiredFRB.ToString();
+                    this.mskdTxtDateRetiredFRB.Text = data.DateRetiredFRB.ToString("MM/dd/yyyy", new CultureInfo("en-us"));
                 }
 
                 //DateRetiredLSE data.
                 if (TWIValidate.isValidDate(data.DateRetiredLSE))
                 {
-                    this.mskdTxtDateRetiredLSE.Text = data.DateRetiredLSE.ToString();
+                    this.mskdTxtDateRetiredLSE.Text = data.DateRetiredLSE.ToString("MM/dd/yyyy", new CultureInfo("en-us"));
                 }
 
                 //DateRetiredLST data.
                 if (TWIValidate.isValidDate(data.DateRetiredLST))
                 {
-                    this.mskdTxtDateRetiredLST.Text = data.DateRetiredLST.ToString();
+                    this.mskdTxtDateRetiredLST.Text = data.DateRetiredLST.ToString("MM/dd/yyyy", new CultureInfo("en-us"));
                 }
 
                 //DateRetiredRRB data.
                 if (TWIValidate.isValidDate(data.DateRetiredRRB))
                 {
-                    this.mskdTxtDateRetiredRRB.Text = data.DateRetiredRRB.ToString();
+                    this.mskdTxtDateRetiredRRB.Text = data.DateRetiredRRB.ToString("MM/dd/yyyy", new CultureInfo("en-us"));
                 }
 
                 //DateRetiredSpouseFRB data.
                 if (TWIValidate.isValidDate(data.DateRetiredSpouseFRB))
                 {
-                    this.mskdTxtDateRetiredSpouseFRB.Text = data.DateRetiredSpouseFRB.ToString();
+                    this.mskdTxtDateRetiredSpouseFRB.Text = data.DateRetiredSpouseFRB.ToString("MM/dd/yyyy", new CultureInfo("en-us"));
                 }
 
                 //mskdTxtSpDateRetiredSpouseLSE data.
                 if (TWIValidate.isValidDate(data.DateRetiredSpouseLSE))
                 {
-                    this.mskdTxtSpDateRetiredSpouseLSE.Text = data.DateRetiredSpouseLSE.ToString();
+                    this.mskdTxtSpDateRetiredSpouseLSE.Text = data.DateRetiredSpouseLSE.ToString("MM/dd/yyyy", new CultureInfo("en-us"));
                 }
 
                 //DateRetiredSpouseLST data.
                 if (TWIValidate.isValidDate(data.DateRetiredSpouseLST))
                 {
-                    this.mskdTxtDateRetiredSpouseLST.Text = data.DateRetiredSpouseLST.ToString();
+                    this.mskdTxtDateRetiredSpouseLST.Text = data.DateRetiredSpouseLST.ToString("MM/dd/yyyy", new CultureInfo("en-us"));
                 }
 
                 //DateRetiredSpouseRRB data.
                 if (TWIValidate.isValidDate(data.DateRetiredSpouseRRB))
                 {
-                    this.mskdTxtDateRetiredSpouseRRB.Text = data.DateRetiredSpouseRRB.ToString();
+                    this.mskdTxtDateRetiredSpouseRRB.Text = data.DateRetiredSpouseRRB.ToString("MM/dd/yyyy", new CultureInfo("en-us"));
                 }
 
                 //DoYouWantToEfile data.
@@ -676,6 +676,7 @@ namespace FenteDor.LorviLin.Interview.UI.States
                 case "txtAmountOfGrants":
                 case "txtVolunteer":
                 case "txtFirefighter":
+                case "txtVoluntaryRetrofit":
 
                     setValidation(Feature.ftCurrency);
                     validationContext.errorMessage = "Amount not valid";
