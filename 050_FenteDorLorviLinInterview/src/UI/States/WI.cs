@@ -123,8 +123,11 @@ namespace FenteDor.LorviLin.Interview.UI.States
 
                 txtSchoolNumber.Text = data.SchoolNumber;
 
-                // Any other code leaves the three buttons as they were, so a selection from an
-                // earlier load can remain.
+                // Any other code leaves all three buttons unchecked.
+                rdbCity.Checked = false;
+                rdbTown.Checked = false;
+                rdbVillage.Checked = false;
+
                 if (data.CVOrT == 1)
                 {
                     rdbCity.Checked = true;
