@@ -89,13 +89,12 @@ namespace FenteDor.LorviLin.Reports
             }
 
             // If item 0 is in the list, checking it checks every other item through ItemCheck.
-            foreach (string title in ((TXMLEntry)_arr[_currentIndex]).packages)
+            // Item 0 is handled first, so the other items then take their own saved state.
+            for (int i = 0; i < chkbxsPackages.Items.Count; i++)
             {
-                for (int i = 0; i < chkbxsPackages.Items.Count; i++)
-                {
-                    if (title == chkbxsPackages.Items[i].ToString())
-                        chkbxsPackages.SetItemChecked(chkbxsPackages.Items.IndexOf(chkbxsPackages.Items[i]), true);
-                }
+                bool saved = ((TXMLEntry)_arr[_currentIndex]).packages.Contains(chkbxsPackages.Items[i].ToString());
+                if (saved || i > 0)
+                    chkbxsPackages.SetItemChecked(i, saved);
             }
             grpBxCurrentRpt.Text = lvFilenames.SelectedItems[0].Text + " properties";   // Update the groupbox display.
         }
