@@ -148,6 +148,15 @@ namespace FenteDor.LorviLin.Reports
                 return;
             }
 
+            float marginValue;
+            if ((!string.IsNullOrEmpty(topMarginTextBox.Text) && !float.TryParse(topMarginTextBox.Text, out marginValue)) ||
+                (!string.IsNullOrEmpty(leftMarginTextBox.Text) && !float.TryParse(leftMarginTextBox.Text, out marginValue)))
+            {
+                MessageBox.Show("Please enter numeric margin values.", "Information", MessageBoxButtons.OK, MessageBoxIcon.Information);
+
+                return;
+            }
+
             // Margins are saved under the current style before printing, so the next setMargins
             // for this style reloads them.
             SaveMargins();
@@ -311,6 +320,13 @@ namespace FenteDor.LorviLin.Reports
 
         private void storeButton_Click(object sender, EventArgs e)
         {
+            if (copiesTextBox.Text == "")
+            {
+                MessageBox.Show(Resources.EnterCopiesRowColLblMsg, "Information", MessageBoxButtons.OK, MessageBoxIcon.Information);
+
+                return;
+            }
+
             // The connection string takes the four-digit year as its format argument.
             OdbcConnection odbcConn = new OdbcConnection(string.Format(Settings.Default.LorviLinConnectionString, Settings.Default.FourDigitYear));
             odbcConn.Open();
