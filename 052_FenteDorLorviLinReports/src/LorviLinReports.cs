@@ -198,9 +198,10 @@ namespace FenteDor.LorviLin.Reports
                 SelectReportForm.ShowDialog();
             }
 
-            // Both dialogs are created on every call, so a dialog that was never shown still has
-            // its default DialogResult here.
-            if (ReportCriteriaForm.DialogResult == DialogResult.Cancel || LabelCriteriaForm.DialogResult == DialogResult.OK)
+            // The criteria dialog is created on every call, so when it was never shown it still has
+            // its default DialogResult here. The label dialog's Print, Store and Close all end the
+            // call as not cancelled.
+            if (ReportCriteriaForm.DialogResult == DialogResult.Cancel)
             {
                 return true; // Report cancel.
             }
@@ -702,8 +703,8 @@ namespace FenteDor.LorviLin.Reports
             string spouseName = string.Empty;
             string tpName = string.Empty;
             string fileDate = string.Empty;
-            // These values are declared once, outside the loop. When a lookup finds no row, the
-            // previous file's name or EFIN is written again.
+            // These values are declared once, outside the loop, and are reset for each file so a
+            // lookup that finds no row leaves them empty.
             string rmoEFIN = string.Empty;
             // Get the workstation ID from the server, but set a default workstation ID in case the ID cannot be obtained.
             string wkstID = string.Empty;
@@ -753,6 +754,9 @@ namespace FenteDor.LorviLin.Reports
                     filerName = DecodeTinFromBase32(Path.GetFileName(jFileName));
                     // Uses the file's creation date in the local short date format.
                     fileDate = Directory.GetCreationTime(jFileName).ToShortDateString();
+                    rmoEFIN = string.Empty;
+                    tpName = string.Empty;
+                    spouseName = string.Empty;
 
                     // Find the linked RMO EFIN from the TaxYear table.
                     cmd.CommandText = Properties.Settings.Default.SelectEFINCommandText;
