@@ -10,6 +10,7 @@ using FenteDor.Forms.Core.Code;
 using FenteDor.Forms.Core.DataValidation;
 using FenteDor.Forms.Engine;
 using FenteDor.Forms.Serialization;
+using FenteDor.Forms.StaticData;
 using FenteDor.Forms.Views;
 using Xunit;
 
@@ -302,6 +303,73 @@ namespace FenteDorForms.Tests
             var stream = new MemoryStream(saved.ToArray(), 0, (int)saved.Length / 2);
 
             Assert.Throws<System.Xml.XmlException>(() => Binder.Load(stream, new XmlBinderFormatter(), "Sample"));
+        }
+    }
+
+    public class ViewAndValueTests
+    {
+        [Fact]
+        public void AnEmptyFeatureSetIsCountedPrintedAndWritten()
+        {
+            Features empty = Features.Create();
+            var stream = new MemoryStream();
+            empty.Write(new BinaryWriter(stream));
+            stream.Position = 0;
+
+            Assert.Equal(0, empty.Count);
+            Assert.Equal(string.Empty, empty.ToString());
+            Assert.Empty(Features.Read(new BinaryReader(stream)));
+        }
+
+        [Theory]
+        [InlineData(2.0, true)]
+        [InlineData(3.0, false)]
+        public void ANumberIsCheckedAgainstLiteralsThatAreNotAllNumbers(double value, bool valid)
+        {
+            var result = new ValidationResult();
+
+            Assert.Equal(valid, new ValidationInfo(new[] { "None", "2" }).IsValueValid(value, result));
+            Assert.Equal(valid, result.IsValid);
+        }
+
+        [Fact]
+        public void ANumberIsClearedWithNull()
+        {
+            var value = new EntryValue(5.0);
+
+            value.Value = null;
+
+            Assert.Null(value.Value);
+            Assert.True(value.ValueChanged);
+        }
+
+        [Theory]
+        [InlineData("de-DE", "de-DE")]
+        [InlineData("Views", "")]
+        public void AViewsFileTakesTheCultureOfItsFolder(string folder, string culture)
+        {
+            Assert.Equal(culture, new FileViewFamilyData(Path.Combine(Path.GetTempPath(), folder, "Sample.views")).Culture.Name);
+        }
+
+        [Fact]
+        public void AViewIsLoadedWithItsControlsInOrderAndItsNamesWhole()
+        {
+            var view = new ViewDefinition
+            {
+                PackageName = "Sample", FamilyName = "SampleViews", CultureName = "de-DE", Name = "Einkünfte", DisplayName = "Steuererklärung",
+                PrimaryForm = "F1040", Classification = "Form", Shortcut = string.Empty, DisplayShortcut = string.Empty
+            };
+            view.GuiElements.Add(new EditBoxElement { Id = 1 });
+            view.GuiElements.Add(new CheckBoxElement { Id = 2 });
+            view.GuiElements.Add(new EditBoxElement { Id = 3 });
+            var stream = new MemoryStream();
+            view.Save(stream);
+
+            ViewDefinition loaded = ViewDefinition.Load(stream.ToArray());
+
+            Assert.Equal(new[] { 1, 2, 3 }, loaded.GuiElements.Select(e => e.Id).ToArray());
+            Assert.Equal("Einkünfte", loaded.Name);
+            Assert.Equal("Steuererklärung", loaded.DisplayName);
         }
     }
 }
