@@ -44,18 +44,24 @@ namespace Sollavo.Etl.Xml.Schema
 				return null;
 			
 			// The current directory is moved to the schema's folder so that relative include and
-			// import paths resolve during Compile. It is process-wide, and if Read or Compile
-			// throws it is not restored.
+			// import paths resolve during Compile. It is process-wide, and is restored even if Read
+			// or Compile throws.
 			var currentDirectory = Directory.GetCurrentDirectory();
 			var directoryOfPoolFile = Path.GetDirectoryName(poolFileInfo.FullName);
 		
 
 			Directory.SetCurrentDirectory(directoryOfPoolFile);
-			var schema = XmlSchema.Read(XmlReader.Create(poolFileInfo.OpenRead()), null);
 			var schemaSet = new XmlSchemaSet();
-			schemaSet.Add(schema);
-			schemaSet.Compile();
-			Directory.SetCurrentDirectory(currentDirectory);
+			try
+			{
+				var schema = XmlSchema.Read(XmlReader.Create(poolFileInfo.OpenRead()), null);
+				schemaSet.Add(schema);
+				schemaSet.Compile();
+			}
+			finally
+			{
+				Directory.SetCurrentDirectory(currentDirectory);
+			}
 
 			return new XmlSchemaSetDataSlotPool(key, schemaSet);
 		}
