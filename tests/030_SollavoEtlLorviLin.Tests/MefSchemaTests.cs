@@ -62,6 +62,7 @@ namespace Sollavo.Etl.LorviLin.Tests
 
         [Theory]
         [InlineData("loader")]
+        [InlineData("repository")]
         public void TheCurrentDirectoryIsRestoredWhenASchemaFailsToLoad(string reader)
         {
             var dir = Directory.CreateDirectory(Path.Combine(Path.GetTempPath(), "xsd-" + Guid.NewGuid().ToString("N")));
