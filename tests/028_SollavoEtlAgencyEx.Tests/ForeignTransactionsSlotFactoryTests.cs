@@ -14,7 +14,7 @@ namespace Sollavo.Etl.AgencyEx.Tests
         const string Path = "Return/ReturnData/IRS1120SScheduleK1/ForeignTransactions/ForeignTransactionDetail/";
 
         /// <summary>The slot factory the engine falls back to: the destination as it is.</summary>
-        class ParentFactory : ISlotFactory
+        internal class ParentFactory : ISlotFactory
         {
             public DataSlot CreateSlot(DataSlot destSlot, Tuple<Binding, IDataElement> data, int sequence, ISlotFactory parentFactory = null) { return destSlot; }
             public void DoPostProcessing(DataSlotMappingNodeBuilder builder) { }
