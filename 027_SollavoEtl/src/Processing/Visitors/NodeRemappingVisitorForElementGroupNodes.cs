@@ -78,11 +78,15 @@ namespace Sollavo.Etl.Processing.Visitors
 				var destinationList = srcContainer.GetOrAdd(b.Destination, () => new List<DataSlot>());
 				destinationList.Add(srcSlot);
 			}
+		    var adjustedNodes = new HashSet<DataSlotMappingNode>();
 		    foreach (var b in _lookup)
 		    {
 		        DataSlot destinationSlot = b.Key;
 		        foreach (var dataSlotMappingNode in b.Value)
 		        {
+		            // A node bound to several destinations is adjusted only once.
+		            if (!adjustedNodes.Add(dataSlotMappingNode))
+		                continue;
 		            DataSlot nodeFullSlot = dataSlotMappingNode.Slot;
 		            DataSlot nodeParentSlot = nodeFullSlot.Parent;
                     int nodeParentCopy = nodeParentSlot.LastSegment.Copy;
