@@ -169,6 +169,9 @@ namespace Sollavo.Etl.Processing
                 DataSlot currentSlot = ReplaceCopyOnSegment(item.Item3, "RentalIncomeExpenses", newOrder);
                 builder.Add(new DataElement(currentSlot, item.Item2.Value, item.Item2, item.Item2.Order));
             }
+
+            _rentalAddresses.Clear();
+            _rentalIncomeExpenses.Clear();
         }
     }
 }

@@ -121,6 +121,8 @@ namespace Sollavo.Etl.Processing
             {
                 builder.Add(new DataElement(node.Item3, node.Item2.Value, node.Item2, node.Item2.Order));
             }
+
+            _taxParcelNodes.Clear();
         }
 
         #endregion

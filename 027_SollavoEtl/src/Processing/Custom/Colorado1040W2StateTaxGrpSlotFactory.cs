@@ -83,6 +83,8 @@ namespace Sollavo.Etl.Processing.Custom
                     builder.Add(new DataElement(slot, src.Value, src, i));
                 }
             }
+
+            slots.Clear();
         }
     }
 }

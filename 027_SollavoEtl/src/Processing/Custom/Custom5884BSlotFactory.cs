@@ -68,6 +68,8 @@ namespace Sollavo.Etl.Processing.Custom
                     builder.Add(new DataElement(newResultSlot, element.Value, element, sequence));
                 }
             }
+
+            items.Clear();
         }
 
         private DataSlot GetNewResultSlot(DataSlot slot, int order)

@@ -68,6 +68,8 @@ namespace Sollavo.Etl.Processing.Custom
             // The joined text is written once, at the slot, source and sequence of the first
             // fragment.
             builder.Add(new DataElement(sourceTuple.Item1, combinedValue.ToString(), sourceTuple.Item2, sourceTuple.Item3));
+
+            items.Clear();
         }
     }
 }

@@ -90,6 +90,9 @@ namespace Sollavo.Etl.Processing.Custom
             {
                 ProcessSchedule(schedule.Value, builder);
             }
+
+            schedules.Values.ForEach(items => items.Clear());
+            schedules.Clear();
         }
 
         /// <summary>

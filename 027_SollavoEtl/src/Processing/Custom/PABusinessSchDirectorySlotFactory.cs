@@ -61,6 +61,8 @@ namespace Sollavo.Etl.Processing.Custom
                     builder.Add(new DataElement(newSlot, value.Value, value, docOrder));
                 }
             }
+
+            items.Clear();
         }
 
         private DataSlot GetNewResultSlot(DataSlot slot, int memberId)

@@ -68,6 +68,8 @@ namespace Sollavo.Etl.Processing.Custom
                 var newSlot = ReplaceCopyOnSegment(t.Item3, "D4Property", number);
                 builder.Add(new DataElement(newSlot, t.Item2.Value, t.Item2, t.Item2.Order));
             }
+
+            _schDPropertyNodes.Clear();
         }
 
     }

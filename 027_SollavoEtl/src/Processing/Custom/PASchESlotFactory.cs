@@ -68,6 +68,8 @@ namespace Sollavo.Etl.Processing.Custom
                 var newSlot = ReplaceCopyOnSegment(t.Item3, "Properties", number);
                 builder.Add(new DataElement(newSlot, t.Item2.Value, t.Item2, t.Item2.Order));
             }
+
+            _schEPropertyNodes.Clear();
         }
 
     }

@@ -77,6 +77,8 @@ namespace Sollavo.Etl.Processing.Custom
 
                 builder.Add(new DataElement(slot, value, node.Item2, node.Item2.Order));
             }
+
+            _dateNodes.Clear();
         }
 
         #endregion
