@@ -4,6 +4,7 @@ using System.Linq;
 using Sollavo.Etl.IO.Xml;
 using Sollavo.Etl.Processing;
 using Sollavo.Etl.Storage;
+using Sollavo.Etl.Support.Kman.Data;
 using Sollavo.Etl.Support.Scripting;
 using Xunit;
 
@@ -62,6 +63,22 @@ namespace Sollavo.Etl.Support.Tests
             Assert.Equal("Return/ReturnData/IRSW2/WagesAmt", bindings["US:US:W2:WAGES"].Destination.Id);
             Assert.True(bindings["US:US:W2:WAGES"].Source[2].SupportsMultipleCopies());
             Assert.Equal("Return/ReturnHeader/PrimarySSN", bindings["US:US:F1040:SSN"].Destination.Id);
+        }
+
+        [Fact]
+        public void ThePoolRepositoryListsEachTemplateOfItsModulesOnce()
+        {
+            var root = Directory.CreateDirectory(Path.Combine(Path.GetTempPath(), Path.GetRandomFileName()));
+            File.WriteAllText(Path.Combine(root.CreateSubdirectory("US").FullName, "USefile.xml"),
+                "<SuperTemplate><Template sourceDocument=\"IRS1040Return.xsd\"/><Template sourceDocument=\"IRS1040XReturn.xsd\"/></SuperTemplate>");
+            try
+            {
+                Assert.Equal(new[] { "IRS1040", "IRS1040X" }, new BindingPoolRepository(root).Keys.OrderBy(k => k));
+            }
+            finally
+            {
+                root.Delete(true);
+            }
         }
 
         [Fact]

@@ -3,6 +3,7 @@ using System.IO;
 using System.Linq;
 using System.Xml.Linq;
 using Sollavo.Etl.LorviLin.Internal;
+using Sollavo.Etl.LorviLin.Internal.Configuration;
 using Sollavo.Etl.LorviLin.Interop;
 using Xunit;
 
@@ -137,6 +138,25 @@ namespace Sollavo.Etl.LorviLin.Tests
             var error = result.EntryErrors[1];
             Assert.Equal("NAME", error.EntryReference.Entry);
             Assert.Equal("F1040", error.EntryReference.Form);
+        }
+
+        [Fact]
+        public void AConfigurationNamedWithoutAFolderIsReadFromTheWorkingFolder()
+        {
+            var workingFolder = Environment.CurrentDirectory;
+            Environment.CurrentDirectory = _dir;
+            EtlConfiguration cfg;
+            try
+            {
+                cfg = EtlConfiguration.ReadFromFile("Base.Config.mefcfg");
+            }
+            finally
+            {
+                Environment.CurrentDirectory = workingFolder;
+            }
+
+            Assert.Equal("MEF.IND", cfg.ModuleMap.Items.Single().TargetName);
+            Assert.True(Directory.Exists(Path.Combine(_dir, cfg.SchemaRepository.RootDirectory)));
         }
 
         [Fact]

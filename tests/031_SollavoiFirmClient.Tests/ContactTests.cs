@@ -1,7 +1,11 @@
 using System;
+using System.Collections.Generic;
 using System.Linq;
+using System.Reactive.Linq;
+using System.Threading.Tasks;
 using Newtonsoft.Json;
 using Sollavo.iFirm.Client.Contacts;
+using Sollavo.iFirm.Client.Contacts.Relationships;
 using Xunit;
 
 namespace SollavoiFirmClient.Tests
@@ -76,6 +80,29 @@ namespace SollavoiFirmClient.Tests
             vm.AllContactsChecked = false;
             Assert.False(vm.AtLeastOneContactChecked);
             Assert.Empty(vm.SelectedContacts);
+        }
+
+        [Fact]
+        public void RelationshipSyncReturnsTheRelationshipsItAdded()
+        {
+            var site = new RelationshipSite();
+            var diffs = new[] { new ContactDiff(Definition(), new Contact { EntityType = Contact.IndividualEntityType, Ssn = "123456789" }, null),
+                new ContactDiff(new ContactDefinition<string>("Spouse"), new Contact { EntityType = Contact.IndividualEntityType, Ssn = "987654321" }, null) };
+
+            var added = new RelationshipSyncService(new RelationshipFinder(), new RelationshipDiffEvaluator(site)).AddRelationshipsAsync(diffs, site).Result;
+
+            Assert.Equal("987654321", Assert.Single(added).ChildId);
+            Assert.Same(added.Single(), Assert.Single(site.Items));
+        }
+
+        /// <summary>The firm site's relationships.</summary>
+        sealed class RelationshipSite : IRelationshipService
+        {
+            public readonly List<Relationship> Items = new List<Relationship>();
+            public IObservable<Relationship> GetByTinAsync(string tin) { return Items.Where(r => r.Id == tin).ToList().ToObservable(); }
+            public Task AddAsync(Relationship relationship) { Items.Add(relationship); return Task.FromResult(0); }
+            public Task UpdateAsync(Relationship relationship) { return Task.FromResult(0); }
+            public Task DeleteAsync(Relationship relationship) { return Task.FromResult(0); }
         }
     }
 }

@@ -6,6 +6,8 @@ using System.Linq;
 using System.Net;
 using System.Net.Sockets;
 using System.Reflection;
+using System.Security.Cryptography;
+using System.Text;
 using System.Windows.Forms;
 using System.Xml.Linq;
 using RefundTransferService;
@@ -112,6 +114,36 @@ namespace SollavoTaxesBankProductsXrXRProc.Tests
             Assert.Equal("FED,IL", request.transmission_type);
             // An entry the return cannot give is zero-filled, and zeros count as no amount.
             Assert.Equal(0m, request.irs_cl1gross);
+        }
+
+        [Fact]
+        public void EachBuildTakesTheReturnsCurrentValues()
+        {
+            var builder = new XRDataStringBuilder(binder, new XRConfig(configPath));
+            var first = builder.Build();
+            binder.Values["0RBRAL|TPSSN"] = "987-65-4321";
+            var second = builder.Build();
+
+            Assert.Equal("123456789", first.rtnset_tin);
+            Assert.Equal("987654321", second.rtnset_tin);
+        }
+
+        [Fact]
+        public void EncryptSendsEveryCharacterOfTheData()
+        {
+            var data = new string('7', 100) + "9";
+            using (var rsa = new RSACryptoServiceProvider(1024))
+            {
+                var keyFile = Path.GetTempFileName();
+                File.WriteAllText(keyFile, "<XR><FileVersion>1.1</FileVersion><BaseURL>https://xr.example/s.aspx</BaseURL><PublicKey>" + rsa.ToXmlString(false) + "</PublicKey></XR>");
+                var encryptor = new XREncrypt();
+                encryptor.LoadAlternateKey(keyFile);
+                var query = encryptor.Encrypt(data).Split('?')[1].Split('&').Select(p => p.Split('=')).ToDictionary(p => p[0], p => Uri.UnescapeDataString(p[1]));
+                File.Delete(keyFile);
+
+                Assert.Equal("2", query["s0"]);
+                Assert.Equal(data, string.Concat(new[] { "s1", "s2" }.Select(s => Encoding.ASCII.GetString(rsa.Decrypt(Convert.FromBase64String(query[s]), false)))));
+            }
         }
 
         [Fact]
