@@ -59,12 +59,16 @@ namespace Sollavo.Taxes.DataModel
 
         /// <summary>
         /// Needed because the class is [Serializable] and the base type takes part in
-        /// ISerializable-style deserialization. Only the base state is restored here; this
-        /// constructor reads none of the three string properties itself.
+        /// ISerializable-style deserialization. Only the Id is read from the stream; the three
+        /// strings are copied from the registered instance with that Id.
         /// </summary>
         protected AldenoTransaction(SerializationInfo info, StreamingContext context)
             : base(info,context)
         {
+            var found = LookupById[Id];
+            Code = found.Code;
+            QueueName = found.QueueName;
+            LegacyEnumeration = found.LegacyEnumeration;
         }
 
         /// <summary>

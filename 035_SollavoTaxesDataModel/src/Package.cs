@@ -68,7 +68,11 @@ namespace Sollavo.Taxes.DataModel
 		{
 
 		}
-		protected Package(SerializationInfo info, StreamingContext context) : base(info, context) { }
+		protected Package(SerializationInfo info, StreamingContext context) : base(info, context)
+		{
+			TwoLetterId = LookupById[Id].TwoLetterId;
+			Letter = LookupById[Id].Letter;
+		}
 
 		/// <summary>
 		/// Explicit constructor.

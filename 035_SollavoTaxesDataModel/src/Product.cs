@@ -25,7 +25,11 @@ namespace Sollavo.Taxes.DataModel
 		protected Product()
 		{
 		}
-		protected Product(SerializationInfo info, StreamingContext context) : base(info, context) { }
+		protected Product(SerializationInfo info, StreamingContext context) : base(info, context)
+		{
+			ClientId = LookupById[Id].ClientId;
+			ResolvedId = LookupById[Id].ResolvedId;
+		}
 		public Product(int id, string name, string description, int clientId, int resolvedId) : base(id)
 		{
 			Name = name;

@@ -30,7 +30,10 @@ namespace Sollavo.Taxes.DataModel
 		protected ServiceCenter()
 		{
 		}
-		protected ServiceCenter(SerializationInfo info, StreamingContext context) : base(info, context) { }
+		protected ServiceCenter(SerializationInfo info, StreamingContext context) : base(info, context)
+		{
+			IrsProcessingSite = LookupById[Id].IrsProcessingSite;
+		}
 		protected ServiceCenter(int id, string name, string description, string irsProcessingSite) : base(id)
 		{
 			Name = name;
