@@ -81,6 +81,18 @@ namespace Sollavo.Taxes.ElectronicFiling.Tests
         }
 
         [Fact]
+        public void ReturnWithoutXmlDeclarationIsPackaged()
+        {
+            var efile = CaEfile("individual");
+            efile.Data = Encoding.UTF8.GetBytes("<ReturnState xmlns=\"http://www.ftb.ca.gov/efile\"><Form540/></ReturnState>");
+            var builder = new SubmissionPackageBuilder();
+            builder.AddEfileToSubmissionPackage(SubmissionPackagePaths.xml, efile);
+
+            var zip = new ZipArchiveExtractor(new MemoryStream(builder.ToByteArray()));
+            Assert.Equal(Ftb + "ReturnState", XDocument.Load(zip.GetFileStream("xml/12345620243500000001.xml")).Root.Name);
+        }
+
+        [Fact]
         public void StateRequiredFederalEfileIsFoundByYearTinAndPackage()
         {
             File.WriteAllText(folder + "E4999999999iUS0001.EFL", "other");

@@ -12,7 +12,7 @@ namespace Sollavo.Taxes.ElectronicFiling.SubmissionPackager.Core.Tests
 {
     /// <summary>
     /// Packages built as the desktop program builds them: the factory picks the packager (a
-    /// plug-in from Control/MeF/Packager/Plugins below the current directory, else a default).
+    /// plug-in from Control/MeF/Packager/Plugins beside the packager, else a default).
     /// </summary>
     public class SubmissionPackagerTests
     {
@@ -92,6 +92,15 @@ namespace Sollavo.Taxes.ElectronicFiling.SubmissionPackager.Core.Tests
             Assert.Equal("CAST", (string)manifest.Element(Ftb + "GovernmentCode"));
             Assert.Equal(returnType, (string)manifest.Element(Ftb + "SubmissionType"));
             Assert.Equal(manifestCategory, (string)manifest.Element(Ftb + "SubmissionCategory"));
+        }
+
+        [Fact]
+        public void PluginsAreFoundFromAnotherWorkingFolder()
+        {
+            Directory.SetCurrentDirectory(Path.GetTempPath());
+            var plugin = new SubmissionPackagerCorePackageFactory().GetSubmissionPackage("CA", "Default", "CCorp");
+
+            Assert.Equal("CA.Business.Default.Submission.dll", plugin.SubmissionPackageTypeKey);
         }
 
         [Theory]

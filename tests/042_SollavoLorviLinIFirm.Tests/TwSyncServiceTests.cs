@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using System.IO;
 using System.Linq;
 using System.Net;
@@ -225,6 +226,24 @@ namespace SollavoLorviLinIFirm.Tests
             finder.Apply(binder, new Contact { FirstName = "Bo", DateOfBirth = new DateTime(1975, 12, 1) }, definition);
             Assert.Equal(new[] { "Bo", "", "12/01/1975" }, new[] { binder["General|First"], binder["General|Last"], binder["General|Born"] });
             Assert.Empty(finder.FindDefinitions(new Binder("Partnership")));
+        }
+
+        [Fact]
+        public void FinderWritesDatesWithSlashesInACultureWithAnotherSeparator()
+        {
+            var culture = CultureInfo.CurrentCulture;
+            CultureInfo.CurrentCulture = new CultureInfo("de-DE");
+            try
+            {
+                var finder = new TwContactFinder(settings.MapFilePath);
+                var binder = Return();
+                finder.Apply(binder, new Contact { DateOfBirth = new DateTime(1975, 12, 1) }, finder.FindDefinitions(binder).Single());
+                Assert.Equal("12/01/1975", binder["General|Born"]);
+            }
+            finally
+            {
+                CultureInfo.CurrentCulture = culture;
+            }
         }
 
         [Fact]
