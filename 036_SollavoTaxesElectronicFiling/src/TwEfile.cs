@@ -355,7 +355,7 @@ namespace Sollavo.Taxes.ElectronicFiling
             }
 
             using (FileStream fs =
-                new FileStream(matchingFiles[0], FileMode.Open))
+                new FileStream(matchingFiles[0], FileMode.Open, FileAccess.Read))
             {
                 fs.Position = 0;
                 byte[] fileBytes = new byte[fs.Length];
