@@ -1388,7 +1388,7 @@ namespace Sollavo.Taxes.ElectronicFiling.SubmissionPackager.Core
             // SchemaDir is joined by plain concatenation, so it must start with a path separator,
             // as the default setting does. The directory must already exist for the write below to
             // succeed.
-            string xsltPath = Directory.GetCurrentDirectory() + Settings.Default.SchemaDir;
+            string xsltPath = Path.GetDirectoryName(typeof(DefaultSubmissionPackage).Assembly.Location) + Settings.Default.SchemaDir;
             string xsltFileName = Path.Combine(xsltPath, xsltResourceName);
             // Any existing copy is deleted, so the stylesheet on disk is rewritten from the
             // assembly's embedded resources on every call.

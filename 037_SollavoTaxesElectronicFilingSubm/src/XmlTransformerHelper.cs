@@ -19,7 +19,7 @@ namespace Sollavo.Taxes.ElectronicFiling.SubmissionPackager.Core
         private string transformsDir;
         // default location of transform files
         public XmlTransformerHelper()
-            : this(Directory.GetCurrentDirectory() + Settings.Default.SchemaDir)
+            : this(Path.GetDirectoryName(typeof(XmlTransformerHelper).Assembly.Location) + Settings.Default.SchemaDir)
         {
         }
 
