@@ -95,12 +95,14 @@ namespace Sollavo.Taxes.ElectronicFiling.SubmissionPackager.Core.Tests
         }
 
         [Fact]
-        public void PluginsAreFoundFromAnotherWorkingFolder()
+        public void PluginsAndTheFederalTransformAreFoundFromAnotherWorkingFolder()
         {
             Directory.SetCurrentDirectory(Path.GetTempPath());
             var plugin = new SubmissionPackagerCorePackageFactory().GetSubmissionPackage("CA", "Default", "CCorp");
+            var zip = Package(new SubmissionPackagerCorePackageFactory().GetSubmissionPackage("US", "fed", "Individual"), Efile("US", GovernmentCodeType.IRS, null, SubmissionCategoryType.IND));
 
             Assert.Equal("CA.Business.Default.Submission.dll", plugin.SubmissionPackageTypeKey);
+            Assert.Equal(Irs + "IRSSubmissionManifest", Manifest(zip).Name);
         }
 
         [Theory]
