@@ -14,7 +14,7 @@ namespace FenteDor.Diagnostics.Tests
     {
         static BinderDiagnosticsTests()
         {
-            MessageFiles.Write("USXCLUDE.HLP", "Filing status missing.", "1, 5 SSN missing.");
+            MessageFiles.Write("USXCLUDE.HLP", "Filing status missing.", "1, 5 SSN missing.", "1, 7");
             MessageFiles.Write("USWARN.HLP", "PTIN missing.");
         }
 
@@ -266,6 +266,15 @@ namespace FenteDor.Diagnostics.Tests
             Assert.Equal("F1", link.Form.Name);
             Assert.Equal("L5", link.Entry.Name);
             Assert.Equal("US.L5", link.Entry.ElementReference);
+        }
+
+        [Fact]
+        public void AnExclusionNamingAFormEntryWithNoTextIsShownWhole()
+        {
+            var binder = Individual();
+            binder.Returns[0].Exclusions.Add(3);
+
+            Assert.Equal(new[] { "Error: 1, 7" }, Messages(_diagnostics.Diagnose(binder)));
         }
 
         [Theory]
