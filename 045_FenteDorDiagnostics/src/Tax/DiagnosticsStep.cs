@@ -17,8 +17,7 @@ namespace FenteDor.Diagnostics.Tax {
 
         /// <summary>
         /// Name and element reference are compared without regard to case, using the invariant
-        /// culture. GetHashCode uses the name's case-sensitive hash, so two ids that differ only in
-        /// case are equal but may hash differently.
+        /// culture. GetHashCode hashes the name without regard to case too, so equal ids hash alike.
         /// </summary>
         public static bool operator ==(EntryId left, EntryId right) {
             return string.Compare(left._name, right._name, true, System.Globalization.CultureInfo.InvariantCulture) == 0 &&
@@ -39,7 +38,7 @@ namespace FenteDor.Diagnostics.Tax {
 
         public override int GetHashCode() {
             // Throws when the name is null, as with a default-constructed struct.
-            return (this._name.GetHashCode() + this.Copy);
+            return (StringComparer.InvariantCultureIgnoreCase.GetHashCode(this._name) + this.Copy);
         }
 
         public string ElementReference {
@@ -120,7 +119,7 @@ namespace FenteDor.Diagnostics.Tax {
         }
 
         public override int GetHashCode() {
-            return (this._formName.GetHashCode() + this.Copy);
+            return (StringComparer.InvariantCultureIgnoreCase.GetHashCode(this._formName) + this.Copy);
         }
     }
 
