@@ -101,9 +101,12 @@ namespace FenteDor.Diagnostics.Tax {
             // The whole stream is copied into memory so the file can be closed at once; lookups
             // then use only the buffer.
             this._buffer = new byte[messagesStream.Length];
-            // A single Read call is relied on to fill the buffer, and the length is cast to int,
-            // which limits the file to 2 GB.
-            messagesStream.Read(this._buffer, 0, (int)messagesStream.Length);
+            // Reads until the buffer is full or the stream ends, as one Read may return less; a
+            // byte array limits the file to 2 GB.
+            int offset = 0, read;
+            while (offset < this._buffer.Length && (read = messagesStream.Read(this._buffer, offset, this._buffer.Length - offset)) > 0) {
+                offset += read;
+            }
         }
         
         /// <summary>
