@@ -5,8 +5,10 @@ using System.Linq;
 using System.Reflection;
 using System.Text;
 using System.Windows.Forms;
+using System.Xml.XPath;
 using FenteDor.LorviLin.Interview;
 using FenteDor.LorviLin.Interview.Logic;
+using FenteDor.LorviLin.Interview.Logic.States;
 using FenteDor.LorviLin.Interview.Logic.Validation;
 using FenteDor.LorviLin.Interview.UI.Screens;
 using FenteDor.LorviLin.JFileEncryption;
@@ -124,6 +126,23 @@ namespace FenteDorLorviLinInterview.Tests
         }
 
         [Fact]
+        public void EachIncomeFormHasItsOwnOccurrenceAndPayer()
+        {
+            InterviewVariables.training = false;
+            Return("<W2G><Index>A</Index><EntryLINE-1>900.00</EntryLINE-1><EntryLINE-4>90.00</EntryLINE-4><EntryPAYER-ID>98-7654321</EntryPAYER-ID></W2G>"
+                + "<STMB1><Index>B</Index><EntryAMOUNT>120.50</EntryAMOUNT><EntryFEDWITH>0</EntryFEDWITH></STMB1>"
+                + "<STMB1><Index>C</Index><EntryAMOUNT>80.25</EntryAMOUNT><EntryFEDWITH>0</EntryFEDWITH></STMB1>");
+            var jText = new StringBuilder();
+            new TypesOfIncome().generateJ(jText);
+            string[] lines = jText.ToString().Split(new[] { Environment.NewLine }, StringSplitOptions.None);
+
+            Assert.Contains("50,1,16,0,0=CAPITOL BANK", lines);     // the W-2G's payer, on the W-2G
+            Assert.DoesNotContain(lines, l => l.StartsWith("47,")); // and no W-2 line
+            Assert.Contains("10,1,2,0,0=120.50", lines);
+            Assert.Contains("10,2,2,0,0=80.25", lines);            // the second interest statement
+        }
+
+        [Fact]
         public void DeletingAnIncomeRowRemovesItsForm()
         {
             string formsToRemove = Interview(
@@ -175,6 +194,33 @@ namespace FenteDorLorviLinInterview.Tests
             Assert.DoesNotContain("DC", afterStates);
         }
 
+        /// <summary>Loads a return, as the export holds it, for the beans built next.</summary>
+        static void Return(string forms)
+        {
+            InterviewVariables.dataDocument = new XPathDocument(new StringReader("<Return>" + forms + "</Return>"));
+            InterviewVariables.nav = InterviewVariables.dataDocument.CreateNavigator();
+        }
+
+        [Theory]
+        [InlineData("", false)]
+        [InlineData("<Entry1STB>ANNA</Entry1STB>", true)]
+        public void DependentsAreTheEntriesWithAFirstName(string entries, bool any)
+        {
+            Return("<MainSheet><EntryRES>DC</EntryRES>" + entries + "</MainSheet>");
+            Assert.Equal(any, new Dependents().AnyDependents);
+        }
+
+        [Fact]
+        public void AStateReturnIsReadWithoutItsOptionalForm()
+        {
+            Return("<AZ140Page1><Entry17-HHY>false</Entry17-HHY><Entry17-MFSY>false</Entry17-MFSY><EntryMFSBOTH>false</EntryMFSBOTH>"
+                + "<EntryLINE-31Y>false</EntryLINE-31Y><EntryLINE-31A></EntryLINE-31A><EntryEF-Y>true</EntryEF-Y></AZ140Page1>"
+                + "<MI1040Page1><EntrySCHDIST>82010</EntrySCHDIST><EntryFUND-T>false</EntryFUND-T><EntryFUND-S>false</EntryFUND-S>"
+                + "<EntryLINE-9BA>0</EntryLINE-9BA><EntryLINE-9BB>0</EntryLINE-9BB><EntryLINE-9BC>0</EntryLINE-9BC><EntryLINE-9CA>0</EntryLINE-9CA></MI1040Page1>");
+            Assert.True(new AZLogic().ElectronicallyFiling);      // without the AZ 8453
+            Assert.Equal("82010", new MILogic().SchoolDistCode); // without the MI-CR7
+        }
+
         [Fact]
         public void AnAmountThatIsNoNumberIsReportedAndSetToZero()
         {
@@ -211,6 +257,18 @@ namespace FenteDorLorviLinInterview.Tests
             Assert.True(TWIValidate.isInputValid(".5", context));
             Assert.False(TWIValidate.isInputValid("1.2.3", context));
             Assert.False(TWIValidate.isCharacterAllowable('x', context.validCharacters));
+        }
+
+        [Theory]
+        [InlineData(Feature.ftZip, "20002-1234", true)]
+        [InlineData(Feature.ftZip, "     -", true)]       // the blank mask
+        [InlineData(Feature.ftZip, "200021", false)]      // six digits
+        [InlineData(Feature.ftZip, "20002-12", false)]
+        public void TheWholeTextMustHaveTheFieldsForm(Feature feature, string text, bool valid)
+        {
+            var context = new ValidationContext();
+            TWIValidate.setUpValidationContext(feature, context);
+            Assert.Equal(valid, TWIValidate.isInputValid(text, context));
         }
 
         [Fact]
