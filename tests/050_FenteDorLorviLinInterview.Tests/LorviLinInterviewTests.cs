@@ -264,6 +264,9 @@ namespace FenteDorLorviLinInterview.Tests
         [InlineData(Feature.ftZip, "     -", true)]       // the blank mask
         [InlineData(Feature.ftZip, "200021", false)]      // six digits
         [InlineData(Feature.ftZip, "20002-12", false)]
+        [InlineData(Feature.ftPhoneNumber, "   -   -", true)]
+        [InlineData(Feature.ftPhoneNumber, "1202-555-0100", false)]
+        [InlineData(Feature.ftSSN, "9123-45-6789", false)]
         public void TheWholeTextMustHaveTheFieldsForm(Feature feature, string text, bool valid)
         {
             var context = new ValidationContext();

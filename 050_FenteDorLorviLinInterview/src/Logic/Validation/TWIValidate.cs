@@ -421,13 +421,13 @@ namespace FenteDor.LorviLin.Interview.Logic.Validation
                 case Feature.ftPhoneNumber:
                     context.validCharacters = @"^[0-9\b]*$";
                     // The blank mask "   -   -" matches, so a phone field can be left unfilled.
-                    // The groups are partly anchored.
-                    context.validationRegex = @"^(   -   -)|(\d{3}\-\d{3}\-\d{4})$"; // need to be able to write lines without all lines filled..
+                    // As with the zip pattern, the whole text must match one of the forms.
+                    context.validationRegex = @"^((   -   -)|(\d{3}\-\d{3}\-\d{4}))$"; // need to be able to write lines without all lines filled..
                     context.errorMessage += "a Phone Number";
                     break;
                 case Feature.ftSSN:
                     context.validCharacters = @"^[0-9\b]*$";
-                    context.validationRegex = @"^(   -  -)|(\d{3}\-\d{2}\-\d{4})$"; // need to be able to write lines without all lines filled...
+                    context.validationRegex = @"^((   -  -)|(\d{3}\-\d{2}\-\d{4}))$"; // need to be able to write lines without all lines filled...
                     context.errorMessage += "a SSN";
                     break;
                 case Feature.ftDate:
