@@ -373,12 +373,12 @@ namespace FenteDor.LorviLin.Interview.Logic.States
             }
             // Dollar and pound signs are removed so the engine receives just the number. For
             // example, "$1,250" becomes "1,250"; commas and other characters are left as they are.
-            jText.AppendLine(createDataLine(9503, 1, 20, 0, 0, NativeAmerican.ToString().Replace("$", "").Replace("£", "")));
-            jText.AppendLine(createDataLine(9503, 1, 22, 0, 0, AmountOfGrants.ToString().Replace("$", "").Replace("£", "")));
-            jText.AppendLine(createDataLine(9503, 1, 21, 0, 0, MilitaryPayEarned.ToString().Replace("$", "").Replace("£", "")));
-            jText.AppendLine(createDataLine(9503, 1, 23, 0, 0, Volunteer.ToString().Replace("$", "").Replace("£", "")));
-            jText.AppendLine(createDataLine(9503, 1, 24, 0, 0, Firefighter.ToString().Replace("$", "").Replace("£", "")));
-            jText.AppendLine(createDataLine(9503, 1, 25, 0, 0, VoluntaryRetrofit.ToString().Replace("$", "").Replace("£", "")));
+            jText.AppendLine(createDataLine(9503, 1, 20, 0, 0, (NativeAmerican ?? "").Replace("$", "").Replace("£", "")));
+            jText.AppendLine(createDataLine(9503, 1, 22, 0, 0, (AmountOfGrants ?? "").Replace("$", "").Replace("£", "")));
+            jText.AppendLine(createDataLine(9503, 1, 21, 0, 0, (MilitaryPayEarned ?? "").Replace("$", "").Replace("£", "")));
+            jText.AppendLine(createDataLine(9503, 1, 23, 0, 0, (Volunteer ?? "").Replace("$", "").Replace("£", "")));
+            jText.AppendLine(createDataLine(9503, 1, 24, 0, 0, (Firefighter ?? "").Replace("$", "").Replace("£", "")));
+            jText.AppendLine(createDataLine(9503, 1, 25, 0, 0, (VoluntaryRetrofit ?? "").Replace("$", "").Replace("£", "")));
             // The filer's code from the B to D walk: 0 for none, or 1 to 3.
             jText.AppendLine(createDataLine(9503, 1, 50, 0, 0, Convert.ToInt32(AreDeafLostALimbOrIncapacitated).ToString()));
             // The spouse's code from the B to D walk: 0 for none, or 1 to 3.
