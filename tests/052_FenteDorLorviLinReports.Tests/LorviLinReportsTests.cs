@@ -48,8 +48,9 @@ namespace FenteDorLorviLinReports.Tests
 
         /// <summary>Runs SelectReport while the user answers each screen: OK on report selection
         /// (or cancelButton), OK on the criteria, closes the viewer and message boxes; what each
-        /// screen showed is kept in seen.</summary>
-        bool SelectReport(string package, string reportType, string userName, bool training, bool autoPrint, bool cancel = false)
+        /// screen showed is kept in seen. atLabels, if given, stands for the user at the label
+        /// screen instead.</summary>
+        bool SelectReport(string package, string reportType, string userName, bool training, bool autoPrint, bool cancel = false, Action<LabelCriteria> atLabels = null)
         {
             var user = new Timer { Interval = 100 };
             user.Tick += (s, e) =>
@@ -63,6 +64,8 @@ namespace FenteDorLorviLinReports.Tests
                     }
                     else if (form is ReportCriteria)
                         Click(form, "OK");
+                    else if (form is LabelCriteria && atLabels != null)
+                        atLabels((LabelCriteria)form);
                     else if (form is LabelCriteria labels)
                     {
                         var copies = (TextBox)labels.Controls.Find("copiesTextBox", true)[0];
@@ -154,6 +157,51 @@ namespace FenteDorLorviLinReports.Tests
             finally { Directory.Delete(Path.GetDirectoryName(setup), true); }
         }
 
+        [Theory]
+        [InlineData("copiesTextBox", "", "&Store", "Enter number of W2-W3 copies")]
+        [InlineData("topMarginTextBox", "half", "&Print", "Please enter numeric margin values.")]
+        public void SelectReport_QueryLabels_AnEmptyCopiesOrWordyMarginIsAskedFor(string box, string text, string button, string message)
+        {
+            Environment.CurrentDirectory = DatabaseFolder;
+            bool pressed = false;
+            Assert.False(SelectReport("US", "querylabels", "Labeler", false, false, atLabels: labels =>
+            {
+                if (!pressed)
+                {
+                    foreach (var name in new[] { "copiesTextBox", "startRowTextBox", "startColTextBox", box })
+                        labels.Controls.Find(name, true)[0].Text = name == box ? text : "1";
+                }
+                Click(labels, pressed ? "&Close" : button);
+                pressed = true;
+            }));
+
+            Assert.StartsWith(message, Assert.Single(seen));
+        }
+
+        [Fact]
+        public void AddReport_AllPackagesButOne_StaysSoAfterAnotherReportWasShown()
+        {
+            AddReport.ReportFileNames = new List<ListViewItem> { new ListViewItem("one.rpt"), new ListViewItem("two.rpt") };
+            var form = new AddReport();
+            form.Show();
+            try
+            {
+                var reports = (ListView)form.Controls.Find("lvFilenames", true)[0];
+                var packages = (CheckedListBox)form.Controls.Find("chkbxsPackages", true)[0];
+                packages.SetItemChecked(0, true);   // the all-item checks every package
+                packages.SetItemChecked(2, false);
+                foreach (int report in new[] { 1, 0 })
+                {
+                    reports.Items[report].Selected = true;
+                    typeof(ListView).GetMethod("OnItemActivate", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(reports, new object[] { EventArgs.Empty });
+                }
+
+                Assert.False(packages.GetItemChecked(2));
+                Assert.Equal(packages.Items.Count - 1, packages.CheckedItems.Count);
+            }
+            finally { form.Close(); }
+        }
+
         /// <summary>The year's database that .ci/odbc-database makes; the part opens it by file
         /// name in the working folder.</summary>
         const string DatabaseFolder = "/var/lib/lorvilin";
@@ -181,6 +229,38 @@ namespace FenteDorLorviLinReports.Tests
                         while (reader.Read())
                             rows.Add(string.Join("|", Enumerable.Range(0, 6).Select(reader.GetString)));
                     Assert.Equal(new[] { "0|123456789|JEPCNRP7.ipo|JOHN|MARY|123456" }, rows);
+                }
+            }
+            finally { Directory.Delete(proforma, true); }
+        }
+
+        [Fact]
+        public void PopulateUnprocessedJFileTable_AFilerWithoutRowsGetsNoNamesOfAnother()
+        {
+            Environment.CurrentDirectory = DatabaseFolder;
+            LorviLinReports.RepSettings.UserIsTraining = false;
+            var proforma = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Proforma");
+            Directory.CreateDirectory(proforma);
+            // Files of 123456789 (only the first six symbols are read), which has rows, and of TINs
+            // that have none, in whatever order the folder lists them.
+            var files = new[] { "JEPCNRP7.ipo", "JEPCNRP7A.ipo", "JEPCNRP7B.ipo", "JEPCNRP2.ipo", "JEPCNRP3.ipo", "JEPCNRP6.ipo" };
+            foreach (var file in files)
+                File.WriteAllText(Path.Combine(proforma, file), string.Empty);
+            try
+            {
+                LorviLinReports.PopulateUnprocessedJFileTable();
+
+                using (var conn = new OdbcConnection("Driver={SQLite3};Database=LorviLin2015.db"))
+                {
+                    conn.Open();
+                    var cmd = conn.CreateCommand();
+                    cmd.CommandText = "SELECT File_Name, TP_Name, Spouse_Name, RMO_EFIN FROM IPOFiles ORDER BY File_Name";
+                    var rows = new List<string>();
+                    using (var reader = cmd.ExecuteReader())
+                        while (reader.Read())
+                            rows.Add(string.Join("|", Enumerable.Range(0, 4).Select(reader.GetString)));
+                    Assert.Equal(new[] { "JEPCNRP2.ipo|||", "JEPCNRP3.ipo|||", "JEPCNRP6.ipo|||", "JEPCNRP7.ipo|JOHN|MARY|123456",
+                        "JEPCNRP7A.ipo|JOHN|MARY|123456", "JEPCNRP7B.ipo|JOHN|MARY|123456" }, rows);
                 }
             }
             finally { Directory.Delete(proforma, true); }
