@@ -88,6 +88,9 @@ namespace FenteDorLorviLinInterview.Tests
         [InlineData("AZ", "SpouseItemized", true, false)]
         [InlineData("LA", "DateRetiredFRB", "0001-01-01", "2015-01-05")]
         [InlineData("WI", "CVOrT", 1, 0)]
+        [InlineData("DC", "HouseApartmentOrRoomingHouse", 2, 0)]
+        [InlineData("CA", "SpActiveMilitaryType", "National Guard", "")]
+        [InlineData("LA", "AreDeafLostALimbOrIncapacitated", 1, 0)]
         public void StateScreenGivesBackTheLastRecordsAnswer(string state, string answer, object first, object last)
         {
             Thread.CurrentThread.CurrentCulture = new CultureInfo("en-US");  // as CreateInterview sets it

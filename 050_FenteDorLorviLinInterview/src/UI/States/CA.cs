@@ -286,6 +286,7 @@ namespace FenteDor.LorviLin.Interview.UI.States
                 // the designer Text values or a saved type will not reload. The taxpayer button
                 // reads "Combat zone/QHDA", so this branch also accepts that button's current
                 // Text.
+                rdoTpOverseas.Checked = rdoTpCombatZone.Checked = rdoTpNationalGuard.Checked = false;
                 if (data.TpActiveMilitaryType == "Military overseas")
                 {
                     rdoTpOverseas.Checked = true;
@@ -305,7 +306,8 @@ namespace FenteDor.LorviLin.Interview.UI.States
 
                 // The spouse buttons' Text values are "Military overseas", "Combat zone / QHDA"
                 // and "National Guard". A stored value matching none of them leaves the spouse
-                // radio buttons as they were.
+                // radio buttons unchecked.
+                rdoSpOverseas.Checked = rdoSpCombatZone.Checked = rdoSpNationalGuard.Checked = false;
                 if (data.SpActiveMilitaryType == "Military overseas")
                 {
                     rdoSpOverseas.Checked = true;

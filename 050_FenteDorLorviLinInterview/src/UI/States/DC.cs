@@ -142,7 +142,8 @@ namespace FenteDor.LorviLin.Interview.UI.States
                 // ends up checked.
                 this.rbElecFileYes.Checked = data.DoYouWantToEfile;
                 this.rbElecFileNo.Checked = !data.DoYouWantToEfile;
-                // Any code other than 1, 2 or 3 leaves the property-type buttons as they were.
+                // Any code other than 1, 2 or 3 leaves the property-type buttons unchecked.
+                this.rbHouse.Checked = this.rbApartment.Checked = this.rbRoomingHouse.Checked = false;
                 if(data.HouseApartmentOrRoomingHouse == 1)
                 {
                     this.rbHouse.Checked = true;

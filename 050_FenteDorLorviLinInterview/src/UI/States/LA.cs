@@ -504,12 +504,12 @@ namespace FenteDor.LorviLin.Interview.UI.States
                 this.txtVolunteer.Text = data.Volunteer;
 
                 //AreDeafLostALimbOrIncapacitated data.
+                this.rdbAreDeaf.Checked = this.rdbLostALimb.Checked = this.rdbIncapacitated.Checked = false;
                 if (data.AreDeafLostALimbOrIncapacitated == 1)
                 {
                     // Setting Checked on one radio button clears the others in groupBox1, because
-                    // Windows Forms radio buttons that share a container are exclusive. A code
-                    // outside 1 to 3 checks nothing and clears nothing, so an earlier selection
-                    // stays.
+                    // Windows Forms radio buttons that share a container are exclusive. All are
+                    // cleared first, so a code outside 1 to 3 leaves none checked.
                     this.rdbAreDeaf.Checked = true;
                 }
                 else if (data.AreDeafLostALimbOrIncapacitated == 2)
@@ -523,6 +523,7 @@ namespace FenteDor.LorviLin.Interview.UI.States
 
 
                 //SpIsDeafLostALimbOrIncapacitated data.
+                this.rdbSpouseDeaf.Checked = this.rdbSpouseLostALimb.Checked = this.rdbSpouseIncapacitated.Checked = false;
                 if (data.SpIsDeafLostALimbOrIncapacitated == 1)
                 {
                     this.rdbSpouseDeaf.Checked = true;
@@ -538,6 +539,7 @@ namespace FenteDor.LorviLin.Interview.UI.States
 
 
                 //FirstDeafLostALimbIncapacitatedOrBlind data.
+                this.rdbFirstDeaf.Checked = this.rdbFirstLostALimb.Checked = this.rdbFirstIncapacitated.Checked = this.rdbFirstBlind.Checked = false;
                 if (data.FirstDeafLostALimbIncapacitatedOrBlind == 1)
                 {
                     // Dependent codes run 1 to 4, as in the getter. Each dependent's buttons sit
@@ -559,6 +561,7 @@ namespace FenteDor.LorviLin.Interview.UI.States
                 }
 
                 //SecondDeafLostALimbIncapacitatedOrBlind data.
+                this.rdbSecondDeaf.Checked = this.rdbSecondLostALimb.Checked = this.rdbSecondIncapacitated.Checked = this.rdbSecondBlind.Checked = false;
                 if (data.SecondDeafLostALimbIncapacitatedOrBlind == 1)
                 {
                     this.rdbSecondDeaf.Checked = true;
@@ -577,6 +580,7 @@ namespace FenteDor.LorviLin.Interview.UI.States
                 }
 
                 //ThirdDeafLostALimbIncapacitatedOrBlind data.
+                this.rdbThirdDeaf.Checked = this.rdbThirdLostALimb.Checked = this.rdbThirdIncapacitated.Checked = this.rdbThirdBlind.Checked = false;
                 if (data.ThirdDeafLostALimbIncapacitatedOrBlind == 1)
                 {
                     this.rdbThirdDeaf.Checked = true;
@@ -595,6 +599,7 @@ namespace FenteDor.LorviLin.Interview.UI.States
                 }
 
                 //FourthDeafLostALimbIncapacitatedOrBlind data.
+                this.rdbFourthDeaf.Checked = this.rdbFourthLostALimb.Checked = this.rdbFourthIncapacitated.Checked = this.rdbFourthBlind.Checked = false;
                 if (data.FourthDeafLostALimbIncapacitatedOrBlind == 1)
                 {
                     this.rdbFourthDeaf.Checked = true;
@@ -613,6 +618,7 @@ namespace FenteDor.LorviLin.Interview.UI.States
                 }
 
                 //FifthDeafLostALimbIncapacitatedOrBlind data.
+                this.rdbFifthDeaf.Checked = this.rdbFifthLostALimb.Checked = this.rdbFifthIncapacitated.Checked = this.rdbFifthBlind.Checked = false;
                 if (data.FifthDeafLostALimbIncapacitatedOrBlind == 1)
                 {
                     this.rdbFifthDeaf.Checked = true;
@@ -631,6 +637,7 @@ namespace FenteDor.LorviLin.Interview.UI.States
                 }
 
                 //SixthDeafLostALimbIncapacitatedOrBlind data.
+                this.rdbSixthDeaf.Checked = this.rdbSixthLostALimb.Checked = this.rdbSixthIncapacitated.Checked = this.rdbSixthBlind.Checked = false;
                 if (data.SixthDeafLostALimbIncapacitatedOrBlind == 1)
                 {
                     this.rdbSixthDeaf.Checked = true;
