@@ -86,8 +86,8 @@ namespace Sollavo.Aldeno.ArchiveUtils.Zip
             // read after the offset field.
             ushort fileNameLength = reader.ReadUInt16();
             _extraLength = reader.ReadUInt16();
-            // The comment length is read and discarded.
-            reader.ReadUInt16();            //file comment length
+            // The comment follows the extra data and is skipped.
+            ushort fileCommentLength = reader.ReadUInt16();
             _diskNumberStart = reader.ReadUInt16();
             _internalFileAttributes = reader.ReadUInt16();
             _externalFileAttributes = reader.ReadUInt32();
@@ -102,6 +102,7 @@ namespace Sollavo.Aldeno.ArchiveUtils.Zip
                 _extraData = new byte[_extraLength];
                 reader.Read(_extraData, 0, _extraLength);
             }
+            reader.ReadBytes(fileCommentLength);
         }
 
         /// <summary>
