@@ -88,13 +88,13 @@ namespace Sollavo.Aldeno.CommonUtils
 		public string ReplaceElementContent(string name, string newContent)
 		  {
 			 Regex regEx = GetRegexForNodeContent(name);
-			 return regEx.Replace(_xml, newContent);
+			 return regEx.Replace(_xml, m => newContent);
 		  }
 
 		public string ReplaceElement(string name, string newElement)
 		  {
 			 Regex regEx = GetRegexForNode(name);
-			 return regEx.Replace(_xml, newElement);
+			 return regEx.Replace(_xml, m => newElement);
 		  }
 	}
 }
