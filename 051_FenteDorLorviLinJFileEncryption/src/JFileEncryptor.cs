@@ -209,7 +209,7 @@ namespace FenteDor.LorviLin.JFileEncryption
             var jFile = new FileStream(Path.Combine(path, outputFileName), FileMode.Create);        
 
             // write the filestream out            
-            FileStream inFileStream = new FileStream(Path.Combine(path, inputFileName), FileMode.Open);
+            FileStream inFileStream = new FileStream(Path.Combine(path, inputFileName), FileMode.Open, FileAccess.Read);
             try
             {
                 // read the Input file into a byte array

@@ -450,7 +450,7 @@ namespace Sollavo.Runtime.Values
 		public static RuntimeValue LoadFromFile(string filename)
 		{
 			// FileMode.Open throws if the file does not exist.
-			using (var stream = new FileStream(filename, FileMode.Open))
+			using (var stream = new FileStream(filename, FileMode.Open, FileAccess.Read))
 			{
 				return ReadFromStream(stream);
 			}
