@@ -140,6 +140,22 @@ namespace Sollavo.Taxes.Transmission.TransmissionPackage.Tests
         }
 
         [Fact]
+        public void LoadPackage_ReadsAPackageWhoseEntriesCarryComments()
+        {
+            var commented = new MemoryStream();
+            using (ZipFile zip = ZipFile.Read(new MemoryStream(Build(FullPackage()))))
+            {
+                foreach (ZipEntry entry in zip.Entries)
+                    entry.Comment = "checked";
+                zip.Save(commented);
+            }
+
+            TransmissionPackage loaded = TransmissionPackage.LoadPackage(new MemoryStream(commented.ToArray()));
+            Assert.Equal("123456789", loaded.ReturnBundles.Single().TaxpayerTin);
+            Assert.Equal(7, loaded.PackageItems.Count());
+        }
+
+        [Fact]
         public void LeadsSupplyData_GoesIntoTheEfilesManifest_AndReadsBack()
         {
             TransmissionPackage package = new PackageFactory().CreatePackage("C", Product.TWD, "1");
