@@ -33,13 +33,6 @@ namespace FenteDor.Forms.StaticData
                 throw new FeatureException( Properties.Resources.FeaturesFrozenAddingNewFeaturesNotPermitted );
             }
 
-            // The set is created with the instance, so an instance that never had Add called
-            // is simply empty; this check only guards against a missing set.
-            if( _data == null )
-            {
-                _data = new Set<Feature>( Feature.Comparer );
-            }
-
             _data.AddMany( items );
 
             // Checked after the merge, so adding None on its own, or adding it to an empty set,
@@ -55,11 +48,6 @@ namespace FenteDor.Forms.StaticData
             if( this.Frozen )
             {
                 throw new FeatureException( Properties.Resources.FeaturesFrozenAddingNewFeaturesNotPermitted );
-            }
-
-            if( _data == null )
-            {
-                _data = new Set<Feature>( Feature.Comparer );
             }
 
             _data.Add( feature );
@@ -137,11 +125,6 @@ namespace FenteDor.Forms.StaticData
 
         public bool Contains( Feature feature )
         {
-            if( _data == null )
-            {
-                return false;
-            }
-
             return _data.Contains( feature );
         }
 
@@ -156,11 +139,6 @@ namespace FenteDor.Forms.StaticData
         /// </summary>
         public bool Contains( Set<Feature> featureSet )
         {
-            if( _data == null )
-            {
-                return false;
-            }
-
             return _data.Intersection( featureSet ).Count > 0;
         }
 

@@ -102,8 +102,8 @@ namespace Sollavo.Etl.Processing.Custom
         private void BuildScheduleDictionary()
         {
             // Empty lists are left out so ProcessSchedule only runs for schedules that actually
-            // received values. Calling this twice on one instance would add the same keys again
-            // and throw.
+            // received values. Post processing clears the lists and the dictionary afterwards, so
+            // each pass builds it anew.
             if (individualItems.Count > 0)
             {
                 schedules.Add(IndividualMembersSlotId, individualItems);
