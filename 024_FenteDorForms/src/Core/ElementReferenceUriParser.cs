@@ -32,14 +32,13 @@ namespace FenteDor.Forms.Core
 
 		private static string[] GetReferenceSegments(Uri uri, bool hasBinderReference)
 		{
-			string[] array = new string[4]
+			return new string[4]
 			{
 				GetSegment(uri, ElementReferenceUriSegment.Package, hasBinderReference),
 				GetSegment(uri, ElementReferenceUriSegment.Module, hasBinderReference),
 				GetSegment(uri, ElementReferenceUriSegment.Form, hasBinderReference),
 				GetSegment(uri, ElementReferenceUriSegment.Entry, hasBinderReference)
 			};
-			return array;
 		}
 
 		private static string GetSegment(Uri uri, ElementReferenceUriSegment segment, bool hasBinderReference)
@@ -75,11 +74,10 @@ namespace FenteDor.Forms.Core
 		/// </summary>
 		private static bool ElementIsByName(string inValue, bool isEntryElement)
 		{
-			string text = inValue;
 			int index = 0;
-			while (index < text.Length)
+			while (index < inValue.Length)
 			{
-				char c = text[index];
+				char c = inValue[index];
 				if (!char.IsNumber(c))
 				{
 					return true;
