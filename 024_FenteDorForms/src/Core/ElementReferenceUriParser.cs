@@ -163,16 +163,16 @@ namespace FenteDor.Forms.Core
 		{
 			// Only the part before the first ':' is tested, so a suffix after the colon does not
 			// affect the name-or-number check.
-			string[] array = segmentValue.Split(new char[]
+			string[] parts = segmentValue.Split(new char[]
 			{
 				':'
 			});
-			bool flag = ElementIsByName(array[0], isEntryElement);
+			bool isByName = ElementIsByName(parts[0], isEntryElement);
 			if (requireNames)
 			{
-				return flag;
+				return isByName;
 			}
-			return !flag;
+			return !isByName;
 		}
 
 		/// <summary>
@@ -188,26 +188,26 @@ namespace FenteDor.Forms.Core
 				return;
 			}
 			string[] segments = uri.Segments;
-			int num = 0;
+			int segmentIndex = 0;
 			if (ContainsBinderId(uri))
 			{
-				num++;
-				if (num >= segments.Length)
+				segmentIndex++;
+				if (segmentIndex >= segments.Length)
 				{
 					return;
 				}
 			}
-			bool flag = true;
-			bool flag2 = IsByName(uri);
-			while (num < segments.Length && flag != false)
+			bool isValid = true;
+			bool isByName = IsByName(uri);
+			while (segmentIndex < segments.Length && isValid)
 			{
 				// Only the segment at the entry position is treated as an entry, so the above-1000
 				// rule applies to it alone.
-				bool isEntryElement = num == TranslateSegmentIndex(4, ContainsBinderId(uri));
-				flag = ValidateSegment(GetSegment(segments, num), isEntryElement, flag2);
-				num++;
+				bool isEntryElement = segmentIndex == TranslateSegmentIndex(4, ContainsBinderId(uri));
+				isValid = ValidateSegment(GetSegment(segments, segmentIndex), isEntryElement, isByName);
+				segmentIndex++;
 			}
-			if (!flag)
+			if (!isValid)
 			{
 				parsingError = new UriFormatException("Mixed name and number BinderElement values is not allowed");
 			}
