@@ -340,10 +340,10 @@ namespace FenteDor.Forms.StaticData
 
         private Stream GetModuleData(string packageName, string moduleName)
         {
-            Stream moduleData1 = _dataProvider.GetModuleData(packageName, moduleName);
+            Stream moduleData = _dataProvider.GetModuleData(packageName, moduleName);
 
             // Must copy the stream so that the original stream can be disposed.
-            return ReadStreamData(moduleData1);
+            return ReadStreamData(moduleData);
         }
 
         #endregion StaticData - using Loader
