@@ -61,8 +61,7 @@ namespace FenteDor.Forms.Engine
 
         public override object GetDefaultValue()
         {
-            object defaultValue = _default;
-            return defaultValue;
+            return _default;
         }
 
         public override void ClearValue()
