@@ -190,10 +190,10 @@ namespace FenteDorForms.Tests
 
     public class EngineTests
     {
-        static byte[] Int(int value) { return new byte[] { 0x0B }.Concat(BitConverter.GetBytes(value)).ToArray(); }
-        static byte[] Dbl(double value) { return new byte[] { 0x0C }.Concat(BitConverter.GetBytes(value)).ToArray(); }
-        static byte[] Bool(bool value) { return new byte[] { 0x0A, (byte)(value ? 1 : 0) }; }
-        static byte[] Str(string value) { return new byte[] { 0x09, 0, (byte)value.Length }.Concat(System.Text.Encoding.Unicode.GetBytes(value)).ToArray(); }
+        static byte[] Int(int value) { return new byte[] { (byte)UelOpcodeValue.LiteralInt32 }.Concat(BitConverter.GetBytes(value)).ToArray(); }
+        static byte[] Dbl(double value) { return new byte[] { (byte)UelOpcodeValue.LiteralDouble }.Concat(BitConverter.GetBytes(value)).ToArray(); }
+        static byte[] Bool(bool value) { return new byte[] { (byte)UelOpcodeValue.LiteralBool, (byte)(value ? 1 : 0) }; }
+        static byte[] Str(string value) { return new byte[] { (byte)UelOpcodeValue.LiteralString, 0, (byte)value.Length }.Concat(System.Text.Encoding.Unicode.GetBytes(value)).ToArray(); }
 
         static CalculationDataValue Eval(params object[] code)
         {

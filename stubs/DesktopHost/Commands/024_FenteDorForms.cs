@@ -14,6 +14,7 @@ using System.Runtime.Serialization;
 using FenteDor.Forms.CarryForward;
 using FenteDor.Forms.Client;
 using FenteDor.Forms.Core;
+using FenteDor.Forms.Core.Code;
 using FenteDor.Forms.Core.DataValidation;
 using FenteDor.Forms.Engine;
 using FenteDor.Forms.Serialization;
@@ -204,11 +205,11 @@ namespace DesktopHost
             AddEntry(f1040, "OtherIncome", 6, TypeCode.Double, null);
             AddEntry(f1040, "FilingDate", 9, TypeCode.DateTime, null);
             // TotalIncome = W2.Wages + OtherIncome
-            AddEntry(f1040, "TotalIncome", 5, TypeCode.Double, Calc(Ref(1, 3), Op(0x05), Ref(2, 6), Op(0x05), Op(0x40)), Ref(1, 3), Ref(2, 6));
+            AddEntry(f1040, "TotalIncome", 5, TypeCode.Double, Calc(Ref(1, 3), Op(UelOpcodeValue.PushDataRefValue), Ref(2, 6), Op(UelOpcodeValue.PushDataRefValue), Op(UelOpcodeValue.Add)), Ref(1, 3), Ref(2, 6));
             // Tax = ROUND(TotalIncome * 0.1), as a decimal
-            AddEntry(f1040, "Tax", 7, TypeCode.Decimal, Calc(Ref(2, 5), Op(0x05), Op(0x0C), BitConverter.GetBytes(0.1d), Op(0x42), Op(0x0F), BitConverter.GetBytes(4), Op(0x47)), Ref(2, 5));
+            AddEntry(f1040, "Tax", 7, TypeCode.Decimal, Calc(Ref(2, 5), Op(UelOpcodeValue.PushDataRefValue), Op(UelOpcodeValue.LiteralDouble), BitConverter.GetBytes(0.1d), Op(UelOpcodeValue.Multiply), Op(UelOpcodeValue.CallRuntime), BitConverter.GetBytes(4), Op(UelOpcodeValue.ConvertDecimal)), Ref(2, 5));
             // RefundDue = W2.Withholding > Tax
-            AddEntry(f1040, "RefundDue", 8, TypeCode.Boolean, Calc(Ref(1, 4), Op(0x05), Ref(2, 7), Op(0x05), Op(0x83)), Ref(1, 4), Ref(2, 7));
+            AddEntry(f1040, "RefundDue", 8, TypeCode.Boolean, Calc(Ref(1, 4), Op(UelOpcodeValue.PushDataRefValue), Ref(2, 7), Op(UelOpcodeValue.PushDataRefValue), Op(UelOpcodeValue.Greater)), Ref(1, 4), Ref(2, 7));
 
             byte[] moduleData;
             using (var stream = new MemoryStream())
@@ -222,7 +223,7 @@ namespace DesktopHost
 
         static FormStaticData AddForm(ModuleStaticData module, string name, int id)
         {
-            var form = new FormStaticData(name, id) { Reference = ElementReference.Create(1, 1, id), ReferenceEntryName = string.Empty, ScratchpadResultEntryName = string.Empty, EntryGroups = new EntryGroupInfoArray(new EntryGroupInfo[0]), ExistsIfCalc = new byte[] { 0x0A, 0x01 } };
+            var form = new FormStaticData(name, id) { Reference = ElementReference.Create(1, 1, id), ReferenceEntryName = string.Empty, ScratchpadResultEntryName = string.Empty, EntryGroups = new EntryGroupInfoArray(new EntryGroupInfo[0]), ExistsIfCalc = new byte[] { (byte)UelOpcodeValue.LiteralBool, 0x01 } };
             form.SetExtendedPropertyValue("EfileHeader", string.Empty);
             module.AddFormStaticData(form);
             return form;
@@ -250,9 +251,9 @@ namespace DesktopHost
             return ElementReference.Create(1, 1, formId, entryId);
         }
 
-        static byte[] Op(byte opcode)
+        static byte[] Op(UelOpcodeValue opcode)
         {
-            return new[] { opcode };
+            return new[] { (byte)opcode };
         }
 
         // UEL bytecode from its parts; a reference is pushed as lit.data8 (length byte, then its bytes).
@@ -264,7 +265,7 @@ namespace DesktopHost
                 if (part is ElementReference)
                 {
                     byte[] bytes = ((ElementReference)part).GetBytes();
-                    code.Add(0x06);
+                    code.Add((byte)UelOpcodeValue.LiteralDataRef8);
                     code.Add((byte)bytes.Length);
                     code.AddRange(bytes);
                 }
