@@ -730,7 +730,7 @@ namespace FenteDor.Forms.Core
             // Level tests use raw bit masks on the flag byte. The form bit is 0x02 and the entry
             // bit is 0x01, so an entry reference can also pass other level tests. This is why
             // callers test entry before form.
-            get { return ((byte)_flags & 0x02) == 0x02; }
+            get { return ((byte)_flags & (byte)ElementReferenceFlags.FormElement) == (byte)ElementReferenceFlags.FormElement; }
         }
 
         /// <summary>
@@ -739,7 +739,7 @@ namespace FenteDor.Forms.Core
         [XmlIgnore]
         public bool IsEntryElement
         {
-            get { return ((byte)_flags & 0x01) == 0x01; }
+            get { return ((byte)_flags & (byte)ElementReferenceFlags.EntryElement) == (byte)ElementReferenceFlags.EntryElement; }
         }
 
         /// <summary>
