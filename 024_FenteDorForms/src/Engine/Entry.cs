@@ -631,8 +631,7 @@ namespace FenteDor.Forms.Engine
             }
             // Clearing validity is ignored on an overridden entry that is not always calculated,
             // so the user value is not recalculated over. Dependents are invalidated only when the
-            // entry was valid before; despite its name, itWasntValid holds true when the Valid bit
-            // was set.
+            // entry was valid before.
             set
             {
                 if (value)
@@ -641,7 +640,7 @@ namespace FenteDor.Forms.Engine
                 }
                 else
                 {
-                    bool itWasntValid = (Status & EntryStatus.Valid) == EntryStatus.Valid;
+                    bool wasValid = (Status & EntryStatus.Valid) == EntryStatus.Valid;
                     if (IsOverridden && IsAlwaysCalculated == false)
                     {
                         Debug.WriteLine("Wrote over an overridden value with a calculated value");
@@ -650,7 +649,7 @@ namespace FenteDor.Forms.Engine
                     {
                         Status &= ~EntryStatus.Valid;
                     }
-                    if (itWasntValid)
+                    if (wasValid)
                     {
                         Invalidate();
                     }
