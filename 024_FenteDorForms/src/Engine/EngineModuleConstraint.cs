@@ -8,10 +8,9 @@ namespace FenteDor.Forms.Engine
     public class EngineModuleConstraint : IModuleConstraint
     {
         /// <summary>
-        /// This returns true when the module is not yet loaded, which is the opposite of what its
-        /// name suggests. CanAddModule depends on that inverted result.
+        /// This returns true when the module is not yet loaded, and CanAddModule depends on that.
         /// </summary>
-        private static bool IsModuleLoadedInPackage(int moduleId, Package targetPackage)
+        private static bool IsModuleNotLoadedInPackage(int moduleId, Package targetPackage)
         {
             // There is no null check on the package here, so a null targetPackage throws
             // NullReferenceException. CanRemoveModule checks for null first.
@@ -23,7 +22,7 @@ namespace FenteDor.Forms.Engine
         /// </summary>
         public bool CanAddModule(int moduleId, Package targetPackage)
         {
-            return IsModuleLoadedInPackage(moduleId, targetPackage);
+            return IsModuleNotLoadedInPackage(moduleId, targetPackage);
         }
 
         /// <summary>
