@@ -1139,7 +1139,7 @@ namespace FenteDor.Forms.Engine
             InCompute = true;
 
             int computeCount = 0;
-            DateTime maxTime = DateTime.UtcNow;
+            DateTime startTime = DateTime.UtcNow;
 
             try
             {
@@ -1153,13 +1153,13 @@ namespace FenteDor.Forms.Engine
                     // The hang check throws only when both limits are passed: more than
                     // _maxComputeLoops passes and more than _maxComputeDurationInSeconds since the
                     // start. For example, with limits of 100 passes and 30 seconds, 500 fast
-                    // passes in 2 seconds keep looping. maxTime actually holds the start time.
+                    // passes in 2 seconds keep looping.
                     if (_computeHangCheckEnabled)
                     {
                         computeCount++;
                         if (computeCount > _maxComputeLoops)
                         {
-                            TimeSpan elapsed = DateTime.UtcNow.Subtract(maxTime);
+                            TimeSpan elapsed = DateTime.UtcNow.Subtract(startTime);
                             if (elapsed.TotalSeconds > _maxComputeDurationInSeconds)
                             {
                                 throw new EngineException("Binder.Compute appears to be in an infinite loop." +
