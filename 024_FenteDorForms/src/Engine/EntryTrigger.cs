@@ -253,7 +253,7 @@ namespace FenteDor.Forms.Engine
                     {
                         //add
                         case "add":
-                            actionName = ConfigurationHelper.GetAttributeValue((IXPathNavigable)child, "name", true);
+                            actionName = ConfigurationHelper.GetAttributeValue(child, "name", true);
                             nAction = AddAction(actionName);
                             // AddAction has already thrown if this name exists, so this Add only
                             // keeps the check map in step with the list.
@@ -261,7 +261,7 @@ namespace FenteDor.Forms.Engine
                             break;
                         //remove
                         case "remove":
-                            actionName = ConfigurationHelper.GetAttributeValue((IXPathNavigable)child, "name", true);
+                            actionName = ConfigurationHelper.GetAttributeValue(child, "name", true);
                             if(!duplicateCheck.ContainsKey(actionName))
                             {
                                 // Removing an action that is not present is silently ignored.
@@ -304,17 +304,17 @@ namespace FenteDor.Forms.Engine
                 throw ConfigurationHelper.CreateException(Resources.EntryTriggerIllegalAttribute, "value");
             }
 
-            string valueName = ConfigurationHelper.GetAttributeValue((IXPathNavigable)node, "name", true);
-            string valueEntry = ConfigurationHelper.GetAttributeValue((IXPathNavigable)node, "entry", true);
+            string valueName = ConfigurationHelper.GetAttributeValue(node, "name", true);
+            string valueEntry = ConfigurationHelper.GetAttributeValue(node, "entry", true);
 
             AddEntryValue(valueName, valueEntry);
         }
 
         private void LoadAdditionalValue(XmlNode node)
         {
-            string valueName = ConfigurationHelper.GetAttributeValue((IXPathNavigable)node, "name", true);
-            string value = ConfigurationHelper.GetAttributeValue((IXPathNavigable)node, "value", true);
-            string typeName = ConfigurationHelper.GetAttributeValue((IXPathNavigable)node, "type", false);
+            string valueName = ConfigurationHelper.GetAttributeValue(node, "name", true);
+            string value = ConfigurationHelper.GetAttributeValue(node, "value", true);
+            string typeName = ConfigurationHelper.GetAttributeValue(node, "type", false);
 
             AddAdditionalValue(valueName, value, typeName);
         }
@@ -342,7 +342,7 @@ namespace FenteDor.Forms.Engine
                             }
                             break;
                         case "remove":
-                            nameAttr = ConfigurationHelper.GetAttributeValue((IXPathNavigable)child, "name", true);
+                            nameAttr = ConfigurationHelper.GetAttributeValue(child, "name", true);
                             _additionalSpecifiedValues.Remove(nameAttr);
                             _additionalEntryValues.Remove(nameAttr);
                             break;
@@ -423,11 +423,11 @@ namespace FenteDor.Forms.Engine
         {
             EntryTrigger result;
 
-            string name = ConfigurationHelper.GetAttributeValue((IXPathNavigable)node, "name", false);
+            string name = ConfigurationHelper.GetAttributeValue(node, "name", false);
             // Only a trigger without a parent must state package, module, form and entry. An
             // inheriting trigger may override any of them.
             bool mustParseEntryPath = true;
-            string inheritFrom = ConfigurationHelper.GetAttributeValue((IXPathNavigable)node, "inheritFrom", false);
+            string inheritFrom = ConfigurationHelper.GetAttributeValue(node, "inheritFrom", false);
             EntryTrigger parentTrigger;
             if(!string.IsNullOrEmpty(inheritFrom))
             {
@@ -444,12 +444,12 @@ namespace FenteDor.Forms.Engine
                 result = new EntryTrigger(name);
             }
 
-            result.PackageName = ConfigurationHelper.GetAttributeValue((IXPathNavigable)node, "package", mustParseEntryPath);
-            result.ModuleName = ConfigurationHelper.GetAttributeValue((IXPathNavigable)node, "module", mustParseEntryPath);
-            result.FormName = ConfigurationHelper.GetAttributeValue((IXPathNavigable)node, "form", mustParseEntryPath);
-            result.EntryName = ConfigurationHelper.GetAttributeValue((IXPathNavigable)node, "entry", mustParseEntryPath);
+            result.PackageName = ConfigurationHelper.GetAttributeValue(node, "package", mustParseEntryPath);
+            result.ModuleName = ConfigurationHelper.GetAttributeValue(node, "module", mustParseEntryPath);
+            result.FormName = ConfigurationHelper.GetAttributeValue(node, "form", mustParseEntryPath);
+            result.EntryName = ConfigurationHelper.GetAttributeValue(node, "entry", mustParseEntryPath);
 
-            string classificationString = ConfigurationHelper.GetAttributeValue((IXPathNavigable)node, "classification", false);
+            string classificationString = ConfigurationHelper.GetAttributeValue(node, "classification", false);
             if(!string.IsNullOrEmpty(classificationString))
             {
                 // Parsing is case-sensitive, so an unknown or differently cased classification
