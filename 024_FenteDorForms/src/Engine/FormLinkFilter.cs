@@ -117,7 +117,7 @@ namespace FenteDor.Forms.Engine
                     // Add scratchpads.
                     foreach (Scratchpad scratchpad in scratchpads)
                     {
-                        context.Add(new FormLink(reference, FormLinkClassification.Existing, (Form)scratchpad));
+                        context.Add(new FormLink(reference, FormLinkClassification.Existing, scratchpad));
                     }
                     // Add the static scratchpad too in case there are more scratchpads needed.
                     context.Add(new FormLink(reference, FormLinkClassification.NewSpawn, scratchpadStaticData));

@@ -348,9 +348,9 @@ namespace FenteDor.Forms.StaticData
         /// </summary>
         public static Boolean operator ==(FormDescriptor d1, FormDescriptor d2)
         {
-            // Casting to Object avoids calling this operator again while null is checked.
-            Object fd1 = (Object)d1;
-            Object fd2 = (Object)d2;
+            // Held as Object, the operands are checked for null without calling this operator again.
+            Object fd1 = d1;
+            Object fd2 = d2;
 
             if (fd1 == null && fd2 == null) return true;
             if (fd1 == null && fd2 != null) return false;

@@ -979,7 +979,7 @@ namespace FenteDor.Forms.Engine.Runtime
 		                //will just check if the value is not EMPTY, All the checks for Empty will be
 		                //done in context MGVUROUTER.
 
-                        b = b && ((DateTime)cav.DateTimeValue != DateTime.MinValue);
+                        b = b && (cav.DateTimeValue != DateTime.MinValue);
                         break;
                 }
             }
