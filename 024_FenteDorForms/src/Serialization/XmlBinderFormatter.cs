@@ -7,7 +7,6 @@ using System.IO;
 using System.Runtime.Serialization;
 using System.Diagnostics.CodeAnalysis;
 using System.Xml.Serialization;
-using System.Diagnostics.CodeAnalysis;
 using FenteDor.Forms.Engine;
 using FenteDor.Forms.StaticData;
 
