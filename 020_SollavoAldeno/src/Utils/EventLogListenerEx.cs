@@ -39,25 +39,25 @@ namespace Sollavo.Aldeno.Utils
             // We need to wrap the access to a try create because it will throw a security exception
             // if the source already exists, but the current user does not have enough privileges
             // to change the configuration of the log (needed to check if the source is registered).
-            bool register;
+            bool registered;
             try
             {
-                register = EventLog.SourceExists( _EventLogSource );
+                registered = EventLog.SourceExists( _EventLogSource );
             }
             catch(SecurityException)
             {
                 Trace.WriteLine( "Not enough credentials to create an event source - switching to Application." );
-                register = true;
+                registered = true;
 			    _EventLogSource = "Application";
             }
             catch ( Exception ex )
             {
                 Trace.WriteLine( "Unexpected exception while checking for an event source: " + ex.ToString() );
-                register = true;
+                registered = true;
                 _EventLogSource = "Application";
             }
 
-            if( !register )
+            if( !registered )
             {
                 try
                 {
