@@ -19,9 +19,9 @@ namespace Sollavo.Aldeno.CommonUtils
 				hex = hex + "0";
 			}
 			
-			int queueLength = hex.Length;
-			byte[] returnBytes = new byte[queueLength / 2];
-			for ( int i = 0; i < queueLength; i += 2 )
+			int hexLength = hex.Length;
+			byte[] returnBytes = new byte[hexLength / 2];
+			for ( int i = 0; i < hexLength; i += 2 )
 			{
 				returnBytes[i / 2] = Convert.ToByte( hex.Substring( i, 2 ), 16 );
 			}
