@@ -54,7 +54,7 @@ namespace Sollavo.Aldeno.ArchiveUtils.Zip
             // The local header holds the CRC and both sizes up front, so the entry must be fully
             // compressed before this runs.
             ZipLocalFileHeader header = new ZipLocalFileHeader();
-            header.VersionToExtract = (int)20;
+            header.VersionToExtract = 20;
             header.GeneralPurposeBit = 0;
             // Method 8 tells readers the data is deflate, matching the DeflateStream used in
             // InternalWrite.
@@ -77,7 +77,7 @@ namespace Sollavo.Aldeno.ArchiveUtils.Zip
         private void WriteEntryToDictionary(DictionaryEntry entry)
         {
             ZipFileHeader header = new ZipFileHeader();
-            header.VersionMadeWith = (int)20;
+            header.VersionMadeWith = 20;
             header.VersionToExtract = 20;
             header.GeneralPurposeBit = 0;
             header.CompressionMethod = 8;

@@ -14,7 +14,7 @@ namespace Sollavo.Aldeno.ArchiveUtils.Zip
         /// <summary>
         /// Signature that starts every zip element.
         /// </summary>
-        public const ushort Signature = (ushort)0x4B50;
+        public const ushort Signature = 0x4B50;
 
         #endregion Public methods
 
