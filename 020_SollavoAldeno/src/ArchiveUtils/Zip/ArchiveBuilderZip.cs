@@ -139,8 +139,7 @@ namespace Sollavo.Aldeno.ArchiveUtils.Zip
         {
             // Hour sits from bit 11, minute from bit 5 and the second in the low bits. For example
             // 14:30:10 gives (14<<11)+(30<<5)+10 = 28672+960+10 = 29642.
-            ushort result = (ushort)((hour << 11) + (minute << 5) + second);
-            return result;
+            return (ushort)((hour << 11) + (minute << 5) + second);
         }
 
         /// <summary>
@@ -155,8 +154,7 @@ namespace Sollavo.Aldeno.ArchiveUtils.Zip
             // The year is stored as an offset from 1980 starting at bit 9. Years before 1980 go
             // negative, and years from 2108 on no longer fit in 16 bits; in both cases the cast to
             // ushort wraps the result.
-            ushort result = (ushort)(((year - 1980) << 9) + (month << 5) + day);
-            return result;
+            return (ushort)(((year - 1980) << 9) + (month << 5) + day);
         }
 
         /// <summary>
