@@ -91,7 +91,7 @@ namespace Sollavo.Aldeno.ArchiveUtils.Zip
         static private long FindEndOfCentralDirectoryPosition(byte[] archive)
         {
             ushort signature = ZipElement.Signature;
-            ushort centralSignature = 0x0605;
+            ushort centralSignature = (ushort)ZipElementType.EndOfCentralDirectory;
             // BitConverter uses host byte order, which matches the little-endian BinaryWriter
             // output on little-endian hosts.
             Byte[] signatureBytes = BitConverter.GetBytes(signature);
