@@ -262,7 +262,7 @@ namespace Sollavo.Aldeno.CommonUtils
 		/// </summary>
 		/// <param name="value">Value whose string representation should be returned, for example.</param>
 		/// <returns>String representation of a given integer in 16-base.</returns>
-		public static string ToBase12( this int value )
+		public static string ToBase16( this int value )
 		{
 			return ToStringOfAnyBase( value,
 				new char[] { '0', '1', '2', '3', '4', '5', '6', '7', '8', '9', 
