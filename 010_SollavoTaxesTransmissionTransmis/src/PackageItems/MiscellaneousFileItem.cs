@@ -62,12 +62,11 @@ namespace Sollavo.Taxes.Transmission.TransmissionPackage.PackageItems
 
 		internal override object ToReturnBundleItemManifest()
 		{
-      var manifestBundle = new TransmissionManifestMiscellaneousFile
+      return new TransmissionManifestMiscellaneousFile
       {
         ArchiveFilename = archiveFilename,
         VersionData = GetVersionManifests()
       };
-      return manifestBundle;
 		}
 
 		/// <summary>
