@@ -73,8 +73,7 @@ namespace Sollavo.Aldeno.CommonUtils
 				hashWithSaltBytes[i] = hashBytes[i];
 			for ( i = 0; i < saltBytes.Length; i++ )
 				hashWithSaltBytes[hashBytes.Length + i] = saltBytes[i];
-			string hashValue = Convert.ToBase64String( hashWithSaltBytes );
-			return hashValue;
+			return Convert.ToBase64String( hashWithSaltBytes );
 		}
 
 		public static string ComputeHash( string plainText,
