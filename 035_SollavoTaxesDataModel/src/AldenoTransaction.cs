@@ -100,14 +100,13 @@ namespace Sollavo.Taxes.DataModel
         }
 
         /// <summary>
-        /// Despite the parameter name, the argument is matched against LegacyEnumeration (for
-        /// example "ttBatchXMLIRS" gives 404), not against QueueName. Unknown names give 0, as in
-        /// ParseQueueName.
+        /// The argument is matched against LegacyEnumeration (for example "ttBatchXMLIRS" gives
+        /// 404), not against QueueName. Unknown names give 0, as in ParseQueueName.
         /// </summary>
-        public static int ParseLegacyName(string queueName)
+        public static int ParseLegacyName(string legacyName)
         {
             AldenoTransaction transaction;
-            if (LookupByLegacyEnumName.TryGetValue(queueName, out transaction))
+            if (LookupByLegacyEnumName.TryGetValue(legacyName, out transaction))
                 return transaction;
             return Null;
         }
