@@ -476,17 +476,17 @@ namespace Sollavo.Aldeno.Core.DataModel
         }
 
         /// <summary>
-        /// Despite the parameter name, this matches against LegacyEnumeration (the "tt..." names),
-        /// not QueueName. Like ParseQueueName, it returns 0 from Null when nothing matches.
+        /// This matches against LegacyEnumeration (the "tt..." names), not QueueName. Like
+        /// ParseQueueName, it returns 0 from Null when nothing matches.
         /// </summary>
-        public static int ParseLegacyName(string queueName)
+        public static int ParseLegacyName(string legacyName)
         {
             AldenoTransaction transaction;
 
             // For example, "ttBatchCA" gives 106 (BatchStateCA). Legacy names do not always follow
             // Code: "ttProcUPOFile" belongs to RouteUPOFile and "ttGenDBPubInfo" to
             // GenClientDBInfo.
-            if (LookupByLegacyEnumName.TryGetValue(queueName, out transaction))
+            if (LookupByLegacyEnumName.TryGetValue(legacyName, out transaction))
             {
                 return transaction;
             }
