@@ -89,7 +89,7 @@ namespace Sollavo.Aldeno.ArchiveUtils.Zip
             header.FileName = entry.FileName;
             header.ExtraLength = 0;
             // Lets readers jump from the central directory back to the entry's local header.
-            header.OffestToLocalHeader = entry.HeaderOffset;
+            header.OffsetToLocalHeader = entry.HeaderOffset;
             header.Write(_writer);
         }
 

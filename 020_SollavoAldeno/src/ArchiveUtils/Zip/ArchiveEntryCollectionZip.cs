@@ -154,7 +154,7 @@ namespace Sollavo.Aldeno.ArchiveUtils.Zip
                     long oldPosition = reader.BaseStream.Position;
                     try
                     {
-                        reader.BaseStream.Position = fileHeader.OffestToLocalHeader;
+                        reader.BaseStream.Position = fileHeader.OffsetToLocalHeader;
                         // The result is not kept. The read only moves the stream past the local
                         // header, so the yielded entry starts at its data.
                         ZipLocalFileHeader.Read(reader);

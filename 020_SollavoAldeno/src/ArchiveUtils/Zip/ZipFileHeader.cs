@@ -42,7 +42,7 @@ namespace Sollavo.Aldeno.ArchiveUtils.Zip
         /// </summary>
         private uint _externalFileAttributes = 32;
 
-        private uint _offestToLocalHeader;
+        private uint _offsetToLocalHeader;
 
         private string _fileName;
 
@@ -91,7 +91,7 @@ namespace Sollavo.Aldeno.ArchiveUtils.Zip
             _diskNumberStart = reader.ReadUInt16();
             _internalFileAttributes = reader.ReadUInt16();
             _externalFileAttributes = reader.ReadUInt32();
-            _offestToLocalHeader = reader.ReadUInt32();
+            _offsetToLocalHeader = reader.ReadUInt32();
             byte[] bytes = reader.ReadBytes(fileNameLength);
             // Decoded as ASCII, so bytes above 127 become '?' and do not round-trip.
             _fileName = Encoding.ASCII.GetString(bytes, 0, bytes.Length);
@@ -131,7 +131,7 @@ namespace Sollavo.Aldeno.ArchiveUtils.Zip
             writer.Write(ExternalFileAttributes);
             // This offset must be the position of the entry's local header.
             // ArchiveEntryCollectionZip seeks there to reach the data.
-            writer.Write(OffestToLocalHeader);
+            writer.Write(OffsetToLocalHeader);
             ASCIIEncoding encoding = new ASCIIEncoding();
             byte[] bytes = encoding.GetBytes(FileName);
             writer.Write(bytes); 
@@ -361,19 +361,19 @@ namespace Sollavo.Aldeno.ArchiveUtils.Zip
         }
 
         /// <summary>
-        /// Gets or sets the offest to local header.
+        /// Gets or sets the offset to local header.
         /// </summary>
-        /// <value>The offest to local header.</value>
-        public uint OffestToLocalHeader
+        /// <value>The offset to local header.</value>
+        public uint OffsetToLocalHeader
         {
-            get { return _offestToLocalHeader; }
+            get { return _offsetToLocalHeader; }
             set 
             {
-                if (_offestToLocalHeader == value)
+                if (_offsetToLocalHeader == value)
                 {
                     return;
                 }
-                _offestToLocalHeader = value; 
+                _offsetToLocalHeader = value; 
             }
         }
 
