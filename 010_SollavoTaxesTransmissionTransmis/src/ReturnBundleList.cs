@@ -43,12 +43,12 @@ namespace Sollavo.Taxes.Transmission.TransmissionPackage
 		}
 
 		// Create everything from the Manifest
-		internal void CreateBundlesFromManifest(WebServiceComms.TransmissionManifestReturnBundle[] bundleManfests,
+		internal void CreateBundlesFromManifest(WebServiceComms.TransmissionManifestReturnBundle[] bundleManifests,
 												IArchiveExtractorWrapper archive)
 		{
-			if (bundleManfests != null)
+			if (bundleManifests != null)
 			{
-				foreach (WebServiceComms.TransmissionManifestReturnBundle bundleManifest in bundleManfests)
+				foreach (WebServiceComms.TransmissionManifestReturnBundle bundleManifest in bundleManifests)
 				{
 					Add(new PackageItems.ReturnBundle().SetDataManifest(bundleManifest, archive));
 				}

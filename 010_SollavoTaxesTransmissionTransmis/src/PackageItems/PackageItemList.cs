@@ -68,12 +68,12 @@ namespace Sollavo.Taxes.Transmission.TransmissionPackage.PackageItems
 		}
 
 		// Manifest <-> Item
-		internal void CreatePackageItemsFromManifest<T, J>(T[] bundleManfests,
+		internal void CreatePackageItemsFromManifest<T, J>(T[] bundleManifests,
 															IArchiveExtractorWrapper archive)
 		{
-			if (bundleManfests != null)
+			if (bundleManifests != null)
 			{
-				foreach (T bundleManifest in bundleManfests)
+				foreach (T bundleManifest in bundleManifests)
 				{
 					PackageItem packageItem =
 						(PackageItem)Activator.CreateInstance(typeof(J),
