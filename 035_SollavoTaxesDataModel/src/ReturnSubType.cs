@@ -38,7 +38,7 @@ namespace Sollavo.Taxes.DataModel
 		public static readonly ReturnSubType Annual943 = new ReturnSubType(23, "Annual 943", "Payroll 943 Return Type", "Annual 943");
 		public static readonly ReturnSubType Annual945 = new ReturnSubType(24, "Annual 945", "Payroll 945 Return Type", "Annual 945");
 
-		// Added 12/06/2019 for nonprofit returns (CR93923)
+		// Added 12/06/2019 for nonprofit returns
 		public static readonly ReturnSubType Form990T = new ReturnSubType(25, "Form 990T", "Nonprofit T Extension", "Form 990T");
 		public static readonly ReturnSubType Form4720 = new ReturnSubType(26, "Form 4720", "Nonprofit Excise Tax Extension", "Form 4720");
 		public static readonly ReturnSubType Form1041A = new ReturnSubType(27, "Form 1041A", "Nonprofit Charitable Trust Extension", "Form 1041A");

@@ -77,14 +77,12 @@ namespace Sollavo.Taxes.DataModel
         public static readonly ReturnType US1120REIT = new ReturnType(46, "1120REIT", "Real Estate Investment Trusts", "1120REIT");
         public static readonly ReturnType US1120RIC = new ReturnType(47, "1120RIC", "Regulated Investment Companies", "1120RIC");
         
-		// Added 08/13/2020 for 1042,1042S for CR_93560
+		// Added 08/13/2020 for 1042,1042S
         public static readonly ReturnType US1042 = new ReturnType(48, "1042", "Withholding Tax Foreign Persons", "1042");
         public static readonly ReturnType US1042S = new ReturnType(49, "1042S", "US Source Income Subject to Witholdings", "1042S");
 
-		// CR 93644
 		public static readonly ReturnType USEarning = new ReturnType(50, "Earning", "Earnings Tax Return", "Earning");
 		
-		// CR 93643
 		public static readonly ReturnType USOCC = new ReturnType(51, "OCC", "Occupational License", "Occ"); 
 
 		// Other names of the same return types (EfileType uses them).
