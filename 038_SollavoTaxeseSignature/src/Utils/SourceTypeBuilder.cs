@@ -11,13 +11,13 @@ namespace Sollavo.Taxes.eSignature.Utils
         /// target, ignoring case. The target's own object is mutated, so ref only matters if
         /// callers reassign it.
         /// </summary>
-        public static void BuildTypeFromSource(Object source, ref Object memberInfoType)
+        public static void BuildTypeFromSource(Object source, ref Object target)
         {
             PropertyInfo[] sourceProperties = source.GetType().GetProperties();
 
-            PropertyInfo[] memberInfoProperties = memberInfoType.GetType().GetProperties();
+            PropertyInfo[] targetProperties = target.GetType().GetProperties();
 
-            foreach (PropertyInfo destinationProperty in memberInfoProperties)
+            foreach (PropertyInfo destinationProperty in targetProperties)
             {
                 // SingleOrDefault throws if two source properties differ only by case, so such
                 // types cannot be copied.
@@ -31,17 +31,17 @@ namespace Sollavo.Taxes.eSignature.Utils
                     // Specified flag unchanged.
                     if (sourcePropertyValue != null)
                     {
-                        destinationProperty.SetValue(memberInfoType, sourcePropertyValue, null);
+                        destinationProperty.SetValue(target, sourcePropertyValue, null);
 
                         String specifiedName = String.Format("{0}Specified", destinationProperty.Name);
 
                         // Sets the matching "Specified" flag, for example Amount sets
                         // AmountSpecified, so serializers emit the value.
-                        PropertyInfo specifiedMember = memberInfoProperties.SingleOrDefault(p => p.Name.Equals(specifiedName, StringComparison.InvariantCultureIgnoreCase));
+                        PropertyInfo specifiedMember = targetProperties.SingleOrDefault(p => p.Name.Equals(specifiedName, StringComparison.InvariantCultureIgnoreCase));
 
                         if (specifiedMember != null)
                         {
-                            specifiedMember.SetValue(memberInfoType, true, null);
+                            specifiedMember.SetValue(target, true, null);
                         }
                     }
                 }              
