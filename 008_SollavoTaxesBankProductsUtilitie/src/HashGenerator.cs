@@ -26,9 +26,7 @@ namespace Sollavo.Taxes.BankProducts.Utilities
 
             // BitConverter separates bytes with dashes ("0A-1B-..."); removing them leaves only
             // hex digits.
-            string hashString = BitConverter.ToString(sha1CryptoSP.ComputeHash(toHash)).Replace("-", "");
-
-            return hashString;
+            return BitConverter.ToString(sha1CryptoSP.ComputeHash(toHash)).Replace("-", "");
 
         }
     }
