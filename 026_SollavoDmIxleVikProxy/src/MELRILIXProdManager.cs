@@ -330,15 +330,15 @@ namespace Sollavo.Dm.IxleVikProxy
                 if (File.Exists(localPath))
                 {
                     System.Diagnostics.FileVersionInfo localVersionInfo = System.Diagnostics.FileVersionInfo.GetVersionInfo(localPath);
-                    System.Diagnostics.FileVersionInfo cAdvVersionInfo = System.Diagnostics.FileVersionInfo.GetVersionInfo(internetInstalledPath);
+                    System.Diagnostics.FileVersionInfo internetInstalledVersionInfo = System.Diagnostics.FileVersionInfo.GetVersionInfo(internetInstalledPath);
                     System.Diagnostics.Debug.WriteLine("GetIxleVikModulePath - Source IxleVik file version: " + localVersionInfo.FileVersion);
                     System.Diagnostics.Debug.WriteLine("GetIxleVikModulePath - Source IxleVik product version: " + localVersionInfo.ProductVersion);
-                    System.Diagnostics.Debug.WriteLine("GetIxleVikModulePath - Dest IxleVik file version: " + cAdvVersionInfo.FileVersion);
-                    System.Diagnostics.Debug.WriteLine("GetIxleVikModulePath - Dest IxleVik product version: " + cAdvVersionInfo.ProductVersion);
-                    if ((localVersionInfo.ProductMajorPart > cAdvVersionInfo.ProductMajorPart)
-                        || (localVersionInfo.ProductMajorPart == cAdvVersionInfo.ProductMajorPart && localVersionInfo.ProductMinorPart > cAdvVersionInfo.ProductMinorPart)
-                        || (localVersionInfo.ProductMajorPart == cAdvVersionInfo.ProductMajorPart && localVersionInfo.ProductMinorPart == cAdvVersionInfo.ProductMinorPart && localVersionInfo.ProductBuildPart > cAdvVersionInfo.ProductBuildPart)
-                        || (localVersionInfo.ProductMajorPart == cAdvVersionInfo.ProductMajorPart && localVersionInfo.ProductMinorPart == cAdvVersionInfo.ProductMinorPart && localVersionInfo.ProductBuildPart == cAdvVersionInfo.ProductBuildPart && localVersionInfo.ProductPrivatePart > cAdvVersionInfo.ProductPrivatePart))
+                    System.Diagnostics.Debug.WriteLine("GetIxleVikModulePath - Dest IxleVik file version: " + internetInstalledVersionInfo.FileVersion);
+                    System.Diagnostics.Debug.WriteLine("GetIxleVikModulePath - Dest IxleVik product version: " + internetInstalledVersionInfo.ProductVersion);
+                    if ((localVersionInfo.ProductMajorPart > internetInstalledVersionInfo.ProductMajorPart)
+                        || (localVersionInfo.ProductMajorPart == internetInstalledVersionInfo.ProductMajorPart && localVersionInfo.ProductMinorPart > internetInstalledVersionInfo.ProductMinorPart)
+                        || (localVersionInfo.ProductMajorPart == internetInstalledVersionInfo.ProductMajorPart && localVersionInfo.ProductMinorPart == internetInstalledVersionInfo.ProductMinorPart && localVersionInfo.ProductBuildPart > internetInstalledVersionInfo.ProductBuildPart)
+                        || (localVersionInfo.ProductMajorPart == internetInstalledVersionInfo.ProductMajorPart && localVersionInfo.ProductMinorPart == internetInstalledVersionInfo.ProductMinorPart && localVersionInfo.ProductBuildPart == internetInstalledVersionInfo.ProductBuildPart && localVersionInfo.ProductPrivatePart > internetInstalledVersionInfo.ProductPrivatePart))
                     {
                         try
                         {
