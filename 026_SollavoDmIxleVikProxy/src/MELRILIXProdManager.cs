@@ -151,7 +151,7 @@ namespace Sollavo.Dm.IxleVikProxy
             if (_product != null)
             {
                 MethodInfo mi = _product.GetType().GetMethod("SetAttribute");
-                object attr = mi.Invoke(_product, new object[] { attributeName, value });
+                mi.Invoke(_product, new object[] { attributeName, value });
             }
             else
             {
