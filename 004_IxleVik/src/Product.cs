@@ -355,26 +355,26 @@ namespace IxleVik
         void ValidateMenuItem()
         {
             string sValue;
-            bool bError = false;
+            bool bValid = false;
 
             // A product with no MenuName key passes this check.
             if (moAttributes.ContainsKey(MenuName.ToLower()))
             {
                 if (moAttributes.TryGetValue(MenuName.ToLower(), out sValue))
                 {
-                    bError = (sValue != null);
+                    bValid = (sValue != null);
 
-                    if (bError)
+                    if (bValid)
                     {
                         if (sValue.Length > 0)
                         {
                             if (moAttributes.TryGetValue(CmdLine.ToLower(), out sValue))
                             {
-                                bError = (sValue != null);
+                                bValid = (sValue != null);
 
-                                if (bError)
+                                if (bValid)
                                 {
-                                    bError = (sValue.Length > 0);
+                                    bValid = (sValue.Length > 0);
                                 }
                             }
                         }
@@ -384,13 +384,12 @@ namespace IxleVik
             else
             {
                 // If it doesn't have AppMenuItem or barebones, then... it's not a menu item.
-                bError = true;
+                bValid = true;
             }
 
-            // bError holds "passed" rather than "failed". The exception is raised only when it
-            // ends false: the MenuName value is null, or MenuName is non-empty and CmdLine is
-            // present with a null or empty value.
-            if (!bError)
+            // The exception is raised only when bValid ends false: the MenuName value is null, or
+            // MenuName is non-empty and CmdLine is present with a null or empty value.
+            if (!bValid)
             {
                 throw new Exception("All required Attributes for the MenuItem are not defined.");
             }
@@ -539,15 +538,15 @@ namespace IxleVik
         /// </summary>
         void ValidateInstallRoot()
         {
-            bool bError = false;
+            bool bValid = false;
 
             if (moAttributes.ContainsKey(InstallRoot.ToLower()))
             {
                 // True here means InstallRoot is present and not empty.
-                bError = (moAttributes[InstallRoot.ToLower()] != "");
+                bValid = (moAttributes[InstallRoot.ToLower()] != "");
             }
 
-            if (!bError)
+            if (!bValid)
             {
                 throw new Exception("Unable to write a product that does not have an 'InstallRoot' attribute defined.");
             }
