@@ -160,7 +160,7 @@ namespace IxleVik
         /// </returns>
         public override bool Equals(object b)
         {
-            return ((Product)this == (Product)b);
+            return (this == (Product)b);
         }
 
         /// <summary>
@@ -175,8 +175,7 @@ namespace IxleVik
         /// </returns>
         public static bool operator !=(Product a, Product b)
         {
-            bool retVal = !(a == b);
-            return retVal;
+            return !(a == b);
         }
         #endregion
 

@@ -343,14 +343,11 @@ namespace IxleVik
 		/// <returns></returns>
 		static internal string ConfigurationDirectory(bool bAllUsers)
 		{
-			string	sConfigurationDirectory;
 			// Both paths end in a backslash so callers can append a file name directly.
 			string	sConfigDir	= Environment.GetFolderPath(System.Environment.SpecialFolder.LocalApplicationData)+@"\Wolters Dalnovik\Registration\";
 			string	sCommonDir	= Environment.GetFolderPath(System.Environment.SpecialFolder.CommonApplicationData)+@"\Wolters Dalnovik\Registration\";
 
-			sConfigurationDirectory = bAllUsers?sCommonDir:sConfigDir;
-
-			return(sConfigurationDirectory);
+			return bAllUsers?sCommonDir:sConfigDir;
 		}
 	}
 }
