@@ -85,7 +85,7 @@ namespace Sollavo.Taxes.BankProducts.WELSAVO
             var mbPassParams = new SvcReqSvc(svcParms2, securityParams, 2, FCXmlRequestBuilder.BuildMbPassElement(svcParms2, securityParams));
 
             // New Card Request Transaction
-            var svcParms3 = new SvcParmsParams("CB", "CBNewCrdAcct", "5.0", Guid.NewGuid().ToString(), Config.RoutingID);
+            var svcParms3 = new SvcParmsParams("CB", CBNewCrdAcct.Id, CBNewCrdAcct.SchemaVersion, Guid.NewGuid().ToString(), Config.RoutingID);
             var cbNewCrdAcctParams = new SvcReqSvc(svcParms3, securityParams, 3, FCXmlRequestBuilder.BuildNewCardAcctElement(svcParms3, securityParams, account));
 
             // Order the transactions in ascending order according to which must Occur First
