@@ -9,8 +9,7 @@ namespace Sollavo.Taxes.BankProducts.WELSAVO.Proxy
             {
             get
                 {
-                const string result = "CBAcctNbrGen";
-                return result;
+                return "CBAcctNbrGen";
                 }
             }
 
@@ -18,8 +17,7 @@ namespace Sollavo.Taxes.BankProducts.WELSAVO.Proxy
             {
             get
                 {
-                const string result = "1.0";
-                return result;
+                return "1.0";
                 }
             }
         }

@@ -9,8 +9,7 @@ namespace Sollavo.Taxes.BankProducts.WELSAVO.Proxy
             {
             get
                 {
-                const string result = "MBPass";
-                return result;
+                return "MBPass";
                 }
             }
 
@@ -18,8 +17,7 @@ namespace Sollavo.Taxes.BankProducts.WELSAVO.Proxy
             {
             get
                 {
-                const string result = "2.0";
-                return result;
+                return "2.0";
                 }
             }
         }

@@ -16,8 +16,7 @@ namespace Sollavo.Taxes.BankProducts.WELSAVO.Proxy
             {
             get
                 {
-                const string result = Strings.OE;
-                return result;
+                return Strings.OE;
                 }
             }
 
@@ -25,8 +24,7 @@ namespace Sollavo.Taxes.BankProducts.WELSAVO.Proxy
             {
             get
                 {
-                const string result = Strings.OE1;
-                return result;
+                return Strings.OE1;
                 }
             }
         }
@@ -37,8 +35,7 @@ namespace Sollavo.Taxes.BankProducts.WELSAVO.Proxy
             {
             get
                 {
-                const string result = Strings.RC;
-                return result;
+                return Strings.RC;
                 }
             }
 
@@ -46,8 +43,7 @@ namespace Sollavo.Taxes.BankProducts.WELSAVO.Proxy
             {
             get
                 {
-                const string result = Strings.RC1;
-                return result;
+                return Strings.RC1;
                 }
             }
         }
@@ -58,8 +54,7 @@ namespace Sollavo.Taxes.BankProducts.WELSAVO.Proxy
             {
             get
                 {
-                const string result = Strings.IS;
-                return result;
+                return Strings.IS;
                 }
             }
 
@@ -67,8 +62,7 @@ namespace Sollavo.Taxes.BankProducts.WELSAVO.Proxy
             {
             get
                 {
-                const string result = Strings.IS1;
-                return result;
+                return Strings.IS1;
                 }
             }
         }
@@ -79,8 +73,7 @@ namespace Sollavo.Taxes.BankProducts.WELSAVO.Proxy
             {
             get
                 {
-                const string result = Strings.EN;
-                return result;
+                return Strings.EN;
                 }
             }
 
@@ -88,8 +81,7 @@ namespace Sollavo.Taxes.BankProducts.WELSAVO.Proxy
             {
             get
                 {
-                const string result = Strings.EN1;
-                return result;
+                return Strings.EN1;
                 }
             }
         }
@@ -100,8 +92,7 @@ namespace Sollavo.Taxes.BankProducts.WELSAVO.Proxy
             {
             get
                 {
-                const string result = Strings.AT;
-                return result;
+                return Strings.AT;
                 }
             }
 
@@ -109,8 +100,7 @@ namespace Sollavo.Taxes.BankProducts.WELSAVO.Proxy
             {
             get
                 {
-                const string result = Strings.AT1;
-                return result;
+                return Strings.AT1;
                 }
             }
         }
@@ -121,8 +111,7 @@ namespace Sollavo.Taxes.BankProducts.WELSAVO.Proxy
             {
             get
                 {
-                const string result = Strings.TSCC;
-                return result;
+                return Strings.TSCC;
                 }
             }
 
@@ -130,8 +119,7 @@ namespace Sollavo.Taxes.BankProducts.WELSAVO.Proxy
             {
             get
                 {
-                const string result = Strings.TSCC1;
-                return result;
+                return Strings.TSCC1;
                 }
             }
         }
@@ -142,8 +130,7 @@ namespace Sollavo.Taxes.BankProducts.WELSAVO.Proxy
             {
             get
                 {
-                const string result = Strings.CW;
-                return result;
+                return Strings.CW;
                 }
             }
 
@@ -151,8 +138,7 @@ namespace Sollavo.Taxes.BankProducts.WELSAVO.Proxy
             {
             get
                 {
-                const string result = Strings.CW1;
-                return result;
+                return Strings.CW1;
                 }
             }
         }
@@ -166,8 +152,7 @@ namespace Sollavo.Taxes.BankProducts.WELSAVO.Proxy
             {
             get
                 {
-                const string result = Strings.CB_ID;
-                return result;
+                return Strings.CB_ID;
                 }
             }
 
@@ -175,8 +160,7 @@ namespace Sollavo.Taxes.BankProducts.WELSAVO.Proxy
             {
             get
                 {
-                const string result = Strings.CB1;
-                return result;
+                return Strings.CB1;
                 }
             }
         }
@@ -187,8 +171,7 @@ namespace Sollavo.Taxes.BankProducts.WELSAVO.Proxy
             {
             get
                 {
-                const string result = Strings.TP;
-                return result;
+                return Strings.TP;
                 }
             }
 
@@ -196,8 +179,7 @@ namespace Sollavo.Taxes.BankProducts.WELSAVO.Proxy
             {
             get
                 {
-                const string result = Strings.TP1;
-                return result;
+                return Strings.TP1;
                 }
             }
         }
@@ -208,8 +190,7 @@ namespace Sollavo.Taxes.BankProducts.WELSAVO.Proxy
             {
             get
                 {
-                const string result = Strings.MRF;
-                return result;
+                return Strings.MRF;
                 }
             }
 
@@ -217,8 +198,7 @@ namespace Sollavo.Taxes.BankProducts.WELSAVO.Proxy
             {
             get
                 {
-                const string result = Strings.MRF1;
-                return result;
+                return Strings.MRF1;
                 }
             }
         }
@@ -229,8 +209,7 @@ namespace Sollavo.Taxes.BankProducts.WELSAVO.Proxy
             {
             get
                 {
-                const string result = Strings.MB;
-                return result;
+                return Strings.MB;
                 }
             }
 
@@ -238,8 +217,7 @@ namespace Sollavo.Taxes.BankProducts.WELSAVO.Proxy
             {
             get
                 {
-                const string result = Strings.MB1;
-                return result;
+                return Strings.MB1;
                 }
             }
         }
