@@ -53,7 +53,7 @@ namespace Sollavo.Taxes.BankProducts.WELSAVO
 		{
 			// The svcElements are appended after PrcsParms in list order, and no null check is
 			// made on any argument.
-			var xDocument = new XDocument
+			return new XDocument
 			(
 				new XDeclaration("1.0", Encoding.UTF8.HeaderName, string.Empty),
 				new XElement
@@ -76,8 +76,6 @@ namespace Sollavo.Taxes.BankProducts.WELSAVO
 					svcElements.Select(e => e)
 				)
 			);
-
-			return xDocument;
 		}
 
 		/// <summary>
@@ -108,7 +106,7 @@ namespace Sollavo.Taxes.BankProducts.WELSAVO
 		{
 			// As in the list-based overload, PrcsAsTranStpOnFrstErr is written here as an empty
 			// element with no value.
-			var xDocument = new XDocument
+			return new XDocument
 			(
 				new XDeclaration("1.0", Encoding.UTF8.HeaderName, string.Empty),
 				new XElement
@@ -133,8 +131,6 @@ namespace Sollavo.Taxes.BankProducts.WELSAVO
 					BuildNewCardAcctElement(securityParams, accountData)
 				)
 			);
-
-			return xDocument;
 		}
 
 		/// <summary>
@@ -211,9 +207,7 @@ namespace Sollavo.Taxes.BankProducts.WELSAVO
 		public static XElement BuildMbPassElement()
 		{
 			// MB is used as ApplID here, while the other two services use CB.
-			var mbPassElement = BuildMbPassElement(new SvcParmsParams(MbPassSvcParamId, MBPass.Id, MBPass.SchemaVersion, Guid.NewGuid().ToString(), SvcParms.RoutingID), new SecurityParams(BasicAuth.UsrID, BasicAuth.Pwd));
-
-			return mbPassElement;
+			return BuildMbPassElement(new SvcParmsParams(MbPassSvcParamId, MBPass.Id, MBPass.SchemaVersion, Guid.NewGuid().ToString(), SvcParms.RoutingID), new SecurityParams(BasicAuth.UsrID, BasicAuth.Pwd));
 		}
 
 		/// <summary>
@@ -224,9 +218,7 @@ namespace Sollavo.Taxes.BankProducts.WELSAVO
 		public static XElement BuildMbPassElement(SvcParmsParams svcParams)
 		{
 			SecurityParams securityParams = new SecurityParams(BasicAuth.UsrID, BasicAuth.Pwd);
-			var mbPassElement = BuildMbPassElement(svcParams, securityParams);
-
-			return mbPassElement;
+			return BuildMbPassElement(svcParams, securityParams);
 		}
 
 		/// <summary>
@@ -236,9 +228,7 @@ namespace Sollavo.Taxes.BankProducts.WELSAVO
 		/// <returns></returns>
 		public static XElement BuildMbPassElement(SecurityParams securityParams)
 		{
-			var mbPassElement = BuildMbPassElement(new SvcParmsParams(MbPassSvcParamId, MBPass.Id, MBPass.SchemaVersion, Guid.NewGuid().ToString(), SvcParms.RoutingID), securityParams);
-
-			return mbPassElement;
+			return BuildMbPassElement(new SvcParmsParams(MbPassSvcParamId, MBPass.Id, MBPass.SchemaVersion, Guid.NewGuid().ToString(), SvcParms.RoutingID), securityParams);
 		}
 
 		/// <summary>
