@@ -201,7 +201,7 @@ namespace Sollavo.Taxes.BankProducts.Xr.XRProcessor
             string Hour = string.Empty;
             string minute = string.Empty;
             string second = string.Empty;
-            string LastChgDateDT = string.Empty;
+            string dateText = string.Empty;
 
             // Must run before the field mapping; it only sets utc_offset.
             AddDateTimeAndUtcOffsetToDataObject(ref req);
@@ -235,11 +235,11 @@ namespace Sollavo.Taxes.BankProducts.Xr.XRProcessor
                 Hour = LastChgDate.Substring(8, 2);
                 minute = LastChgDate.Substring(10, 2);
                 second = LastChgDate.Substring(12, 2);
-                LastChgDateDT = Year + '/' + Month + '/' + Day + 'T' + Hour + ':' + minute + ':' + second;
+                dateText = Year + '/' + Month + '/' + Day + 'T' + Hour + ':' + minute + ':' + second;
 
                 // Convert.ToDateTime uses the current culture, so the "/" and "T" layout must be
                 // parseable on the running machine.
-                req.rtnset_lastchange = Convert.ToDateTime(LastChgDateDT);
+                req.rtnset_lastchange = Convert.ToDateTime(dateText);
             }
 
             req.taxrtn_efin = this.binderDataSet.Find(t => t.Item1.FieldId.Equals("EFIN", StringComparison.OrdinalIgnoreCase)).Item2.Trim();
@@ -305,12 +305,12 @@ namespace Sollavo.Taxes.BankProducts.Xr.XRProcessor
             Year = tpdob.Substring(0, 4);
             Month = tpdob.Substring(4, 2);
             Day = tpdob.Substring(6, 2);
-            LastChgDateDT = Year + '/' + Month + '/' + Day;
+            dateText = Year + '/' + Month + '/' + Day;
 
             // The same taxpayer birth date feeds both the primary and the bank application date of
             // birth.
-            req.primary_dob = Convert.ToDateTime(LastChgDateDT);
-            req.bankapp_dob = Convert.ToDateTime(LastChgDateDT);
+            req.primary_dob = Convert.ToDateTime(dateText);
+            req.bankapp_dob = Convert.ToDateTime(dateText);
             req.primary_eaddress = this.binderDataSet.Find(t => t.Item1.FieldId.Equals("EMAIL", StringComparison.OrdinalIgnoreCase)).Item2.Trim();
             req.primary_othrphone = this.binderDataSet.Find(t => t.Item1.FieldId.Equals("CELL", StringComparison.OrdinalIgnoreCase)).Item2.Trim();
             // CELL and EMAIL are each sent twice, to the primary and bank application groups.
@@ -333,9 +333,9 @@ namespace Sollavo.Taxes.BankProducts.Xr.XRProcessor
                 Year = spousedob.Substring(0, 4);
                 Month = spousedob.Substring(4, 2);
                 Day = spousedob.Substring(6, 2);
-                LastChgDateDT = Year + '/' + Month + '/' + Day;
+                dateText = Year + '/' + Month + '/' + Day;
 
-                req.spouse_dob = Convert.ToDateTime(LastChgDateDT);
+                req.spouse_dob = Convert.ToDateTime(dateText);
             }
 
             req.spouse_eaddress = this.binderDataSet.Find(t => t.Item1.FieldId.Equals("SPEMAIL", StringComparison.OrdinalIgnoreCase)).Item2.Trim();
