@@ -92,7 +92,7 @@ namespace Sollavo.Taxes.BankProducts.Xr.XRProcessor
             string useKey = key;
 
             // Plaintext characters per chunk; 100 unless the key is 2048 bits.
-            var keySize = 100;
+            var chunkSize = 100;
 
             StringBuilder sb = new StringBuilder();
             RSACryptoServiceProvider RSA = null;
@@ -146,32 +146,32 @@ namespace Sollavo.Taxes.BankProducts.Xr.XRProcessor
             // fit.
             if (RSA.KeySize == 2048)
             {
-                keySize = 220;
+                chunkSize = 220;
             }
 
 
 
-            // For example, 500 characters with keySize 220 gives 2 full chunks plus a remainder of
+            // For example, 500 characters with chunkSize 220 gives 2 full chunks plus a remainder of
             // 60, so 3 chunks.
-            int numbRead = data.Length / keySize;
+            int chunkCount = data.Length / chunkSize;
 
-            if (data.Length % keySize > 0)
+            if (data.Length % chunkSize > 0)
             {
-                numbRead = numbRead + 1;
+                chunkCount = chunkCount + 1;
             }
 
 
 
             // s0 carries the chunk count so the receiver knows how many s parameters to read.
-            sb.Append(baseURL + "?v=" + fileversion + "&s0=" + numbRead.ToString());
-            for (int i = 1; i <= numbRead; i++)
+            sb.Append(baseURL + "?v=" + fileversion + "&s0=" + chunkCount.ToString());
+            for (int i = 1; i <= chunkCount; i++)
             {
-                int startIndex = (i - 1) * keySize;
+                int startIndex = (i - 1) * chunkSize;
                 byte[] databyte = null;
-                if (startIndex + keySize <= data.Length)
+                if (startIndex + chunkSize <= data.Length)
                 {
                     // Encode the data string into a byte array.
-                    databyte = ASCIIEncoding.ASCII.GetBytes(data.Substring(startIndex, keySize));
+                    databyte = ASCIIEncoding.ASCII.GetBytes(data.Substring(startIndex, chunkSize));
                 }
                 else
                 {
