@@ -31,9 +31,9 @@ namespace Sollavo.Taxes.BankProducts.Xr.XRProcessor
                 {
                     // The relative path resolves against BaseAddress, so url needs a trailing
                     // slash to keep its last segment.
-                    var t = client.PostAsJsonAsync("api/melrilix", req);
+                    var postTask = client.PostAsJsonAsync("api/melrilix", req);
 
-                    var res = t.Result;
+                    var res = postTask.Result;
 
                     if(res.IsSuccessStatusCode)
                     {
@@ -41,9 +41,9 @@ namespace Sollavo.Taxes.BankProducts.Xr.XRProcessor
 
                         // Reading the body can also throw inside an AggregateException, which the
                         // catch below handles.
-                        var x = res.Content.ReadAsAsync<XRPostResult>();
+                        var readTask = res.Content.ReadAsAsync<XRPostResult>();
 
-                        XRPostResult result = x.Result;
+                        XRPostResult result = readTask.Result;
 
                         
 
