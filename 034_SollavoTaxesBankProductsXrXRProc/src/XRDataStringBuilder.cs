@@ -385,7 +385,7 @@ namespace Sollavo.Taxes.BankProducts.Xr.XRProcessor
                 {
                     // Parsed as Int32, so a value with a decimal point or above int.MaxValue
                     // throws here, unlike SCHC-31 which uses Convert.ToDecimal.
-                    req.irs_cl1gross = (Decimal)Convert.ToInt32(tempValue);
+                    req.irs_cl1gross = Convert.ToInt32(tempValue);
                 }
             }
 
