@@ -68,7 +68,7 @@ namespace Sollavo.Taxes.eSignature.PdfUtility
             return _signatureForms[index];
         }
 
-        private PdfDocument LoadPdfFile(string sourseFile, string destinationFile)
+        private PdfDocument LoadPdfFile(string sourceFile, string destinationFile)
         {
             var path = Path.GetDirectoryName(destinationFile);
 
@@ -79,7 +79,7 @@ namespace Sollavo.Taxes.eSignature.PdfUtility
                 Directory.CreateDirectory(path);
             }
 
-            _sourceFileStream = File.OpenRead(sourseFile);
+            _sourceFileStream = File.OpenRead(sourceFile);
             // File.Create truncates an existing destination file.
             _destinationFileStream = File.Create(destinationFile);
 
@@ -110,9 +110,9 @@ namespace Sollavo.Taxes.eSignature.PdfUtility
 
             // The rectangle is sized from this page's MediaBox, so pages of different sizes get
             // different field sizes.
-            var rectange = new PdfRectangle(signature.GetSignatureRectangle(pdfPage.MediaBox.Width, pdfPage.MediaBox.Height));
+            var rectangle = new PdfRectangle(signature.GetSignatureRectangle(pdfPage.MediaBox.Width, pdfPage.MediaBox.Height));
 
-            pdfDocument.AcroForm.AddSignature(signature.SignatureName, pdfPage, rectange);
+            pdfDocument.AcroForm.AddSignature(signature.SignatureName, pdfPage, rectangle);
         }
 
         private static void SetSignaturesPages(PdfDocument pdfDocument, IEnumerable<SignatureForm> signatures)
