@@ -126,11 +126,11 @@ namespace iFirmSupport
             {
                 // Dashes are removed so Tin and the existence search see bare digits; null and
                 // empty pass through unchanged.
-                var var = value;
-                if (!string.IsNullOrEmpty(var))
-                    var = var.Replace("-", string.Empty);
+                var ein = value;
+                if (!string.IsNullOrEmpty(ein))
+                    ein = ein.Replace("-", string.Empty);
 
-                _ein = var;
+                _ein = ein;
             }
         }
 
@@ -183,11 +183,11 @@ namespace iFirmSupport
             set
             {
                 // Same normalisation as Ein, so "123-45-6789" is stored as "123456789".
-                var var = value;
-                if (!string.IsNullOrEmpty(var))
-                    var = var.Replace("-", string.Empty);
+                var ssn = value;
+                if (!string.IsNullOrEmpty(ssn))
+                    ssn = ssn.Replace("-", string.Empty);
 
-                _ssn = var;
+                _ssn = ssn;
             }
         }
 
