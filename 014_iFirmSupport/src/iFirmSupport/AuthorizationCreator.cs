@@ -17,16 +17,16 @@ namespace iFirmSupport
             var X_iFirm_SiteUrl = SiteURL;
             var X_iFirm_ApiKey = APIKey;
 
-            var HMACSha256 = SHA256.Create();
+            var sha256 = SHA256.Create();
             var encoding = Encoding.Default;
 
             var key = X_iFirm_SiteUrl + X_iFirm_ApiKey;
             // Plain SHA-256 of host plus key; Encoding.Default is the machine's ANSI code page, so
             // non-ASCII input can hash differently per machine.
-            var hmacHash = Convert.ToBase64String(HMACSha256.ComputeHash(encoding.GetBytes(key)));
+            var base64Hash = Convert.ToBase64String(sha256.ComputeHash(encoding.GetBytes(key)));
             // Removes '+', '/' and '=', so the 44-character Base64 digest shrinks to at most 43
             // characters.
-            var cleanedHash = removeSpecialCharacters.Replace(hmacHash, string.Empty);
+            var cleanedHash = removeSpecialCharacters.Replace(base64Hash, string.Empty);
 
             return cleanedHash;
         }
