@@ -14,21 +14,17 @@ namespace iFirmSupport
         public static string CreateSecret(string SiteURL, string APIKey)
         {
             var removeSpecialCharacters = new Regex("[^a-zA-Z0-9 -]");
-            var X_iFirm_SiteUrl = SiteURL;
-            var X_iFirm_ApiKey = APIKey;
 
             var sha256 = SHA256.Create();
             var encoding = Encoding.Default;
 
-            var key = X_iFirm_SiteUrl + X_iFirm_ApiKey;
+            var key = SiteURL + APIKey;
             // Plain SHA-256 of host plus key; Encoding.Default is the machine's ANSI code page, so
             // non-ASCII input can hash differently per machine.
             var base64Hash = Convert.ToBase64String(sha256.ComputeHash(encoding.GetBytes(key)));
             // Removes '+', '/' and '=', so the 44-character Base64 digest shrinks to at most 43
             // characters.
-            var cleanedHash = removeSpecialCharacters.Replace(base64Hash, string.Empty);
-
-            return cleanedHash;
+            return removeSpecialCharacters.Replace(base64Hash, string.Empty);
         }
     }
 }
