@@ -106,7 +106,7 @@ namespace iFirmSupport
                     {
                         using (var reader = new StreamReader(response.GetResponseStream(), Encoding.UTF8))
                         {
-                            string result = reader.ReadToEnd();
+                            reader.ReadToEnd();
                         }
                         return CreateStatus.Error;
                     }
