@@ -207,9 +207,7 @@ namespace Melrilix.SyncCore
                 // The state is checked for a refreshed token after the request is sent.
                 this.httpClientState = state;
 
-                var httpClient = new HttpClient(httpHandler);
-
-                return httpClient;
+                return new HttpClient(httpHandler);
             }
             else if (!string.IsNullOrWhiteSpace(this.settings.OAuth1ConsumerKey))
             {
