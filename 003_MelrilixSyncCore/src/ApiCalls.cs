@@ -92,10 +92,10 @@ namespace Melrilix.SyncCore
             // The path is fixed and replaces any path already in SiteUrl; the query part of
             // SiteUrl is kept.
             var builder = new UriBuilder(this.settings.SiteUrl) { Path = "crm/api/Utils/CheckConnection/" };
-            var csvsql = this.dataSource.ReadString(builder.Uri);
+            var responseText = this.dataSource.ReadString(builder.Uri);
             // A non-JSON reply or a reply without a "status" field throws here rather than
             // returning false.
-            var jsonRes = JObject.Parse(csvsql);
+            var jsonRes = JObject.Parse(responseText);
             return jsonRes["status"].ToString() == "ok";
         }
 
