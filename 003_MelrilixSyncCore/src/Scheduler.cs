@@ -184,8 +184,8 @@ namespace Melrilix.SyncCore
                 if (!this.lastTriggered.HasValue)
                 {
                     Log.Debug("First check, trigger");
-                    this.DoIt();
-                    this.DoItForELS();
+                    this.RunSync();
+                    this.RunSyncELS();
                 }
 
                 while (true)
@@ -205,12 +205,12 @@ namespace Melrilix.SyncCore
                     // previous start, checked once a minute.
                     if (DateTime.Now > this.lastTriggered.Value.AddMinutes(this.settings.Interval))
                     {
-                        this.DoIt();
+                        this.RunSync();
                     }
 
                     if (DateTime.Now > this.lastTriggeredELS.Value.AddMinutes(1))
                     {
-                        this.DoItForELS();
+                        this.RunSyncELS();
                     }
                 }
             }
@@ -219,7 +219,7 @@ namespace Melrilix.SyncCore
         /// <summary>
         /// Invokes the syncable object to perform it's operation
         /// </summary>
-        private void DoIt()
+        private void RunSync()
         {
             // The time is recorded before syncing, so a failed or slow sync still counts and the
             // next one waits a full interval.
@@ -248,7 +248,7 @@ namespace Melrilix.SyncCore
         /// <summary>
         /// Invokes the syncable object to perform it's ELS operation
         /// </summary>
-        private void DoItForELS()
+        private void RunSyncELS()
         {
             this.lastTriggeredELS = DateTime.Now;
             Log.Debug("...Success");
