@@ -11,7 +11,6 @@ namespace Sollavo.Mfa
     {
         public PairingForm(Image image, string id)
         {
-            // Must follow InitializeComponent, which creates txtManualCode.
             Image = image;
             Id = id;
 
@@ -32,6 +31,7 @@ namespace Sollavo.Mfa
                                                 "device is lost or stolen.");
             manualPairingToolTip.SetToolTip(pictInfoIcon, tooltipTxt.ToString());
 
+            // Must follow InitializeComponent, which creates txtManualCode.
             txtManualCode.Text = Id;
         }
 
