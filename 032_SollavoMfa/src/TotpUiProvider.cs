@@ -52,8 +52,7 @@ namespace Sollavo.Mfa
                 },
                 Renderer = new BitmapRenderer()
             };
-            Image qr = writer.Write(text);
-            return qr;
+            return writer.Write(text);
         }
     }
 }
