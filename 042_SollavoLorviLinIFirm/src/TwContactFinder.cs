@@ -67,8 +67,8 @@ namespace Sollavo.LorviLin.IFirm
 		public void Apply(ITaxReturnBinder destination, Contact contact, ContactDefinition definition)
 		{
 			System.Type contactType = contact.GetType();
-			var d = (ContactDefinition<DefinitionField>)definition;
-			foreach (var kvp in d.PropertyToCellMappings) {
+			var typedDefinition = (ContactDefinition<DefinitionField>)definition;
+			foreach (var kvp in typedDefinition.PropertyToCellMappings) {
 				PropertyInfo propInfo = contactType.GetProperty(kvp.Key);
 				if (propInfo == null) { // property name in map file does not exist in contact type - just go on
 					continue;
@@ -76,33 +76,33 @@ namespace Sollavo.LorviLin.IFirm
 
 				var cellRef = kvp.Value;
 				if (cellRef != null) {
-					var s = string.Empty;
+					var cellText = string.Empty;
 					// Only nullable DateTime is formatted. Every other mapped property is cast to
 					// string, so a mapped non-string property throws InvalidCastException.
 					if (propInfo.PropertyType == typeof(DateTime?)) {
-						DateTime? ivalue = (DateTime?)propInfo.GetValue(contact);
-						if (ivalue.HasValue) {
+						DateTime? dateValue = (DateTime?)propInfo.GetValue(contact);
+						if (dateValue.HasValue) {
 							// The date is turned into text and parsed back in the current culture
 							// before formatting to the fixed pattern.
-							if (DateTime.TryParse(ivalue.ToString(), out DateTime date)) {
-								s = date.ToString(_dtFormatPattern, CultureInfo.InvariantCulture);
+							if (DateTime.TryParse(dateValue.ToString(), out DateTime date)) {
+								cellText = date.ToString(_dtFormatPattern, CultureInfo.InvariantCulture);
 							} else {
-								s = string.Empty;
+								cellText = string.Empty;
 							}
 						}
 					} else {
-						s = (string)propInfo.GetValue(contact);
+						cellText = (string)propInfo.GetValue(contact);
 					}
 
 					// Null property values are written as empty strings, so Apply clears cells for
 					// contact fields that are not set.
-					if (s == null) {
-						s = string.Empty;
+					if (cellText == null) {
+						cellText = string.Empty;
 					}
 
 					// Form copy and entry copy are always 0, so only the first copy of a form and
 					// entry is synced.
-					destination.SetFormEntry(cellRef.FormName, 0, cellRef.FormEntryName, 0, s);
+					destination.SetFormEntry(cellRef.FormName, 0, cellRef.FormEntryName, 0, cellText);
 				}
 			}
 		}
@@ -118,8 +118,8 @@ namespace Sollavo.LorviLin.IFirm
 			// mapping give null or empty here.
 			contact.EntityType = contact.EntityType.PackageTypeFromPackageTypeString().IFirmEntityTypeFromPackageType();
 
-			var d = (ContactDefinition<DefinitionField>)definition;
-			foreach (var kvp in d.PropertyToCellMappings) {
+			var typedDefinition = (ContactDefinition<DefinitionField>)definition;
+			foreach (var kvp in typedDefinition.PropertyToCellMappings) {
 				PropertyInfo propInfo = contactType.GetProperty(kvp.Key);
 
 				if (propInfo == null) { // property name in map file does not exist in contact type - just go on
@@ -130,16 +130,16 @@ namespace Sollavo.LorviLin.IFirm
 				if (cellRef != null) {
 					var entryValue = source.GetFormEntry(cellRef.FormName, 0, cellRef.FormEntryName, 0);
 					if (entryValue != null) {
-						var value2 = entryValue.Value;
-						if (value2 != null) {
-							var s = value2.ToString();
+						var cellValue = entryValue.Value;
+						if (cellValue != null) {
+							var cellText = cellValue.ToString();
 							// Empty or missing cells leave the contact property at its default and
 							// never overwrite it with an empty value.
-							if (!string.IsNullOrEmpty(s)) {
+							if (!string.IsNullOrEmpty(cellText)) {
 								if (propInfo.PropertyType == typeof(DateTime?)) {
 									// Dates from the return are always parsed as en-US, whatever
 									// the machine's culture, e.g. "07/03/1980" is 3 July.
-									if (DateTime.TryParse(s, CultureInfo.CreateSpecificCulture("en-US"), DateTimeStyles.None, out DateTime dt)) {
+									if (DateTime.TryParse(cellText, CultureInfo.CreateSpecificCulture("en-US"), DateTimeStyles.None, out DateTime dt)) {
 										propInfo.SetValue(contact, dt);
 									} else {
 										// if not parsable as a data then null it out.
@@ -148,7 +148,7 @@ namespace Sollavo.LorviLin.IFirm
 										propInfo.SetValue(contact, null);
 									}
 								} else {
-									propInfo.SetValue(contact, s);
+									propInfo.SetValue(contact, cellText);
 								}
 							}
 						}
