@@ -13,7 +13,7 @@ namespace Sollavo.iFirm.Client.Contacts.Relationships
         /// Maps plural group names from iFirm to the singular types used in tax, for example
         /// "Children" becomes "Child". Types not in the map are left as they are.
         /// </summary>
-        private readonly Dictionary<string, string> relationshipGroupsByRelationshipType = new Dictionary<string, string>
+        private readonly Dictionary<string, string> relationshipTypesByRelationshipGroup = new Dictionary<string, string>
         {
 
             { "Associates", "Associate" },
@@ -61,9 +61,9 @@ namespace Sollavo.iFirm.Client.Contacts.Relationships
         private Relationship Patch(Relationship relationship, string primaryTin)
         {
             // Throws if Type is null, because Dictionary keys cannot be null.
-            if(relationshipGroupsByRelationshipType.ContainsKey(relationship.Type))
+            if(relationshipTypesByRelationshipGroup.ContainsKey(relationship.Type))
             {
-                relationship.Type = relationshipGroupsByRelationshipType[relationship.Type];
+                relationship.Type = relationshipTypesByRelationshipGroup[relationship.Type];
             }
 
             // The two assignments must stay in this order. ChildId takes the old Id before Id is
