@@ -64,7 +64,7 @@ namespace Sollavo.iFirm.Client.Contacts
         private IObservable<ContactPlaceholder> GetRelatedContactPlaceholders(IList<ContactPlaceholder> taxContactsPlaceholder)
         {
             // SingleOrDefault throws if more than one definition is named "Taxpayer".
-            var taxpayerContact = taxContactsPlaceholder.SingleOrDefault(x => x.Definition.Name == "Taxpayer");
+            var taxpayerContact = taxContactsPlaceholder.SingleOrDefault(x => x.Definition.Name == ContactDefinition.PrimaryContactName);
 
             // Without a taxpayer TIN there is nothing to ask the service about, so no related
             // placeholders are produced; relationships without a ChildId are dropped.

@@ -9,7 +9,7 @@ namespace Sollavo.iFirm.Client.Contacts.Relationships
         {
             // The primary is the diff whose definition is named "Taxpayer". If several match, the
             // first one is used.
-            var primary = taxContacts.FirstOrDefault(x => x.Definition.Name == "Taxpayer");
+            var primary = taxContacts.FirstOrDefault(x => x.Definition.Name == ContactDefinition.PrimaryContactName);
 
             if (primary == null || string.IsNullOrEmpty(primary.TaxContact.Tin))
             {//no primary, or primary is new record & does not have a TIN (i.e. is new in iFirm)) so nothing that can be done here.
