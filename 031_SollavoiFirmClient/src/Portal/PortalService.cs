@@ -32,7 +32,7 @@ namespace Sollavo.iFirm.Client.Portal
         {
             var content = new MultipartContent("form-data");
             var pushContent = new PushStreamContent(asyncDocumentWriter);
-            string query = BuilderQueryString(enableClientPortalSpace, sendPortalInvite);
+            string query = BuildQueryString(enableClientPortalSpace, sendPortalInvite);
 
             pushContent.Headers.ContentDisposition = new ContentDispositionHeaderValue("form-data") { FileName = filename };
             pushContent.Headers.ContentType = new MediaTypeHeaderValue(mediaType);
@@ -47,19 +47,19 @@ namespace Sollavo.iFirm.Client.Portal
             return new Uri($"/#/crm/client_portal_documents?clientId={contactId}", UriKind.Relative);
         }
 
-        private string BuilderQueryString(bool enableClientPortalSpace, bool sendPortalInvite)
+        private string BuildQueryString(bool enableClientPortalSpace, bool sendPortalInvite)
         {
             var stringBuilder = new StringBuilder();
-            var seperator = "?";
+            var separator = "?";
 
             if (enableClientPortalSpace)
             {
                 stringBuilder.Append("?enableClientPortalSpace=true");
-                seperator = "&";
+                separator = "&";
             }
             if (sendPortalInvite)
             {
-                stringBuilder.Append(seperator).Append("sendPortalInvite=true");
+                stringBuilder.Append(separator).Append("sendPortalInvite=true");
             }
             return stringBuilder.ToString();
         }
