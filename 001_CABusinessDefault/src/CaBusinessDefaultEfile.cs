@@ -82,7 +82,7 @@ namespace CA.Business.Default
             }
         }
 
-        #region ICAIndividualEfile Members
+        #region ICABusinessEfile Members
         /// <summary>
         /// Gets or sets EFIN
         /// </summary>
