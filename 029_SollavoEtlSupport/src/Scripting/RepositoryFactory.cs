@@ -121,9 +121,9 @@ namespace Sollavo.Etl.Support.Scripting
         /// <summary>
         /// Schema manifests are found by the ".mefsm" extension under the root.
         /// </summary>
-        private static DirectectoryScanningSchemaManifest GetSchemaManifest(DirectoryInfo root)
+        private static DirectoryScanningSchemaManifest GetSchemaManifest(DirectoryInfo root)
         {
-            return new DirectectoryScanningSchemaManifest(
+            return new DirectoryScanningSchemaManifest(
                 rootDirectory: root,
                 fileExtension: ".mefsm",
                 scanSubdirectories: false,

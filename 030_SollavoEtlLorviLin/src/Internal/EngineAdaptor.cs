@@ -349,7 +349,7 @@ namespace Sollavo.Etl.LorviLin.Internal
 			this._engine.RegisterService(bindingPoolRepository, "Default");
 
 			Log.Debug("Scanning Schema Manifests");
-			var schemaManifest = new DirectectoryScanningSchemaManifest(
+			var schemaManifest = new DirectoryScanningSchemaManifest(
 				new DirectoryInfo(this._config.SchemaRepository.RootDirectory),
 				".mefsm",
 				false,

@@ -11,7 +11,7 @@ namespace Sollavo.Etl.Taxes.Efiling.MeF.Configuration {
     /// Think of this as LazyObject. It will not scan for files until a function requiring a file is
     /// called.
     /// </summary>
-    public class DirectectoryScanningSchemaManifest : IItemRepository<string, SchemaManifestEntry>, IClearable {
+    public class DirectoryScanningSchemaManifest : IItemRepository<string, SchemaManifestEntry>, IClearable {
         private readonly DirectoryInfo _rootDirectory;
         private readonly string _fileExtension;
         private readonly bool _scanSubdirectories;
@@ -19,7 +19,7 @@ namespace Sollavo.Etl.Taxes.Efiling.MeF.Configuration {
         private readonly SchemaManifest _inner = new SchemaManifest();
         private bool _scanComplete;
 
-        public DirectectoryScanningSchemaManifest(DirectoryInfo rootDirectory,
+        public DirectoryScanningSchemaManifest(DirectoryInfo rootDirectory,
             string fileExtension,
             bool scanSubdirectories,
             IReader<Stream, SchemaManifest> formatReader) {
