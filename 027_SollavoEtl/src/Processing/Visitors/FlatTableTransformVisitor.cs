@@ -8,13 +8,13 @@ namespace Sollavo.Etl.Processing.Visitors
     /// Collects nodes by binding destination over a whole tree, then gives duplicates under one
     /// parent separate copy numbers.
     /// </summary>
-    public class FlatTableTranformVisitor : IValueNodeVisitor<DataSlotMappingNode>
+    public class FlatTableTransformVisitor : IValueNodeVisitor<DataSlotMappingNode>
     {
         private readonly IBindingPool _pool;
         private readonly IDictionary<DataSlot, IList<DataSlotMappingNode>> _lookup = new Dictionary<DataSlot, IList<DataSlotMappingNode>>();
         private int _nodeCount;
 
-        public FlatTableTranformVisitor(IBindingPool pool)
+        public FlatTableTransformVisitor(IBindingPool pool)
         {
             _pool = pool;
         }
