@@ -111,8 +111,7 @@ namespace Sollavo.Etl.Model
 		{
 			get
 			{
-				var parent = _parent == null ? null : (ValueNode)_parent.Target;
-				return parent;
+				return _parent == null ? null : (ValueNode)_parent.Target;
 			}
 		}
 

@@ -148,8 +148,7 @@ namespace Sollavo.Etl.Processing
 			var bp = context.Bindings.GetItem(_bindingName);
 			var dataPipeline = new DataSlotMappingElementProcessor(bp);
 			var filtered = new FilteringDataElementSet(data, _filter);
-			IDataElementSet d = dataPipeline.Process(context, filtered);
-			return d;
+			return dataPipeline.Process(context, filtered);
 		}
 		#endregion
 

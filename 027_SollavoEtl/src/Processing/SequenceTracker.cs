@@ -33,8 +33,7 @@ namespace Sollavo.Etl.Processing
 		{
 			var parent = slot.Parent;
 			var copyMap = _sequenceMap.GetOrAdd(parent, new Dictionary<int,int>());
-			var result = copyMap.GetOrAdd(slot.LastSegment.Copy, GetNewSequence);
-			return result;
+			return copyMap.GetOrAdd(slot.LastSegment.Copy, GetNewSequence);
 		}
 
 		public ISequenceTrackerLookup Lookup

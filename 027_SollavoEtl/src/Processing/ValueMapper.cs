@@ -50,8 +50,7 @@ namespace Sollavo.Etl.Processing
 
 		private static IEnumerable<DataSlot> GetDestMappingSlots(Binding binding)
 		{
-			var slots = binding.Destination.SegmentSlots;
-			return slots;
+			return binding.Destination.SegmentSlots;
 		}
 
 		public IEnumerable<IDataElement> MapValue(IDataElement value)

@@ -120,8 +120,7 @@ namespace Sollavo.Etl.Processing.Visitors
 		private static DataSlotSegment CreateNewLeafSegment(DataSlotMappingNode node, string newSegId)
 		{
 			DataSlotSegment oldSegment = node.Slot.LastSegment;
-			DataSlotSegment newSegment = new DataSlotSegment(newSegId, oldSegment.ElementGroup, oldSegment.Metadata);
-			return newSegment;
+			return new DataSlotSegment(newSegId, oldSegment.ElementGroup, oldSegment.Metadata);
 		}
 
 		/// <summary>

@@ -91,8 +91,7 @@ namespace Sollavo.Etl.Processing.Visitors
 			}
 
 			// An occurrence of 0 means it was never sequenced and is written as copy 1.
-			var newSlot = new DataSlot(stack.Select(si => new DataSlotSegment(si.Segment.Id, si.Occurrence == 0? 1: si.Occurrence, si.Metadata)));
-			return newSlot;
+			return new DataSlot(stack.Select(si => new DataSlotSegment(si.Segment.Id, si.Occurrence == 0? 1: si.Occurrence, si.Metadata)));
 		}
 
 		private class SegmentInfo
