@@ -44,15 +44,15 @@ namespace Sollavo.Etl.Processing
             {
                 if (_useSourceCopyDuringResolution)
                 {
-                    int temp;
-                    if (_sourceCopyLookup.TryGetValue(sourceCopy, out temp))
+                    int copy;
+                    if (_sourceCopyLookup.TryGetValue(sourceCopy, out copy))
                     {
-                        return temp;
+                        return copy;
                     }
 
-                    temp = _getNextCopy();
-                    _sourceCopyLookup[sourceCopy] = temp;
-                    return temp;
+                    copy = _getNextCopy();
+                    _sourceCopyLookup[sourceCopy] = copy;
+                    return copy;
                 }
                 if (_copy == 0)
                 {

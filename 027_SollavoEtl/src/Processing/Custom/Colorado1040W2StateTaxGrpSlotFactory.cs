@@ -60,8 +60,8 @@ namespace Sollavo.Etl.Processing.Custom
             foreach (var kvp in slots)
             {
                 // Copy the slots in case we need to refer to the original list
-                var temp = kvp.Value.OrderBy(t => t.Item3).ToList();
-                if (temp.Count == 0)
+                var sortedBySequence = kvp.Value.OrderBy(t => t.Item3).ToList();
+                if (sortedBySequence.Count == 0)
                 {
                     continue;
                 }
@@ -71,7 +71,7 @@ namespace Sollavo.Etl.Processing.Custom
                 var copies = parentSlotNoGroup.LastSegment.Copy;
 
                 // Both copies will have the same number of copies
-                foreach (var t in temp)
+                foreach (var t in sortedBySequence)
                 {
                     var slot = t.Item4;
                     int i = t.Item3;

@@ -52,12 +52,12 @@ namespace Sollavo.Etl.Processing.Visitors
 				{
 					// The first node by element group and then by element order keeps copy 1; the
 					// rest are renumbered from it.
-					var nodes2 = item.Value.OrderBy(n => n.ElementGroup).ThenBy(n => n.Element.Order).ToList();
-					var firstNode = nodes2.First();
+					var orderedNodes = item.Value.OrderBy(n => n.ElementGroup).ThenBy(n => n.Element.Order).ToList();
+					var firstNode = orderedNodes.First();
 					var parentNode = firstNode.Parent;
 					var newSegId = firstNode.Slot.LastSegment.Id;
 					int copy = 1;
-					var remainingNodes = nodes2.Skip(1).ToList();
+					var remainingNodes = orderedNodes.Skip(1).ToList();
 					// Copy numbers start at 2, e.g. three nodes give copies 1, 2 and 3 under the
 					// first node's segment id.
 					remainingNodes.ForEach(n => RemapNode(parentNode, n, new DataSlotSegment(newSegId, ++copy)));
