@@ -208,9 +208,9 @@ namespace Sollavo.Etl.Support.Kman.Data
                 }
             }
 
-            foreach (var infoList in newInfos)
+            foreach (var newInfo in newInfos)
             {
-                dictionary.GetOrAdd(infoList.Key, infoList.Value);
+                dictionary.GetOrAdd(newInfo.Key, newInfo.Value);
             }
 
             if (!string.IsNullOrEmpty(defaultNs) && !dictionary.ContainsKey(defaultNs))
@@ -285,7 +285,7 @@ namespace Sollavo.Etl.Support.Kman.Data
                     {
                         Id = t.Index,
                         Name = t.Name,
-                        Namspaces = t.TemplateNamespaces.Values.ToList(),
+                        Namespaces = t.TemplateNamespaces.Values.ToList(),
                         Paths = t.Bindings.Where(bd => !toSkip.ContainsKey(bd.Key))
                             .ToDictionary(bd => bd.Key, bd => bd)
                     }).ToList();
@@ -481,7 +481,7 @@ namespace Sollavo.Etl.Support.Kman.Data
             var uniqueNamespaces = new HashSet<string>();
             foreach (var templateInfo in _templates.Values)
             {
-                foreach (var namespaceInfo in templateInfo.Namspaces)
+                foreach (var namespaceInfo in templateInfo.Namespaces)
                 {
                     if (uniqueNamespaces.Contains(namespaceInfo.Name)) continue;
                     if (namespaceInfo.Name.Equals("http://www.lorvilin.com/efile/mef")) continue;

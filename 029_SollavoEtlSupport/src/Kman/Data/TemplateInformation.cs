@@ -9,7 +9,7 @@ namespace Sollavo.Etl.Support.Kman.Data
 
         public string Name { get; set; }
 
-        public IEnumerable<NamespaceInfo> Namspaces { get; set; }
+        public IEnumerable<NamespaceInfo> Namespaces { get; set; }
 
         public IDictionary<PathKey, TemplateBindingPathInformation> Paths { get; set; }
 
