@@ -153,7 +153,7 @@ namespace Sollavo.Etl.LorviLin.Internal
 					var results = target.SerializeData(this._engine.CreateSession(null), target.GetFormat("MEF"), dataProvider.Data, this._config.Options);
 
 					// Construct the specialized version of the result.
-					var schemaManifestEntry = this.GetSchemaManefestEntry(module, efileKind);
+					var schemaManifestEntry = this.GetSchemaManifestEntry(module, efileKind);
 					var efileResults = LogResultIfError(new EtlResultAdaptor(results, schemaManifestEntry));
 
 					Log.Debug("E-File Creation Complete.");
@@ -224,14 +224,14 @@ namespace Sollavo.Etl.LorviLin.Internal
 					}
 
 					Log.Trace("GettingValues from the SourceConnector.");
-					var inputDateElementSet = sourceConnector.GetValues(bindingPool);
+					var inputDataElementSet = sourceConnector.GetValues(bindingPool);
 
 					// Convert that data and result into an e-File
 					Log.Trace("Serializing the data.");
-					var results = target.SerializeData(this._engine.CreateSession(null), target.GetFormat("MEF"), inputDateElementSet, this._config.Options);
+					var results = target.SerializeData(this._engine.CreateSession(null), target.GetFormat("MEF"), inputDataElementSet, this._config.Options);
 
 					// Construct the specialized version of the result.
-					var schemaManifestEntry = this.GetSchemaManefestEntry(module, efileKind);
+					var schemaManifestEntry = this.GetSchemaManifestEntry(module, efileKind);
 					var efileResults = LogResultIfError(new EtlResultAdaptor(results, schemaManifestEntry));
 
 					Log.Debug("E-File Creation Complete.");
@@ -390,7 +390,7 @@ namespace Sollavo.Etl.LorviLin.Internal
 		/// <param name="module">The module.</param>
 		/// <param name="efileKind">The efile kind.</param>
 		/// <returns>SchemaManifestEntry.</returns>
-		private SchemaManifestEntry GetSchemaManefestEntry(string module, string efileKind)
+		private SchemaManifestEntry GetSchemaManifestEntry(string module, string efileKind)
 		{
 			// Set up the schema manifest option
 			SchemaManifestEntry schemaManifestEntry = null;
