@@ -266,13 +266,13 @@ namespace Sollavo.Taxes.ElectronicFiling
             // with no irs/ option.
             using (MemoryStream memoryStream = new MemoryStream(attachmentBytes))
             {
-                ZipArchiveExtractor zipArchveExtractor = new ZipArchiveExtractor(memoryStream);
-                List<string> lstArchivedFiles = zipArchveExtractor.ArchiveEntryFileNames;
+                ZipArchiveExtractor zipArchiveExtractor = new ZipArchiveExtractor(memoryStream);
+                List<string> lstArchivedFiles = zipArchiveExtractor.ArchiveEntryFileNames;
                 byte[] attachmentFileBytes;
 
                 foreach (string attachment in lstArchivedFiles)
                 {
-                    attachmentFileBytes = zipArchveExtractor.GetFileBytes(attachment);
+                    attachmentFileBytes = zipArchiveExtractor.GetFileBytes(attachment);
                     zipArchiveBuilder.Add(string.Concat(SubmissionPackagePaths.attachment, "/", attachment),
                         attachmentFileBytes);
                     submissionPackageItemCount++;
@@ -614,8 +614,8 @@ namespace Sollavo.Taxes.ElectronicFiling
                     shouldRemoveEfilePrefix = true;
                 }
 
-                TwEfileConfig pkgData = new TwEfileConfig();
-                if (pkgData.SupportsEfilePrefix(fullPath))
+                TwEfileConfig twEfileConfig = new TwEfileConfig();
+                if (twEfileConfig.SupportsEfilePrefix(fullPath))
                 {
                     shouldRemoveEfilePrefix = false;
                 }

@@ -21,7 +21,7 @@ namespace Sollavo.Taxes.ElectronicFiling
         private const string EfileConfigNodeName = @"//EfileConfiguration";
         private const string EnableEfilePrefixNodeName = @"EnableEfilePrefix";
         private const string EfileTemplateFileNameBase = "efile";
-        private const string EfileTempalteFileTypeExt = ".xml";
+        private const string EfileTemplateFileTypeExt = ".xml";
         private const string StateSchemaVersionNodeName = "/SuppressStateSchemaVersion";
         /// <summary>
         /// Presence of this element alone turns suppression on; its content is never read.
@@ -57,8 +57,8 @@ namespace Sollavo.Taxes.ElectronicFiling
                 // Individual packages omit the package character, so agency "CA" gives
                 // "CAefile.xml" while another package type gives "CA" + char + "efile.xml".
                 var fileName = packageEnum == EfilePackageType.individual
-                               ? agencyId + EfileTemplateFileNameBase + EfileTempalteFileTypeExt
-                               : agencyId + packageChar + EfileTemplateFileNameBase + EfileTempalteFileTypeExt;
+                               ? agencyId + EfileTemplateFileNameBase + EfileTemplateFileTypeExt
+                               : agencyId + packageChar + EfileTemplateFileNameBase + EfileTemplateFileTypeExt;
                 path = Path.GetFullPath(TwdXmlTemplateDir + fileName);
             }
             return path;
