@@ -97,13 +97,13 @@ namespace Sollavo.Etl.Taxes.Efiling.MeF.Model.Visitors
         private static bool CanRemove( ChoiceInfo choiceInfo, MefValueNode node, IEnumerable<MefValueNode> presentCases )
         {
             bool grandChildrenAreEmpty = !node.HasAnyNonEmptyGrandchildren;
-            bool nodeIsRequiredAndEmpty = NodeIsNotRequiredAndEmpty(node, grandChildrenAreEmpty);
-            bool choiceIsRequriedAndNodeIsEmpty = ChoiceIsNotRequiredAndNodeEmpty(choiceInfo, node, grandChildrenAreEmpty);
+            bool nodeIsNotRequiredAndEmpty = NodeIsNotRequiredAndEmpty(node, grandChildrenAreEmpty);
+            bool choiceIsNotRequiredAndNodeIsEmpty = ChoiceIsNotRequiredAndNodeEmpty(choiceInfo, node, grandChildrenAreEmpty);
             bool hasNonEmptyCases = presentCases.Any( c => c.HasAnyNonEmptyGrandchildren || HasValueOrChildrenHaveValue(c));
             bool choiceNodeIsEmptyAndChoiceGroupHasNonEmptyNode = NodeIsEmptyAndChoiceHasNonEmptyNode(node, hasNonEmptyCases, grandChildrenAreEmpty) ||
                                                                   AllNodesAreEmptyAndNodeIsNotFirstChoiceOption(node, hasNonEmptyCases);
 
-            bool removeDueToRequirements = nodeIsRequiredAndEmpty || choiceIsRequriedAndNodeIsEmpty;
+            bool removeDueToRequirements = nodeIsNotRequiredAndEmpty || choiceIsNotRequiredAndNodeIsEmpty;
             removeDueToRequirements |= choiceNodeIsEmptyAndChoiceGroupHasNonEmptyNode;
             return removeDueToRequirements;
         }
