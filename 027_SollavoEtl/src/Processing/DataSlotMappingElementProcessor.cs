@@ -52,9 +52,9 @@ namespace Sollavo.Etl.Processing
 
         private void CreateMappingItems(IDataElementSet data)
         {
-            var doit = data.Elements.ToList();
+            var elements = data.Elements.ToList();
 
-            foreach (IDataElement dataElement in doit)
+            foreach (IDataElement dataElement in elements)
             {
                 IEnumerable<Binding> bindings = _pool.GetBindings(dataElement.Slot, BindingSelector.Source);
 

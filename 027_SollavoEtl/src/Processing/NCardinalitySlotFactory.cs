@@ -22,7 +22,7 @@ namespace Sollavo.Etl.Processing
 			{
 				return _oneCardinalitySlotFactory.CreateSlot(destSlot, tuple, sequence);
 			}
-			int[] sjs = binding.Source.GetCardinalityJuctionSegmentIndexes().ToArray();
+			int[] sourceJunctionIndexes = binding.Source.GetCardinalityJuctionSegmentIndexes().ToArray();
 			var sourceSegments = data.Slot.Segments.ToArray();
 			var mustExist = data.Slot.HasMustExistSegment();
 			// Starts at -1 so the first repeating destination segment gets index 0.
@@ -30,7 +30,7 @@ namespace Sollavo.Etl.Processing
 			var segments = new List<DataSlotSegment>();
 			foreach (var segment in destSlot.Segments.ToArray())
 			{
-				int cop = 1;
+				int copy = 1;
 				if (segment.SupportsMultipleCopies())
 				{
 					multipleSegmentCount++;
@@ -38,7 +38,7 @@ namespace Sollavo.Etl.Processing
 					{
 						// The first repeating destination segment takes the copy of the source
 						// segment at the first junction index.
-						cop = sourceSegments[sjs[multipleSegmentCount]].Copy;
+						copy = sourceSegments[sourceJunctionIndexes[multipleSegmentCount]].Copy;
 					}
 					else if (multipleSegmentCount == 1)
 					{
@@ -46,21 +46,21 @@ namespace Sollavo.Etl.Processing
 						// the caller's sequence; otherwise the source's last segment copy is used.
 						if (sourceJunctions == 1)
 						{
-							cop = sequence;
+							copy = sequence;
 						}
 						else
 						{
-							cop = data.Slot.LastSegment.Copy;
+							copy = data.Slot.LastSegment.Copy;
 						}
 					}
 					else
 					{
 						// Repeating destination segments past the second always get copy 1.
-						cop = 1;
+						copy = 1;
 					}
 				}
 
-				var seg = new DataSlotSegment(segment.Id, cop, segment.HasMetadata ? segment.Metadata : null);
+				var seg = new DataSlotSegment(segment.Id, copy, segment.HasMetadata ? segment.Metadata : null);
 				// A must-exist mark anywhere on the source is copied onto every destination
 				// segment.
 				if (mustExist)

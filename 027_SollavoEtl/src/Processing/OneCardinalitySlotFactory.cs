@@ -33,26 +33,26 @@ namespace Sollavo.Etl.Processing
 			for (int i = 0; i < destSegments.Length; i++)
 			{
 				DataSlotSegment destinationSegment = destSegments[i];
-				int cop = 1;
+				int copy = 1;
 				if (destinationSegment.SupportsMultipleCopies())
 				{
 					if (sourceCopyQueue.Count > 0)
 					{
 						var segment = sourceCopyQueue.Dequeue();
-						cop = segment.Copy;
+						copy = segment.Copy;
 					}
 					else if (source.CardinalityJunctionCount == 0 && source.LastSegment.HasElementGroup && !copyWithElementGroupProcessed)
 					{
-						cop = GetCopyWithElementGroup(sequence, source);
+						copy = GetCopyWithElementGroup(sequence, source);
 						copyWithElementGroupProcessed = true;
 					}
 					else if (destCardinalityPath > 0 && i == destCardinalityPath)
 					{
-						cop = sequence;
+						copy = sequence;
 					}
 				}
 
-				var seg = new DataSlotSegment(destinationSegment.Id, cop, destinationSegment.HasMetadata ? destinationSegment.Metadata : null);
+				var seg = new DataSlotSegment(destinationSegment.Id, copy, destinationSegment.HasMetadata ? destinationSegment.Metadata : null);
 				if (mustExist)
 				{
 					seg.SetMustExist(true);

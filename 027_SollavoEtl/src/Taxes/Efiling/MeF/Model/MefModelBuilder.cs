@@ -77,16 +77,16 @@ namespace Sollavo.Etl.Taxes.Efiling.MeF.Model
         {
             // Keys decide run order, not insertion order; with core slots 1 to 12 and two
             // extensions added, the order is 1 to 14.
-            var srtedVisitors = config.OrderBy(pair => pair.Key);
+            var sortedVisitors = config.OrderBy(pair => pair.Key);
 
-            var fnlVisitors = srtedVisitors.ToDictionary(i => i.Key, i => i.Value);
+            var finalVisitors = sortedVisitors.ToDictionary(i => i.Key, i => i.Value);
 
             // ValueIdDecorator always runs last, at key Count + 1, so it sees the tree after every
             // other step has finished.
-            fnlVisitors.Add( fnlVisitors.Count + 1, new ValueIdDecorator());
+            finalVisitors.Add( finalVisitors.Count + 1, new ValueIdDecorator());
 
             // We need to order the final visitor list here
-            return fnlVisitors.Select(visitor => visitor.Value).ToList();
+            return finalVisitors.Select(visitor => visitor.Value).ToList();
         }
 
         /// <summary>
