@@ -131,7 +131,7 @@ namespace Sollavo.Etl
         /// </summary>
         public DataSlotSegment LastSegment { get { return _segments[_segments.Count - 1]; } }
 
-        public int CardinalityJunctionCount { get { return Processing.DataSlotExtensions.GetCardinalityJuctionSegments( this ).Count(); } }
+        public int CardinalityJunctionCount { get { return Processing.DataSlotExtensions.GetCardinalityJunctionSegments( this ).Count(); } }
 
         #region Implementation of IEquatable<Address>
 

@@ -101,7 +101,7 @@ namespace Sollavo.Etl.Support.Tests
             new XmlBindingPoolWriter().Write(file, result.Value);
             file.Position = 0;
             var read = new XmlBindingPoolReader(DataSlot.DefaultParser, DataSlot.DefaultParser).Read(file).Items;
-            Assert.Equal(new[] { 2, 2 }, read.SelectMany(b => b.Destination.GetCardinalityJuctionSegmentIndexes()));
+            Assert.Equal(new[] { 2, 2 }, read.SelectMany(b => b.Destination.GetCardinalityJunctionSegmentIndexes()));
         }
 
         [Fact]

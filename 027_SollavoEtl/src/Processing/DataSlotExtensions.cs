@@ -68,12 +68,12 @@ namespace Sollavo.Etl.Processing
             return slot.Segments.Any(s => s.MustExist());
         }
 
-        public static IEnumerable<DataSlotSegment> GetCardinalityJuctionSegments(this DataSlot slot)
+        public static IEnumerable<DataSlotSegment> GetCardinalityJunctionSegments(this DataSlot slot)
         {
             return slot.Segments.Where(s => s.SupportsMultipleCopies());
         }
 
-        public static IEnumerable<DataSlot> GetCardinalityJuctionSlots(this DataSlot slot)
+        public static IEnumerable<DataSlot> GetCardinalityJunctionSlots(this DataSlot slot)
         {
             return slot.SegmentSlots.Where(s => s.LastSegment.SupportsMultipleCopies());
         }
@@ -81,7 +81,7 @@ namespace Sollavo.Etl.Processing
         /// <summary>
         /// The indexes count segment prefixes, starting at 0, whose last segment can repeat.
         /// </summary>
-        public static IEnumerable<int> GetCardinalityJuctionSegmentIndexes(this DataSlot slot)
+        public static IEnumerable<int> GetCardinalityJunctionSegmentIndexes(this DataSlot slot)
         {
             return slot.SegmentSlots
                 .Select((s, i) => new {Index = i, Slot = s})

@@ -17,12 +17,12 @@ namespace Sollavo.Etl.Processing
 		{
 			var binding = tuple.Item1;
 			var data = tuple.Item2;
-			int sourceJunctions = binding.Source.GetCardinalityJuctionSegments().Count();
+			int sourceJunctions = binding.Source.GetCardinalityJunctionSegments().Count();
 			if (sourceJunctions == 0)
 			{
 				return _oneCardinalitySlotFactory.CreateSlot(destSlot, tuple, sequence);
 			}
-			int[] sourceJunctionIndexes = binding.Source.GetCardinalityJuctionSegmentIndexes().ToArray();
+			int[] sourceJunctionIndexes = binding.Source.GetCardinalityJunctionSegmentIndexes().ToArray();
 			var sourceSegments = data.Slot.Segments.ToArray();
 			var mustExist = data.Slot.HasMustExistSegment();
 			// Starts at -1 so the first repeating destination segment gets index 0.

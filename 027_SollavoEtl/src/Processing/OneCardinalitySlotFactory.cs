@@ -27,7 +27,7 @@ namespace Sollavo.Etl.Processing
 			var destSegments = destSlot.Segments.ToArray();
 			// LastOrDefault gives 0 when the destination has no junction, and the check below then
 			// never matches.
-			int destCardinalityPath = destSlot.GetCardinalityJuctionSegmentIndexes().LastOrDefault();
+			int destCardinalityPath = destSlot.GetCardinalityJunctionSegmentIndexes().LastOrDefault();
 			var mustExist = source.HasMustExistSegment();
 			bool copyWithElementGroupProcessed = false;
 			for (int i = 0; i < destSegments.Length; i++)

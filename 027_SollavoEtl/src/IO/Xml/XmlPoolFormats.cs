@@ -48,8 +48,8 @@ namespace Sollavo.Etl.IO.Xml
                 pool.Items.Select(b => new XElement("Binding",
                     new XAttribute("Source", b.Source.ToString()),
                     new XAttribute("Destination", b.Destination.ToString()),
-                    b.Destination.GetCardinalityJuctionSegmentIndexes().Any()
-                        ? new XAttribute("Repeats", string.Join(" ", b.Destination.GetCardinalityJuctionSegmentIndexes()))
+                    b.Destination.GetCardinalityJunctionSegmentIndexes().Any()
+                        ? new XAttribute("Repeats", string.Join(" ", b.Destination.GetCardinalityJunctionSegmentIndexes()))
                         : null))).Save(stream);
         }
     }

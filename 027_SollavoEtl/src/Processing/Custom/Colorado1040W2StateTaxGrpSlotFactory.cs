@@ -26,7 +26,7 @@ namespace Sollavo.Etl.Processing.Custom
             var source = tuple.Item2;
 
             // No junctions represents a single cardinality slot
-            var junctions = binding.Source.GetCardinalityJuctionSegments().Count();
+            var junctions = binding.Source.GetCardinalityJunctionSegments().Count();
             // With no cardinality junction segments there is nothing to group, so the element is
             // placed at once and never cached.
             if (junctions == 0)
