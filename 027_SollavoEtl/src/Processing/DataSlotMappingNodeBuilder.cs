@@ -88,7 +88,7 @@ namespace Sollavo.Etl.Processing
 
                 // A custom factory gets the default factory as its parent and is expected to use
                 // it.
-                ISlotFactory customFactory = GetCustomSlotFatory(destSlot);
+                ISlotFactory customFactory = GetCustomSlotFactory(destSlot);
 
                 DataSlot newSlot = customFactory != null
                     ? customFactory.CreateSlot(destSlot, item, sequence, defaultSlotFactory)
@@ -109,7 +109,7 @@ namespace Sollavo.Etl.Processing
             }
         }
 
-        private ISlotFactory GetCustomSlotFatory(DataSlot destSlot)
+        private ISlotFactory GetCustomSlotFactory(DataSlot destSlot)
         {
             return _customFactoryCache.GetFactory(destSlot);
         }

@@ -22,7 +22,7 @@ namespace Sollavo.Etl.Processing.Custom
         
         // One list per schedule (3A, 3B etc), each holding tuples of values in the order they came in
         private readonly List<Tuple<DataSlot, Binding, IDataElement, int>> individualItems = new List<Tuple<DataSlot, Binding, IDataElement, int>>();
-        private readonly List<Tuple<DataSlot, Binding, IDataElement, int>> fidcuiaryItems = new List<Tuple<DataSlot, Binding, IDataElement, int>>();
+        private readonly List<Tuple<DataSlot, Binding, IDataElement, int>> fiduciaryItems = new List<Tuple<DataSlot, Binding, IDataElement, int>>();
         private readonly List<Tuple<DataSlot, Binding, IDataElement, int>> passThroughItems = new List<Tuple<DataSlot, Binding, IDataElement, int>>();
         private readonly List<Tuple<DataSlot, Binding, IDataElement, int>> corpItems = new List<Tuple<DataSlot, Binding, IDataElement, int>>();
 
@@ -50,7 +50,7 @@ namespace Sollavo.Etl.Processing.Custom
 
             if (data.Item2.Slot.Parent.LastSegment.Id.Equals(FiduciaryMembersSlotId))
             {
-                fidcuiaryItems.Add(new Tuple<DataSlot, Binding, IDataElement, int>(itemSlot, data.Item1, data.Item2, sequence));
+                fiduciaryItems.Add(new Tuple<DataSlot, Binding, IDataElement, int>(itemSlot, data.Item1, data.Item2, sequence));
                 return null;
             }
 
@@ -108,9 +108,9 @@ namespace Sollavo.Etl.Processing.Custom
             {
                 schedules.Add(IndividualMembersSlotId, individualItems);
             }
-            if (fidcuiaryItems.Count > 0)
+            if (fiduciaryItems.Count > 0)
             {
-                schedules.Add(FiduciaryMembersSlotId, fidcuiaryItems);
+                schedules.Add(FiduciaryMembersSlotId, fiduciaryItems);
             }
             if (passThroughItems.Count > 0)
             {

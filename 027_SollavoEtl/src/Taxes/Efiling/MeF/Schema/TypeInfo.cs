@@ -60,7 +60,7 @@ namespace Sollavo.Etl.Taxes.Efiling.MeF.Schema
         /// <summary>
         /// Only enumeration facets inside FacetRestrictions count.
         /// </summary>
-        public bool HasEnumerationRetrictions { get { return GetEnumerationFacets().Any(); } }
+        public bool HasEnumerationRestrictions { get { return GetEnumerationFacets().Any(); } }
 
         public IEnumerable<string> GetEnumerationRestrictionValues
         {
@@ -88,7 +88,7 @@ namespace Sollavo.Etl.Taxes.Efiling.MeF.Schema
         /// </summary>
         public string GetMatchingEnumeration(string value)
         {
-            if (!HasEnumerationRetrictions) { return string.Empty; }
+            if (!HasEnumerationRestrictions) { return string.Empty; }
             // The lookup is built once, on the first call, so restrictions added afterwards are
             // not seen. When two values differ only by case, the first one wins.
             if (_enumLookup == null)

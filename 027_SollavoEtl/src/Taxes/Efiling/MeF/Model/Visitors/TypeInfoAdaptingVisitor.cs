@@ -79,7 +79,7 @@ namespace Sollavo.Etl.Taxes.Efiling.MeF.Model.Visitors
                 return Result.Failure<IDataValue>("No TypeInfo on element.");
             }
 
-            if (!ti.HasEnumerationRetrictions)
+            if (!ti.HasEnumerationRestrictions)
             {
                 return Result.Failure<IDataValue>("No EnumerationRetrictions.");
             }
