@@ -100,7 +100,7 @@ namespace Sollavo.Etl.Taxes.Efiling.MeF.Model
             var visitorFound = false;
 
             // Matches on Name alone; the first match wins.
-            foreach (var configVisitor in config.Where(vsitor => vsitor.Value.Name.Equals(extVisitor.Name)))
+            foreach (var configVisitor in config.Where(visitor => visitor.Value.Name.Equals(extVisitor.Name)))
             {
                 configVisitorOrder = configVisitor.Key;
                 configVisitorName = configVisitor.Value.Name;

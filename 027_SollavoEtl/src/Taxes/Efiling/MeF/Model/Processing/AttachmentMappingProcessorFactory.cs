@@ -51,13 +51,13 @@ namespace Sollavo.Etl.Taxes.Efiling.MeF.Model.Processing
             // Factories is checked for null, as in the constructor.
             if (this.mappingProcessors.Factories != null)
             {
-                foreach (var factoryEsdf in this.mappingProcessors.Factories)
+                foreach (var factory in this.mappingProcessors.Factories)
                 {
-                    foreach (var name in factoryEsdf.Metadata.FactoryNameId)
+                    foreach (var name in factory.Metadata.FactoryNameId)
                     {
                         if (name.EqualsIgnoreCase(target.Name))
                         {
-                            return factoryEsdf.Value;
+                            return factory.Value;
                         }
                     }
                 }
