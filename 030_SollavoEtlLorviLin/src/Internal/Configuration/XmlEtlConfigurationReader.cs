@@ -60,15 +60,15 @@ namespace Sollavo.Etl.LorviLin.Internal.Configuration
                 });
 
             // Optional. When it is absent, the extension root falls back to "." marked relative.
-            var xmlExtenstionRepository = config.Element("Configuration").Element("ExtensionRepository");
-            if (xmlExtenstionRepository != null)
+            var xmlExtensionRepository = config.Element("Configuration").Element("ExtensionRepository");
+            if (xmlExtensionRepository != null)
             {
                 etlConfig.ExtensionRepository =
                     new ExtensionRepositoryConfiguration
                     {
-                        RootDirectory = xmlExtenstionRepository.GetAttributeValue("Root", true),
+                        RootDirectory = xmlExtensionRepository.GetAttributeValue("Root", true),
                         RootIsRelative =
-                            xmlExtenstionRepository.GetAttributeValue<bool>("RootIsRelative")
+                            xmlExtensionRepository.GetAttributeValue<bool>("RootIsRelative")
                     };
             }
             else
