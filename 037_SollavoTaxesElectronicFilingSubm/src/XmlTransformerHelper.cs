@@ -97,9 +97,9 @@ namespace Sollavo.Taxes.ElectronicFiling.SubmissionPackager.Core
             var packageClassType = GetPackageClassType(longPackageName);
             // Example: "CA", classification C, kind "state" gives
             // "CA.C.state.Submission.Manifest.xslt" inside transformsDir.
-            var returnValue = agencyId + "." + packageClassType + "." + agencyReturnKind + submissionManifestTransformFileNameExt;
+            var fileName = agencyId + "." + packageClassType + "." + agencyReturnKind + submissionManifestTransformFileNameExt;
 
-            return Path.Combine(transformsDir, returnValue);
+            return Path.Combine(transformsDir, fileName);
         }
 
         /// <summary>
@@ -129,9 +129,9 @@ namespace Sollavo.Taxes.ElectronicFiling.SubmissionPackager.Core
         public string GetEfileTransformFileName(string agencyId, string longPackageName, string agencyReturnKind)
         {
             var packageClassType = GetPackageClassType(longPackageName);
-            var returnValue = agencyId + "." + packageClassType + "." + agencyReturnKind + submissionEfileTransformFileNameExt;
+            var fileName = agencyId + "." + packageClassType + "." + agencyReturnKind + submissionEfileTransformFileNameExt;
 
-            return Path.Combine(transformsDir, returnValue);
+            return Path.Combine(transformsDir, fileName);
         }
 
         /// <summary>
