@@ -63,9 +63,7 @@ namespace Sollavo.Etl.Processing
 			}
 
 			// Deferred: elements are created only when the result is enumerated.
-			IEnumerable<IDataElement> r = bindings.Select(binding => CreateElement(binding, value));
-
-			return r;
+			return bindings.Select(binding => CreateElement(binding, value));
 		}
 
 		private IDataElement CreateElement(Binding binding, IDataElement value)

@@ -37,9 +37,7 @@ namespace Sollavo.Etl.Storage
             // FileShare.Read lets other readers open the same pool while this one is open.
             using (var reader = File.Open(fileName, FileMode.Open, FileAccess.Read, FileShare.Read))
             {
-                TPool pool = PoolReader.Read(reader);
-
-                return pool;
+                return PoolReader.Read(reader);
             }
         }
 
@@ -84,9 +82,7 @@ namespace Sollavo.Etl.Storage
         private string GetFileName(string name)
         {
             var fullName = $"{name}{_fileExtension}";
-            var fileName = Path.Combine(DirectoryRoot.FullName, fullName);
-
-            return fileName;
+            return Path.Combine(DirectoryRoot.FullName, fullName);
         }
 
         public void Clear()

@@ -14,9 +14,7 @@ namespace Sollavo.Etl.Xml.Schema
 	{
 		public XmlSchemaSet Read(FileInfo medium, string context)
 		{
-		    var xmlSchemaSet = XmlSchemaSetLoader.LoadSchemaSetFromZipFile(medium, context);
-
-		    return xmlSchemaSet;
+		    return XmlSchemaSetLoader.LoadSchemaSetFromZipFile(medium, context);
 		}
 
 		/// <summary>
