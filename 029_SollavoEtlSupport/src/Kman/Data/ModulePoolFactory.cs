@@ -51,10 +51,8 @@ namespace Sollavo.Etl.Support.Kman.Data
 			var bindings = extractor.Extract();
 			var sourceParser = new LorviLinDataSlotParser(KManExtensionNamespace.Base);
 			// Slot ids take the form package:module:form:entry, for example "P:M:F1:E2".
-			var slots = bindings.Select(b => new {twid = ExportUtils.CreateIdFromLorviLinInfo(_packageName, _moduleName, b.FormName, b.EntryName), b})
+			return bindings.Select(b => new {twid = ExportUtils.CreateIdFromLorviLinInfo(_packageName, _moduleName, b.FormName, b.EntryName), b})
 				.Select(b => AssignMetadata(DataSlot.Parse(b.twid, sourceParser), b.b));
-
-			return slots;
 		}
 			
 		private IEnumerable<Binding> GetBindings(SuperTemplateInformationCache cache, TemplateInformation information)
@@ -167,10 +165,10 @@ namespace Sollavo.Etl.Support.Kman.Data
 			{
 				// Imports naming an unknown template, or one with no bindings, are skipped without
 				// notice.
-				var importFromTemplateID = cache.GetTemplateInformation(import.ImportFromTemplateName);
+				var importFromTemplate = cache.GetTemplateInformation(import.ImportFromTemplateName);
 				             
-				if(importFromTemplateID != null) {
-					var importFromBindings =  bindingsByTemplate.TryFind(importFromTemplateID.Id);   
+				if(importFromTemplate != null) {
+					var importFromBindings =  bindingsByTemplate.TryFind(importFromTemplate.Id);   
 
 					if(importFromBindings.IsSuccess) {
 						FormImport importInfo = import;
@@ -187,14 +185,12 @@ namespace Sollavo.Etl.Support.Kman.Data
 			var sourceParser = new LorviLinDataSlotParser(KManExtensionNamespace.Base);
 			var destParser = new XPathDataSlotParser(KManExtensionNamespace.Base);
 
-			var bindings = bindingList
+			return bindingList
 				.Select(b => new { b, ti = cache.GetTemplateInformation(b.TemplateId) })
 				.Select(tb => new { tb.b, tb.ti, pathQuery = tb.ti.GetPath(tb.b.Key) })
 				.Where(tbdq => tbdq.pathQuery.IsSuccess).Select(tbdq => new { tbdq.b, tbdq.ti, tbdq.pathQuery, twid = ExportUtils.CreateIdFromLorviLinInfo(_packageName, tbdq.b.Module, tbdq.b.FormName, tbdq.b.EntryName) })
 				.Select(tbdq => new { tbdq.b, tbdq.ti, tbdq.pathQuery, tbdq.twid, templateBindingInfo = tbdq.pathQuery.Value })
 				.Select(tbdq => new Binding(AssignMetadata(DataSlot.Parse(tbdq.twid, sourceParser), tbdq.b), AssignMetadata(DataSlot.Parse(tbdq.templateBindingInfo.Path, destParser), tbdq.templateBindingInfo), null, null));
-
-			return bindings;
 		}
 
 		private static DataSlot AssignMetadata(DataSlot slot, EntryBindingInformation bindingInformation)
