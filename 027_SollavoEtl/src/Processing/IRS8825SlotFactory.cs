@@ -132,21 +132,21 @@ namespace Sollavo.Etl.Processing
             {
                 //Hack for Rental Address : Since There are four fields for rental address , read 4 values and then for next address go to next copy. 
                 //Finding the correct Copy for pivoted junction Rental Address
-                int ordr = 0;
+                int order = 0;
                 if (item.Item4 == 1)
                 {
-                    ordr = item.Item1;
+                    order = item.Item1;
                 }
                 else
                 {
                     // On later pages the element group is divided by the page value and then
                     // reduced by 4; page 2 with group 12 gives 12 / 2 - 4 = 2.
-                    ordr = (item.Item1 / item.Item4) - 4;
+                    order = (item.Item1 / item.Item4) - 4;
                 }
                 // Each page holds four rows: page 1 with group 3 gives copy 3; page 2 with group
                 // 12 gives (2 - 1) * 4 + 2 = 6.
-                int xchanged = (((item.Item4 - 1) * 4) + ordr);
-                DataSlot currentSlot = ReplaceCopyOnSegment(item.Item3, "RentalAddress", xchanged);
+                int newOrder = (((item.Item4 - 1) * 4) + order);
+                DataSlot currentSlot = ReplaceCopyOnSegment(item.Item3, "RentalAddress", newOrder);
                 builder.Add(new DataElement(currentSlot, item.Item2.Value, item.Item2, item.Item2.Order));
             }
 
@@ -154,18 +154,18 @@ namespace Sollavo.Etl.Processing
             {
                 //Hack for Income Expense: Since There are four fields for Income Expenses, read 4 values and then for next Income and Expense go to next copy. 
                 //Finding the correct Copy for pivoted junctions Rental Income and Rental Expenses
-                int ordr = 0;
+                int order = 0;
                 if (item.Item4 == 1)
                 {
-                    ordr = item.Item1;
+                    order = item.Item1;
                 }
                 else
                 {
-                    ordr = (item.Item1 / item.Item4) - 4;
+                    order = (item.Item1 / item.Item4) - 4;
                 }
                 // Same rule as for addresses: page 2 with group 10 gives 10 / 2 - 4 = 1, then 4 +
                 // 1 = 5.
-                int newOrder = (((item.Item4 - 1) * 4) + ordr);
+                int newOrder = (((item.Item4 - 1) * 4) + order);
                 DataSlot currentSlot = ReplaceCopyOnSegment(item.Item3, "RentalIncomeExpenses", newOrder);
                 builder.Add(new DataElement(currentSlot, item.Item2.Value, item.Item2, item.Item2.Order));
             }

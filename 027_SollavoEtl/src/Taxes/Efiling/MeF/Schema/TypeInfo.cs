@@ -149,13 +149,13 @@ namespace Sollavo.Etl.Taxes.Efiling.MeF.Schema
         /// </summary>
         public IDataValue GetDefaultValueBasedOnTypeRestriction()
         {
-            var trst = _restrictions.OfType<TypeRestriction>().FirstOrDefault();
-            if (trst == null) { return null; }
-            if (trst.Type == typeof(DateTime))
+            var typeRestriction = _restrictions.OfType<TypeRestriction>().FirstOrDefault();
+            if (typeRestriction == null) { return null; }
+            if (typeRestriction.Type == typeof(DateTime))
             {
                 return null;
             }
-            return trst.DefaultValue;
+            return typeRestriction.DefaultValue;
         }
     }
 }

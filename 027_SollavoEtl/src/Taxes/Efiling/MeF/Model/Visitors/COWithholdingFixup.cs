@@ -59,8 +59,8 @@ namespace Sollavo.Etl.Taxes.Efiling.MeF.Model.Visitors
 
 			if (emptyNodes.Any ())
 				emptyNodes.ForEach (n => {
-					var n_root = n.Parent;
-					n_root.RemoveChild (n);
+					var parent = n.Parent;
+					parent.RemoveChild (n);
 				});
 
 			var nodeInfo = node.NodeInfo.Root.GetElement (Lookup.Id);
