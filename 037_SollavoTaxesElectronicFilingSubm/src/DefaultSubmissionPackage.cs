@@ -491,7 +491,7 @@ namespace Sollavo.Taxes.ElectronicFiling.SubmissionPackager.Core
 
             this.SetEfile(path, efile);
             Log.Debug("Adding efile to package.");
-            using (var stream = new MemoryStream(((IEfile)efile).Data))
+            using (var stream = new MemoryStream(efile.Data))
             {
                 this.AddEfile(path, efile.SubmissionId, styleSheetUri, stream);
             }
@@ -529,7 +529,7 @@ namespace Sollavo.Taxes.ElectronicFiling.SubmissionPackager.Core
             Log.Debug("Adding efile to package.");
             var xmlDoc = new XmlDocument();
             xmlDoc.XmlResolver = null;
-            using (var stream = new MemoryStream(((IEfile)efile).Data))
+            using (var stream = new MemoryStream(efile.Data))
             {
                 stream.Position = 0;
                 xmlDoc.Load(stream);
@@ -777,7 +777,7 @@ namespace Sollavo.Taxes.ElectronicFiling.SubmissionPackager.Core
                 throw new ArgumentNullException("efile");
             }
 
-            string agencyId = ((IEfile)efile).AgencyId;
+            string agencyId = efile.AgencyId;
 
             // Generate manifest.
             Log.Debug("Generating manifest.");
@@ -814,7 +814,7 @@ namespace Sollavo.Taxes.ElectronicFiling.SubmissionPackager.Core
                 throw new ArgumentNullException("transform");
             }
 
-            string agencyId = ((IEfile)efile).AgencyId;
+            string agencyId = efile.AgencyId;
 
             // Generate manifest.
             Log.Debug("Generating manifest.");
