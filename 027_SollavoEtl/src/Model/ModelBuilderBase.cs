@@ -32,7 +32,7 @@ namespace Sollavo.Etl.Model
 			var segments = de.Slot.Segments.Skip(1);
 			// Walks or creates one node per remaining segment, tagging each node on the path with
 			// this element, so the last element added wins.
-			currentNode = segments.Aggregate((TNode)currentNode, (current1, segment) => GetOrCreateChild(current1, segment, de));
+			currentNode = segments.Aggregate(currentNode, (current, segment) => GetOrCreateChild(current, segment, de));
 			if (currentNode == null)
 				throw new EtlException("NodeBuilder Exception during segmentwalk.");
 

@@ -54,12 +54,9 @@ namespace Sollavo.Etl.Xml.Schema
 			throw new InvalidOperationException();
 		}
 
-		/// <summary>
-		/// Throws InvalidCastException if the inner repository does not implement IClearable.
-		/// </summary>
 		public void Clear()
 		{
-			((IClearable)_schemaSetRepository).Clear();
+			_schemaSetRepository.Clear();
 		}
 	}
 }

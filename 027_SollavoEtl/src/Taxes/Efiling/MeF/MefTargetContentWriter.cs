@@ -31,7 +31,7 @@ namespace Sollavo.Etl.Taxes.Efiling.MeF
 
         private System.Xml.Schema.XmlSchemaSet GetSchemaSet(IEtlSession session)
         {
-            var schemaKeyRepository = ((IServiceProvider)session.Engine).GetService<IItemRepository<string, System.Xml.Schema.XmlSchemaSet>>("Default");
+            var schemaKeyRepository = session.Engine.GetService<IItemRepository<string, System.Xml.Schema.XmlSchemaSet>>("Default");
             return schemaKeyRepository.GetItem(_schemaName);
         }
 

@@ -103,7 +103,7 @@ namespace Sollavo.Etl.Taxes.Efiling.MeF.Model.Visitors
             var en = ti.GetMatchingEnumeration(strvalue);
             if (!string.IsNullOrEmpty(en))
             {
-                return Result.Success(ConstDataValue.Create(en) as IDataValue);
+                return Result.Success(ConstDataValue.Create(en));
             }
 
             return Result.Failure<IDataValue>("No Matching Enumeration");
