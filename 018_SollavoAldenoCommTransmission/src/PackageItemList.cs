@@ -72,15 +72,15 @@ namespace Sollavo.Aldeno.Comm.Transmission
             return (T[])mList.ToArray(typeof(T));
         }
 
-        internal void CreatePackageItemsFromManifest<T,J>(T[] bundleManfests, IArchiveExtractorWrapper archive)
+        internal void CreatePackageItemsFromManifest<T,J>(T[] bundleManifests, IArchiveExtractorWrapper archive)
         {
-            if (bundleManfests != null)
+            if (bundleManifests != null)
             {
-                for (int i = 0; i < bundleManfests.Length; i++)
+                for (int i = 0; i < bundleManifests.Length; i++)
                 {
                     // J needs a constructor, public or not, taking (manifest, archive); one of the
                     // internal item constructors is found through the NonPublic flag.
-                    PackageItem p = (PackageItem)Activator.CreateInstance(typeof(J), BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic, null, new object[] { bundleManfests[i], archive }, null);
+                    PackageItem p = (PackageItem)Activator.CreateInstance(typeof(J), BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic, null, new object[] { bundleManifests[i], archive }, null);
                     this.Add(p);
                 }
             }

@@ -42,11 +42,11 @@ namespace Sollavo.Aldeno.Comm.Transmission
 		/// <summary>
 		/// A null manifest array leaves the list empty and does not throw.
 		/// </summary>
-		internal void CreateBundlesFromManifest(TransmissionManifestReturnBundle[] bundleManfests, IArchiveExtractorWrapper archive)
+		internal void CreateBundlesFromManifest(TransmissionManifestReturnBundle[] bundleManifests, IArchiveExtractorWrapper archive)
 		{
-			if (bundleManfests != null)
+			if (bundleManifests != null)
 			{
-				foreach (TransmissionManifestReturnBundle tmrb in bundleManfests)
+				foreach (TransmissionManifestReturnBundle tmrb in bundleManifests)
 				{
 					this.Add(new ReturnBundle().SetDataManifest(tmrb, archive));
 				}

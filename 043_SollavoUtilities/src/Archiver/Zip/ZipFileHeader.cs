@@ -106,7 +106,7 @@ namespace Sollavo.Utilities.Archiver.Zip
             writer.Write(this.DiskNumberStart);
             writer.Write(this.InternalFileAttributes);
             writer.Write(this.ExternalFileAttributes);
-            writer.Write(this.OffestToLocalHeader);
+            writer.Write(this.OffsetToLocalHeader);
 
             byte[] fileName = new ASCIIEncoding().GetBytes(this.FileName);
             writer.Write(fileName);
@@ -295,13 +295,13 @@ namespace Sollavo.Utilities.Archiver.Zip
             get { return this._externalFileAttributes; }
         }
 
-        #region OffestToLocalHeader
+        #region OffsetToLocalHeader
 
         /// <summary>
         /// Byte position of the matching local header. As a uint it can reach at most
         /// 4,294,967,295.
         /// </summary>
-        public uint OffestToLocalHeader
+        public uint OffsetToLocalHeader
         {
             get { return this._offestToLocalHeader; }
             set
