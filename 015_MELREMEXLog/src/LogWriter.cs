@@ -155,12 +155,12 @@ namespace MELREMEX.Log
             switch (logLevel)
             {
                 case LogLevels.Trace:
-                    if (Trace.Listeners.Contains((TraceListener)this))
-                        Trace.Listeners.Remove((TraceListener)this);
+                    if (Trace.Listeners.Contains(this))
+                        Trace.Listeners.Remove(this);
                     break;
                 case LogLevels.Debug:
-                    if(Debug.Listeners.Contains((TraceListener)this))
-                        Debug.Listeners.Remove((TraceListener)this);
+                    if(Debug.Listeners.Contains(this))
+                        Debug.Listeners.Remove(this);
                     break;
             }
         }
@@ -171,12 +171,12 @@ namespace MELREMEX.Log
             switch (logLevel)
             {
                 case LogLevels.Trace:
-                    if(!Trace.Listeners.Contains((TraceListener)this))
-                        Trace.Listeners.Add((TraceListener)this);
+                    if(!Trace.Listeners.Contains(this))
+                        Trace.Listeners.Add(this);
                     break;
                 case LogLevels.Debug:
-                    if(!Debug.Listeners.Contains((TraceListener)this))
-                        Debug.Listeners.Add((TraceListener)this);
+                    if(!Debug.Listeners.Contains(this))
+                        Debug.Listeners.Add(this);
                     break;
             }
         }
