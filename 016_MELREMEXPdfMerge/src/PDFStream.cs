@@ -80,7 +80,7 @@ namespace MELREMEX.PdfMerge
         /// </summary>
         private string GetFilterFullName(PDFName pd)
         {
-            switch ((string)(PDFObject)pd)
+            switch ((string)pd)
             {
                 case "FlateDecode": return "FlateDecode";
                 case "CCITTFaxDecode": return "CCITTFaxDecode";
@@ -92,7 +92,7 @@ namespace MELREMEX.PdfMerge
                 case "LZWDecode": return "LZWDecode";
                 case "JPXDecode": return "JPXDecode";
                 case "Crypt": return "Crypt";
-                default: return (string)(PDFObject)pd;
+                default: return (string)pd;
             }
         }
 
