@@ -58,9 +58,7 @@ namespace FenteDor.Core.DelphiInterop
 
       Array.Copy(bytes, 1, actualBytes, 0, actualLength);
 
-      string result = ConvertToString(actualBytes);
-      
-      return result;
+      return ConvertToString(actualBytes);
     }
 
     public override bool ReadBoolean()
@@ -74,8 +72,7 @@ namespace FenteDor.Core.DelphiInterop
       int length = ReadByte();
       byte[] bytes = base.ReadBytes(length);
 
-      string result = ConvertToString(bytes);
-      return result; 
+      return ConvertToString(bytes);
     }
 
     public string ReadStringBuffer(int length)
