@@ -52,7 +52,7 @@ namespace FenteDor.Diagnostics.Core
         /// A zero-based index in array at which copying begins.
         public void CopyTo(int[] array, int index)
         {
-            ((System.Collections.ICollection)this).CopyTo(array, (int)index);
+            ((System.Collections.ICollection)this).CopyTo(array, index);
         }
 
         ///
