@@ -125,16 +125,16 @@ namespace FenteDor.Taxes
         {
             // A plain string is accepted too, so Equals("123456") is true for an Efin holding
             // 123456.
-            Efin local = obj as Efin;
-            if (local == null)
+            Efin other = obj as Efin;
+            if (other == null)
             {
                 string str = obj as string;
                 if (str == null)
                     return false;
-                local = new Efin(str);
+                other = new Efin(str);
             }
 
-            return string.Compare(_value, local.Value, true) == 0;
+            return string.Compare(_value, other.Value, true) == 0;
         }
 
         /// <summary>

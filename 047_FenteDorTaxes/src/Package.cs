@@ -156,17 +156,17 @@ namespace FenteDor.Taxes
 
         public override bool Equals(object obj)
         {
-            Package _package = obj as Package;
-            if (_package == null)
+            Package package = obj as Package;
+            if (package == null)
             {
                 return false;
             }
 
             // Equality requires the same Id, Name and ShortName, with names compared
             // case-insensitively. CharName and Classification are not compared.
-            if ((_package.Id == Id)
-                    && (String.Compare(_package.Name, Name, StringComparison.OrdinalIgnoreCase) == 0)
-                    && (String.Compare(_package.ShortName, ShortName, StringComparison.OrdinalIgnoreCase) == 0))
+            if ((package.Id == Id)
+                    && (String.Compare(package.Name, Name, StringComparison.OrdinalIgnoreCase) == 0)
+                    && (String.Compare(package.ShortName, ShortName, StringComparison.OrdinalIgnoreCase) == 0))
             {
                 return true;
             }
