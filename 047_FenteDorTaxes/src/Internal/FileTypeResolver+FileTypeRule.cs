@@ -13,13 +13,13 @@ namespace FenteDor.Taxes.Internal
 
         public FileType Resolve(string filename)
         {
-            foreach (FileTypeRule regex in _rules)
+            foreach (FileTypeRule rule in _rules)
             {
                 // Matching ignores case, so a name ending in .dat satisfies (DAT|TXT). A null
                 // filename throws ArgumentNullException.
-                if (Regex.IsMatch(filename, regex.Pattern, RegexOptions.IgnoreCase))
+                if (Regex.IsMatch(filename, rule.Pattern, RegexOptions.IgnoreCase))
                 {
-                    return regex.FileType;
+                    return rule.FileType;
                 }
             }
 

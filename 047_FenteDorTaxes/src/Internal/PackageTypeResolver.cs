@@ -19,11 +19,11 @@ namespace FenteDor.Taxes.Internal
         {
             // The first matching rule wins, so when patterns overlap, their order in the
             // configuration decides the package. Package.None is returned when no rule matches.
-            foreach (PackageTypeRule regex in _rules)
+            foreach (PackageTypeRule rule in _rules)
             {
-                if (Regex.IsMatch(filename, regex.Pattern, RegexOptions.IgnoreCase))
+                if (Regex.IsMatch(filename, rule.Pattern, RegexOptions.IgnoreCase))
                 {
-                    return regex.Package;
+                    return rule.Package;
                 }
             }
 
