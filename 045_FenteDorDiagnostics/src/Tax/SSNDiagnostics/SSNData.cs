@@ -53,7 +53,7 @@ namespace FenteDor.Diagnostics.Tax.SSNDiagnostics
         if (area >= item._loBound && area <= item._hiBound)
           return item._stateId;
 
-      return 60;
+      return SSNDatabaseConstants.DeafaultStateId;
     }
 
     /// <summary>
@@ -73,7 +73,7 @@ namespace FenteDor.Diagnostics.Tax.SSNDiagnostics
     /// One slot per area number 1..999, indexed by area minus one; a null slot means the file has
     /// no data for that area.
     /// </summary>
-    readonly ArrayList[] _ssnRecords = new ArrayList[999];
+    readonly ArrayList[] _ssnRecords = new ArrayList[SSNDatabaseConstants.SSNDataRecorsCount];
 
     public SSNDatabase()
     {
