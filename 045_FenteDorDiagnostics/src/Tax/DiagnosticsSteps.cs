@@ -153,7 +153,7 @@ namespace FenteDor.Diagnostics.Tax {
                     int messageOffset = binaryDecoder.ReadInt32();	// This is the offset of the start of the message
                     // Reads the following slot, which is taken as the position where this message
                     // ends.
-                    int messageLength = binaryDecoder.ReadInt32();	// This is the offset where the message ends
+                    int messageEnd = binaryDecoder.ReadInt32();	// This is the offset where the message ends
 
                     // Check for no message
                     if (messageOffset == 0) {
@@ -161,8 +161,8 @@ namespace FenteDor.Diagnostics.Tax {
                     }
 
                     // Find next non-zero offset to calculate accurate length of message
-                    while (messageLength == 0) {
-                        messageLength = binaryDecoder.ReadInt32();
+                    while (messageEnd == 0) {
+                        messageEnd = binaryDecoder.ReadInt32();
                     }
                     
                     binaryDecoder.BaseStream.Position = messageOffset;
@@ -171,7 +171,7 @@ namespace FenteDor.Diagnostics.Tax {
                     _messageBuilder.Length = 0;
                     // The message body is a run of length-prefixed chunks: one length byte (0 to
                     // 255), then that many ASCII bytes. Chunks are joined with single spaces.
-                    while (binaryDecoder.BaseStream.Position < messageLength) {
+                    while (binaryDecoder.BaseStream.Position < messageEnd) {
                         byte length = binaryDecoder.ReadByte();
                         byte[] messageBytes = binaryDecoder.ReadBytes(length);
                         _messageBuilder.Append(_encoding.GetString(messageBytes)).Append(' ');
