@@ -55,11 +55,11 @@ namespace FenteDor.Diagnostics.Tax
         /// The constant name says semicolon but its value is a colon, which is also what joins the
         /// entry link name.
         /// </summary>
-        private const string SemiColonSeparator = ":";
+        private const string ColonSeparator = ":";
         private const int AttachmentLocationFormNameIndex = 0;
         private const int AttachmentLocationEntryNameIndex = 1;
 
-        private readonly string[] stringSeparators = new string[] { SemiColonSeparator };
+        private readonly string[] stringSeparators = new string[] { ColonSeparator };
 
         protected internal CheckCanIncludeBinaryAttachments(TaxReturnDiagnosticContext returnContext)
             : base(returnContext)
@@ -84,7 +84,7 @@ namespace FenteDor.Diagnostics.Tax
                 var attachmentFormName = GetAttachmentFormName(attachment.AttachmentLocation);
                 var attachmentEntryName = GetAttachmentEntryName(attachment.AttachmentLocation);
                 // Built as agency:form:entry, for example "NY:IT201:Line5".
-                var entryLinkName = ReturnContext.AgencyId + SemiColonSeparator + attachmentFormName + SemiColonSeparator + attachmentEntryName;
+                var entryLinkName = ReturnContext.AgencyId + ColonSeparator + attachmentFormName + ColonSeparator + attachmentEntryName;
                 // Have to use the EntryLink.CreateEntryLink instead of using one of the CheckLink constructors since we don't know if they are hte correct ones.
                 var formId = new FormId(attachmentFormName, 1);
                 var entryId = new EntryId(entryLinkName, attachmentEntryName, 1);
