@@ -167,10 +167,10 @@ namespace FenteDor.Diagnostics.Tax
             if ( message.FormId > 0 && message.EntryId > 0 ) 
             {
                 string formName  = _binderAdaptor.GetFormName(moduleName, message.FormId);
-                string value     = _binderAdaptor.GetEntryName(moduleName, message.FormId, message.EntryId);
+                string entryName = _binderAdaptor.GetEntryName(moduleName, message.FormId, message.EntryId);
                 
                 // Copies are fixed at 1 for both the form and the entry.
-                AddMessage(resultType, message.Message, moduleName, formName, 1, value, 1);
+                AddMessage(resultType, message.Message, moduleName, formName, 1, entryName, 1);
             }
             else {
                 AddMessage(resultType, message.Message, moduleName);
