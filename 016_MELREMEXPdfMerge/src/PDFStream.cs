@@ -170,14 +170,14 @@ namespace MELREMEX.PdfMerge
         {
             Stream s = originalStream.Stream;
 
-            bool b = true;
+            bool decoding = true;
 
             var cList = GetFilterCodecList();
 
             System.Collections.Generic.List<string> newFilters = new List<string>();
             foreach (IPdfFilter c in cList)
             {
-                if (b && c.IsCODEC())
+                if (decoding && c.IsCODEC())
                 {
                     Stream snew = new BufferedStream();
                     s.Position = 0;
@@ -193,7 +193,7 @@ namespace MELREMEX.PdfMerge
                 }
                 else
                 {
-                    b = false;
+                    decoding = false;
                     newFilters.Add(c.ToString());
                 }
             }
