@@ -529,8 +529,8 @@ namespace MELREMEX.PdfMerge
                                 //Dictionaries always have a even number of tokens
                                 for (int n = 0; n < cnt.Count; n += 2)
                                 {
-                                    PDFObject name = cnt[n] as PDFObject;
-                                    PDFObject val = cnt[n + 1] as PDFObject;
+                                    PDFObject name = cnt[n];
+                                    PDFObject val = cnt[n + 1];
                                     if (name as PDFName == null)
                                         throw new Exception("Dictionary pair " + (n / 2).ToString() + " should start with a Name object");
                                     dict[name as PDFName] = val;
@@ -635,7 +635,7 @@ namespace MELREMEX.PdfMerge
                                 contDebug.Tag = null;
 
                                 PDFIndirectObject indObj2 = contDebug as PDFIndirectObject;
-                                indObj2.InnerPDFObject = cnt[0] as PDFObject;
+                                indObj2.InnerPDFObject = cnt[0];
                                 rootList.Clear();
                                 if (containers.Count > 0)
                                     throw (new Exception("Unexpected end of indirect object"));
