@@ -548,7 +548,6 @@ namespace MELREMEX.PdfMerge
                         }
                         break;
                     case PDFReadState.Name:
-                        string tmp = PDFUtils.GetString(Token, 0, Token.Length);
                         obj = new PDFName();
                         obj.LoadObjectFromStream(tokenStream);
                         cnt.Add(obj);
