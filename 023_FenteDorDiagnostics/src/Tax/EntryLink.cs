@@ -45,12 +45,12 @@ namespace FenteDor.Diagnostics.Tax
 
 		public IFormId Form
 		{
-			get { return (IFormId)_formId; }
+			get { return _formId; }
 		}
 
 		public IEntryId Entry
 		{
-			get { return (IEntryId)_entryId; }
+			get { return _entryId; }
 		}
 
 		/// <summary>
