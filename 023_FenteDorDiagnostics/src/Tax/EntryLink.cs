@@ -54,7 +54,7 @@ namespace FenteDor.Diagnostics.Tax
 		}
 
 		/// <summary>
-		/// Still set by BinderDiagnosticsContext.AddRestrictedEntryMessage, despite being marked
+		/// Still set by TaxBinderDiagnosticContext.AddRestrictedEntryMessage, despite being marked
 		/// obsolete.
 		/// </summary>
 		[System.Obsolete]
