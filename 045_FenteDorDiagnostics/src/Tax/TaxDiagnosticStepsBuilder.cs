@@ -107,17 +107,15 @@ namespace FenteDor.Diagnostics.Tax
 
         public IEnumerable<IDiagnosticsStep> BuildDiagnosticSteps(TaxBinderDiagnosticContext context)
         {
-            TaxBinderDiagnosticContext binderContext = context;
-
             // Enablement and identifier checks run first; pay-per-return runs last, after the
             // binder status is set.
             return new List<IDiagnosticsStep>
                 {
-                   new CheckEfileEnablement(binderContext),
-                   new CheckElectronicFilingIdentifer(binderContext),
-                    GetElectronicFilingStatusSteps(binderContext),
-                    GetInternalDiagnosticSteps(binderContext),
-                    new CheckPayPerReturnOption(binderContext)
+                   new CheckEfileEnablement(context),
+                   new CheckElectronicFilingIdentifer(context),
+                    GetElectronicFilingStatusSteps(context),
+                    GetInternalDiagnosticSteps(context),
+                    new CheckPayPerReturnOption(context)
                 };
         }
 
