@@ -16,7 +16,7 @@ namespace FenteDor.Diagnostics.Tax
         /// <summary>
         /// Zero is the enum's default value when the XML omits the element.
         /// </summary>
-        private EFileAgencyTarget _eFileAgencyTarget  = 0;
+        private EFileAgencyTarget _eFileAgencyTarget  = EFileAgencyTarget.None;
         private string _requirements        = string.Empty;
         private bool _canReject            = false;
         private bool _supportsNonRes       = false;
