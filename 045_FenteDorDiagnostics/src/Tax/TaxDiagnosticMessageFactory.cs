@@ -21,12 +21,12 @@ namespace FenteDor.Diagnostics.Tax
 
         public DiagnosticMessage CreateMessage(MessageType type, string message, string moduleId, FormId formId, EntryId entryId)
         {
-            DiagnosticMessage message2;
+            DiagnosticMessage diagnosticMessage;
 
-            message2 = CreateMessage(type, message);
-            message2.Link = EntryLink.CreateEntryLink(moduleId, formId, entryId);
+            diagnosticMessage = CreateMessage(type, message);
+            diagnosticMessage.Link = EntryLink.CreateEntryLink(moduleId, formId, entryId);
             
-            return message2;
+            return diagnosticMessage;
         }
 
         /// <summary>
@@ -39,13 +39,13 @@ namespace FenteDor.Diagnostics.Tax
 
         public DiagnosticMessage CreateMessage(MessageType type, string message, string moduleId)
         {
-            DiagnosticMessage message2;
+            DiagnosticMessage diagnosticMessage;
 
-            message2 = CreateMessage(type, message);
+            diagnosticMessage = CreateMessage(type, message);
             // CreateModuleLink throws on a null or empty module id.
-            message2.Link = ModuleLink.CreateModuleLink(moduleId);
+            diagnosticMessage.Link = ModuleLink.CreateModuleLink(moduleId);
 
-            return message2;
+            return diagnosticMessage;
         }
 
         #endregion
