@@ -64,7 +64,7 @@ namespace Sollavo.Runtime.UI.ViewModel.Sheet.DesignTime
         /// <summary>
         /// Always declines the edit, which keeps the array source read-only in the designer.
         /// </summary>
-        public static bool CommitArraySource(SheetViewModel arg1, string arg2)
+        public static bool CommitArraySource(SheetViewModel sheet, string text)
         {
             return false;
         }
@@ -83,7 +83,7 @@ namespace Sollavo.Runtime.UI.ViewModel.Sheet.DesignTime
             return sheet.Selection.ActiveCell.UniformId.ToCanonicalString();
         }
 
-        public static bool CommitViewPosition(SheetViewModel arg1, string arg2)
+        public static bool CommitViewPosition(SheetViewModel sheet, string text)
         {
             return false;
         }
@@ -208,7 +208,7 @@ namespace Sollavo.Runtime.UI.ViewModel.Sheet.DesignTime
             return true;
         }
 
-        public static bool CommitBindingId(SheetViewModel sheet, string arg2)
+        public static bool CommitBindingId(SheetViewModel sheet, string text)
         {
             return false;
         }
@@ -608,15 +608,15 @@ namespace Sollavo.Runtime.UI.ViewModel.Sheet.DesignTime
             metadata.SetValue(key, value);
         }
 
-        public static bool SetValidationFullName(SheetViewModel arg1, string arg2)
+        public static bool SetValidationFullName(SheetViewModel sheet, string text)
         {
-            SetMetadataValue(arg1, Structure.Forms.Common.StandardRuntimeMetadata.InputValidator, arg2);
+            SetMetadataValue(sheet, Structure.Forms.Common.StandardRuntimeMetadata.InputValidator, text);
             return true;
         }
 
-        public static bool SetValidationPartialName(SheetViewModel arg1, string arg2)
+        public static bool SetValidationPartialName(SheetViewModel sheet, string text)
         {
-            SetMetadataValue(arg1, Structure.Forms.Common.StandardRuntimeMetadata.PartialInputValidator, arg2);
+            SetMetadataValue(sheet, Structure.Forms.Common.StandardRuntimeMetadata.PartialInputValidator, text);
             return true;
         }
         #endregion
