@@ -157,9 +157,9 @@ namespace Sollavo.Runtime.Presentation
             }
         }
 
-        static void ApplySpreadsheetCellsDelta(IMatrixCellPresentation arg1, MatrixCellPresentationDelta arg2)
+        static void ApplySpreadsheetCellsDelta(IMatrixCellPresentation cell, MatrixCellPresentationDelta delta)
         {
-            arg1.ApplyDelta(arg2);
+            cell.ApplyDelta(delta);
         }
 
         /// <summary>
@@ -195,9 +195,9 @@ namespace Sollavo.Runtime.Presentation
             }
         }
 
-        static void ApplyPositionedCellsDelta(IPositionedCellPresentation arg1, PositionedCellPresentationDelta arg2)
+        static void ApplyPositionedCellsDelta(IPositionedCellPresentation cell, PositionedCellPresentationDelta delta)
         {
-            arg1.ApplyDelta(arg2);
+            cell.ApplyDelta(delta);
         }
 
         /// <summary>

@@ -60,7 +60,7 @@ public class RangeReferenceCellDataArray : ICellDataArray
     /// <summary>
     /// Passes the sheet cell through unchanged, so missing cells come back as null.
     /// </summary>
-    private ICellData GetMatrixCell(MatrixPos arg1, IActiveMatrixCell arg2) => arg2;
+    private ICellData GetMatrixCell(MatrixPos pos, IActiveMatrixCell cell) => cell;
 
     public MatrixRange Range => _values.Range;
 

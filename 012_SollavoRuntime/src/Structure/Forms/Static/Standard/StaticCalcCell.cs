@@ -148,7 +148,7 @@ namespace Sollavo.Runtime.Structure.Forms.Static.Standard
 			throw new NotImplementedException();
 		}
 
-		private static void ChangeFormulaSlotKey(IStaticFormulaSlot arg1, string arg2)
+		private static void ChangeFormulaSlotKey(IStaticFormulaSlot slot, string newKey)
 		{
 			throw new NotImplementedException();
 		}
