@@ -23,11 +23,11 @@ namespace Sollavo.Runtime.Presentation
 
 		public static ITextGraphic CreateText(this ISheetPresentation sheet, Sollavo.Core.Layout.RectDimension position, string text, TextFormat format)
 		{
-			var text1 = CreateText(sheet, position, text);
+			var tg = CreateText(sheet, position, text);
 			// The span runs from 0 to text.Length - 1, so both ends look inclusive; a
 			// five-character text formats 0..4. An empty text gives 0..-1.
-			text1.Formatting.ApplyFormat(0, text.Length - 1, format);
-			return text1;
+			tg.Formatting.ApplyFormat(0, text.Length - 1, format);
+			return tg;
 		}
 
 		public static ILineGraphic CreateLine(this ISheetPresentation sheet, Sollavo.Core.Layout.PointDimension from, Sollavo.Core.Layout.PointDimension to, Sollavo.Core.Layout.Dimension width, Color color)
