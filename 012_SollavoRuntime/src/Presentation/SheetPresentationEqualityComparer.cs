@@ -80,7 +80,7 @@ namespace Sollavo.Runtime.Presentation
             // equal always hash the same.
             unchecked
             {
-                int hash = ((object)obj.Name)?.GetHashCode() ?? 0;
+                int hash = obj.Name?.GetHashCode() ?? 0;
                 hash = (hash * 397) ^ obj.Height.GetHashCode();
                 hash = (hash * 397) ^ obj.Width.GetHashCode();
                 hash = (hash * 397) ^ obj.Index.GetHashCode();
