@@ -44,17 +44,16 @@ namespace Sollavo.Runtime.UI.ViewModel
         /// </summary>
         public virtual void InitializeViewModel()
         {
-            foreach (var viewTmp in _formViewManager.AllViews)
+            foreach (var viewInfo in _formViewManager.AllViews)
             {
-                var tmp = viewTmp;
                 // Matches on the sheet view info id, so at most one open view per sheet comes from
                 // this method.
-                var view = _views.FirstOrDefault(v => v.ViewInfo.Id == tmp.Id);
+                var view = _views.FirstOrDefault(v => v.ViewInfo.Id == viewInfo.Id);
                 if (view != null)
                 {
                     continue;
                 }
-                AddSheetView(GetViewContextForSheet(viewTmp), viewTmp.Id);
+                AddSheetView(GetViewContextForSheet(viewInfo), viewInfo.Id);
             }
             ActiveSheetView = _views.FirstOrDefault();
         }
