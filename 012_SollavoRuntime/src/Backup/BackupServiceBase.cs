@@ -345,8 +345,7 @@ namespace Sollavo.Runtime.Backup
         {
             var backupDescriptors = GetBackupDescriptors().ToList();
 
-            var retVal = backupDescriptors.Where(k => ItemIdQuery(k).Contains(id)).OrderBy(k => GetBackedUpItemVersionCount(k.Metadata));
-            return retVal;
+            return backupDescriptors.Where(k => ItemIdQuery(k).Contains(id)).OrderBy(k => GetBackedUpItemVersionCount(k.Metadata));
         }
 
         /// <summary>

@@ -81,8 +81,7 @@ namespace Sollavo.Runtime.Presentation
         /// </summary>
         public static Color Parse(string text)
         {
-            var result = FromArgb(uint.Parse(text.Substring(1), NumberStyles.HexNumber));
-            return result;
+            return FromArgb(uint.Parse(text.Substring(1), NumberStyles.HexNumber));
         }
 
         public static bool operator ==(Color c1, Color c2)

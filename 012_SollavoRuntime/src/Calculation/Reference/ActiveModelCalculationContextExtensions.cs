@@ -18,8 +18,7 @@ namespace Sollavo.Runtime.Calculation.Reference
             if (uId == null)
                 return null;
             
-            var result = context.FunctionContext.ResolveId(uId) as IActiveSheet;
-            return result;
+            return context.FunctionContext.ResolveId(uId) as IActiveSheet;
         }
 
         /// <summary>
@@ -32,8 +31,7 @@ namespace Sollavo.Runtime.Calculation.Reference
             if (uId == null)
                 return null;
             
-            var result = context.FunctionContext.ResolveId(uId) as IActiveForm;
-            return result;
+            return context.FunctionContext.ResolveId(uId) as IActiveForm;
         }
 
         /// <summary>
@@ -46,8 +44,7 @@ namespace Sollavo.Runtime.Calculation.Reference
             if (uId == null)
                 return null;
 
-            var result = context.FunctionContext.ResolveId(uId) as IActiveFormset;
-            return result;
+            return context.FunctionContext.ResolveId(uId) as IActiveFormset;
         }
     }
 }

@@ -35,8 +35,7 @@ namespace Sollavo.Runtime.Presentation.Layout
 				if (!rawValue.IsAppDefinedValue)
 					return null;
 
-				var func = Calculation.BarcodeResultValue.FromRawValue(rawValue);
-				return func;
+				return Calculation.BarcodeResultValue.FromRawValue(rawValue);
 			}
 		}
 

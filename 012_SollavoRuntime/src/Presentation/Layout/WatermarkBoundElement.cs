@@ -46,8 +46,7 @@ namespace Sollavo.Runtime.Presentation.Layout
                return null;
             }
 
-            var retValue = WatermarkResultValue.FromRawValue(rawValue);
-            return retValue;
+            return WatermarkResultValue.FromRawValue(rawValue);
          }
       }
 

@@ -813,15 +813,13 @@ namespace Sollavo.Runtime.UI.ViewModel
                         if (name.StartsWith("x", StringComparison.OrdinalIgnoreCase))
                         {
                             name = name.Substring(1); // !x is sheetscoped name
-                            var target = CreateTargetFromName(sourceContext, currentContext, null, name, null, level);
-                            return target;
+                            return CreateTargetFromName(sourceContext, currentContext, null, name, null, level);
                         }
                         return CreateTargetFromName(sourceContext, currentContext, "", name, null, level);
                     case 2: //FormOne!UserCell
                         var cellName2 = parts[1];
                         var formName = FixFormName(parts[0]);
-                        var target2 = CreateTargetFromName(sourceContext, currentContext, formName, cellName2, null, level);
-                        return target2;
+                        return CreateTargetFromName(sourceContext, currentContext, formName, cellName2, null, level);
                 }
             }
             else

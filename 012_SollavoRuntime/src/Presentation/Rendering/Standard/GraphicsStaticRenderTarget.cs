@@ -156,8 +156,7 @@ namespace Sollavo.Runtime.Presentation.Rendering.Standard
                 // e.g. 1854/2355 of the height for design units of 1854 and 2355.
                 Dimension descent = lineDescent*height2/lineSpacing;
                 Dimension width = Dimension.FromSpecifiedDpi(_context.MeasureString(text, font).Width, _dpiX);
-                var result = new TextDimension(height2, width, descent);
-                return result;
+                return new TextDimension(height2, width, descent);
             }
         }
 

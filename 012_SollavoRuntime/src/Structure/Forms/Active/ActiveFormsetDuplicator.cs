@@ -177,8 +177,7 @@ namespace Sollavo.Runtime.Structure.Forms.Active
             // Select is lazy, so the elements are duplicated only when CreateValueFromList
             // enumerates them.
             IEnumerable<RawValue> rv = values.Select(v => DuplicateValue(sourceNavigator, destNavigator, destRefCreator, v));
-            RawValue rv2 = RuntimeValueProxy.Proxy.CreateValueFromList(rv);
-            return rv2;
+            return RuntimeValueProxy.Proxy.CreateValueFromList(rv);
         }
 
         private IValueArray DuplicateArray(INavigableByUniformId sourceNavigator, INavigableByUniformId destNavigator, IReferenceCreator destRefCreator, IValueArray source)

@@ -63,8 +63,7 @@ namespace Sollavo.Runtime.Structure.Forms.Common
 
             }
 
-            RawValue result = RawValue.Create(AppDefinedValue.Create(-107, RawValue.Create(parts)));
-            return result;
+            return RawValue.Create(AppDefinedValue.Create(-107, RawValue.Create(parts)));
         }
 
         /// <summary>

@@ -126,8 +126,7 @@ namespace Sollavo.Runtime.UI.ViewModel.Sheet
             if (element == null)
                 return FormattedValue.Empty;
 
-            FormattedValue value = formattingServices.FormatCellValue(format, element);
-            return value;
+            return formattingServices.FormatCellValue(format, element);
         }
 
         public string GetFormName(IUniformId id)

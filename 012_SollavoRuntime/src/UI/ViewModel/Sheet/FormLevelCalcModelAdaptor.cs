@@ -110,8 +110,7 @@ namespace Sollavo.Runtime.UI.ViewModel.Sheet
             if (null == element)
                 return FormattedValue.Empty;
 
-            var fv = formattingServices.FormatCellValue(format, element);
-            return fv;
+            return formattingServices.FormatCellValue(format, element);
         }
 
         public string GetFormName(IUniformId id)

@@ -90,14 +90,12 @@ namespace Sollavo.Runtime.Structure.Forms.Data.Standard
 
         private INamedCellData<IFormData, FormKey> CreateCell(string key)
         {
-            NamedCellData<IFormData, FormKey> rv = new NamedCellData<IFormData, FormKey>(this, key);
-            return rv;
+            return new NamedCellData<IFormData, FormKey>(this, key);
         }
 
         private SheetData CreateSheet(string name)
         {
-            SheetData rv = new SheetData(this, name);
-            return rv;
+            return new SheetData(this, name);
         }
 
         protected override UniformIdAxis GetUniformIdAxis()

@@ -17,9 +17,7 @@ namespace Sollavo.Runtime.Structure.Forms.StoredFormset.LegacyAtx
 			// The legacy form keeps only 15 bytes; the first Guid byte is always set to zero here.
 			b2[0] = 0;
 
-			var guid = new Guid(b2);
-
-			return guid;
+			return new Guid(b2);
 		}
 
 		public static string ToLegacyGuid(Guid guid)

@@ -117,8 +117,7 @@ namespace Sollavo.Runtime.UI.ViewModel.Sheet.DesignTime
                 return FormattedValue.Empty;
             }
 
-            FormattedValue value = formattingServices.FormatCellValue(format, element);
-            return value;
+            return formattingServices.FormatCellValue(format, element);
         }
 
         public string GetFormName(IUniformId id)
