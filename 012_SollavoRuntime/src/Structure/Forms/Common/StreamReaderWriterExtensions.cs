@@ -7,6 +7,7 @@ using Sollavo.Core.Metadata;
 using Sollavo.Core.UniformId;
 using Sollavo.Core.Values;
 using Sollavo.Runtime.Reference;
+using Sollavo.Runtime.Models.Common;
 
 namespace Sollavo.Runtime.Structure.Forms.Common
 {
@@ -63,7 +64,7 @@ namespace Sollavo.Runtime.Structure.Forms.Common
 
             }
 
-            return RawValue.Create(AppDefinedValue.Create(-107, RawValue.Create(parts)));
+            return RawValue.Create(AppDefinedValue.Create(RuntimeAppDefinedValue.PackedReference, RawValue.Create(parts)));
         }
 
         /// <summary>

@@ -13,6 +13,7 @@ using Sollavo.Runtime.Reference;
 using Sollavo.Runtime.Calculation.Values;
 using Sollavo.Runtime.Structure.Forms.Common;
 using Sollavo.Runtime.Structure.Forms.Static.Standard;
+using Sollavo.Runtime.Models.Common;
 
 namespace Sollavo.Runtime.Structure.Forms.Static.Serialization
 {
@@ -82,11 +83,11 @@ namespace Sollavo.Runtime.Structure.Forms.Static.Serialization
                     {
                         // This number and the two below must match the ones StaticFormulaWriter
                         // stores for the same component kinds.
-                        case -107:
+                        case RuntimeAppDefinedValue.PackedReference:
                             AddFormulaReference(context, builder, appDef.Value);
                             break;
 
-                        case -108:
+                        case RuntimeAppDefinedValue.PackedFunctionCall:
                             AddFormulaFunctionCall(builder, appDef.Value);
                             break;
 

@@ -7,6 +7,7 @@ using Sollavo.Runtime.Calculation.Formulas.Static;
 using Sollavo.Runtime.Reference;
 using Sollavo.Runtime.Calculation.Values;
 using Sollavo.Runtime.Structure.Forms.Common;
+using Sollavo.Runtime.Models.Common;
 
 namespace Sollavo.Runtime.Structure.Forms.Static.Serialization
 {
@@ -101,7 +102,7 @@ namespace Sollavo.Runtime.Structure.Forms.Static.Serialization
         {
             // Type number -108 is the one the reader maps to a function call.
             RawValue funcData = RawValue.CreateAppDefinedValue(
-                -108,
+                RuntimeAppDefinedValue.PackedFunctionCall,
                 RawValue.CreateEnhancedValue(RawValue.Create(functionId.IdNumber), RawValue.Create(numArguments)));
             _writer.Write(funcData);
             return null;
