@@ -591,7 +591,7 @@ namespace Sollavo.Runtime.Presentation.Layout
                     
                     yield return new RowColDimension
                                  {
-                                     Size = GetRowHeigth(resultRow, allRowFormats.Current),
+                                     Size = GetRowHeight(resultRow, allRowFormats.Current),
                                      Id = new RowColId(sectionNum, presRow++, 0),
                                      RowColNumber = resultRow
                                  };
@@ -695,7 +695,7 @@ namespace Sollavo.Runtime.Presentation.Layout
             return colFormat.Width;
         }
 
-        private Dimension GetRowHeigth(int rowNumber, RowFormat rowFormat)
+        private Dimension GetRowHeight(int rowNumber, RowFormat rowFormat)
         {
             if (!ShowHiddenRowsAndColumns)
             {
