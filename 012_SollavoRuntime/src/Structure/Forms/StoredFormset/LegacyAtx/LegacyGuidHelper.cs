@@ -11,13 +11,13 @@ namespace Sollavo.Runtime.Structure.Forms.StoredFormset.LegacyAtx
 			// that 15 bytes encode in base64.
 			var padded = legacyGuid.PadLeft(20, '0');
 
-			var b1 = Convert.FromBase64String(padded);
-			var b2 = new byte[16];
-			b1.CopyTo(b2, 1);
+			var legacyBytes = Convert.FromBase64String(padded);
+			var guidBytes = new byte[16];
+			legacyBytes.CopyTo(guidBytes, 1);
 			// The legacy form keeps only 15 bytes; the first Guid byte is always set to zero here.
-			b2[0] = 0;
+			guidBytes[0] = 0;
 
-			return new Guid(b2);
+			return new Guid(guidBytes);
 		}
 
 		public static string ToLegacyGuid(Guid guid)
