@@ -89,10 +89,10 @@ namespace Sollavo.Runtime.Structure.Forms.Data.LegacyAtxSerialization
 
 		private void GetAttributeWithAction( string att, Action<string> action )
 		{
-			var tmp = _reader.GetAttribute(att);
-			if (!tmp.IsEmpty())
+			var value = _reader.GetAttribute(att);
+			if (!value.IsEmpty())
 			{
-				action(tmp);
+				action(value);
 			}
 		}
 
