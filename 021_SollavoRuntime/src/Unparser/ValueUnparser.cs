@@ -2,6 +2,7 @@ using System;
 using System.Linq;
 using Sollavo.Runtime.Values.Proxy;
 using Sollavo.Core.Values.Proxy;
+using Sollavo.Runtime.Models.Common;
 
 namespace Sollavo.Runtime.Unparser { 
 
@@ -129,13 +130,13 @@ namespace Sollavo.Runtime.Unparser {
             // is written in the generic #AppValue(code,value) form.
             switch (appTypeNum)
             {
-                case -106:
-                case -105:
-                case -104:
-                case -102:
-                case -101:
+                case RuntimeAppDefinedValue.Property:
+                case RuntimeAppDefinedValue.SliceRange:
+                case RuntimeAppDefinedValue.RegularExpression:
+                case RuntimeAppDefinedValue.TypeCode:
+                case RuntimeAppDefinedValue.FormatString:
                     return UnparseSystemAppDefinedValue<TValue>(appTypeNum, value);
-                case -103:
+                case RuntimeAppDefinedValue.MatchExpression:
                     return UnparseMatchExpression<TValue>(value, helper, context);
                 default:
                     // The inner value is unparsed with a null helper and context, so a lambda
@@ -174,17 +175,17 @@ namespace Sollavo.Runtime.Unparser {
 
             switch (appTypeNum)
             {
-                case -106:
+                case RuntimeAppDefinedValue.Property:
                     return RuntimeValueProxy<TValue>.Proxy.ActualValue<string>(value);
-                case -101:
+                case RuntimeAppDefinedValue.FormatString:
                     var s = RuntimeValueProxy<TValue>.Proxy.ActualValue<string>(value);
                     // Single quotes inside the text are doubled, so it's becomes 'it''s'.
                     return String.Concat("'", s.Replace("'", "''"), "'");
-                case -102:
+                case RuntimeAppDefinedValue.TypeCode:
                     return RuntimeValueProxy<TValue>.Proxy.ActualValue<string>(value);
-                case -104:
+                case RuntimeAppDefinedValue.RegularExpression:
                     return String.Concat("{", RuntimeValueProxy<TValue>.Proxy.ActualValue<string>(value), "}");
-                case -105:
+                case RuntimeAppDefinedValue.SliceRange:
                     var _ienum = RuntimeValueProxy<TValue>.Proxy.ActualValue<System.Collections.Generic.IEnumerable<TValue>>(value);
                     return UnparseSliceRange<TValue>(_ienum.ToList());
                 default:

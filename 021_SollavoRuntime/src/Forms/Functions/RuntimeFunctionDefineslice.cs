@@ -5,6 +5,7 @@ namespace Sollavo.Runtime.Forms.Functions
     using Sollavo.Runtime.CalculationModel;
     using Sollavo.Runtime.Functions;
     using Sollavo.Runtime.Functions.Model;
+    using Sollavo.Runtime.Models.Common;
     using Sollavo.Runtime.Values.Proxy;
     using System.Collections.Generic;
 
@@ -55,9 +56,9 @@ namespace Sollavo.Runtime.Forms.Functions
 		        };
 	        }
 	        var arrayvalue = RuntimeValueProxy<TValue>.Proxy.CreateValueFromList(arrayvalues);
-	        // The list is wrapped as an app-defined value tagged -105; consumers recognise a slice
+	        // The list is wrapped as an app-defined value tagged SliceRange; consumers recognise a slice
 	        // by that tag, so it must stay in step with them.
-	        return RuntimeValueProxy<TValue>.Proxy.CreateValue(new AppDefinedValue<TValue>(-105, arrayvalue));
+	        return RuntimeValueProxy<TValue>.Proxy.CreateValue(new AppDefinedValue<TValue>(RuntimeAppDefinedValue.SliceRange, arrayvalue));
         }
     }
 }
