@@ -38,7 +38,7 @@ namespace Sollavo.Runtime.Forms.Functions
 
             // The pair is tagged as a MatchExpression app type so that later code can recognise
             // it.
-            return RuntimeValueProxy<TValue>.Proxy.CreateValue(AppDefinedValue.Create((int) RuntimeAppDefinedValue.MatchExpression, enhancedValue));
+            return RuntimeValueProxy<TValue>.Proxy.CreateValue(AppDefinedValue.Create(RuntimeAppDefinedValue.MatchExpression, enhancedValue));
 		}
 	}
 }

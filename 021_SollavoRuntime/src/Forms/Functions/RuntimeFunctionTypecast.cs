@@ -40,7 +40,7 @@ namespace Sollavo.Runtime.Forms.Functions
 
             // If the type is not a TypeCode app value, the result is an error and no conversion is
             // tried.
-            if (gotError || appType.AppTypeNum != (int)RuntimeAppDefinedValue.TypeCode)
+            if (gotError || appType.AppTypeNum != RuntimeAppDefinedValue.TypeCode)
                 gotError = true;
             else
             {

@@ -39,7 +39,7 @@ namespace Sollavo.Runtime.Forms.Functions
 
             // A type argument that is not a TypeCode app value gives an invalid-value error, not
             // FALSE.
-            if (!gotError && appType.AppTypeNum == (int)RuntimeAppDefinedValue.TypeCode)
+            if (!gotError && appType.AppTypeNum == RuntimeAppDefinedValue.TypeCode)
             {
                 var typeCode = context.ResolveToString(appType.Value, ref gotError);
                 var result = RuntimeValueProxy<TValue>.Proxy.MatchesTypeCodeString(value, typeCode, ref gotError);
