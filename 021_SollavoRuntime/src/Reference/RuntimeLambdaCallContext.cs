@@ -83,7 +83,7 @@ namespace Sollavo.Runtime.Reference
                     {
                         // A matched argument that fails to enumerate returns false here and is not
                         // retried on the inner context.
-                        var enumerableResult = ((ICanResolveReferences<TValue>)_innerContext).ResolveToEnumerable(resolveResult);
+                        var enumerableResult = _innerContext.ResolveToEnumerable(resolveResult);
                         if (enumerableResult.IsSuccess)
                         {
                             result = enumerableResult.Value;

@@ -228,7 +228,7 @@ namespace Sollavo.Runtime.Transformation
 
         IUniformId ISupportDelegatedUniformId.CreateChildId(IUniformIdSegment segment)
         {
-            return ((IUniformId) _uniformId).CreatePortableId(segment);
+            return _uniformId.CreatePortableId(segment);
         }
 
         /// <summary>

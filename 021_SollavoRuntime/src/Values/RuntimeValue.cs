@@ -386,7 +386,7 @@ namespace Sollavo.Runtime.Values
 				case (int)VariantTypeNum.AppDefined:
 				{
 					var sproxy = RuntimeValueProxy<CalcValue>.Proxy;
-					return (T)sproxy.ActualValue<T>(RawValue);
+					return sproxy.ActualValue<T>(RawValue);
 				}
 				default:
 					throw new ArgumentOutOfRangeException();

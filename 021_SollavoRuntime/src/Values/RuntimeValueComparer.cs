@@ -118,7 +118,7 @@ namespace Sollavo.Runtime.Values
             var cmp = left.Length.CompareTo(right.Length);
             if (cmp != 0)
                 return cmp;
-            return ((IEnumerable<byte>) left).SequenceCompare(right, (l,r)=>l.CompareTo(r));
+            return left.SequenceCompare(right, (l,r)=>l.CompareTo(r));
         }
     }
 }

@@ -18,7 +18,7 @@ namespace Sollavo.Runtime.Values.Proxy.Implementation
         /// </summary>
         public TDestValue Visit(System.UnusedType unusedContext, CalcValueError value)
         {
-            return ((IRuntimeValueCreator<TDestValue>)RuntimeValueProxy<TDestValue>.Proxy).CreateValue(value);
+            return RuntimeValueProxy<TDestValue>.Proxy.CreateValue(value);
         }
 
         /// <summary>
@@ -33,7 +33,7 @@ namespace Sollavo.Runtime.Values.Proxy.Implementation
         /// </summary>
         public TDestValue Visit(System.UnusedType unusedContext, Runtime.Reference.IReference value)
         {
-            return ((IRuntimeValueCreator<TDestValue>)RuntimeValueProxy<TDestValue>.Proxy).CreateValue(value);
+            return RuntimeValueProxy<TDestValue>.Proxy.CreateValue(value);
         }
 
         /// <summary>
@@ -48,7 +48,7 @@ namespace Sollavo.Runtime.Values.Proxy.Implementation
 
         public TDestValue VisitReflected(System.UnusedType unusedContext, TSourceValue value)
         {
-            return ((IRuntimeValueCreator<TDestValue>)RuntimeValueProxy<TDestValue>.Proxy).CreateReflectReference(RuntimeValueProxy<TSourceValue>.Proxy.Accept(unusedContext, value, this));
+            return RuntimeValueProxy<TDestValue>.Proxy.CreateReflectReference(RuntimeValueProxy<TSourceValue>.Proxy.Accept(unusedContext, value, this));
         }
     }
 }
