@@ -30,8 +30,7 @@ namespace System
             {
                 lock (RandomSeedGenerator) // Random is not thread-safe, so calls to Next() from multiple threads are synchronized.
                 {
-                    var res = RandomSeedGenerator.Next();
-                    return res;
+                    return RandomSeedGenerator.Next();
                 }
             }
         }

@@ -49,8 +49,7 @@ namespace Sollavo.Core.UniformId {
             if (id < 0 || id > MaxAxisId) {
                 throw new ArgumentOutOfRangeException("id");
             }
-            var result = _registeredAxes[id];
-            return result;
+            return _registeredAxes[id];
         }
         #endregion
 

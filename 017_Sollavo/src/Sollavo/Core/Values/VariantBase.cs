@@ -397,8 +397,7 @@ namespace Sollavo.Core.Values
 		public TSelf ToRuntimeValue(TValue source)
 		{
 			// Builds a new wrapper around an existing raw value with no validation or conversion.
-			var result = new TSelf { RawValue = source };
-			return result;
+			return new TSelf { RawValue = source };
 		}
 
 		//------------------------------------------//
@@ -453,8 +452,7 @@ namespace Sollavo.Core.Values
 
 		public override string ToString()
 		{
-			var result = ValueProxy<TValue>.Proxy.ToDebugString(RawValue);
-			return result;
+			return ValueProxy<TValue>.Proxy.ToDebugString(RawValue);
 		}
 	}
 }

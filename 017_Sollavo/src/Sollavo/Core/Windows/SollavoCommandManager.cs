@@ -149,9 +149,7 @@ namespace Sollavo.Core.Windows
             string[] buckets = GetBuckets(bucket);
 
             //2. Get Parent List
-            IList<SollavoCommandView> parent = this.GetParentItemsList(buckets);
-
-            return parent;
+            return this.GetParentItemsList(buckets);
         }
 
         private IList<SollavoCommandView> GetParentItemsList(string[] buckets)

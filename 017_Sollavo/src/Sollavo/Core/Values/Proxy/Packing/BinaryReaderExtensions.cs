@@ -47,8 +47,7 @@ namespace Sollavo.Core.Values.Proxy.Packing
             int dataStart;
             // ViewBytes may return a shared buffer, so decoding must start at the returned offset.
             byte[] stringData = reader.ViewBytes(strByteLen, out dataStart);
-            var s = Encoding.UTF8.GetString(stringData, dataStart, strByteLen);
-            return s;
+            return Encoding.UTF8.GetString(stringData, dataStart, strByteLen);
         }
         public static string ReadString(this IBinaryReader reader)
         {
@@ -60,8 +59,7 @@ namespace Sollavo.Core.Values.Proxy.Packing
             int strLen = (int)uStrLen;
             int dataStart;
             byte[] stringData = reader.ViewBytes(strLen, out dataStart);
-            var s = Encoding.UTF8.GetString(stringData, dataStart, strLen);
-            return s;
+            return Encoding.UTF8.GetString(stringData, dataStart, strLen);
         }
 
         public static Guid UnpackGuid(this IBinaryReader reader)
