@@ -38,9 +38,9 @@ namespace Sollavo.Runtime.Reference
             // their original instance.
             if (NeedsResolve(value.Value))
             {
-                var newAppDefVal =
+                var forceResolveVisitor =
                     new ForceResolveLambdaArgumentsVisitor<TValue>();
-                var orig = RuntimeValueProxy<TValue>.Accept(context, context.Item2, newAppDefVal);
+                var orig = RuntimeValueProxy<TValue>.Accept(context, context.Item2, forceResolveVisitor);
                 return orig;
             }
 
@@ -53,9 +53,9 @@ namespace Sollavo.Runtime.Reference
             // checked.
             if (NeedsResolve(value.Value) || NeedsResolve(value.ExtraData))
             {
-                var newAppDefVal =
+                var forceResolveVisitor =
                     new ForceResolveLambdaArgumentsVisitor<TValue>();
-                var orig = RuntimeValueProxy<TValue>.Accept(context, context.Item2, newAppDefVal);
+                var orig = RuntimeValueProxy<TValue>.Accept(context, context.Item2, forceResolveVisitor);
                 return orig;
             }
 
@@ -67,9 +67,9 @@ namespace Sollavo.Runtime.Reference
             // One element needing resolution is enough to rebuild the whole list.
             if (valueList.Any(NeedsResolve))
             {
-                var newAppDefVal =
+                var forceResolveVisitor =
                     new ForceResolveLambdaArgumentsVisitor<TValue>();
-                var orig = RuntimeValueProxy<TValue>.Accept(context, context.Item2, newAppDefVal);
+                var orig = RuntimeValueProxy<TValue>.Accept(context, context.Item2, forceResolveVisitor);
                 return orig;
             }
 
