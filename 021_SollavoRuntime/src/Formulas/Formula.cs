@@ -70,8 +70,7 @@ namespace Sollavo.Runtime.Formulas
 			var parsedFormula = Parse<TValue>(formula, parsingHost, parseAndEvaluateContext);
 			if (parsedFormula == null) return RuntimeValueProxy<TValue>.RuntimeErrorParseError;
 			var runtimeFormulaInterface = CreateRuntimeFormula(parseAndEvaluateContext.UniformId, parsedFormula, runtimefunctionLibrary, runtimeReferenceCreator);
-			var evaluatedFormulaResult = EvaluateRuntimeFormula(runtimeFormulaInterface, runtimeReferenceResolver, parseAndEvaluateContext);
-			return evaluatedFormulaResult;
+			return EvaluateRuntimeFormula(runtimeFormulaInterface, runtimeReferenceResolver, parseAndEvaluateContext);
 		}
 	}
 }

@@ -25,8 +25,7 @@ namespace Sollavo.Runtime.Parser {
 
 		public override XElement ToXml() {
 			// A null Variant serialises through AstValue's placeholder text rather than failing.
-			var e = new XElement("Constant", new XAttribute("Type", _constantValue.GetType().ToString()), new XAttribute("Value", _constantValue.ToString()));
-			return e;
+			return new XElement("Constant", new XAttribute("Type", _constantValue.GetType().ToString()), new XAttribute("Value", _constantValue.ToString()));
 		}
 
 		public override string ToString() {

@@ -24,8 +24,7 @@ namespace Sollavo.Runtime.Parser {
 		}
 
 		public override XElement ToXml() {
-			var e = new XElement("Reference", _referenceValue.ToXml());
-			return e;
+			return new XElement("Reference", _referenceValue.ToXml());
 		}
 
 		public override string ToString() {

@@ -40,8 +40,7 @@ namespace Sollavo.Runtime.Reference
             {
                 var forceResolveVisitor =
                     new ForceResolveLambdaArgumentsVisitor<TValue>();
-                var orig = RuntimeValueProxy<TValue>.Accept(context, context.Item2, forceResolveVisitor);
-                return orig;
+                return RuntimeValueProxy<TValue>.Accept(context, context.Item2, forceResolveVisitor);
             }
 
             return context.Item2;
@@ -55,8 +54,7 @@ namespace Sollavo.Runtime.Reference
             {
                 var forceResolveVisitor =
                     new ForceResolveLambdaArgumentsVisitor<TValue>();
-                var orig = RuntimeValueProxy<TValue>.Accept(context, context.Item2, forceResolveVisitor);
-                return orig;
+                return RuntimeValueProxy<TValue>.Accept(context, context.Item2, forceResolveVisitor);
             }
 
             return context.Item2;
@@ -69,8 +67,7 @@ namespace Sollavo.Runtime.Reference
             {
                 var forceResolveVisitor =
                     new ForceResolveLambdaArgumentsVisitor<TValue>();
-                var orig = RuntimeValueProxy<TValue>.Accept(context, context.Item2, forceResolveVisitor);
-                return orig;
+                return RuntimeValueProxy<TValue>.Accept(context, context.Item2, forceResolveVisitor);
             }
 
             return context.Item2;

@@ -170,8 +170,7 @@ namespace Sollavo.Runtime.Values
 				return (TDstValue) (object)RawValue;		// Shortcut if types are the same
 			}
 			var duplicator = new RuntimeDuplicatingVisitor<CalcValue, TDstValue>();
-			var result = RuntimeValueProxy<CalcValue>.Proxy.Accept(UnusedType.UnusedValue, RawValue, duplicator);
-			return result;
+			return RuntimeValueProxy<CalcValue>.Proxy.Accept(UnusedType.UnusedValue, RawValue, duplicator);
 		}
 
 		/// <summary>
@@ -406,8 +405,7 @@ namespace Sollavo.Runtime.Values
 
 		public override string ToString()
 		{
-			var result = RuntimeValueProxy<CalcValue>.Proxy.ToDebugString(RawValue);
-			return result;
+			return RuntimeValueProxy<CalcValue>.Proxy.ToDebugString(RawValue);
 		}
 
 		/// <summary>

@@ -53,8 +53,7 @@ namespace Sollavo.Runtime.Forms.Functions
         public static double Rand()
         {
             var rand = new Random();
-            var val = rand.NextDouble();
-            return val;
+            return rand.NextDouble();
         }
 
         /// <summary>

@@ -377,8 +377,7 @@ namespace Sollavo.Runtime.Forms.Functions
                 if (!gotError)
                 {
                     var reg = new Regex(pattern);
-                    var result = reg.IsMatch(toMatch);
-                    return result;
+                    return reg.IsMatch(toMatch);
                 }
             }
             catch (ArgumentException)
@@ -424,8 +423,7 @@ namespace Sollavo.Runtime.Forms.Functions
             var toMatch = context.ResolveAndConvertToString(value, ref gotError);
             if (gotError)
                 return RuntimeValueProxy<TValue>.RuntimeErrorInvalidValue;
-            var outValue = p.ProcessRegularExpression<TValue>(toMatch);
-            return outValue;
+            return p.ProcessRegularExpression<TValue>(toMatch);
         }
 
         /// <summary>

@@ -47,8 +47,7 @@ namespace Sollavo.Runtime.Formulas.Active
     {
       // RuntimeFormula copies the list, so later additions after a new StartFormula do not change
       // a finished formula.
-      RuntimeFormula<TValue> formula = new RuntimeFormula<TValue>(_components);
-      return formula;
+      return new RuntimeFormula<TValue>(_components);
     }
 
     public void AddFunction(FunctionId functionId, IRuntimeFunction<TValue> function, int numberOfArguments)

@@ -58,8 +58,7 @@ namespace Sollavo.Runtime.Forms.Parser.Custom
 
 		public override string ToString()
 		{
-			var str = "ParseState: " + Text.Substring(Position);
-			return str;
+			return "ParseState: " + Text.Substring(Position);
 		}
 
 		/// <summary>
