@@ -42,14 +42,14 @@ namespace Sollavo.Runtime.Forms.Functions
             item = context.DeepResolveToValue(item);
             if (RuntimeValueProxy<TValue>.Proxy.IsString(item))
             {
-                bool p = false;
-                var s = RuntimeValueProxy<TValue>.Proxy.ConvertToString(toFind,ref p);
-                var i = RuntimeValueProxy<TValue>.Proxy.ActualValue<string>(item);
+                bool gotError = false;
+                var findText = RuntimeValueProxy<TValue>.Proxy.ConvertToString(toFind,ref gotError);
+                var itemText = RuntimeValueProxy<TValue>.Proxy.ActualValue<string>(item);
                 if ((options & BeginsWith) != 0)
                 {
                     // An empty or null search text never prefix-matches, which would otherwise
                     // match every item.
-                    if (!string.IsNullOrEmpty(s) && i.StartsWith( s,System.StringComparison.InvariantCultureIgnoreCase) )
+                    if (!string.IsNullOrEmpty(findText) && itemText.StartsWith( findText,System.StringComparison.InvariantCultureIgnoreCase) )
                     {
                         result = item;
                         return true;
@@ -58,12 +58,12 @@ namespace Sollavo.Runtime.Forms.Functions
                 else
                 {
                     // In exact mode a search value that cannot convert to text gives an error value.
-                    if (p || s == null)
+                    if (gotError || findText == null)
                     {
                         result = RuntimeValueProxy<TValue>.RuntimeErrorInvalidValue;
                         return true;
                     }
-                    if (s.Equals(i,System.StringComparison.InvariantCultureIgnoreCase))
+                    if (findText.Equals(itemText,System.StringComparison.InvariantCultureIgnoreCase))
                     {
                         result = item;
                         return true;
@@ -82,10 +82,10 @@ namespace Sollavo.Runtime.Forms.Functions
         {
             var valueToFind = context.DeepResolveToValue(arguments[0]);
             var valueList = context.DeepResolveToValue(arguments[1]);
-            bool p = false;
-            // Conversion errors for the options argument go into p and are ignored; options
+            bool gotError = false;
+            // Conversion errors for the options argument go into gotError and are ignored; options
             // default to 0, exact match returning the item.
-            var options = numberOfArguments > 2 ? context.ResolveAndConvertToInt32(arguments[2],ref p) : 0;
+            var options = numberOfArguments > 2 ? context.ResolveAndConvertToInt32(arguments[2],ref gotError) : 0;
 
             if (RuntimeValueProxy<TValue>.Proxy.IsValueList(valueList))
             {
