@@ -19,14 +19,14 @@ namespace Sollavo.Runtime.Forms.StructuralModel
 
 		public CellRangeWithAbsoluteInformation(string refString)
 		{
-			MatrixRange posRestult = default(MatrixRange);
+			MatrixRange range = default(MatrixRange);
 			bool row1Abs = false, col1Abs = false, row2Abs = false, col2Abs = false;
 
 			// The parser fills the range and four flags through ref arguments; the flags start
 			// false, so any flag the parser leaves unset reads as relative.
-			MatrixReferenceParser.StringToRef(refString, out posRestult, out row1Abs, out col1Abs, out row2Abs, out col2Abs, true);
-			Cell1 = new CellPosWithAboluteInformation(posRestult.Row1, row1Abs, posRestult.Column1, col1Abs);
-			Cell2 = new CellPosWithAboluteInformation(posRestult.Row2, row2Abs, posRestult.Column2, col2Abs);
+			MatrixReferenceParser.StringToRef(refString, out range, out row1Abs, out col1Abs, out row2Abs, out col2Abs, true);
+			Cell1 = new CellPosWithAboluteInformation(range.Row1, row1Abs, range.Column1, col1Abs);
+			Cell2 = new CellPosWithAboluteInformation(range.Row2, row2Abs, range.Column2, col2Abs);
 		}
 
 		public int NumRows
