@@ -28,7 +28,7 @@ namespace Sollavo.Runtime.Forms.Functions
 			// arguments are never extracted or checked.
 			for (int i = 0; i < numberOfArguments; i++)
 			{
-				var argarg1 = context.ExtractArgument(numberOfArguments, arguments, i, ref hasError, false);
+				var argument = context.ExtractArgument(numberOfArguments, arguments, i, ref hasError, false);
 
 				// An extraction failure returns invalid-value at once, even if a later argument
 				// would be false.
@@ -37,7 +37,7 @@ namespace Sollavo.Runtime.Forms.Functions
 
 				// For example, with true, false and an error value, the result is false and the
 				// error is never seen.
-				if (!(argarg1))
+				if (!(argument))
 					return context.CreateValue(false);
 			}
 			return context.CreateValue(true);

@@ -32,13 +32,13 @@ namespace Sollavo.Runtime.Forms.Functions
             // OR(true, bad) gives true, while OR(false, bad) gives an error.
             for (int i = 0; i < numberOfArguments; i++)
             {
-                bool arg1 = context.ExtractArgument(numberOfArguments, arguments, i, ref gotError, false);
+                bool argument = context.ExtractArgument(numberOfArguments, arguments, i, ref gotError, false);
                 if( gotError )
                 {
                     return RuntimeValueProxy<TValue>.RuntimeErrorInvalidValue;
                 }
 
-                if (arg1)
+                if (argument)
                 {
                     return context.CreateValue(true);
                 }
