@@ -34,24 +34,24 @@ namespace Sollavo.Runtime.Forms.Functions
             return result;
         }
 
-        private static double ExcelRound(double arg1, double arg2)
+        private static double ExcelRound(double number, double precision)
         {
             // The cast truncates, so 1.7 digits behaves as 1.
-            var places = (int)arg2;
+            var places = (int)precision;
             // Math.Round cannot take negative digit counts. Instead, scale down, round, and scale
             // back. For example, 1234.5 with -2 gives 12.345, which rounds to 12 and then becomes
             // 1200.
-            if (arg2 < 0)
+            if (precision < 0)
             {
-                return Math.Round(arg1 * Math.Pow(10, places), MidpointRounding.AwayFromZero) * Math.Pow(10, -places);
+                return Math.Round(number * Math.Pow(10, places), MidpointRounding.AwayFromZero) * Math.Pow(10, -places);
             }
             else
             {
                 if (places > 15)
-                    return arg1;
+                    return number;
                 // AwayFromZero makes 2.5 round to 3 and -2.5 to -3. The default banker's rounding
                 // would give 2 and -2.
-                return Math.Round(arg1, places, MidpointRounding.AwayFromZero);
+                return Math.Round(number, places, MidpointRounding.AwayFromZero);
             }
         }
 
