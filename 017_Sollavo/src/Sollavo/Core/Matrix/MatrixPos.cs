@@ -251,8 +251,7 @@ namespace Sollavo.Core.Matrix
     /// </summary>
     public int CompareTo(MatrixPos other)
     {
-      var myDim1 = _row;
-      int retVal = myDim1.CompareTo(other._row);
+      int retVal = _row.CompareTo(other._row);
 
       if (retVal != 0)
         return retVal;
