@@ -53,7 +53,7 @@ namespace Sollavo.Runtime.Forms.Functions
             if (!gotError)
             {
                 // For example, -2.5 gives 2.5 and 3 stays 3.
-                return System.Math.Abs( (double)argnumber); // Generated return
+                return System.Math.Abs( argnumber); // Generated return
             }
             // This is reached only when gotError is set, and Call never wraps this placeholder
             // into a result.

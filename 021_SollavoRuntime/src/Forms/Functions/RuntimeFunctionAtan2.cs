@@ -64,7 +64,7 @@ namespace Sollavo.Runtime.Forms.Functions
 
             // Math.Atan2 expects y first, so the arguments are passed in reverse of this method's
             // parameter order. With x = 1 and y = 1 the result is Pi/4, about 0.785.
-            var __result = System.Math.Atan2((double) argy ,(double) argx);
+            var __result = System.Math.Atan2(argy ,argx);
             return context.CreateValue(__result); // Generated return
 
 		}

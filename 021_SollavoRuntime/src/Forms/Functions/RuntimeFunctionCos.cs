@@ -52,7 +52,7 @@ namespace Sollavo.Runtime.Forms.Functions
         {
             // The angle is in radians: 0 gives 1 and Pi gives -1. The result is passed on without
             // any range or NaN check.
-            var __result = System.Math.Cos((double) argnumber);
+            var __result = System.Math.Cos(argnumber);
             return context.CreateValue(__result); // Generated return
 			}
     }

@@ -51,7 +51,7 @@ namespace Sollavo.Runtime.Forms.Functions
         {
             // For example, 0 gives 1 and 1 gives about 1.543. A large magnitude overflows to
             // infinity, and that result is passed on without a check.
-            double __result = System.Math.Cosh((double)argnumber);
+            double __result = System.Math.Cosh(argnumber);
             return context.CreateValue(__result); // Generated return
         }
     }
