@@ -434,10 +434,10 @@ namespace Sollavo.Runtime.Forms.Functions
         public static TValue CallIndexer<TValue>(IRuntimeFunctionContext<TValue> context, TValue indexable, IEnumerable<TValue> indexArgs) where TValue : class
         {
             var indexersEnumerable = indexArgs.Select(ConvertToSliceVisitor<TValue>.Create);
-            var indeirsEnumerator = indexersEnumerable.GetEnumerator();
-            while (indeirsEnumerator.MoveNext())
+            var indexersEnumerator = indexersEnumerable.GetEnumerator();
+            while (indexersEnumerator.MoveNext())
             {
-                indexable = SlicerVisitor<TValue>.Slice(context, indeirsEnumerator, indexable);
+                indexable = SlicerVisitor<TValue>.Slice(context, indexersEnumerator, indexable);
             }
             return indexable;
         }
