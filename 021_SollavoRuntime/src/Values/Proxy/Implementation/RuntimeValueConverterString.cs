@@ -1,6 +1,7 @@
 using System;
 using Sollavo.Core.Values.Proxy;
 using Sollavo.Core.Values.Proxy.Implementation;
+using Sollavo.Runtime.Models.Common;
 using Sollavo.Runtime.Reference;
 
 namespace Sollavo.Runtime.Values.Proxy.Implementation
@@ -59,17 +60,17 @@ namespace Sollavo.Runtime.Values.Proxy.Implementation
 		{
 			switch (value.AppTypeNum)
 			{
-				case -106:
+				case RuntimeAppDefinedValue.Property:
 					return "#Property";
-				case -101:
+				case RuntimeAppDefinedValue.FormatString:
 					return "#Format";
-				case -103:
+				case RuntimeAppDefinedValue.MatchExpression:
 					return "#MatchExpression";
-				case -104:
+				case RuntimeAppDefinedValue.RegularExpression:
 					return "#Regex";
-				case -102:
+				case RuntimeAppDefinedValue.TypeCode:
 					return "#TypeCode";
-				case -105:
+				case RuntimeAppDefinedValue.SliceRange:
 					return "#Slice";
 				default:
 					return "#AppValue(" + value.AppTypeNum + "," + context.Accept(context, value.Value, this) + ")";
