@@ -198,7 +198,7 @@ namespace Sollavo.Runtime.Transformation
             {
                 // Axis 2 is the data pool axis here. Unlike GetPool, navigation never creates a
                 // pool and returns null for an unknown name.
-                case 2: // data pool axis
+                case UniformIdAxis.SimpleContainerId: // data pool axis
                     var name = segment.GetValue<string>();
                     IDictionary<string, RuntimeValue> dataPool;
                     if (_dataPools.TryGetValue(name, out dataPool))
