@@ -67,7 +67,7 @@ namespace FenteDor.LorviLin.JFileEncryption
             int imp = Int32.Parse(tin);
             string encTIN = string.Empty;
 
-            for (ii = 0; ii < 6; ii++)
+            for (ii = 0; ii < ENCODEDSTRINGLENGTH; ii++)
             {
                 cur = imp & 31;
                 encTIN = encTIN + BASE32CHARS[cur];
