@@ -115,7 +115,7 @@ namespace FenteDor.LorviLin.JFileEncryption
            }
 
            // create encrypted jfile
-           var outStream1 = new FileStream(Path.Combine(path, jfilename), FileMode.Create);
+           var outStream = new FileStream(Path.Combine(path, jfilename), FileMode.Create);
 
            // write the filestream out            
            try
@@ -130,12 +130,12 @@ namespace FenteDor.LorviLin.JFileEncryption
                    binStrmWrt.BaseStream.Position = 0;
                    var outBuffer = new byte[binStrmWrt.BaseStream.Length];
                    binStrmWrt.BaseStream.Read(outBuffer, 0, outBuffer.Length);
-                   outStream1.Write(outBuffer, 0, outBuffer.Length);
+                   outStream.Write(outBuffer, 0, outBuffer.Length);
                }
            }
            finally
            {
-               outStream1.Close();
+               outStream.Close();
            }
        }
 
