@@ -548,7 +548,7 @@ namespace FenteDor.LorviLin.Reports
                     ccTraining.Type = ConnectionInfoType.CRQE;
                     // Acknowledgement reports keep their own connection. Only the other reports
                     // are moved to the training database table by table.
-                    if (!RepSettings.ReportDoc.FileName.ToLower().Contains("actack")) //TT#38224 Only reports using LorviLin table names need to be pointed at the training database.
+                    if (!RepSettings.ReportDoc.FileName.ToLower().Contains("actack")) //Only reports using LorviLin table names need to be pointed at the training database.
                     {
                         foreach (CrystalDecisions.CrystalReports.Engine.Table table in RepSettings.ReportDoc.Database.Tables)
                         {
@@ -900,7 +900,7 @@ namespace FenteDor.LorviLin.Reports
                 }
             }
 
-            //TT#74959 Get a list of files listed in the AC\Controls\reports.xml file.
+            //Get a list of files listed in the AC\Controls\reports.xml file.
             XmlTextReader xmlTR = new XmlTextReader(xmlReportPath);
             xmlTR.XmlResolver = null;
             XmlDocument xmlDoc = new XmlDocument();
@@ -933,7 +933,7 @@ namespace FenteDor.LorviLin.Reports
                 }
             }
 
-            //TT#74959 Now remove deleted reports from the AC\Controls\reports.xml file.
+            //Now remove deleted reports from the AC\Controls\reports.xml file.
             List<string> deletedRpts = new List<string>();
             foreach (string xmlAccessFile in accessFiles)
             {
