@@ -699,7 +699,7 @@ namespace FenteDor.LorviLin.Reports
         public static void PopulateUnprocessedJFileTable()
         {
             string ippPath = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, Properties.Settings.Default.LorviLinProformaFolder);
-            string filerName = string.Empty;
+            string filerTin = string.Empty;
             string spouseName = string.Empty;
             string tpName = string.Empty;
             string fileDate = string.Empty;
@@ -751,7 +751,7 @@ namespace FenteDor.LorviLin.Reports
                 foreach (string jFileName in Directory.GetFiles(ippPath, "JE*.ipo"))
                 {
                     // Pull all the necessary information from the J file.
-                    filerName = DecodeTinFromBase32(Path.GetFileName(jFileName));
+                    filerTin = DecodeTinFromBase32(Path.GetFileName(jFileName));
                     // Uses the file's creation date in the local short date format.
                     fileDate = Directory.GetCreationTime(jFileName).ToShortDateString();
                     rmoEFIN = string.Empty;
@@ -761,7 +761,7 @@ namespace FenteDor.LorviLin.Reports
                     // Find the linked RMO EFIN from the TaxYear table.
                     cmd.CommandText = Properties.Settings.Default.SelectEFINCommandText;
                     cmd.Parameters.Clear();
-                    cmd.Parameters.Add(new OdbcParameter("TIN", filerName));
+                    cmd.Parameters.Add(new OdbcParameter("TIN", filerTin));
                     OdbcDataReader efinReader = cmd.ExecuteReader();
                     try
                     {
@@ -780,26 +780,26 @@ namespace FenteDor.LorviLin.Reports
                     // Now call the Filer table to pull the first and last name of the recipient associated with the J file.
                     // It takes the same TIN parameter as the EFIN lookup.
                     cmd.CommandText = Properties.Settings.Default.SelectTPNameCommandText;
-                    OdbcDataReader fileReader = cmd.ExecuteReader();
+                    OdbcDataReader nameReader = cmd.ExecuteReader();
                     try
                     {
-                        if (fileReader.Read())
+                        if (nameReader.Read())
                         {
                             // Both columns are read as strings, so a NULL name column throws here.
-                            tpName = fileReader.GetString(0).Trim(); //Remove extra spaces from right side
-                            spouseName = fileReader.GetString(1).Trim(); //Remove extra spaces from right side
+                            tpName = nameReader.GetString(0).Trim(); //Remove extra spaces from right side
+                            spouseName = nameReader.GetString(1).Trim(); //Remove extra spaces from right side
                         }
                     }
                     finally
                     {
-                        fileReader.Close();
+                        nameReader.Close();
                     }
 
                     // Call the workstation control table to store the information into our temporary table.
                     // The values go to the ? markers in this order.
                     cmd.CommandText = Properties.Settings.Default.InsertCommandText;
                     cmd.Parameters.Clear();
-                    foreach (string value in new[] { wkstID, filerName, Path.GetFileName(jFileName), tpName, spouseName, rmoEFIN, fileDate })
+                    foreach (string value in new[] { wkstID, filerTin, Path.GetFileName(jFileName), tpName, spouseName, rmoEFIN, fileDate })
                         cmd.Parameters.Add(new OdbcParameter(string.Empty, value));
                     cmd.ExecuteNonQuery();
                 }
