@@ -25,12 +25,12 @@ namespace FenteDor.LorviLin.Reports
             public System.Collections.Generic.List<string> packages;
         }
         /// <summary>
-        /// These fields are static, so they outlive the form. _arr is indexed by list-view
+        /// These fields are static, so they outlive the form. _entries is indexed by list-view
         /// position, parallel to lvFilenames.Items, and FormClosing clears it so the next opening
         /// starts empty.
         /// </summary>
         private static int _currentIndex;
-        private static ArrayList _arr = new ArrayList();
+        private static ArrayList _entries = new ArrayList();
         private static List<ListViewItem> _reportFileNames = new List<ListViewItem>();
         public AddReport()
         {
@@ -54,7 +54,7 @@ namespace FenteDor.LorviLin.Reports
                 lvFilenames.Items.Add(s);
                 // Every placeholder shares one empty list. Entries are later replaced whole, never
                 // appended to.
-                _arr.Add(new TXMLEntry("", packages));
+                _entries.Add(new TXMLEntry("", packages));
             }
             lvFilenames.Items[0].Selected = true;
             _currentIndex = 0;
@@ -63,7 +63,7 @@ namespace FenteDor.LorviLin.Reports
         private void AddReport_FormClosing(object sender, FormClosingEventArgs e)
         {
             lvFilenames.Items.Clear();                                                      // Delete the report filenames from the list view.
-            _arr.Clear();
+            _entries.Clear();
         }
         private void lvFilenames_ItemActivate(object sender, EventArgs e)
         {
@@ -77,10 +77,10 @@ namespace FenteDor.LorviLin.Reports
                 packages.Add(item.ToString());
             }
             entry.packages = packages;
-            _arr[_currentIndex] = entry;                                              // Save entry for later use.
+            _entries[_currentIndex] = entry;                                              // Save entry for later use.
 
             _currentIndex = lvFilenames.SelectedItems[0].Index;                             // Restore the title.
-            txtbxRptTitle.Text = ((TXMLEntry)_arr[_currentIndex]).title;                             // Restore the package selection.
+            txtbxRptTitle.Text = ((TXMLEntry)_entries[_currentIndex]).title;                             // Restore the package selection.
             // CheckedIndices shrinks as items are unchecked, so the loop re-reads it until it is
             // empty. Unchecking item 0 also unchecks the rest through ItemCheck.
             while (chkbxsPackages.CheckedIndices.Count > 0)
@@ -92,7 +92,7 @@ namespace FenteDor.LorviLin.Reports
             // Item 0 is handled first, so the other items then take their own saved state.
             for (int i = 0; i < chkbxsPackages.Items.Count; i++)
             {
-                bool saved = ((TXMLEntry)_arr[_currentIndex]).packages.Contains(chkbxsPackages.Items[i].ToString());
+                bool saved = ((TXMLEntry)_entries[_currentIndex]).packages.Contains(chkbxsPackages.Items[i].ToString());
                 if (saved || i > 0)
                     chkbxsPackages.SetItemChecked(i, saved);
             }
@@ -112,20 +112,20 @@ namespace FenteDor.LorviLin.Reports
             entry.packages = packages;
             // Commits the report currently on screen, since only switching reports saves the
             // editor's state.
-            _arr[_currentIndex] = entry;
+            _entries[_currentIndex] = entry;
             for (int i = 0; i < lvFilenames.Items.Count; i++)                                           // Check for reports with only a title or only packages.
             {
                 // A report needs both a title and at least one package, or neither.
                 // DialogResult.None cancels the OK result that btnSave would otherwise close the
                 // form with.
-                if ((((TXMLEntry)_arr[i]).title.Equals("") && ((TXMLEntry)_arr[i]).packages.Count > 0) || (!((TXMLEntry)_arr[i]).title.Equals("") && ((TXMLEntry)_arr[i]).packages.Count == 0))
+                if ((((TXMLEntry)_entries[i]).title.Equals("") && ((TXMLEntry)_entries[i]).packages.Count > 0) || (!((TXMLEntry)_entries[i]).title.Equals("") && ((TXMLEntry)_entries[i]).packages.Count == 0))
                 {
                     MessageBox.Show(Properties.Resources.enterPkgAndTitleMessage, "Information", MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
                     DialogResult = DialogResult.None;
                     return;
                 }
             }
-            if (_arr.Count > 0)
+            if (_entries.Count > 0)
             {
                 string cflocation = Path.Combine(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, Properties.Settings.Default.LorviLinControlFolder), Properties.Settings.Default.LorviLinReportControlFile);
                 XmlTextReader reader = new XmlTextReader(cflocation);
@@ -135,9 +135,9 @@ namespace FenteDor.LorviLin.Reports
                 doc.Load(reader);
                 reader.Close();
                 XmlNode where = doc.SelectSingleNode(Properties.Settings.Default.LorviLinReportsParentExpression);
-                for (int i = 0; i < _arr.Count; i++)
+                for (int i = 0; i < _entries.Count; i++)
                 {
-                    if (!((TXMLEntry)_arr[i]).title.Equals(""))                        // Check for reports that have a title.
+                    if (!((TXMLEntry)_entries[i]).title.Equals(""))                        // Check for reports that have a title.
                     {
                         ++cnt;
                         XmlNode PKGType = doc.CreateNode(XmlNodeType.Element, Properties.Settings.Default.RptXMLReportTag, null);
@@ -148,9 +148,9 @@ namespace FenteDor.LorviLin.Reports
                         // in-memory document are discarded.
                         foreach (XmlNode xNode in where.ChildNodes)                             // Check for Duplicate Report display names.
                         {
-                            if (String.Compare(((TXMLEntry)_arr[i]).title, xNode.Attributes[Properties.Settings.Default.RptXMLTitleAttribute].Value.ToString(), StringComparison.OrdinalIgnoreCase) == 0)
+                            if (String.Compare(((TXMLEntry)_entries[i]).title, xNode.Attributes[Properties.Settings.Default.RptXMLTitleAttribute].Value.ToString(), StringComparison.OrdinalIgnoreCase) == 0)
                             {
-                                MessageBox.Show(string.Format(Properties.Resources.enterNewRptName, ((TXMLEntry)_arr[i]).title), "Information", MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
+                                MessageBox.Show(string.Format(Properties.Resources.enterNewRptName, ((TXMLEntry)_entries[i]).title), "Information", MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
                                 DialogResult = DialogResult.None;
                                 lvFilenames.Items[i].Selected = true;
                                 // Selects the duplicate report and loads it into the editor so its
@@ -161,14 +161,14 @@ namespace FenteDor.LorviLin.Reports
                             }
                         }
                         XmlAttribute titleLocation = doc.CreateAttribute(Properties.Settings.Default.RptXMLTitleAttribute);
-                        titleLocation.Value = ((TXMLEntry)_arr[i]).title;
+                        titleLocation.Value = ((TXMLEntry)_entries[i]).title;
                         XmlAttribute filenameLocation = doc.CreateAttribute(Properties.Settings.Default.RptXMLFileNameAttribute);
                         filenameLocation.Value = lvFilenames.Items[i].Text;
                         XmlNode Location = doc.CreateNode(XmlNodeType.Element, Properties.Settings.Default.RptXMLEOSTag, null);
                         // New reports always get this element with the value "false".
                         Location.InnerText = "false";
                         PKGType.AppendChild(Location);
-                        foreach (string pkg in ((TXMLEntry)_arr[i]).packages)
+                        foreach (string pkg in ((TXMLEntry)_entries[i]).packages)
                         {
                             // Item 0 only toggles the others and is never written as a package.
                             if (pkg != chkbxsPackages.Items[0].ToString())
