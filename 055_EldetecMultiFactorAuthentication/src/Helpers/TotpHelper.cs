@@ -169,10 +169,10 @@ namespace Eldetec.MultiFactorAuthentication.Totp.Helpers
                 Array.Reverse(value, 0, 4);
             }
 
-            var num = BitConverter.ToInt32(value, 0);
+            var truncatedHash = BitConverter.ToInt32(value, 0);
 
             // Keeps the low digits, e.g. 1234567890 becomes 567890 for six digits.
-            return num % DigitsDivisor[digits];
+            return truncatedHash % DigitsDivisor[digits];
         }
 
         public static SecureString ToSecureString(string plainStr)
