@@ -57,9 +57,9 @@ public sealed class WebViewBrowser : IWebViewBrowser
             form.FormClosing += FormClosing;
 
             // The body is sent as UTF-8 bytes, so for example "a=é" is 4 bytes, not 3 characters.
-            var encoding = new UTF8Encoding().GetBytes(content);
+            var contentBytes = new UTF8Encoding().GetBytes(content);
             var postDataStream = new MemoryStream(content.Length);
-            postDataStream.Write(encoding, 0, encoding.Length);
+            postDataStream.Write(contentBytes, 0, contentBytes.Length);
             // Rewind so the request reads the body from the start; left at the end, the POST would
             // carry no bytes.
             postDataStream.Seek(0, SeekOrigin.Begin);
