@@ -130,25 +130,25 @@ namespace FenteDor.LorviLin.Interview.Logic.States
         /// </summary>
         public override void generateJ(StringBuilder jText)
         {
-            jText.AppendLine(createDeclarationLine((int)backageId.MI, (int)formId.MI, 0, 0));
-            jText.AppendLine(createDataLine((int)backageId.MI, (int)formId.MI, 1, 0, 0, SchoolDistCode));
+            jText.AppendLine(createDeclarationLine((int)packageId.MI, (int)formId.MI, 0, 0));
+            jText.AppendLine(createDataLine((int)packageId.MI, (int)formId.MI, 1, 0, 0, SchoolDistCode));
             // BoolToString turns each flag into one of the two choices given by "12", so a false
             // flag still writes a value rather than being left out.
-            jText.AppendLine(createDataLine((int)backageId.MI, (int)formId.MI, 2, 0, 0, BoolToString("12", StateCampaignFund)));
-            jText.AppendLine(createDataLine((int)backageId.MI, (int)formId.MI, 3, 0, 0, BoolToString("12", SpouseStateCampaignFund)));
+            jText.AppendLine(createDataLine((int)packageId.MI, (int)formId.MI, 2, 0, 0, BoolToString("12", StateCampaignFund)));
+            jText.AppendLine(createDataLine((int)packageId.MI, (int)formId.MI, 3, 0, 0, BoolToString("12", SpouseStateCampaignFund)));
             // The counts are passed on as the raw entry text with no numeric check, so whatever
             // the return held, including an empty string, is exported unchanged.
-            jText.AppendLine(createDataLine((int)backageId.MI, (int)formId.MI, 5, 0, 0, NumberIndividualsDeaf));
-            jText.AppendLine(createDataLine((int)backageId.MI, (int)formId.MI, 6, 0, 0, NumberIndividualsBlind));
-            jText.AppendLine(createDataLine((int)backageId.MI, (int)formId.MI, 7, 0, 0, NumberIndividualsPermanentlyDisabled));
-            jText.AppendLine(createDataLine((int)backageId.MI, (int)formId.MI, 32, 0, 0, NumberIndividualsDisabledVeterans));
-            jText.AppendLine(createDataLine((int)backageId.MI, (int)formId.MI, 31, 0, 0, CountyCode));
-            jText.AppendLine(createDataLine((int)backageId.MI, (int)formId.MI, 8, 0, 0, BoolToString("12", OwnOrRentHome)));
-            jText.AppendLine(createDataLine((int)backageId.MI, (int)formId.MI, 9, 0, 0, BoolToString("12", CostIncludedInYourRent)));
-            jText.AppendLine(createDataLine((int)backageId.MI, (int)formId.MI, 10, 0, 0, BoolToString("12", NameAddressGouvernmentAssistance)));
-            jText.AppendLine(createDataLine((int)backageId.MI, (int)formId.MI, 11, 0, 0, BoolToString("12", SupplementSecurityIncome)));
-            jText.AppendLine(createDataLine((int)backageId.MI, (int)formId.MI, 12, 0, 0, BilledForHeat));
-            jText.AppendLine(createDataLine((int)backageId.MI, (int)formId.MI, 15, 0, 0, BoolToString("12", ElectronicallyFile)));
+            jText.AppendLine(createDataLine((int)packageId.MI, (int)formId.MI, 5, 0, 0, NumberIndividualsDeaf));
+            jText.AppendLine(createDataLine((int)packageId.MI, (int)formId.MI, 6, 0, 0, NumberIndividualsBlind));
+            jText.AppendLine(createDataLine((int)packageId.MI, (int)formId.MI, 7, 0, 0, NumberIndividualsPermanentlyDisabled));
+            jText.AppendLine(createDataLine((int)packageId.MI, (int)formId.MI, 32, 0, 0, NumberIndividualsDisabledVeterans));
+            jText.AppendLine(createDataLine((int)packageId.MI, (int)formId.MI, 31, 0, 0, CountyCode));
+            jText.AppendLine(createDataLine((int)packageId.MI, (int)formId.MI, 8, 0, 0, BoolToString("12", OwnOrRentHome)));
+            jText.AppendLine(createDataLine((int)packageId.MI, (int)formId.MI, 9, 0, 0, BoolToString("12", CostIncludedInYourRent)));
+            jText.AppendLine(createDataLine((int)packageId.MI, (int)formId.MI, 10, 0, 0, BoolToString("12", NameAddressGouvernmentAssistance)));
+            jText.AppendLine(createDataLine((int)packageId.MI, (int)formId.MI, 11, 0, 0, BoolToString("12", SupplementSecurityIncome)));
+            jText.AppendLine(createDataLine((int)packageId.MI, (int)formId.MI, 12, 0, 0, BilledForHeat));
+            jText.AppendLine(createDataLine((int)packageId.MI, (int)formId.MI, 15, 0, 0, BoolToString("12", ElectronicallyFile)));
         }
     }
 }
