@@ -67,8 +67,8 @@ namespace FenteDor.LorviLin.Interview.Logic
                 ContributionsToCharities = false;
                 NonCashContributions = false;
 
-                String year;
-                year = "";
+                String casualtyLossEntries;
+                casualtyLossEntries = "";
 
                 // A missing node makes SelectSingleNode return null and InnerXml throw; the catch
                 // turns that into "no casualty loss" rather than failing construction.
@@ -76,17 +76,17 @@ namespace FenteDor.LorviLin.Interview.Logic
                 {
                     // The four entries are joined, so any one non-empty entry is enough to set the
                     // flag; the joined text is only tested for emptiness, never parsed.
-                    year = InterviewVariables.nav.SelectSingleNode(Settings.Default.Form4684Path + "/EntryTYPE-1A").InnerXml +
+                    casualtyLossEntries = InterviewVariables.nav.SelectSingleNode(Settings.Default.Form4684Path + "/EntryTYPE-1A").InnerXml +
                                         InterviewVariables.nav.SelectSingleNode(Settings.Default.Form4684Path + "/EntryCITY-1A").InnerXml +
                                         InterviewVariables.nav.SelectSingleNode(Settings.Default.Form4684Path + "/EntryZIP-1A").InnerXml +
                                         InterviewVariables.nav.SelectSingleNode(Settings.Default.Form4684Path + "/EntryDATE-1A").InnerXml;
                 }
                 catch
                 {
-                    year = String.Empty;
+                    casualtyLossEntries = String.Empty;
                 }
 
-                if (!String.IsNullOrEmpty(year))
+                if (!String.IsNullOrEmpty(casualtyLossEntries))
                 {
                     CasualtyLossFromFire = true;
                 }
