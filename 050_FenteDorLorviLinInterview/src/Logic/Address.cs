@@ -191,7 +191,7 @@ namespace FenteDor.LorviLin.Interview.Logic
             createDataLine(jText, 21, 1, 80, 0, 0, EveningPhoneNumber);
             // Spouse phones are written only for filing status 3. For any other status they are
             // left out, not blanked.
-            if (FFilingStatus == 3)
+            if (FFilingStatus == (int)FilingStatus.FilingStatusEnum.MFS)
             {
                 createDataLine(jText, 21, 1, 3, 0, 0, SpouseDaytimePhoneNumber);
                 createDataLine(jText, 21, 1, 4, 0, 0, SpouseEveningPhoneNumber);

@@ -125,7 +125,7 @@ namespace FenteDor.LorviLin.Interview.UI.Screens
 		private void loadScreen(int filingStatus)
 		{
 			// Only filing status 3 asks about the spouse as well.
-			if(((Logic.FilingStatus)MainForm.FilingStatusScreen.Data).ClientFilingStatus == 3)
+			if(((Logic.FilingStatus)MainForm.FilingStatusScreen.Data).ClientFilingStatus == (int)Logic.FilingStatus.FilingStatusEnum.MFS)
 				Title = "Is the taxpayer or spouse eligible for special processing?";
 			else
 				Title = "Is the taxpayer eligible for special processing?";

@@ -60,7 +60,7 @@ namespace FenteDor.LorviLin.Interview.UI.Screens
 
 		private void loadScreen(int filingStatus)
 		{
-			if (filingStatus == 3)
+			if (filingStatus == (int)Logic.FilingStatus.FilingStatusEnum.MFS)
 			{
 				// At designer sizes the label gets 441 - 21 - 115 - 125 = 180, the taxpayer column
 				// starts at 201 and the spouse column at 316. Otherwise the label gets 305 and the

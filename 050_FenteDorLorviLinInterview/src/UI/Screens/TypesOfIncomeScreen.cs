@@ -600,7 +600,7 @@ namespace FenteDor.LorviLin.Interview.UI.Screens
 
                 //If filing status is MFS, then display +"or spouse"
 
-                if (filingStatus == 3)
+                if (filingStatus == (int)FilingStatus.FilingStatusEnum.MFS)
                 {
                     this.Title = string.Format(sb.ToString(), " or spouse", global::FenteDor.LorviLin.Interview.Properties.Settings.Default.FourDigitYear);
                 }
