@@ -82,7 +82,7 @@ namespace FenteDor.LorviLin.Interview.UI.Screens
 		{			
 			string key = e.KeyChar.ToString();
 			// Only digits, the decimal point and backspace get through.
-			if (!"0123456789.\b".Contains(key))
+			if (!Logic.Constants.VALID_NUMBER.Contains(key))
 			{
 				e.Handled = true;
 			}
@@ -91,7 +91,7 @@ namespace FenteDor.LorviLin.Interview.UI.Screens
 		private void txtSSLI_KeyPress(object sender, System.Windows.Forms.KeyPressEventArgs e)
 		{			
 			string key = e.KeyChar.ToString();
-			if (!"0123456789.\b".Contains(key))
+			if (!Logic.Constants.VALID_NUMBER.Contains(key))
 			{
 				e.Handled = true;
 			}

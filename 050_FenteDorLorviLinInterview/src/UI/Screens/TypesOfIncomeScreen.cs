@@ -416,7 +416,7 @@ namespace FenteDor.LorviLin.Interview.UI.Screens
                 // Only digits, a decimal point and backspace get through; any other key is
                 // swallowed. Several points can still be typed, so the final value is left to
                 // validateNumber.
-                if(!"0123456789.\b".Contains(key))
+                if(!Constants.VALID_NUMBER.Contains(key))
                 {
                     e.Handled = true;
                 }
@@ -424,7 +424,7 @@ namespace FenteDor.LorviLin.Interview.UI.Screens
             private void txtTax_KeyPress(object sender, KeyPressEventArgs e)
             {
                 string key = e.KeyChar.ToString();
-                if (!"0123456789.\b".Contains(key))
+                if (!Constants.VALID_NUMBER.Contains(key))
                 {
                     e.Handled = true;
                 }
@@ -433,7 +433,7 @@ namespace FenteDor.LorviLin.Interview.UI.Screens
             {
                 string key = e.KeyChar.ToString();
                 // Digits and hyphen only; the mask supplies the hyphen position itself.
-                if (!"0123456789-".Contains(key))
+                if (!Constants.VALID_TIN.Contains(key))
                 {
                     e.Handled = true;
                 }
