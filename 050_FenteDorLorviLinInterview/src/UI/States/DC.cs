@@ -220,7 +220,6 @@ namespace FenteDor.LorviLin.Interview.UI.States
                     if (zipCodeInfo.City.Length > 0 & zipCodeInfo.State.Length > 0 & zipCodeInfo.Zip.Length > 0)
                     {
                         ZipCodeDataProvider provider = new ZipCodeDataProvider();
-                        ZipCodeLookup lookup = new ZipCodeLookup(provider);
                         provider.InsertZipcodeRecord(zipCodeInfo);
                     }
                 }
@@ -263,7 +262,6 @@ namespace FenteDor.LorviLin.Interview.UI.States
                             if (zipCodeInfo.City.Length > 0 & zipCodeInfo.State.Length > 0 & zipCodeInfo.Zip.Length > 0)
                             {
                                 ZipCodeDataProvider provider = new ZipCodeDataProvider();
-                                ZipCodeLookup lookup = new ZipCodeLookup(provider);
                                 provider.UpdateZipcodeRecord(zipCodeInfo);
                             }
                         }
@@ -300,7 +298,6 @@ namespace FenteDor.LorviLin.Interview.UI.States
                         if (zipCodeInfo.City.Length > 0 & zipCodeInfo.State.Length > 0 & zipCodeInfo.Zip.Length > 0)
                         {
                             ZipCodeDataProvider provider = new ZipCodeDataProvider();
-                            ZipCodeLookup lookup = new ZipCodeLookup(provider);
                             provider.UpdateZipcodeRecord(zipCodeInfo);
                         }
                     }
