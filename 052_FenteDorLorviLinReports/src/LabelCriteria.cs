@@ -49,7 +49,7 @@ namespace FenteDor.LorviLin.Reports
 
         private void LabelCriteria_Load(object sender, EventArgs e)
         {
-            string cTemp = string.Empty;
+            string userSetupFile = string.Empty;
             // One 256-character buffer is reused for every INI read, and each call overwrites it.
             StringBuilder sbTemp = new StringBuilder(256);
             string cDefault = string.Empty;
@@ -84,10 +84,10 @@ namespace FenteDor.LorviLin.Reports
                 labelStyleComboBox.Items.Add(oLabelStyle);
             }
 
-            cTemp = AppDomain.CurrentDomain.BaseDirectory + Settings.Default.LorviLinUserFolder + repSettings.ParamUserName + "\\UserSetup.ini";
+            userSetupFile = AppDomain.CurrentDomain.BaseDirectory + Settings.Default.LorviLinUserFolder + repSettings.ParamUserName + "\\UserSetup.ini";
 
             // Get the last used LABELMYTYPE from UserSetup.ini and select that in the combobox
-            GetPrivateProfileString(Settings.Default.UserSetupIniSection, Settings.Default.UserSetupLabelTypeName, cDefault, sbTemp, 256, cTemp);
+            GetPrivateProfileString(Settings.Default.UserSetupIniSection, Settings.Default.UserSetupLabelTypeName, cDefault, sbTemp, 256, userSetupFile);
             // Fall back to the first style when the saved style is missing or no longer offered.
             // Items[0] throws if LabelStyles is empty.
             if (labelStyleComboBox.Items.Contains(sbTemp.ToString()))
@@ -114,9 +114,9 @@ namespace FenteDor.LorviLin.Reports
             else
             {
                 // Get the last used starting row/col from UserSetup.ini
-                GetPrivateProfileString(Settings.Default.UserSetupIniSection, Settings.Default.UserSetupStartingRowName, cDefault, sbTemp, 256, cTemp);
+                GetPrivateProfileString(Settings.Default.UserSetupIniSection, Settings.Default.UserSetupStartingRowName, cDefault, sbTemp, 256, userSetupFile);
                 startRowTextBox.Text = sbTemp.ToString();
-                GetPrivateProfileString(Settings.Default.UserSetupIniSection, Settings.Default.UserSetupStartingColName, cDefault, sbTemp, 256, cTemp);
+                GetPrivateProfileString(Settings.Default.UserSetupIniSection, Settings.Default.UserSetupStartingColName, cDefault, sbTemp, 256, userSetupFile);
                 startColTextBox.Text = sbTemp.ToString();
                 // Seed the remembered values so the first style change can restore them.
                 tempStartRow = startRowTextBox.Text;
@@ -124,11 +124,11 @@ namespace FenteDor.LorviLin.Reports
             }
 
             // Get the last used # of copies from UserSetup.ini
-            GetPrivateProfileString(Settings.Default.UserSetupIniSection, Settings.Default.UserSetupCopiesName, cDefault, sbTemp, 256, cTemp);
+            GetPrivateProfileString(Settings.Default.UserSetupIniSection, Settings.Default.UserSetupCopiesName, cDefault, sbTemp, 256, userSetupFile);
             copiesTextBox.Text = sbTemp.ToString();
 
             // Get last used print phone from UserSetup.ini
-            GetPrivateProfileString(Settings.Default.UserSetupIniSection, Settings.Default.UserSetupPrintPhone, cDefault, sbTemp, 256, cTemp);
+            GetPrivateProfileString(Settings.Default.UserSetupIniSection, Settings.Default.UserSetupPrintPhone, cDefault, sbTemp, 256, userSetupFile);
             // The INI holds bool.ToString() output, so only "True" checks the box, and a missing
             // key leaves it unchecked.
             printPhoneCheckBox.Checked = sbTemp.ToString() == "True";
@@ -299,18 +299,18 @@ namespace FenteDor.LorviLin.Reports
 
         private void TWLabelCriteria_FormClosing(object sender, FormClosingEventArgs e)
         {
-            string cTemp = string.Empty;
+            string userSetupFile = string.Empty;
 
             // Capture the last used starting row/col and save to UserSetup.ini
-            cTemp = AppDomain.CurrentDomain.BaseDirectory + Settings.Default.LorviLinUserFolder + repSettings.ParamUserName + "\\UserSetup.ini";
+            userSetupFile = AppDomain.CurrentDomain.BaseDirectory + Settings.Default.LorviLinUserFolder + repSettings.ParamUserName + "\\UserSetup.ini";
 
             // After a print these are the computed next free row and column, not what the user
             // typed.
-            WriteValueA(Settings.Default.UserSetupIniSection, Settings.Default.UserSetupStartingColName, this.startColTextBox.Text.ToString(), cTemp);
-            WriteValueA(Settings.Default.UserSetupIniSection, Settings.Default.UserSetupStartingRowName, this.startRowTextBox.Text.ToString(), cTemp);
-            WriteValueA(Settings.Default.UserSetupIniSection, Settings.Default.UserSetupCopiesName, this.copiesTextBox.Text, cTemp);
-            WriteValueA(Settings.Default.UserSetupIniSection, Settings.Default.UserSetupLabelTypeName, this.labelStyleComboBox.Text, cTemp);
-            WriteValueA(Settings.Default.UserSetupIniSection, Settings.Default.UserSetupPrintPhone, this.printPhoneCheckBox.Checked.ToString(), cTemp);
+            WriteValueA(Settings.Default.UserSetupIniSection, Settings.Default.UserSetupStartingColName, this.startColTextBox.Text.ToString(), userSetupFile);
+            WriteValueA(Settings.Default.UserSetupIniSection, Settings.Default.UserSetupStartingRowName, this.startRowTextBox.Text.ToString(), userSetupFile);
+            WriteValueA(Settings.Default.UserSetupIniSection, Settings.Default.UserSetupCopiesName, this.copiesTextBox.Text, userSetupFile);
+            WriteValueA(Settings.Default.UserSetupIniSection, Settings.Default.UserSetupLabelTypeName, this.labelStyleComboBox.Text, userSetupFile);
+            WriteValueA(Settings.Default.UserSetupIniSection, Settings.Default.UserSetupPrintPhone, this.printPhoneCheckBox.Checked.ToString(), userSetupFile);
 
             // The shared report document is closed when the dialog closes, including after a
             // print.
