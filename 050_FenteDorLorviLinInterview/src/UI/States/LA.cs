@@ -152,7 +152,7 @@ namespace FenteDor.LorviLin.Interview.UI.States
                 //AmountOfGrants data.
                 data.AmountOfGrants = this.txtAmountOfGrants.Text;
 
-                //Take values from dates and store in DateRetriedFRB property.
+                //Take values from dates and store in DateRetiredFRB property.
                 if (TWIValidate.isValidDate(this.mskdTxtDateRetiredFRB.Text, "MM/dd/yyyy"))
                 {
                     // isValidDate is called with the same "MM/dd/yyyy" pattern first because
@@ -169,7 +169,7 @@ namespace FenteDor.LorviLin.Interview.UI.States
                     data.DateRetiredFRB = DateTime.MinValue;
                 }
 
-                //Take values from dates and store in DateRetriedLSE property.
+                //Take values from dates and store in DateRetiredLSE property.
                 if (TWIValidate.isValidDate(this.mskdTxtDateRetiredLSE.Text, "MM/dd/yyyy"))
                 {
                     data.DateRetiredLSE = DateTime.ParseExact(this.mskdTxtDateRetiredLSE.Text, "MM/dd/yyyy", new CultureInfo("en-us"));
@@ -180,7 +180,7 @@ namespace FenteDor.LorviLin.Interview.UI.States
                     data.DateRetiredLSE = DateTime.MinValue;
                 }
 
-                //Take values from dates and store in DateRetriedLST property.
+                //Take values from dates and store in DateRetiredLST property.
                 if (TWIValidate.isValidDate(this.mskdTxtDateRetiredLST.Text, "MM/dd/yyyy"))
                 {
                     data.DateRetiredLST = DateTime.ParseExact(this.mskdTxtDateRetiredLST.Text, "MM/dd/yyyy", new CultureInfo("en-us"));
