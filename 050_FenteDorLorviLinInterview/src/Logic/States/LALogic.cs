@@ -84,10 +84,10 @@ namespace FenteDor.LorviLin.Interview.Logic.States
                     DateRetiredSpouseLSE = Convert.ToDateTime(_DateRetiredSpouseLSE);
                 }
 
-                string _DateRetirediLST = InterviewVariables.nav.SelectSingleNode(Settings.Default.FormLA540PageW + @"/EntryDATE-3A").InnerXml;
-                if (_DateRetirediLST != "")
+                string _DateRetiredLST = InterviewVariables.nav.SelectSingleNode(Settings.Default.FormLA540PageW + @"/EntryDATE-3A").InnerXml;
+                if (_DateRetiredLST != "")
                 {
-                    DateRetiredLST = Convert.ToDateTime(_DateRetirediLST);
+                    DateRetiredLST = Convert.ToDateTime(_DateRetiredLST);
                 }
 
                 string _DateRetiredSpouseLST = InterviewVariables.nav.SelectSingleNode(Settings.Default.FormLA540PageW + @"/EntryDATE-3B").InnerXml;
