@@ -91,7 +91,7 @@ namespace FenteDor.LorviLin.Interview.Logic
                     CasualtyLossFromFire = true;
                 }
 
-                Double vehicleeOrRealEstatePersonalProperty = 0.00;
+                Double vehicleOrRealEstatePersonalProperty = 0.00;
                 Double realEstateTaxesWithhold = 0.00;
                 Double personalPropertyTax = 0.00;
                 // Each read has its own try, so a missing or non-numeric entry counts as zero
@@ -106,11 +106,11 @@ namespace FenteDor.LorviLin.Interview.Logic
                 }
                 try
                 {
-                    vehicleeOrRealEstatePersonalProperty = Convert.ToDouble(InterviewVariables.nav.SelectSingleNode(Settings.Default.FormSchAPath + "/EntryORGLN6").InnerXml);
+                    vehicleOrRealEstatePersonalProperty = Convert.ToDouble(InterviewVariables.nav.SelectSingleNode(Settings.Default.FormSchAPath + "/EntryORGLN6").InnerXml);
                 }
                 catch
                 {
-                    vehicleeOrRealEstatePersonalProperty = 0.00;
+                    vehicleOrRealEstatePersonalProperty = 0.00;
                 }
                 try
                 {
@@ -123,7 +123,7 @@ namespace FenteDor.LorviLin.Interview.Logic
                 
                 // Any one of the three amounts above zero sets the flag; negative or zero amounts
                 // count as none.
-                RealEstateOrPersonalPropertyTax =  (vehicleeOrRealEstatePersonalProperty > 0.00) || (realEstateTaxesWithhold > 0.00) || (personalPropertyTax > 0.00);
+                RealEstateOrPersonalPropertyTax =  (vehicleOrRealEstatePersonalProperty > 0.00) || (realEstateTaxesWithhold > 0.00) || (personalPropertyTax > 0.00);
 
                 Double mortgageInterestDonePaid = 0.00;
                 try
@@ -150,17 +150,17 @@ namespace FenteDor.LorviLin.Interview.Logic
                 MedicalOrDentalExpenses = (medical > 0.00);
 
 
-                Double nonCashChariContributions = 0.00;
+                Double nonCashCharitableContributions = 0.00;
                 Double charitableCashContributions = 0.00;
                 // As with the property taxes, each line has its own try, so a failure on one
                 // leaves the other as read.
                 try
                 {
-                    nonCashChariContributions = Convert.ToDouble(InterviewVariables.nav.SelectSingleNode(Settings.Default.FormSchAPath + "/EntryLINE-12").InnerXml);
+                    nonCashCharitableContributions = Convert.ToDouble(InterviewVariables.nav.SelectSingleNode(Settings.Default.FormSchAPath + "/EntryLINE-12").InnerXml);
                 }
                 catch
                 {
-                    nonCashChariContributions = 0.00;
+                    nonCashCharitableContributions = 0.00;
                 }
                 try
                 {
@@ -172,7 +172,7 @@ namespace FenteDor.LorviLin.Interview.Logic
                 }
                 // Set through the fields rather than the properties; the effect is the same
                 // because the setters only store the value.
-                this.nonCashContributions = (nonCashChariContributions > 0.00);
+                this.nonCashContributions = (nonCashCharitableContributions > 0.00);
                 this.contributionsToCharities = (charitableCashContributions > 0.00);
             }
         }
