@@ -359,8 +359,8 @@ namespace Sollavo.Runtime.Backup
             // Only a backup saved strictly before the item's last save counts as out of date.
             // Equal times count as already backed up.
             var backupSavedDate =
-                ((Variant) backedupItemMetadata.GetValue(StorageMetadata.SavedLast)).AsDateTime;
-            var savedDate = ((Variant) itemMetadata.GetValue(StorageMetadata.SavedLast)).AsDateTime;
+                backedupItemMetadata.GetValue(StorageMetadata.SavedLast).AsDateTime;
+            var savedDate = itemMetadata.GetValue(StorageMetadata.SavedLast).AsDateTime;
 
             return backupSavedDate < savedDate;
         }
