@@ -64,7 +64,7 @@ namespace Sollavo.Runtime.Presentation
         {
             // Spans are compared through the ISpans view using the TextFormat ordering for each
             // value.
-            return ((ISpans<TextFormat>) x).CompareTo((ISpans<TextFormat>) y, (a, b) => a.CompareTo(b));
+            return x.CompareTo(y, (a, b) => a.CompareTo(b));
         }
 
         public static int CompareTo(this ITextGraphic x, ITextGraphic y)
@@ -87,9 +87,9 @@ namespace Sollavo.Runtime.Presentation
             int comparison;
             if ((comparison = x.Value.CompareTo(y.Value)) != 0)
                 return comparison;
-            if ((comparison = ((ISpan) x).Start.CompareTo(((ISpan) y).Start)) != 0)
+            if ((comparison = x.Start.CompareTo(y.Start)) != 0)
                 return comparison;
-            if ((comparison = ((ISpan) x).Length.CompareTo(((ISpan) y).Length)) != 0)
+            if ((comparison = x.Length.CompareTo(y.Length)) != 0)
                 return comparison;
             return 0;
         }
