@@ -39,7 +39,7 @@ namespace Sollavo.Runtime.Presentation
 
                 // Multiplies the two pattern colours so that swapping background and foreground
                 // usually yields a different hash.
-                value ^= (uint) (format.PatternBackgroundColor.Bgr * format.PatternForegroundColor.Rgb);
+                value ^= format.PatternBackgroundColor.Bgr * format.PatternForegroundColor.Rgb;
 
                 return (int) value;
             }

@@ -258,7 +258,7 @@ namespace Sollavo.Runtime.Presentation
 			// position, so callers see a value at every position.
 			var matrix = new MatrixFillInAdapter<IMatrixCellPresentation>(
 				 sheet.SpreadsheetCells,
-				 (pos) => (IMatrixCellPresentation)new SurrogateCell(pos, sheet));
+				 (pos) => new SurrogateCell(pos, sheet));
 			return matrix;
 		}
 	}

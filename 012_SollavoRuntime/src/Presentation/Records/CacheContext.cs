@@ -37,7 +37,7 @@ namespace Sollavo.Runtime.Presentation.Records
         ICellBorder IRecordItemCache<int, ICellBorder>.GetItem(int index)
         {
             // Borders come straight from the record without a cache; a wrong index throws.
-            return (ICellBorder) _record.Borders[index];
+            return _record.Borders[index];
         }
 
         ICellFormat IRecordItemCache<int, ICellFormat>.GetItem(int index)

@@ -46,7 +46,7 @@ namespace Sollavo.Runtime.Presentation.Records
 
             // Only a boxed CellBorderRecord is equal; other ICellBorder types are not, even with
             // the same color and style.
-            return obj.GetType() == typeof (CellBorderRecord) && Equals((ICellBorder) (CellBorderRecord) obj);
+            return obj.GetType() == typeof (CellBorderRecord) && Equals((CellBorderRecord) obj);
         }
 
         public override int GetHashCode()

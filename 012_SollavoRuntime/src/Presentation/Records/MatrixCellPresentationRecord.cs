@@ -164,7 +164,7 @@ namespace Sollavo.Runtime.Presentation.Records
 
 		public IUniformId Parent
 		{
-			get { return ((IHasUniformId)Sheet).UniformId; }
+			get { return Sheet.UniformId; }
 		}
 
 		public IUniformIdSegment Segment
