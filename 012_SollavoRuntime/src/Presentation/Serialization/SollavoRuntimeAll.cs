@@ -42,9 +42,7 @@ namespace Sollavo.Runtime.Calculation.Validation
                 maxLength = 0;
                 return;
             }
-            // The cell must implement IHasMetadata; otherwise the cast throws
-            // InvalidCastException.
-            var metadata = ((IHasMetadata)cell).Metadata;
+            var metadata = cell.Metadata;
             var partialValue = metadata.GetMetadataValue(Sollavo.Runtime.Structure.Forms.Common.StandardRuntimeMetadata.PartialInputValidator);
             var finalValue = metadata.GetMetadataValue(Sollavo.Runtime.Structure.Forms.Common.StandardRuntimeMetadata.InputValidator);
             var maxLengthValue = metadata.GetMetadataValue(Sollavo.Runtime.Structure.Forms.Common.StandardRuntimeMetadata.MaxLength);
