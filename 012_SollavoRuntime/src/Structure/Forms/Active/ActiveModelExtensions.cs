@@ -241,7 +241,7 @@ namespace Sollavo.Runtime.Structure.Forms.Active
 
 		public static bool ParseReference(this IActiveFormsetElement element, string reference, bool forcePortable, out IReference result)
 		{
-			return Parser.ParseReference(element.Formset.ParsingHost, (INavigableByUniformId)element, reference, forcePortable, out result);
+			return Parser.ParseReference(element.Formset.ParsingHost, element, reference, forcePortable, out result);
 		}
 
 		/// <summary>
@@ -251,7 +251,7 @@ namespace Sollavo.Runtime.Structure.Forms.Active
 		public static RawValue ResolveReferenceToValue(this IActiveFormsetElement element, string reference)
 		{
 			IActiveFormset formset = element.Formset;
-			if (!Parser.ParseReference(formset.ParsingHost, (INavigableByUniformId)element, reference, false, out IReference r))
+			if (!Parser.ParseReference(formset.ParsingHost, element, reference, false, out IReference r))
 				return RuntimeValueProxy.RuntimeErrorInvalidReference;
 			if (!formset.ReferenceResolver.TryResolveToValue(r, out RawValue resolution))
 				return RuntimeValueProxy.RuntimeErrorInvalidReference;
@@ -287,7 +287,7 @@ namespace Sollavo.Runtime.Structure.Forms.Active
 		public static INamedReference SetNamedReference(this IActiveForm form, string name, string refStr)
 		{
 			var formset = form.Parent;
-			if (Parser.ParseReference(formset.ParsingHost, (INavigableByUniformId)form, refStr, false, out IReference r))
+			if (Parser.ParseReference(formset.ParsingHost, form, refStr, false, out IReference r))
 			{
 				var formComp = form.NamedReferences.GetItem(name, true);
 				formComp.SetIndirectReference(r);
@@ -307,7 +307,7 @@ namespace Sollavo.Runtime.Structure.Forms.Active
 		public static INamedReference SetNamedReference(this IActiveSheet sheet, string name, string refStr)
 		{
 			var formset = sheet.Parent.Parent;
-			if (Parser.ParseReference(formset.ParsingHost, (INavigableByUniformId)sheet, refStr, false, out IReference r))
+			if (Parser.ParseReference(formset.ParsingHost, sheet, refStr, false, out IReference r))
 			{
 				var spComp = sheet.NamedReferences.GetItem(name, true);
 				spComp.SetIndirectReference(r);
@@ -386,7 +386,7 @@ namespace Sollavo.Runtime.Structure.Forms.Active
 		{
 			var formset = sheet.Formset;
 			var cell = sheet.SpreadsheetCells.GetItem(position, true);
-			Parser.Parse(formset.ParsingHost, (INavigableByUniformId)cell, cell.FormulaSlot.CreateFormula(), formula);
+			Parser.Parse(formset.ParsingHost, cell, cell.FormulaSlot.CreateFormula(), formula);
 		}
 		public static void SetCellFormula(this IActiveSheet sheet, string position, string formula)
 		{
@@ -400,7 +400,7 @@ namespace Sollavo.Runtime.Structure.Forms.Active
 		public static IStandAloneFormula ParseStandAloneFormula(this IActiveFormsetElement element, string formula)
 		{
 			IStandAloneFormula standAlone = element.Formset.CreateStandAloneFormula(element.UniformId);
-			Parser.Parse(element.Formset.ParsingHost, (INavigableByUniformId)element, standAlone.CreateFormula(), formula);
+			Parser.Parse(element.Formset.ParsingHost, element, standAlone.CreateFormula(), formula);
 			return standAlone;
 		}
 
@@ -517,7 +517,7 @@ namespace Sollavo.Runtime.Structure.Forms.Active
 
 		public static bool TryResolveToCell(this IActiveFormsetElement element, string referenceString, out IActiveMatrixCell cell)
 		{
-			if (Parser.ParseReference(element.Formset.ParsingHost, (INavigableByUniformId)element, referenceString, false, out IReference reference))
+			if (Parser.ParseReference(element.Formset.ParsingHost, element, referenceString, false, out IReference reference))
 			{
 				return element.TryResolveToCell(reference, out cell);
 			}
@@ -659,7 +659,7 @@ namespace Sollavo.Runtime.Structure.Forms.Active
 			// Both the cell and the named slot are created if missing; the formula is parsed in
 			// the context of the cell, not the sheet.
 			var slot = sheet.GetCellSecondaryValueSlot(position, name, true);
-			Parser.Parse(formset.ParsingHost, (INavigableByUniformId)sheet.SpreadsheetCells.GetItem(position, true), slot.FormulaSlot.CreateFormula(), formula);
+			Parser.Parse(formset.ParsingHost, sheet.SpreadsheetCells.GetItem(position, true), slot.FormulaSlot.CreateFormula(), formula);
 		}
 		public static void SetCellSecondaryFormula(this IActiveSheet sheet, string position, string name, string formula)
 		{
