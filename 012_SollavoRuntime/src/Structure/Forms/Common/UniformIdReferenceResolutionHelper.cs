@@ -289,7 +289,7 @@ namespace Sollavo.Runtime.Structure.Forms.Common
                 }
                 else
                 {
-                    var formNavigator = (INavigableByUniformId)GetParentFormNavigator(context);
+                    var formNavigator = GetParentFormNavigator(context);
                     var sheetNav = formNavigator.GetChild(FormsetUniformIdAxis.Sheet, formOrSheet);
                     if (sheetNav != null)
                     {

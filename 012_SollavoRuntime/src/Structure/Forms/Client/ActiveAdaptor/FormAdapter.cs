@@ -413,10 +413,10 @@ namespace Sollavo.Runtime.Structure.Forms.Client.ActiveAdaptor
             switch ((FormsetDomainAxes)segment.Axis.AxisId)
             {
                 case FormsetDomainAxes.Sheet:
-                    var sheet = (_inner as INavigableByUniformId).GetChild(segment) as IActiveSheet;
+                    var sheet = _inner.GetChild(segment) as IActiveSheet;
                     return (sheet == null) ? null : this.Wrap(sheet);
                 case FormsetDomainAxes.GlobalName:
-                    var namedReference = (_inner as INavigableByUniformId).GetChild(segment) as INamedReference;
+                    var namedReference = _inner.GetChild(segment) as INamedReference;
                     return namedReference;
                 default:
                     // Only the Sheet and GlobalName axes are children of a form. Any other axis

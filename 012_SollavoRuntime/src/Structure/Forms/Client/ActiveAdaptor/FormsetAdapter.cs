@@ -163,7 +163,7 @@ namespace Sollavo.Runtime.Structure.Forms.Client.ActiveAdaptor
             // returned is up to the inner AddForm.
             var masterId = Masters.FormMasterId.Create(-1, name, null, null);
             var form = _inner.AddForm(masterId);
-            return (form == null) ? (IForm)null : Wrap(form);
+            return (form == null) ? null : Wrap(form);
         }
 
         /// <summary>
@@ -174,7 +174,7 @@ namespace Sollavo.Runtime.Structure.Forms.Client.ActiveAdaptor
         public IForm AddForm(Masters.FormMasterId id)
         {
             var form = _inner.AddForm(id);
-            return (form == null) ? (IForm)null : Wrap(form);
+            return (form == null) ? null : Wrap(form);
         }
 
         /// <summary>
@@ -483,7 +483,7 @@ namespace Sollavo.Runtime.Structure.Forms.Client.ActiveAdaptor
             switch (domain)
             {
                 case FormsetDomainAxes.Form:
-                    IActiveForm form = (_inner as INavigableByUniformId).GetChild(segment) as IActiveForm;
+                    IActiveForm form = _inner.GetChild(segment) as IActiveForm;
                     return (form == null) ? null : Wrap(form);
                 default:
                     throw new ArgumentOutOfRangeException("segment", "Invalid Axis");
@@ -547,7 +547,7 @@ namespace Sollavo.Runtime.Structure.Forms.Client.ActiveAdaptor
 
         public IReferenceValueResolver ReferenceResolver
         {
-            get { return ((ICanResolveReferences)_inner).ReferenceResolver; }
+            get { return _inner.ReferenceResolver; }
         }
 
         #endregion

@@ -126,7 +126,7 @@ namespace Sollavo.Runtime.Structure.Forms.Client.ActiveAdaptor
             switch (domAxis)
             {
                 case FormsetDomainAxes.Cell:
-                    var cell = ((INavigableByUniformId)_inner).GetChild(segment) as IActiveMatrixCell;
+                    var cell = _inner.GetChild(segment) as IActiveMatrixCell;
                     if (cell == null) return null;
                     return Wrap(cell);
                 default:
