@@ -22,7 +22,7 @@ namespace Sollavo.Runtime.Structure.Forms.Data
             var reader = new PackedBinaryStreamReader(stream, arrayCreator, null);
             var visitor = new FormsetDataStreamReader(reader);
             visitor.Read(formset);
-            ((IHasModifiedFlag)formset).ClearModified();
+            formset.ClearModified();
         }
     }
 }

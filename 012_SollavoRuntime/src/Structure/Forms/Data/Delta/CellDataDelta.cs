@@ -40,7 +40,7 @@ using Sollavo.Runtime.Structure.Forms.Masters;
         /// </summary>
         private static void ChangeNamedValueDeltaKey(IIdentifiableValueDelta<MetadataKey, Variant> delta, MetadataKey newKey)
         {
-            ((ISupportsKeyChange<MetadataKey>)delta).ChangeKey(newKey);
+            delta.ChangeKey(newKey);
         }
 
         public string Id { get; set; }

@@ -63,7 +63,7 @@ namespace Sollavo.Runtime.Structure.Forms.Data.Delta
         /// </summary>
         private static void ChangeNamedValueDeltaKey(IIdentifiableValueDelta<MetadataKey, Variant> delta, MetadataKey newKey)
         {
-            ((ISupportsKeyChange<MetadataKey>)delta).ChangeKey(newKey);
+            delta.ChangeKey(newKey);
         }
 
         public IItemProviderDelta<MetadataKey, IIdentifiableValueDelta<MetadataKey, Variant>> MetadataChanges

@@ -109,7 +109,7 @@ namespace Sollavo.Runtime.Structure.Forms.Data.LegacyAtxSerialization
                     VisitArrays(cell);
                 foreach (INamedCellData<IFormData, FormKey> cell in form.Cells.Items)
                     // Visit() skips array cells, which were written above
-                    Visit((INamedCellData)cell);
+                    Visit(cell);
                 _writer.WriteEndElement();
             }
             if (0 < form.Sheets.Count)
@@ -137,7 +137,7 @@ namespace Sollavo.Runtime.Structure.Forms.Data.LegacyAtxSerialization
             foreach (INamedCellData<ISheetData, string> cell in sheet.Cells.Items)
             {
                 // Visit() skips array cells, which were written above
-                Visit((INamedCellData)cell);
+                Visit(cell);
             }
             _writer.WriteEndElement();
             _writer.WriteEndElement();

@@ -39,8 +39,8 @@ namespace Sollavo.Runtime.Structure.Forms.Data.Serialization {
             result.Year = Reader.ReadInt();
             var periodValue = Reader.ReadInt();
             var versionValue = Reader.ReadInt();
-            result.Period = periodValue == int.MinValue ? (int?) null : periodValue;
-            result.Version = versionValue == int.MinValue ? (int?) null : versionValue;
+            result.Period = periodValue == int.MinValue ? null : periodValue;
+            result.Version = versionValue == int.MinValue ? null : versionValue;
             return result;
         }
     }
