@@ -56,10 +56,10 @@ namespace Sollavo.Runtime.Structure.Forms.Static.Standard
 			_sheets =
 				new DictionaryItemProvider<string, IStaticCalcSheet>(StringComparer.OrdinalIgnoreCase,
 				                                                     name => new StaticCalcSheet(this, name),
-				                                                     (sheet, name) => ((ISupportsKeyChange<string>) sheet).ChangeKey(name));
+				                                                     (sheet, name) => sheet.ChangeKey(name));
 
 			_namedReferences =
-				new DictionaryItemProvider<string, IStaticCalcNamedReference>(StringComparer.OrdinalIgnoreCase, sname => new StaticCalcNamedReference<StaticCalcForm, FormMasterId>(this, sname), (nref, sname) => ((ISupportsKeyChange<string>) nref).ChangeKey(sname));
+				new DictionaryItemProvider<string, IStaticCalcNamedReference>(StringComparer.OrdinalIgnoreCase, sname => new StaticCalcNamedReference<StaticCalcForm, FormMasterId>(this, sname), (nref, sname) => nref.ChangeKey(sname));
 
 			_watcher = new BasicRefCountedWatcher<IUniformId, UnusedType>();
 		}
