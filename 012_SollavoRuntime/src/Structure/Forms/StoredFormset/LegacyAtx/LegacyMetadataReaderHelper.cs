@@ -93,7 +93,7 @@ namespace Sollavo.Runtime.Structure.Forms.StoredFormset.LegacyAtx
 					}
 					else if (t == typeof(double))
 					{
-						mdProvider[pair.Key] = (double)(double)v;
+						mdProvider[pair.Key] = (double)v;
 					}
 					else if (t == typeof(float))
 					{

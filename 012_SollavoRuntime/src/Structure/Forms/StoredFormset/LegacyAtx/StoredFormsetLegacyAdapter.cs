@@ -59,7 +59,7 @@ namespace Sollavo.Runtime.Structure.Forms.StoredFormset.LegacyAtx
 			// Form data lives in a folder under the database root named by the legacy id string of
 			// this formset.
 			IFormsetData data = new LegacyAtxDeltaReader().ReadFormsetFromFolder(new DirectoryInfo(Path.Combine(_dbContext.Root.FullName, LegacyGuidHelper.ToLegacyGuid((Guid)this.Id))), _arrayCreator);
-			((IHasMetadata)this.GetDescriptor()).Metadata.CopyTo(((IMetadataItemProvider)data).AsMetadata(), false);
+			this.GetDescriptor().Metadata.CopyTo(data.AsMetadata(), false);
 			return data;
 		}
 
