@@ -129,7 +129,7 @@ namespace Sollavo.Runtime.UI.Views.Controls
                 if(_selectionList == null)
                 {
                     var svcs = _services.GetCellValueListServices();
-                    _selectionList = svcs.GetList(_cell, ((IHasUniformId)CellPresentation).UniformId) ?? NullCellValueSelectionList.Empty;
+                    _selectionList = svcs.GetList(_cell, CellPresentation.UniformId) ?? NullCellValueSelectionList.Empty;
                 }
 
                 return _selectionList;
