@@ -128,7 +128,7 @@ namespace DesktopHost
         {
             var formIds = args.Skip(4).Select(a => a.Split(':')).Select(p => new UpdateFormMasterId
             {
-                Id = FormMasterId.Create(int.Parse(args[1]), p[0], null, p.Length > 1 && p[1].Length > 0 ? int.Parse(p[1]) : (int?) null),
+                Id = FormMasterId.Create(int.Parse(args[1]), p[0], null, p.Length > 1 && p[1].Length > 0 ? int.Parse(p[1]) : null),
                 IsOriginalVersion = p.Contains("original")
             }).ToList();
             var updater = new FormsUpdater(ServerInfo(args[0]), args[1], args[3]);
@@ -613,7 +613,7 @@ namespace DesktopHost
                 {
                     var cell = sheet.SpreadsheetCells.GetOrCreateItem(new MatrixPos(parts[0]));
                     cell.DataBindingName = FormsetUniformId.CurrentForm.CreateChildId(FormsetUniformIdAxis.NamedCell, parts[1]);
-                    if (parts.Length > 2 && !parsingHost.Parse((INavigableByUniformId)cell, cell.PrimaryFormula.GetFormulaBuilder(), parts[2]))
+                    if (parts.Length > 2 && !parsingHost.Parse(cell, cell.PrimaryFormula.GetFormulaBuilder(), parts[2]))
                         Console.WriteLine("{0}: parse error in {1}", parts[0], parts[2]);
                 }
             }
@@ -1260,7 +1260,7 @@ namespace DesktopHost
             }
 
             protected override Sollavo.Core.UniformId.INavigableByUniformId GetViewContextForSheet(ISheetViewInfo view) =>
-                (Sollavo.Core.UniformId.INavigableByUniformId)Form.Sheets.FirstOrDefault(s => string.Equals(s.Name, view.DisplayName, StringComparison.OrdinalIgnoreCase));
+                Form.Sheets.FirstOrDefault(s => string.Equals(s.Name, view.DisplayName, StringComparison.OrdinalIgnoreCase));
 
             protected override bool AutoOpenView(Sollavo.Core.UniformId.INavigableByUniformId viewContext, IFormViewManager<HostFormView> formViewManager, out Guid viewId)
             {
