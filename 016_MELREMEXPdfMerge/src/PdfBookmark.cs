@@ -121,7 +121,7 @@ namespace MELREMEX.PdfMerge
                 // negative, for example 3 becomes -3 when closed.
                 total = isOpen ? total : -total;
 
-                selfInner["Count"] = (PDFObject)(double)total;
+                selfInner["Count"] = (PDFObject)total;
             }
         }
         /// <summary>
@@ -247,7 +247,7 @@ namespace MELREMEX.PdfMerge
                 }
                 else
                 {
-                    selfInner["F"] = (PDFObject)(double)total;
+                    selfInner["F"] = (PDFObject)total;
                 }
             }
         }
@@ -276,7 +276,7 @@ namespace MELREMEX.PdfMerge
                 }
                 else
                 {
-                    selfInner["F"] = (PDFObject)(double)total;
+                    selfInner["F"] = (PDFObject)total;
                 }
             }
         }

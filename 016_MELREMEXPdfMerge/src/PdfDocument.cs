@@ -359,8 +359,8 @@ namespace MELREMEX.PdfMerge
             stream.Properties["Subtype"] = "Image";
             // PDF numbers are stored as doubles; Width and Height are the decoded image size and
             // are not checked against the JPEG data.
-            stream.Properties["Width"] = (double)Width;
-            stream.Properties["Height"] = (double)Height;
+            stream.Properties["Width"] = Width;
+            stream.Properties["Height"] = Height;
             stream.Properties["BitsPerComponent"] = 8;
             stream.Properties["ColorSpace"] = (GrayScale) ? "DeviceGray" : "DeviceRGB";
 
@@ -388,8 +388,8 @@ namespace MELREMEX.PdfMerge
             pio.InnerPDFObject = stream;
 
             stream.Properties["Subtype"] = "Image";
-            stream.Properties["Width"] = (double)img.Width;
-            stream.Properties["Height"] = (double)img.Height;
+            stream.Properties["Width"] = img.Width;
+            stream.Properties["Height"] = img.Height;
 
             byte[] imagePalette = null;
             int bitsPerPixel = 1;
@@ -438,7 +438,7 @@ namespace MELREMEX.PdfMerge
                 }
             }
 
-            stream.Properties["BitsPerComponent"] = (double)bitsPerPixel;
+            stream.Properties["BitsPerComponent"] = bitsPerPixel;
 
             PDFArray parArr;
 
@@ -448,7 +448,7 @@ namespace MELREMEX.PdfMerge
                 stream.Properties["ColorSpace"] = spaceDef = new PDFArray();
                 spaceDef.Add((PDFObject)"Indexed");
                 spaceDef.Add((PDFObject)"DeviceRGB");
-                spaceDef.Add((PDFObject)(double)maxColorIndex);
+                spaceDef.Add((PDFObject)maxColorIndex);
                 spaceDef.Add((PDFObject)imagePalette);
 
                 if (TransparentColor != Color.Empty)
@@ -461,8 +461,8 @@ namespace MELREMEX.PdfMerge
                             img.Palette.Entries[i].G == TransparentColor.G &&
                             img.Palette.Entries[i].B == TransparentColor.B)
                         {
-                            parArr.Add((PDFObject)(double)i);
-                            parArr.Add((PDFObject)(double)i);
+                            parArr.Add((PDFObject)i);
+                            parArr.Add((PDFObject)i);
                             break;
                         }
                 }
@@ -477,12 +477,12 @@ namespace MELREMEX.PdfMerge
                     stream.Properties["Mask"] = parArr = new PDFArray();
                     // For RGB the mask gives a min and max per component, both equal to the
                     // transparent colour, so only that exact colour is hidden.
-                    parArr.Add((PDFObject)(double)TransparentColor.R);
-                    parArr.Add((PDFObject)(double)TransparentColor.R);
-                    parArr.Add((PDFObject)(double)TransparentColor.G);
-                    parArr.Add((PDFObject)(double)TransparentColor.G);
-                    parArr.Add((PDFObject)(double)TransparentColor.B);
-                    parArr.Add((PDFObject)(double)TransparentColor.B);
+                    parArr.Add((PDFObject)TransparentColor.R);
+                    parArr.Add((PDFObject)TransparentColor.R);
+                    parArr.Add((PDFObject)TransparentColor.G);
+                    parArr.Add((PDFObject)TransparentColor.G);
+                    parArr.Add((PDFObject)TransparentColor.B);
+                    parArr.Add((PDFObject)TransparentColor.B);
                 }
             }
 
