@@ -395,7 +395,7 @@ namespace MELREMEX.PdfMerge
                 return;
 
             // /Length is refreshed from the actual data at every save.
-            properties["Length"] = (double)(originalStream.Stream.Length);
+            properties["Length"] = originalStream.Stream.Length;
             PDFArray pdFilter = properties["Filter"] as PDFArray;
             if (pdFilter != null)
             {
@@ -464,7 +464,7 @@ namespace MELREMEX.PdfMerge
 
         internal override void Dispose()
         {
-            if ((PDFObject)properties != null)
+            if (properties != null)
             {
                 PDFDictionary pdd = properties;
                 properties = null;

@@ -254,7 +254,7 @@ namespace MELREMEX.PdfMerge
                     apDictionary[appType] = oj;
                 }
                 else
-                    oj = (PdfForm)(PDFObject)formAppearance;
+                    oj = (PdfForm)formAppearance;
             }
             else
             {
