@@ -32,7 +32,7 @@ namespace Melrilix.Sync.ContactContracts
 		public static int? ReadNullableElementInt(this XPathNavigator nav, string name)
 		{
 			var value = nav.SelectSingleNode(name).GetString();
-			return string.IsNullOrEmpty(value) ? (int?)null : int.Parse(value, CultureInfo.InvariantCulture);
+			return string.IsNullOrEmpty(value) ? null : int.Parse(value, CultureInfo.InvariantCulture);
 		}
 
 		public static void WriteNullableElement(this XmlWriter writer, string name, DateTime? value)
