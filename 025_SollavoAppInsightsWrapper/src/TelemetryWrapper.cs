@@ -80,19 +80,19 @@ namespace Sollavo.AppInsights.Wrapper
 
 		public void TrackEvent(string eventName)
 		{
-			// The casts pick the intended overload, since a bare null would be ambiguous.
+			// The cast picks the intended overload, since a bare null would be ambiguous.
 			TrackEvent(eventName, (ITelemetryProperty[])null);
 		}
 
 		public void TrackEvent(string eventName, ITelemetryProperty[] properties)
 		{
-			TrackEvent(eventName, properties, (ITelemetryMetric[])null);
+			TrackEvent(eventName, properties, null);
 		}
 
 
 		public void TrackEvent(string eventName, ITelemetryMetric[] metrics)
 		{
-			TrackEvent(eventName, (ITelemetryProperty[])null, metrics);
+			TrackEvent(eventName, null, metrics);
 		}
 
 		public void TrackEvent(string eventName, ITelemetryProperty[] properties, ITelemetryMetric[] metrics)
