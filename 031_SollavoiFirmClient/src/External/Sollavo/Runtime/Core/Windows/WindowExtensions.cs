@@ -42,7 +42,7 @@ namespace Sollavo.Runtime.Core.Windows
             {
                 var page = e.Content as PageFunction<bool>;
                 if (page != null)
-                    page.Return += (p, r) => window.DialogResult = (bool)r.Result;
+                    page.Return += (p, r) => window.DialogResult = r.Result;
             };
             frame.Navigated += navigated;
             return Disposable.Create(() => frame.Navigated -= navigated);
