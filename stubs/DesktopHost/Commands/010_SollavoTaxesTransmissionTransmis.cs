@@ -192,7 +192,7 @@ namespace DesktopHost
             int Int(string name) => this[name] == null ? 0 : int.Parse(this[name]);
             DateTime Date(string name) => this[name] == null ? default(DateTime) : DateTime.Parse(this[name]);
 
-            public IInAdaptor ItemData => this["File"] != null ? (IInAdaptor)Adaptors.CreateFileIn(Path.Combine(Dir, this["File"])) : Adaptors.CreateByteArrayIn(Encoding.UTF8.GetBytes(_e.Value));
+            public IInAdaptor ItemData => this["File"] != null ? Adaptors.CreateFileIn(Path.Combine(Dir, this["File"])) : Adaptors.CreateByteArrayIn(Encoding.UTF8.GetBytes(_e.Value));
             public string XmitClientId => this["XmitClientId"];
             public int ProductId => Int("ProductId");
             public string ProductVersion => this["ProductVersion"];

@@ -116,13 +116,13 @@ namespace DesktopHost
                     Console.WriteLine(window.Text + ": typed " + nameText[1] + " into " + nameText[0]);
                     // Left after this tick: what leaving opens (a dialog) waits for the next options. Left only so: a box
                     // given the focus is left again by the next option's focus or screen, inside a tick no option answers.
-                    box.BeginInvoke((Action)(() =>
+                    box.BeginInvoke(() =>
                     {
                         Raise(box, "OnValidating", new CancelEventArgs());
                         Raise(box, "OnLeave", EventArgs.Empty);
                         foreach (var changed in before.Where(c => c.Key != box && c.Key.Text != c.Value))
                             Console.WriteLine("  " + changed.Key.Name + " became " + changed.Key.Text);
-                    }));
+                    });
                     break;
                 case "--check":
                     var check = Find(action.Value);

@@ -70,11 +70,11 @@ namespace DesktopHost
                 Console.WriteLine(window.Text + ": pressed " + action[1]);
                 // Clicked once this tick is over, so the timer goes on in the screen the click opens.
                 // What the click throws is shown, as the desktop program's error dialog would.
-                window.BeginInvoke((Action)(() =>
+                window.BeginInvoke(() =>
                 {
                     try { controls.OfType<Button>().First(b => b.Text == action[1]).PerformClick(); }
                     catch (Exception e) { Console.WriteLine("error: " + e.GetType().Name + ": " + e.Message); }
-                }));
+                });
             }
         }
     }
