@@ -84,7 +84,7 @@ namespace DotNetOpenAuth.OAuth2
                 authorization.AccessToken = (string)token["access_token"];
                 authorization.RefreshToken = (string)token["refresh_token"] ?? authorization.RefreshToken;
                 authorization.AccessTokenIssueDateUtc = DateTime.UtcNow;
-                authorization.AccessTokenExpirationUtc = token["expires_in"] == null ? (DateTime?)null : DateTime.UtcNow.AddSeconds((double)token["expires_in"]);
+                authorization.AccessTokenExpirationUtc = token["expires_in"] == null ? null : DateTime.UtcNow.AddSeconds((double)token["expires_in"]);
             }
             return true;
         }

@@ -40,7 +40,7 @@ namespace Wintellect.PowerCollections
             get
             {
                 List<TValue> values;
-                return _items.TryGetValue(key, out values) ? values.AsReadOnly() : (ICollection<TValue>)new TValue[0];
+                return _items.TryGetValue(key, out values) ? values.AsReadOnly() : new TValue[0];
             }
         }
 

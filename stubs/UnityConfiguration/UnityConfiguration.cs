@@ -27,7 +27,7 @@ namespace Microsoft.Practices.Unity.Configuration
             {
                 var from = Type.GetType(register.GetAttribute("type"), true);
                 var to = register.HasAttribute("mapTo") ? Type.GetType(register.GetAttribute("mapTo"), true) : from;
-                container.RegisterType(from, to, (string)null, null);
+                container.RegisterType(from, to, null, null);
             }
         }
     }
