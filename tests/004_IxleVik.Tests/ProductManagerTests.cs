@@ -99,7 +99,7 @@ namespace IxleVik.Tests
                 Write("App1", folder.InstallRoot, "2024", "First");
                 Write("App2", folder.InstallRoot, "2024");
 
-                ProductCollection menu = ((IProductManager)new ProductManager()).GetMenuList();
+                ProductCollection menu = new ProductManager().GetMenuList();
                 Assert.Equal(1, menu.Count());
                 Assert.Equal("2024", menu.FirstProduct().GetAttribute("year"));
                 var proxied = new Sollavo.Dm.IxleVikProxy.ProductManager(typeof(ProductManager).Assembly.Location).GetMenuList();

@@ -158,7 +158,7 @@ namespace SollavoRuntime.Forms.Tests
             var sheet = form.Sheets.GetItem("Page1", true);
             var cell = sheet.SpreadsheetCells.GetOrCreateItem(new MatrixPos("B2"));
             cell.DataBindingName = FormsetUniformId.CurrentForm.CreateChildId(FormsetUniformIdAxis.NamedCell, "Net");
-            Assert.True(parsingHost.Parse((INavigableByUniformId)cell, cell.PrimaryFormula.GetFormulaBuilder(), "=ROUND(Wages-Withheld,2)"));
+            Assert.True(parsingHost.Parse(cell, cell.PrimaryFormula.GetFormulaBuilder(), "=ROUND(Wages-Withheld,2)"));
 
             var cache = new UniformIdCache();
             cache.Add(cell.DataBindingName);

@@ -62,7 +62,7 @@ namespace SollavoRuntime.Forms.Tests
                 var cell = sheet.SpreadsheetCells.GetOrCreateItem(new MatrixPos(parts[0]));
                 cell.DataBindingName = FormsetUniformId.CurrentForm.CreateChildId(FormsetUniformIdAxis.NamedCell, parts[1]);
                 if (parts.Length > 2)
-                    Assert.True(parsingHost.Parse((INavigableByUniformId)cell, cell.PrimaryFormula.GetFormulaBuilder(), parts[2]));
+                    Assert.True(parsingHost.Parse(cell, cell.PrimaryFormula.GetFormulaBuilder(), parts[2]));
             }
             return form;
         }

@@ -118,7 +118,7 @@ namespace SollavoRuntime.Forms.Tests
             active.InitializeFormsetData(data);
             formset = new FormsetAdapter(active);
             var sheet = formset.Forms.Single().Sheets.Single();
-            var view = new SheetViewModel(new PageViewInfo(), (INavigableByUniformId)sheet, master.LoadFormPresentation().GetSheet("Page1", false),
+            var view = new SheetViewModel(new PageViewInfo(), sheet, master.LoadFormPresentation().GetSheet("Page1", false),
                 new CalcModelAdaptor(sheet), new EditingServices(), null, SheetSectionCursorProvider.Create());
             view.IsVisible = true;
             return view;

@@ -150,7 +150,7 @@ namespace SollavoRuntime.Forms.Tests
         [InlineData(true)]
         public void ChangeKeyMovesAChildAndRefusesATakenKey(bool zip)
         {
-            var root = Build(_folder, new FileBasedContainerBuilder(), zip ? (IContainerBuilder)new ZipBasedContainerBuilder(".sfsfmz") : new FileBasedContainerBuilder());
+            var root = Build(_folder, new FileBasedContainerBuilder(), zip ? new ZipBasedContainerBuilder(".sfsfmz") : new FileBasedContainerBuilder());
             var items = root.ChildrenOfType("Item");
             bool created;
             items.GetOrCreateItem(ContainerKey.Create("Item", "v1"), out created).Items

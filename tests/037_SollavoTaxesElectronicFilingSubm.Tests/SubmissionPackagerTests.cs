@@ -40,8 +40,8 @@ namespace Sollavo.Taxes.ElectronicFiling.SubmissionPackager.Core.Tests
 
         private static ZipArchiveExtractor Package(ISubmissionPackageHost package, TwEfile efile)
         {
-            package.AddManifest(SubmissionPackagePaths.ManifestRootPath, (ITwEfile)efile);
-            package.AddEfile(SubmissionPackagePaths.EfileRootPath, (ITwEfile)efile);
+            package.AddManifest(SubmissionPackagePaths.ManifestRootPath, efile);
+            package.AddEfile(SubmissionPackagePaths.EfileRootPath, efile);
             return new ZipArchiveExtractor(new MemoryStream(package.ToByteArray()));
         }
 
@@ -159,8 +159,8 @@ namespace Sollavo.Taxes.ElectronicFiling.SubmissionPackager.Core.Tests
             container.Add("8879.pdf", new byte[] { 4, 5, 6 });
             var pdf = new byte[] { 1, 2, 3 };
 
-            package.AddManifest(SubmissionPackagePaths.ManifestRootPath, (ITwEfile)efile);
-            package.AddEfile(SubmissionPackagePaths.EfileRootPath, (ITwEfile)efile);
+            package.AddManifest(SubmissionPackagePaths.ManifestRootPath, efile);
+            package.AddEfile(SubmissionPackagePaths.EfileRootPath, efile);
             package.AddEfile(SubmissionPackagePaths.IrsRootPath, efile.IRSSubmissionId, efile.Data);
             package.AddAttachment(new BinaryAttachment { DocumentName = "w2.pdf", Data = pdf });
             package.AddFederalAttachment("federal.zip", container.ToBytes());

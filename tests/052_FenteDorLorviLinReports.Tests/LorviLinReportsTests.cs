@@ -43,7 +43,7 @@ namespace FenteDorLorviLinReports.Tests
         /// screen that the click opens.</summary>
         static void Click(Form form, string text)
         {
-            form.BeginInvoke((Action)(() => form.Controls.OfType<Button>().First(b => b.Text == text).PerformClick()));
+            form.BeginInvoke(() => form.Controls.OfType<Button>().First(b => b.Text == text).PerformClick());
         }
 
         /// <summary>Runs SelectReport while the user answers each screen: OK on report selection
@@ -86,7 +86,7 @@ namespace FenteDorLorviLinReports.Tests
                 }
             };
             user.Start();
-            try { return ((IReportInterface)new LorviLinReports()).SelectReport(package, reportType, "123-45-6789", userName, training, autoPrint); }
+            try { return new LorviLinReports().SelectReport(package, reportType, "123-45-6789", userName, training, autoPrint); }
             finally { user.Stop(); }
         }
 
