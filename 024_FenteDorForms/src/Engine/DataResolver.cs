@@ -600,7 +600,6 @@ namespace FenteDor.Forms.Engine {
 						}
 					}
 
-					// Bug 7127 and 7170
 					var statementCount = 0;
 					var countedStatus = f.Status;
 					if(f.IsStatement) {
@@ -626,7 +625,7 @@ namespace FenteDor.Forms.Engine {
 							returnValue +=1;
 						}
 						else {
-							/* Bug 7127
+							/*
 							 * returnValue = returnvalue + 1 Corresponds to the form header row.
 							 * BUT we replace that with the +2 on statementCount.
 							 * For each StatementCount 'row', which is actually a form block,
