@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Xml;
-using System.Xml.XPath;
 using System.Configuration;
 using System.Globalization;
 using System.IO;

@@ -4,7 +4,6 @@ using System.Linq;
 using System.Windows.Input;
 using System.Text.RegularExpressions;
 using Sollavo.Core.Matrix;
-using Sollavo.Core.UniformId;
 using Sollavo.Runtime.Calculation.Values;
 using Sollavo.Runtime.Presentation;
 using Sollavo.Runtime.UI.ViewModel.Sheet;
