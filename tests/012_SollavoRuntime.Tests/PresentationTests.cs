@@ -174,6 +174,22 @@ namespace SollavoRuntime.Forms.Tests
         }
 
         [Fact]
+        public void CellTextWithNoSpans_ReadsBackAndKeepsTheCellsAfterIt()
+        {
+            var form = Build();
+            var sheet = form.GetSheet("Page1", false);
+            // A delta that clears the formatting and sets the text leaves the text with no spans.
+            Cell(form, sheet, "A2").GetFormattedText(true).Apply(new FormattedTextDelta { Text = Optional.Create("Federal"),
+                Formatting = Optional.Create(new SpansDelta<TextFormatDelta> { WasCleared = true, Spans = new SpanDelta<TextFormatDelta>[0] }) });
+            Cell(form, sheet, "B2").TabOrder = 4;
+
+            var cells = Read(Write(form)).GetSheet("Page1", false).SpreadsheetCells;
+
+            Assert.Equal("Federal", cells.GetItem(new MatrixPos("A2")).GetFormattedText(false).Text);
+            Assert.Equal(4, cells.GetItem(new MatrixPos("B2")).TabOrder);
+        }
+
+        [Fact]
         public void Reading_RefusesOtherFormats()
         {
             var data = Write(Build());

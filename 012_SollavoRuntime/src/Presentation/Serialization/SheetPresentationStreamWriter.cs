@@ -183,12 +183,17 @@ namespace Sollavo.Runtime.Presentation.Serialization {
 
 		private static void WriteFormattedText(IStreamWriter<RawValue> writer, IFormattedText formattedText) {
 			if (formattedText == null) {
-				// A zero here stands for an empty span list. The text string is skipped, and the
+				// A zero here stands for no formatted text. The text string is skipped, and the
 				// reader skips it too because the cell has no formatted text.
 				writer.Write(0);
 				return;
 			}
-			writer.Write(formattedText.Formatting, WriteTextFormat);
+			// An empty span list would write that zero too, so it is written as the default span
+			// a new formatted text starts with, and the reader reads the text after it.
+			if (formattedText.Formatting.SpanCount == 0) {
+				writer.Write(1); writer.Write(0); writer.Write(0); WriteTextFormat(writer, TextFormat.DefaultFormat);
+			} else
+				writer.Write(formattedText.Formatting, WriteTextFormat);
 			writer.Write(formattedText.Text);
 		}
 
