@@ -147,6 +147,28 @@ namespace SollavoRuntime.Forms.Tests
         }
 
         [Fact]
+        public void FormsetDelta_AppliesSheetAndCellChanges()
+        {
+            var formset = new FormsetDataFactory().Create("Sample");
+            var delta = new FormsetDataDelta<CalcValue>();
+            var form = delta.FormChanges.GetItem(FormKey.Create("W2", 1), true);
+            form.CellDataChanges.GetItem("EmployerName", true).ValueSlot.EnteredValue = Sollavo.Core.Optional.Create(CalcValue.Create("Acme Tools"));
+            var sheet = form.SheetChanges.GetItem("Page1", true);
+            sheet.MetadataChanges.GetItem(Status, true).Value = Sollavo.Core.Optional.Create(Variant.Create("Ready"));
+            sheet.CellDataChanges.GetItem("Wages", true).ValueSlot.EnteredValue = Sollavo.Core.Optional.Create(Number(52000.5));
+            sheet.CellDataChanges.GetItem("Total", true).ValueSlot.CalculatedValue = Sollavo.Core.Optional.Create(Number(58100.5));
+
+            new FormsetDataDeltaApplier<CalcValue>().Apply(formset, delta);
+
+            var w2 = formset.Forms.GetItem(FormKey.Create("W2", 1));
+            Assert.Equal("Acme Tools", w2.Cells.GetItem("EmployerName").Value.AsString);
+            var page = w2.Sheets.GetItem("Page1");
+            Assert.Equal("Ready", page.MetadataValues.GetItem(Status).Value.AsString);
+            Assert.Equal(52000.5, page.Cells.GetItem("Wages").EnteredValue.ActualValue<double>());
+            Assert.Equal(58100.5, page.Cells.GetItem("Total").CalculatedValue.ActualValue<double>());
+        }
+
+        [Fact]
         public void StaticCalcForm_CellsWrittenAndReadBack()
         {
             var library = new LightFunctionLibrary<CalcValue>();

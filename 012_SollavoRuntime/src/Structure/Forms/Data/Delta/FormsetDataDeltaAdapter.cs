@@ -165,6 +165,21 @@ namespace Sollavo.Runtime.Structure.Forms.Data.Delta
 			delta.FormMasterId.ApplyTo(n => form.MasterId = n);
 
 			form.MetadataValues.ApplyDelta(delta.MetadataChanges, this.Apply);
+			form.Sheets.ApplyDelta(delta.SheetChanges, this.Apply);
+			form.Cells.ApplyDelta(delta.CellDataChanges, this.Apply);
+		}
+
+		private void Apply(ISheetData sheet, ISheetDataDelta delta)
+		{
+			sheet.MetadataValues.ApplyDelta(delta.MetadataChanges, this.Apply);
+			sheet.Cells.ApplyDelta(delta.CellDataChanges, this.Apply);
+		}
+
+		private void Apply(INamedCellData cell, INamedCellDataDelta delta)
+		{
+			cell.MetadataValues.ApplyDelta(delta.MetadataChanges, this.Apply);
+			delta.ValueSlot.EnteredValue.ApplyTo(v => cell.Value = v);
+			delta.ValueSlot.CalculatedValue.ApplyTo(v => cell.CalculatedValue = v);
 		}
 
 		private void Apply(IMetadataValue dataValue, IIdentifiableValueDelta<MetadataKey, Variant> delta)
