@@ -143,6 +143,14 @@ namespace SollavoRuntime.Forms.Tests
         }
 
         [Fact]
+        public void ServerRowsGetTheirIdsFromTheWholeNameBeforeTheColon()
+        {
+            var servers = Path.Combine(dir, "hosts.csv");
+            File.WriteAllText(servers, "Year,Server,ServerType\n2025,fs1:8080,Forms\n2025,fs2:8080,Forms\n2025,:8080,Forms\n");
+            Assert.Equal(3, new CsvServerInfoRepository(servers).Descriptors.Select(d => d.Id).Distinct().Count());
+        }
+
+        [Fact]
         public void DownloadsWithoutAnHttpServerOrAfterCancelFail()
         {
             var noServer = new DownloadItem("AppManifest.csv", Path.Combine(dir, "a.csv"), 0);

@@ -49,12 +49,11 @@ namespace Sollavo.Runtime.Updating.Server.Storage.Csv
                         if (serverTypeVar == null) continue;
 
 
-                        // The id combines year, the part of the server string before its colon
-                        // (minus the character just before it), and the type. A server string that
-                        // begins with a colon gives a negative length, and Substring throws.
+                        // The id combines year, the part of the server string before its colon,
+                        // and the type.
                         int serverColonPosn = serverVar.AsString.IndexOf(":");
                         string idString = yearVar.AsString +
-                            (serverColonPosn == -1 ? "" : serverVar.AsString.Substring(0, serverColonPosn - 1)) + serverTypeVar.AsString;
+                            (serverColonPosn == -1 ? "" : serverVar.AsString.Substring(0, serverColonPosn)) + serverTypeVar.AsString;
                         
                         // Rows with the same year, prefix and type produce the same Guid.
                         Guid id = LegacyGuidHelper.ToGuid(idString);
