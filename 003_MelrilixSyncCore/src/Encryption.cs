@@ -24,7 +24,7 @@ namespace Melrilix.SyncCore
             {
                 this.GetSetKeys(alg);
 
-                // Zero padding is reversed in Decrypt by trimming trailing NUL characters, so
+                // Zero padding is reversed in Decrypt by trimming trailing zero bytes, so
                 // plaintext that itself ends in '\0' loses those bytes.
                 alg.Padding = PaddingMode.Zeros;
 
@@ -68,10 +68,10 @@ namespace Melrilix.SyncCore
                                 bytesRead = csDecrypt.Read(data, 0, data.Length);
                             }
 
-                            // Trailing zero padding is removed by round-tripping through the
-                            // system code page; bytes that do not map cleanly in that code page
-                            // can change.
-                            return Encoding.Default.GetBytes(Encoding.Default.GetString(output.ToArray()).TrimEnd(new char[] { '\0' }));
+                            // Trailing zero padding is removed byte by byte, so the other bytes
+                            // come back as they were written.
+                            byte[] plain = output.ToArray();
+                            return plain.Take(Array.FindLastIndex(plain, b => b != 0) + 1).ToArray();
                         }
                     }
                 }
