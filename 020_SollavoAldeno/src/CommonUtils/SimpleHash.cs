@@ -62,7 +62,7 @@ namespace Sollavo.Aldeno.CommonUtils
 					break;
 
 				default:
-					hash = new MD5CryptoServiceProvider();
+					hash = new SHA256Managed();
 					break;
 			}
 			byte[] hashBytes = hash.ComputeHash(plainTextWithSaltBytes);
@@ -115,7 +115,7 @@ namespace Sollavo.Aldeno.CommonUtils
 					break;
 
 				default:
-					hashSizeInBits = 128;
+					hashSizeInBits = 256;
 					break;
 			}
 			hashSizeInBytes = hashSizeInBits / 8;
