@@ -7,7 +7,7 @@ namespace Sollavo.Taxes.Transmission.TransmissionPackage.ParamInterfaces
     /// their place.
     /// </summary>
     [System.Runtime.InteropServices.ComVisible(true)]
-    [System.Runtime.InteropServices.Guid("EA301FDA-1248-4594-A978-F6EFD0057252")]
+    [System.Runtime.InteropServices.Guid("B80B2D2C-28A4-4B02-B2E9-B144708C10AA")]
     public interface IDemographicInformation
     {
         string TIN { get; }
