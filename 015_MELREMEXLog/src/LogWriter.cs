@@ -34,9 +34,9 @@ namespace MELREMEX.Log
                     RemoveListener(LogWriter._logLevel);
 
                     LogWriter._logLevel = value;
-
-                    AddListener(LogWriter._logLevel);
                 }
+
+                AddListener(LogWriter._logLevel);
             }
         }
 

@@ -36,5 +36,16 @@ namespace MELREMEX.Log.Tests
             Assert.Contains(none, l => l.EndsWith("Code version: 2.0"));
             Assert.DoesNotContain(none, l => l.EndsWith("trace line"));
         }
+
+        [Fact]
+        public void A_new_writer_after_closing_the_first_at_the_same_level_writes_the_lines()
+        {
+            string path = Path.GetTempFileName();
+            var first = new LogWriter(path, "1.0", "2.0", LogLevels.Trace);
+            first.Close();
+            Assert.Contains(Log(LogLevels.Trace), l => l.EndsWith("trace line"));
+            Trace.Listeners.Remove(first);
+            File.Delete(path);
+        }
     }
 }
