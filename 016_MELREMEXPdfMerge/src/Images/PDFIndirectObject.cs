@@ -37,10 +37,6 @@ namespace MELREMEX.PdfMerge.Images
 
         public override int GetHashCode()
         {
-            // An indirect object with no inner data hashes to 0, while Equals still compares the
-            // numbers, which keeps hashing consistent with equality.
-            if (Data == null) return 0;
-
             // The hash is built from the text "object generation", for example 12 and 0 give "12
             // 0", so it matches Equals, which compares the same two numbers.
             int v = ObjectNumber;
