@@ -106,5 +106,18 @@ namespace Sollavo.Tests
             Assert.Equal(DateTimeKind.Utc, read.Kind);
             Assert.Equal(utc, read);
         }
+
+        [Fact]
+        public void EnhancedAndAppDefinedValuesReadBackFromTextStorage()
+        {
+            var proxy = new Sollavo.Core.Values.Proxy.Implementation.String.StringValueProxy();
+            var gotError = false;
+            var enhanced = proxy.ConvertToEnhancedValue(proxy.CreateValue(EnhancedValue.Create(proxy.CreateValue(3), proxy.CreateValue("a|b"))), ref gotError);
+            var appDefined = proxy.ConvertToAppDefinedValue(proxy.CreateValue(AppDefinedValue.Create(-105, proxy.CreateValue("x|y"))), ref gotError);
+            Assert.False(gotError);
+            Assert.Equal(new[] { "I3", "Sa|b" }, new[] { enhanced.Value, enhanced.ExtraData });
+            Assert.Equal(-105, appDefined.AppTypeNum);
+            Assert.Equal("Sx|y", appDefined.Value);
+        }
     }
 }

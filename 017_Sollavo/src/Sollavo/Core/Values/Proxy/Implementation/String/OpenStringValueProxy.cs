@@ -60,6 +60,16 @@ namespace Sollavo.Core.Values.Proxy.Implementation.String
                     return visitor.Visit(context, System.Convert.FromBase64String(input.Substring(1)));
                 case VariantTypeNum.ValueList:
                     return visitor.Visit(context, StringToValueList(input.Substring(1)));
+                case VariantTypeNum.EnhancedValue:
+                    {
+                        var parts = StringToValueList(input.Substring(1)).ToArray();
+                        return visitor.Visit(context, EnhancedValue.Create(parts[0], parts[1]));
+                    }
+                case VariantTypeNum.AppDefined:
+                    {
+                        var separator = input.IndexOf('|');
+                        return visitor.Visit(context, AppDefinedValue.Create(Int32.Parse(input.Substring(1, separator - 1)), input.Substring(separator + 1).Replace("\\|", "|")));
+                    }
                 // Any prefix without a case here throws, including Unknown and any character not
                 // in the prefix table.
                 default:
