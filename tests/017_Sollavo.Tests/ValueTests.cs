@@ -74,6 +74,13 @@ namespace Sollavo.Tests
         }
 
         [Fact]
+        public void AListObjectBecomesAListValue()
+        {
+            var list = Variant.CreateFromObject(new[] { Variant.Create(1).RawValue, Variant.Create("a").RawValue });
+            Assert.Equal("ValueList:[Int32:1,String:a]", list.ToString());
+        }
+
+        [Fact]
         public void ADoubleBeyondTheDecimalRangeFailsToConvert()
         {
             Assert.False(Variant.Create(double.NaN).ConvertToDecimal(out _));

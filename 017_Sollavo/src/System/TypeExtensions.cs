@@ -54,9 +54,9 @@ namespace System {
         /// <param name="type">The type</param>
         /// <param name="typeToCheck">The type to check against to see if it is an interface on this type.</param>
         public static bool ImplementsInterface(this Type type, Type typeToCheck) {
-            // Matches by full name through GetInterface, so any interface with the same full name,
-            // from any assembly, counts.
-            return (type.GetInterface(typeToCheck.FullName) != null);
+            // Matches by full name, so any interface with the same full name, from any assembly,
+            // counts.
+            return type.GetInterfaces().Any(i => i.FullName == typeToCheck.FullName);
         }
 
         public static IEnumerable<T> GetStaticFieldsOfType<T>(this Type type) {

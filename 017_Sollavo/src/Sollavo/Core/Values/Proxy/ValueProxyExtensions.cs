@@ -232,7 +232,7 @@ namespace Sollavo.Core.Values.Proxy
                     break;
 
                 case VariantTypeNum.ValueList:
-                    result = creator.CreateValue((bool) obj);
+                    result = creator.CreateValueFromList((System.Collections.Generic.IEnumerable<TValue>) obj);
                     break;
 
                 case VariantTypeNum.ByteArray:
