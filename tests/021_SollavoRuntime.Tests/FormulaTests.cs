@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using System.Globalization;
 using System.IO;
 using System.Linq;
 using Sollavo.Core.Values.Proxy;
@@ -147,6 +148,25 @@ namespace Sollavo.Runtime.Tests
             var parsingHost = new EvaluationEngineParsingHost(engine, library, new FormsAstParser(), PortableReferenceCreator.Creator);
             var parsed = Formula.Parse<CalcValue>(formula, parsingHost, engine);
             Assert.Equal(text, new FormulaUnparser<CalcValue>(library).Unparse(engine, parsed));
+        }
+
+        [Fact]
+        public void UnparsesAFractionalConstantWithAPointOnAnyCulture()
+        {
+            var engine = Engine();
+            var library = new LightFunctionLibrary<CalcValue>();
+            var parsingHost = new EvaluationEngineParsingHost(engine, library, new FormsAstParser(), PortableReferenceCreator.Creator);
+            var parsed = Formula.Parse<CalcValue>("=ROUND(2.5*x,1)", parsingHost, engine);
+            var culture = CultureInfo.CurrentCulture;
+            CultureInfo.CurrentCulture = new CultureInfo("de-DE");
+            try
+            {
+                Assert.Equal("ROUND(2.5*x,1)", new FormulaUnparser<CalcValue>(library).Unparse(engine, parsed));
+            }
+            finally
+            {
+                CultureInfo.CurrentCulture = culture;
+            }
         }
 
         [Fact]

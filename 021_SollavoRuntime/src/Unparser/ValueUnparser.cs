@@ -71,9 +71,9 @@ namespace Sollavo.Runtime.Unparser {
                     // literals.
                     return String.Concat("d\"", ShortRoundTripDate(RuntimeValueProxy<TValue>.Proxy.ActualValue<DateTime>(value)), "\"");
                 case (int)VariantTypeNum.Double:
-                    // ToString() uses the current culture, so the decimal separator depends on the
-                    // thread's culture.
-                    return RuntimeValueProxy<TValue>.Proxy.ActualValue<double>(value).ToString();
+                    // The invariant culture writes a '.' separator, which the parser reads back
+                    // on any thread.
+                    return RuntimeValueProxy<TValue>.Proxy.ActualValue<double>(value).ToString(System.Globalization.CultureInfo.InvariantCulture);
                 case (int)VariantTypeNum.Int32:
                     return RuntimeValueProxy<TValue>.Proxy.ActualValue<int>(value).ToString();
                 case (int)VariantTypeNum.String:
@@ -238,7 +238,7 @@ namespace Sollavo.Runtime.Unparser {
             switch (RuntimeValueProxy<TValue>.Proxy.GetValueType(value))
             {
                 case (int)VariantTypeNum.Double:
-                    return RuntimeValueProxy<TValue>.Proxy.ActualValue<double>(value).ToString();
+                    return RuntimeValueProxy<TValue>.Proxy.ActualValue<double>(value).ToString(System.Globalization.CultureInfo.InvariantCulture);
                 case (int)VariantTypeNum.Int32:
                     return RuntimeValueProxy<TValue>.Proxy.ActualValue<int>(value).ToString();
                 case (int)VariantTypeNum.String:
