@@ -208,6 +208,16 @@ namespace Sollavo.Runtime.Tests
             Assert.Equal(7.0, new TransformExpression("=3+4", engine).Execute(1).AsDouble);
         }
 
+        [Fact]
+        public void StoredTextValuesOfEveryFinalKindNeedNoResolving()
+        {
+            var proxy = RuntimeValueProxy<string>.Proxy;
+            Assert.False(proxy.IsResolvable(proxy.CreateValue(new System.DateTime(2020, 1, 2))));
+            Assert.False(proxy.IsResolvable(proxy.CreateValue(2.5m)));
+            Assert.False(proxy.IsResolvable(proxy.CreateValue(new byte[] { 1, 2 })));
+            Assert.False(proxy.IsResolvable(proxy.CreateValueFromList(new[] { proxy.CreateValue(1) })));
+        }
+
         [Theory]
         [InlineData("=42")]
         [InlineData("=-7")]

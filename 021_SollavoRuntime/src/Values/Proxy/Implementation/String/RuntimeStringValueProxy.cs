@@ -65,6 +65,10 @@ namespace Sollavo.Runtime.Values.Proxy.Implementation.String
                 case (int)VariantTypeNum.Double:
                 case (int)VariantTypeNum.String:
                 case (int)VariantTypeNum.Guid:
+                case (int)VariantTypeNum.DateTime:
+                case (int)VariantTypeNum.Decimal:
+                case (int)VariantTypeNum.ByteArray:
+                case (int)VariantTypeNum.ValueList:
                 case (int)VariantTypeNum.Empty:
                 case (int)RuntimeVariantTypeNum.Error:
                 case (int)RuntimeVariantTypeNum.ArrayRef:
