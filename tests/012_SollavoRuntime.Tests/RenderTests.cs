@@ -106,5 +106,15 @@ namespace SollavoRuntime.Forms.Tests
             Assert.Contains(">Total<", html);
             Assert.Contains(">Entered<", html);
         }
+
+        [Fact]
+        public void Sheet_WithALine_IsRenderedWhole()
+        {
+            var sheet = Sheet();
+            sheet.CreateLine(new PointDimension(Dimension.Zero, Dimension.FromPoints(60)), new PointDimension(Dimension.FromPoints(288), Dimension.FromPoints(60)), Dimension.FromPoints(1), Color.Black);
+
+            // The line is passed over; the cells' text is written and the sheet ended (the file).
+            Assert.Contains(">Total<", Html(sheet));
+        }
     }
 }

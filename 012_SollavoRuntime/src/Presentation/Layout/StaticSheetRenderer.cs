@@ -184,7 +184,7 @@ namespace Sollavo.Runtime.Presentation.Layout
             }
          }
 
-         // Only images are handled; a text or line graphic throws and stops the sheet.
+         // Only images are drawn; a text or line graphic, which no target draws, is passed over.
          foreach (LayedOutGraphic lag in sheetLayout.VisibleGraphics)
          {
             // Adjust for drawing context vs. calcengine mismatch.
@@ -198,6 +198,7 @@ namespace Sollavo.Runtime.Presentation.Layout
                   break;
                case GraphicType.Text:
                case GraphicType.Line:
+                  continue;
                default:
                   throw new NotSupportedException();
             }
