@@ -123,6 +123,14 @@ namespace SollavoRuntime.Forms.Tests
         }
 
         [Fact]
+        public void Borders_OfALayoutWithNoViewportYet_AreNone()
+        {
+            var layout = SheetLayout.Create(Sheet("A1"), new EmptySheetCalcModelAdaptor(), new DefaultValueFormattingServices());
+
+            Assert.Empty(layout.VisibleBorders);
+        }
+
+        [Fact]
         public void MergedCell_IsOneCellOverItsWholeRange()
         {
             var sheet = Sheet("B4");

@@ -40,8 +40,8 @@ namespace Sollavo.Runtime.Presentation.Layout
             _rowColDimensions.Changed.Subscribe(DimensionsChanged);
             SetSheetDefinition(_rowColDimensions);
             // InitializeView runs before the ViewLayoutChanged handler is attached, so any view
-            // change it raises does not reach IntegratedSheetLayoutViewChanged and the border
-            // generator stays unset until a later change.
+            // change it raises does not reach IntegratedSheetLayoutViewChanged; the border
+            // generator takes its mapping at a later change.
             InitializeView();
             ViewLayoutChanged += IntegratedSheetLayoutViewChanged;
         }
@@ -54,7 +54,7 @@ namespace Sollavo.Runtime.Presentation.Layout
 
         private readonly DeferredSubscription<IMatrixCellPresentation> _matrixCellPresentationChanges;
         private readonly LayedOutMatrixCellList _visibleMatrixCells;
-        private BorderGenerator _borderGenerator;
+        private BorderGenerator _borderGenerator = new BorderGenerator();
 
         private IList<LayedOutPositionedCell> _visiblePositionedCells;
         private bool _visibleMatrixCellsUpdateNeeded = true;
@@ -262,11 +262,6 @@ namespace Sollavo.Runtime.Presentation.Layout
 
         private void IntegratedSheetLayoutViewChanged(object sender, ViewLayoutChangedArgs e)
         {
-            // Created on the first view change because the border generator needs ViewportMapping,
-            // which is set by then.
-            if (_borderGenerator == null)
-                _borderGenerator = new BorderGenerator();
-
             _borderGenerator.ViewportMapping = ViewportMapping;
             // Must come before the subscription swap so that later reads rebuild against the new
             // range.
