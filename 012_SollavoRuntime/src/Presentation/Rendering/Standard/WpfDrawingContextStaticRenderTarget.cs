@@ -75,9 +75,9 @@ namespace Sollavo.Runtime.Presentation.Rendering.Standard
             byte r = windowsMediaColour.R;
             byte g = windowsMediaColour.G;
             byte b = windowsMediaColour.B;
-            // Only grey colours, where the three channels are equal, are drawn; any other solid
-            // colour is skipped entirely.
-            if (r == g && r == b && g == b)
+            // Only a very dark blue (no red or green, blue at most 0x8B) is skipped; any other
+            // solid colour is drawn.
+            if (!(r == 0 && g == 0 && b != 0 && b <= 0x8B))
             {
                 var brush = new SolidColorBrush(windowsMediaColour);
                 // Frozen brushes and pens can be shared and render more cheaply.
