@@ -2,6 +2,8 @@ using System.Linq;
 using Sollavo.Core.Collections;
 using Sollavo.Core.Layout;
 using Sollavo.Core.Matrix;
+using Sollavo.Core.UniformId;
+using Sollavo.Runtime.Calculation.Formulas.Static;
 using Sollavo.Runtime.Presentation;
 using Sollavo.Runtime.Presentation.Layout;
 using Sollavo.Runtime.Presentation.Standard;
@@ -128,6 +130,31 @@ namespace SollavoRuntime.Forms.Tests
             var layout = SheetLayout.Create(Sheet("A1"), new EmptySheetCalcModelAdaptor(), new DefaultValueFormattingServices());
 
             Assert.Empty(layout.VisibleBorders);
+        }
+
+        [Fact]
+        public void RightAlignedValue_RightOfTheViewport_IsLaidOutToSpillIntoIt()
+        {
+            var folder = System.IO.Path.Combine(System.IO.Path.GetTempPath(), "layout-" + System.Guid.NewGuid().ToString("N"));
+            SheetDriveTests.View(folder, out var formset);
+            System.IO.Directory.Delete(folder, true);
+            // Schedule A's B1 (9200) bound as the master binds it and right-aligned, A2 in view;
+            // the viewport shows column A only.
+            var sheet = Sheet("A2");
+            var b1Cell = sheet.SpreadsheetCells.GetOrCreateItem(new MatrixPos("B1"));
+            b1Cell.SetCellFormat(new MutableCellFormat
+            {
+                HorizontalAlignment = HorizontalAlignment.Right, PatternBackgroundColor = Color.White,
+                LeftBorder = CellBorders.None, RightBorder = CellBorders.None, TopBorder = CellBorders.None, BottomBorder = CellBorders.None
+            });
+            b1Cell.BoundCellId = StaticModelReferenceCreator.ToStaticModelId(FormsetUniformId.CurrentForm.CreateChildId(FormsetUniformIdAxis.Sheet, "Page1")
+                .CreateChildId(FormsetUniformIdAxis.MatrixCell, new MatrixPos("B1")), FormsetUniformId.CurrentForm);
+            var layout = SheetLayout.Create(sheet, new CalcModelAdaptor(formset.Forms.Single().Sheets.Single()), new DefaultValueFormattingServices());
+            layout.SetViewportMapping(ViewportMapping.Create(Dimension.FromPoints(36), Dimension.FromPoints(72), 96, 96));
+
+            var b1 = layout.VisibleCells.OfType<LayedOutMatrixCell>().Single(c => ((IMatrixCellPresentation)c.CellPresentation).CellPosition == new MatrixPos("B1"));
+            Assert.Equal("9200", b1.FormattedText.Text);
+            Assert.Equal(0, b1.TextRect.Left);
         }
 
         [Fact]

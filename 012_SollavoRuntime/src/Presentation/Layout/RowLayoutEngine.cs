@@ -610,13 +610,13 @@ namespace Sollavo.Runtime.Presentation.Layout
         }
 
         /// <summary>
-        /// Moves pos to the next cell to the right that has matrix data, staying within
-        /// _visibleRange. On success pos is updated; otherwise pos stays unchanged.
+        /// Moves pos to the next cell to the right that has matrix data, staying within the
+        /// sheet's columns. On success pos is updated; otherwise pos stays unchanged.
         /// </summary>
         private bool TryGetNextMatrixCellToRight(ref MatrixPos pos, out MatrixCellPresentationCellInfo cell)
         {
             MatrixPos toRight = pos.ToRight;
-            while (_visibleRange.Contains(toRight))
+            while (toRight.Column <= _owner.PositionedCols.Count)
             {
                 MatrixCellPresentationCellInfo cpi = _owner.GetMatrixCell(toRight);
                 if (cpi != null)
