@@ -66,6 +66,19 @@ namespace SollavoRuntime.Forms.Tests
         }
 
         [Fact]
+        public void A_run_with_no_room_left_on_a_started_line_goes_on_to_the_next()
+        {
+            // "ab", then "cdefghij" in white: two runs, the second without a space to break at.
+            var sheet = new StandardFormPresentationFactory().Create("W2").GetSheet("Page1", true);
+            var rect = RectDimension.Create(Inch, Inch, Dimension.FromInches(0.75), Inch);
+            var text = sheet.CreateText(rect, "abcdefghij", TextFormat.DefaultFormat);
+            text.Formatting.ApplyFormat(2, 9, TextFormat.DefaultFormat.WithColor(Color.White));
+            var cell = new LayoutOutGraphicText(text) { WordWrap = true, ModelTextRect = rect, HorizontalAlignment = HorizontalAlignment.Left };
+
+            Assert.Equal(new[] { "ab", "cdefghi", "j" }, Lines(new TextLayoutEngine(new FixedWidthMetrics()).LayoutTextBlock(Page, false, cell)));
+        }
+
+        [Fact]
         public void Alignment_places_each_line_inside_the_cell()
         {
             Dimension cellLeft = Inch, cellRight = Inch + Dimension.FromInches(1.2), cellCentre = Inch + Dimension.FromInches(0.6);

@@ -230,6 +230,12 @@ namespace Sollavo.Runtime.Presentation.Layout.Text
                         lst = new TextLineWithMetrics();
                         remaining = availableWidth;
                     }
+                    else if (lst.ChunkCount > 0)
+                    {
+                        yield return lst;
+                        lst = new TextLineWithMetrics();
+                        remaining = availableWidth;
+                    }
                     else
                     {
                         lst.Add(span);
