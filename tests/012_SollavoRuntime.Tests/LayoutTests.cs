@@ -158,6 +158,16 @@ namespace SollavoRuntime.Forms.Tests
         }
 
         [Fact]
+        public void ViewPos_IsVisible_InTheFirstAndLastVisibleRowAndColumn()
+        {
+            var layout = (SheetLayout) Layout(Sheet(), 72, 63);
+
+            Assert.True(layout.IsViewPosVisible(((ISheetLayout) layout).GetViewPosId(new MatrixPos("A1"))));
+            Assert.True(layout.IsViewPosVisible(((ISheetLayout) layout).GetViewPosId(new MatrixPos("B5"))));
+            Assert.False(layout.IsViewPosVisible(((ISheetLayout) layout).GetViewPosId(new MatrixPos("C6"))));
+        }
+
+        [Fact]
         public void MergedCell_IsOneCellOverItsWholeRange()
         {
             var sheet = Sheet("B4");

@@ -212,11 +212,11 @@ namespace Sollavo.Runtime.Presentation.Layout
         public bool IsViewPosVisible(ViewPosId sheetElement)
         {
             bool rowFound = false;
-            // Only rows and columns inside VisibleRange are searched; Row1..Row2 are used as
-            // direct indexes into PositionedRows.
+            // Only rows and columns inside VisibleRange are searched; its rows and columns count
+            // from 1, the positioned lists from 0.
             for (int rowIndex = VisibleRange.Row1; rowIndex <= VisibleRange.Row2; ++rowIndex)
             {
-                PositionedRow rowEntry = PositionedRows[rowIndex];
+                PositionedRow rowEntry = PositionedRows[rowIndex - 1];
                 if (rowEntry.Id.Equals(sheetElement.RowPos))
                 {
                     rowFound = true;
@@ -229,7 +229,7 @@ namespace Sollavo.Runtime.Presentation.Layout
 
             for (int columnIndex = VisibleRange.Column1; columnIndex <= VisibleRange.Column2; ++columnIndex)
             {
-                PositionedColumn columnEntry = PositionedCols[columnIndex];
+                PositionedColumn columnEntry = PositionedCols[columnIndex - 1];
                 if (columnEntry.Id.Equals(sheetElement.ColPos))
                 {
                     return true;
