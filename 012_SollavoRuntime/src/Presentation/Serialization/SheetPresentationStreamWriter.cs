@@ -190,10 +190,7 @@ namespace Sollavo.Runtime.Presentation.Serialization {
 			}
 			// An empty span list would write that zero too, so it is written as the default span
 			// a new formatted text starts with, and the reader reads the text after it.
-			if (formattedText.Formatting.SpanCount == 0) {
-				writer.Write(1); writer.Write(0); writer.Write(0); WriteTextFormat(writer, TextFormat.DefaultFormat);
-			} else
-				writer.Write(formattedText.Formatting, WriteTextFormat);
+			writer.Write(formattedText.Formatting.SpanCount == 0 ? new Standard.FormattedText().Formatting : formattedText.Formatting, WriteTextFormat);
 			writer.Write(formattedText.Text);
 		}
 
