@@ -186,6 +186,16 @@ namespace FenteDorForms.Tests
             Assert.Equal(filled, accepted);
             Assert.Equal(display, mask.DisplayValue);
         }
+
+        [Fact]
+        public void TheLastSlotAfterALiteralTakesTheLastCharacter()
+        {
+            Mask mask = Mask.Parse(@"99\-9");
+
+            Assert.True("123".All(mask.AppendChar));
+            Assert.Equal(MaskPosition.AtEnd, mask.PositionFlag);
+            Assert.Equal("12-3", mask.DisplayValue);
+        }
     }
 
     public class EngineTests

@@ -155,8 +155,8 @@ namespace FenteDor.Forms.Core.DataValidation
         }
 
         /// <summary>
-        /// Moves the cursor past consecutive literal nodes and marks each as assigned. Reaching the
-        /// last node sets AtEnd, so Position reports one past it.
+        /// Moves the cursor past consecutive literal nodes and marks each as assigned. Moving past
+        /// the last node sets AtEnd, so Position reports one past it.
         /// </summary>
         private void SkipAhead()
         {
@@ -175,7 +175,7 @@ namespace FenteDor.Forms.Core.DataValidation
                     Position = i;
                 }
 
-                if( i == _nodes.Length - 1 )
+                if( i == _nodes.Length )
                 {
                     _positionFlag = MaskPosition.AtEnd;
                 }
