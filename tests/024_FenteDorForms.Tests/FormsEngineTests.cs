@@ -196,6 +196,21 @@ namespace FenteDorForms.Tests
             Assert.Equal(MaskPosition.AtEnd, mask.PositionFlag);
             Assert.Equal("12-3", mask.DisplayValue);
         }
+
+        [Theory]
+        [InlineData("1", "13")]
+        [InlineData("12", "123-")]
+        public void TypingGoesOnAfterTheRightmostData(string typed, string display)
+        {
+            Mask mask = Mask.Parse(@"999\-99\-9999");
+            typed.All(mask.AppendChar);
+            mask.Position = 0;
+
+            mask.SetPositionToRightMostCharWithData();
+
+            Assert.True(mask.AppendChar('3'));
+            Assert.StartsWith(display, mask.DisplayValue);
+        }
     }
 
     public class EngineTests

@@ -536,16 +536,17 @@ namespace FenteDor.Forms.Core.DataValidation
         }
 
         /// <summary>
-        /// When data reaches past index 0, SkipAhead is used to move past any literals following
-        /// the cursor.
+        /// When the rightmost node holds data, the cursor moves one past it and SkipAhead moves it past
+        /// any literals following.
         /// </summary>
         public void SetPositionToRightMostCharWithData()
         {
             int rightmostcharposition = GetRightMostPositionWithData();
             Position = rightmostcharposition;
-            // if position is greater than 0, skip one ahead to account for last char.
-            if( rightmostcharposition != 0 )
+            // if the node holds data, skip one ahead to account for last char.
+            if( IsIndexInRange( rightmostcharposition ) && GetNode( rightmostcharposition ).IsAssignedValue )
             {
+                Position = Position + 1;
                 SkipAhead();
             }
         }
