@@ -156,6 +156,7 @@ namespace FenteDorForms.Tests
         [InlineData("IsEIN", "00-0000000", "value 0 is in range 0 - 0")]
         [InlineData("IsSSN", "000-00-0000", "value 000000000 is one of [\t000-00-0000,\n")]
         [InlineData("IsMonthDay", "2/30", "the day 30 is not valid for month 2 and year")]
+        [InlineData("IsCreditCard", "4111111111111112", "4111111111111112 is an invalid credit card number")]
         public void ARejectedValueIsToldWhy(string validator, string value, string message)
         {
             Assert.Contains(ValidatorFactory.GetValidator(validator).Validate(value).Messages, m => m.StartsWith(message));

@@ -64,7 +64,7 @@ namespace FenteDor.Forms.Core.DataValidation
 
 			if (!result)
 			{
-				context.InsertMessage(Resources.IsZipCodeInvalidZipCode, target);
+				context.InsertMessage("{0} is an invalid credit card number", target);
 			}
 			return result;
 		}
