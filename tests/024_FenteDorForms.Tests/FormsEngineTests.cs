@@ -397,5 +397,18 @@ namespace FenteDorForms.Tests
             Assert.Equal("Einkünfte", loaded.Name);
             Assert.Equal("Steuererklärung", loaded.DisplayName);
         }
+
+        [Fact]
+        public void AViewWithoutShortcutsIsSavedAndLoaded()
+        {
+            var view = new ViewDefinition { PackageName = "Sample", FamilyName = "SampleViews", CultureName = "en-US", Name = "W2View", DisplayName = "W2", PrimaryForm = "W2", Classification = "Form" };
+            var stream = new MemoryStream();
+            view.Save(stream);
+
+            ViewDefinition loaded = ViewDefinition.Load(stream.ToArray());
+
+            Assert.Equal("W2View", loaded.Name);
+            Assert.Equal(string.Empty, loaded.Shortcut);
+        }
     }
 }

@@ -506,9 +506,10 @@ namespace FenteDor.Forms.Views
         }
 
         /// <summary>
-        /// Writes in the order that Load reads. BinaryWriter.Write(string) throws on null, so every
-        /// string property must be set, even to an empty string, before saving. The writer is
-        /// neither flushed nor disposed, so the caller's stream stays open.
+        /// Writes in the order that Load reads. BinaryWriter.Write(string) throws on null, so an
+        /// unset shortcut is written as an empty string and every other string property must be
+        /// set before saving. The writer is neither flushed nor disposed, so the caller's stream
+        /// stays open.
         /// </summary>
         public void Save(Stream data)
         {
@@ -521,8 +522,8 @@ namespace FenteDor.Forms.Views
             writer.Write(_name);
             writer.Write(_height);
             writer.Write(_width);
-            writer.Write(_shortcut);
-            writer.Write(_displayShortcut);
+            writer.Write(_shortcut ?? string.Empty);
+            writer.Write(_displayShortcut ?? string.Empty);
             writer.Write(_primaryForm);
             writer.Write(_displayName);
             writer.Write(_classification);
