@@ -82,6 +82,23 @@ namespace Sollavo.Etl.Support.Tests
         }
 
         [Fact]
+        public void ABoundElementOutsideTheTemplatesNamespacesIsIndexed()
+        {
+            var root = Directory.CreateDirectory(Path.Combine(Path.GetTempPath(), Path.GetRandomFileName()));
+            File.WriteAllText(Path.Combine(root.CreateSubdirectory("US").FullName, "USefile.xml"),
+                "<SuperTemplate><Template sourceDocument=\"IRS1040Return.xsd\" defaultNamespace=\"urn:a\" xmlns:a=\"urn:a\"><a:Return><b:Nm xmlns:b=\"urn:b\" key=\"1\"/></a:Return></Template>" +
+                "<Template sourceDocument=\"IRS1040XReturn.xsd\"><Return><TaxYr key=\"1\"/></Return></Template></SuperTemplate>");
+            try
+            {
+                Assert.Equal(new[] { "IRS1040", "IRS1040X" }, new BindingPoolRepository(root).Keys.OrderBy(k => k));
+            }
+            finally
+            {
+                root.Delete(true);
+            }
+        }
+
+        [Fact]
         public void BindingsArePointedAtTheSchemasSlots()
         {
             var slots = SchemaSlots();

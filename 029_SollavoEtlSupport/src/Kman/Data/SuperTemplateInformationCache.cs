@@ -247,7 +247,7 @@ namespace Sollavo.Etl.Support.Kman.Data
                     .Select(t => new
                     {
                         t.Index, Name = ExtractName(t.Source), TemplateNamespaces = t.Namespaces, Bindings = t.Template.Descendants().Select(dn => new {dn, attribute = dn.Attribute("key")}).Select(b => new {b.dn, keyAttr = b.attribute, isAttr = Convert.ToBoolean(b.dn.GetAttributeAsInt("type", 0))}).Where(
-                            b => b.keyAttr != null).Select(b => new TemplateBindingPathInformation {ModuleName = _templateFile.Directory.Name, Namespace = ExtractNamespace(b.dn, t.Namespaces), TemplatePathKey = Convert.ToInt32(b.keyAttr.Value), Path = GetFullName(b.dn, t.Namespaces), LeafIsAttribute = b.isAttr}).ToList()
+                            b => b.keyAttr != null).Select(b => new TemplateBindingPathInformation {ModuleName = _templateFile.Directory.Name, Namespace = ExtractNamespace(b.dn, t.Namespaces), TemplatePathKey = Convert.ToInt32(b.keyAttr.Value), Path = GetFullName(b.dn, t.Namespaces), LeafIsAttribute = b.isAttr}).Where(b => b.Namespace != null).ToList()
                     }).ToList();
 
                 // Shared across all templates, so a key duplicated in one template is dropped from
@@ -324,7 +324,7 @@ namespace Sollavo.Etl.Support.Kman.Data
             if (r != null)
                 _defaultNamespaceName = r.Name;
 
-            return ExtractNamespace(dn, namespaces);
+            return r;
         }
 
         /// <summary>
