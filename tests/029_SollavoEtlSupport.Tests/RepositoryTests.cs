@@ -99,6 +99,22 @@ namespace Sollavo.Etl.Support.Tests
         }
 
         [Fact]
+        public void AKeyUsedThreeTimesInATemplateIsIndexed()
+        {
+            var root = Directory.CreateDirectory(Path.Combine(Path.GetTempPath(), Path.GetRandomFileName()));
+            File.WriteAllText(Path.Combine(root.CreateSubdirectory("US").FullName, "USefile.xml"),
+                "<Template sourceDocument=\"IRS1040Return.xsd\" defaultNamespace=\"urn:a\" xmlns:a=\"urn:a\"><a:Return><a:A key=\"1\"/><a:B key=\"1\"/><a:C key=\"1\"/></a:Return></Template>");
+            try
+            {
+                Assert.Equal(new[] { "IRS1040" }, new BindingPoolRepository(root).Keys);
+            }
+            finally
+            {
+                root.Delete(true);
+            }
+        }
+
+        [Fact]
         public void BindingsArePointedAtTheSchemasSlots()
         {
             var slots = SchemaSlots();

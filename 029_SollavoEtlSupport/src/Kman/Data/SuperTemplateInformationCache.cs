@@ -270,7 +270,7 @@ namespace Sollavo.Etl.Support.Kman.Data
                         }
                         else
                         {
-                            toSkip.Add(binding.Key, null);
+                            toSkip[binding.Key] = null;
                             var ns = namespaceLookup[binding.Key.NamespaceId].Name;
                             Log.Error("Duplicate key of {0} in namespace {1} detected for {2} in {3}", binding.Key.Key, ns, t.Name, _templateFile.FullName);
                         }
