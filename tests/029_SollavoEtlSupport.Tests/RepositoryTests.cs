@@ -1,10 +1,12 @@
 using System;
 using System.IO;
 using System.Linq;
+using System.Text;
 using Sollavo.Etl.IO.Xml;
 using Sollavo.Etl.Processing;
 using Sollavo.Etl.Storage;
 using Sollavo.Etl.Support.Kman.Data;
+using Sollavo.Etl.Support.Lorvilin.Configuration;
 using Sollavo.Etl.Support.Scripting;
 using Xunit;
 
@@ -112,6 +114,20 @@ namespace Sollavo.Etl.Support.Tests
             {
                 root.Delete(true);
             }
+        }
+
+        [Fact]
+        public void AgencyEntriesAndTargetsGetTheAttachmentMaps()
+        {
+            Func<string, Stream> xml = s => new MemoryStream(Encoding.UTF8.GetBytes("<Configuration><BindingRepository Root=\"b\"/><SchemaRepository Root=\"s\"/>" + s + "</Configuration>"));
+            var config = new XmlEtlConfigurationReader().Read(xml("<ModuleMaps><Map Module=\"US\" Target=\"IRS1040\" Bindings=\"US1040\" Schemas=\"IRS1040\"/>" +
+                "<Map Module=\"CA\" Target=\"CA540\" Bindings=\"CA540\" Schemas=\"CA540\"/></ModuleMaps>" +
+                "<AttachmentMaps><Target name=\"IRS1040\"><Map elementPath=\"a\" elementValue=\"b\"/></Target></AttachmentMaps>"));
+
+            XmlAgencyEtlConfigurationReader.AppendAgencyConfig(xml("<ModuleMaps/><AttachmentMaps><Target name=\"CA540\"><Map elementPath=\"a\" elementValue=\"b\"/></Target></AttachmentMaps>"), ref config);
+            XmlAgencyEtlConfigurationReader.AppendAgencyConfig(xml("<ModuleMaps><Map Module=\"US\" EfileKind=\"X\" Target=\"IRS1040\" Bindings=\"US1040\" Schemas=\"IRS1040\"/></ModuleMaps>"), ref config);
+
+            Assert.All(config.ModuleMap.Items, m => Assert.True(m.Options.HasOption("AttachmentMaps")));
         }
 
         [Fact]

@@ -32,8 +32,12 @@ namespace Sollavo.Etl.Support.Lorvilin.Configuration
                                 ReadMapOptions(e.Elements()))))
             {
                 // Agency entries go into the same map as the main file's, so a key clash depends
-                // on ModuleMap.Add. Attachment options were already given to entries during the
-                // main read, and entries added here are not given them.
+                // on ModuleMap.Add. As in the main read, an entry whose target has attachment maps
+                // gets the whole AttachmentMaps collection as an option.
+                if (config.AttachmentMaps.HasMapsForTarget(kvp.TargetName))
+                {
+                    kvp.Options.Add(Option.Create("AttachmentMaps", config.AttachmentMaps));
+                }
                 config.ModuleMap.Add(kvp.Key, kvp);
             }
 
@@ -55,6 +59,15 @@ namespace Sollavo.Etl.Support.Lorvilin.Configuration
                     // Assumes the main configuration's AttachmentMaps is not null, which holds
                     // when it came from XmlEtlConfigurationReader.
                     config.AttachmentMaps.AddMap(ReadAttachmentMap(name, documentElement, elementRoot, child));
+                }
+            }
+
+            // Entries whose target has its first maps from this file get the option too.
+            foreach (var entry in config.ModuleMap.Items)
+            {
+                if (config.AttachmentMaps.HasMapsForTarget(entry.TargetName) && !entry.Options.HasOption("AttachmentMaps"))
+                {
+                    entry.Options.Add(Option.Create("AttachmentMaps", config.AttachmentMaps));
                 }
             }
         }
