@@ -4,6 +4,8 @@ using System.Linq;
 using System.Reactive.Linq;
 using System.Threading.Tasks;
 using Newtonsoft.Json;
+using Sollavo.iFirm.Client;
+using Sollavo.iFirm.Client.Firm;
 using Sollavo.iFirm.Client.Contacts;
 using Sollavo.iFirm.Client.Contacts.Relationships;
 using Xunit;
@@ -93,6 +95,14 @@ namespace SollavoiFirmClient.Tests
 
             Assert.Equal("987654321", Assert.Single(added).ChildId);
             Assert.Same(added.Single(), Assert.Single(site.Items));
+        }
+
+        [Fact]
+        public void ServicesMadeWithoutAModeGoStraightToTheSite()
+        {
+            var factory = new OAuth1ServiceFactory(new Uri("http://127.0.0.1:1/proxy/"), "desktop");
+            var site = new Uri("http://127.0.0.1:2/");
+            Assert.Equal(new Uri(site, "fe/api/us/1.0/"), ((FirmService)factory.CreateFirmService(site, "FIRM-API-KEY-1")).Client.BaseAddress);
         }
 
         /// <summary>The firm site's relationships.</summary>

@@ -12,11 +12,10 @@ namespace Sollavo.iFirm.Client.Firm
     public static class FirmServiceExtensions
     {
         /// <summary>
-        /// The default mode, ProxyToSite, makes FirmService throw NotSupportedException, so callers
-        /// must pass DirectToSite.
+        /// The default mode is DirectToSite, the only mode FirmService supports.
         /// </summary>
         [Export]
-        public static IFirmService CreateFirmService(this IOAuth1ServiceFactory serviceFactory, Uri siteUrl, string apiKey, CommunicationMode mode = CommunicationMode.ProxyToSite)
+        public static IFirmService CreateFirmService(this IOAuth1ServiceFactory serviceFactory, Uri siteUrl, string apiKey, CommunicationMode mode = CommunicationMode.DirectToSite)
         {
             if (serviceFactory == null)
             {
