@@ -6,6 +6,8 @@ using System.Threading.Tasks;
 using Newtonsoft.Json;
 using Sollavo.iFirm.Client;
 using Sollavo.iFirm.Client.Firm;
+using Sollavo.iFirm.Client.Jobs;
+using Sollavo.iFirm.Client.Portal;
 using Sollavo.iFirm.Client.Contacts;
 using Sollavo.iFirm.Client.Contacts.Relationships;
 using Xunit;
@@ -103,6 +105,8 @@ namespace SollavoiFirmClient.Tests
             var factory = new OAuth1ServiceFactory(new Uri("http://127.0.0.1:1/proxy/"), "desktop");
             var site = new Uri("http://127.0.0.1:2/");
             Assert.Equal(new Uri(site, "fe/api/us/1.0/"), ((FirmService)factory.CreateFirmService(site, "FIRM-API-KEY-1")).Client.BaseAddress);
+            Assert.Equal(site, ((JobService)factory.CreateJobService(site, "FIRM-API-KEY-1")).Client.BaseAddress);
+            Assert.Equal(new Uri(site, "crm/api/1.0/"), ((PortalService)factory.CreatePortalService(site, "FIRM-API-KEY-1")).Client.BaseAddress);
         }
 
         /// <summary>The firm site's relationships.</summary>

@@ -12,10 +12,10 @@ namespace Sollavo.iFirm.Client.Jobs
     public static class JobServiceExtensions
     {
         /// <summary>
-        /// Exported for MEF composition. The default mode is ProxyToSite.
+        /// Exported for MEF composition. The default mode is DirectToSite.
         /// </summary>
         [Export]
-        public static IJobService CreateJobService(this IOAuth1ServiceFactory serviceFactory, Uri siteUrl, string apiKey, CommunicationMode mode = CommunicationMode.ProxyToSite)
+        public static IJobService CreateJobService(this IOAuth1ServiceFactory serviceFactory, Uri siteUrl, string apiKey, CommunicationMode mode = CommunicationMode.DirectToSite)
         {
             if (serviceFactory == null)
             {

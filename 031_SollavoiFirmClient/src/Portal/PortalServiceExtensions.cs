@@ -9,7 +9,7 @@ namespace Sollavo.iFirm.Client.Portal
     public static class PortalServiceExtensions
     {
         [Export]
-        public static IPortalService CreatePortalService(this IOAuth1ServiceFactory serviceFactory, Uri siteUrl, string apiKey, CommunicationMode mode = CommunicationMode.ProxyToSite)
+        public static IPortalService CreatePortalService(this IOAuth1ServiceFactory serviceFactory, Uri siteUrl, string apiKey, CommunicationMode mode = CommunicationMode.DirectToSite)
         {
             if (serviceFactory == null)
                 throw new ArgumentNullException("serviceFactory", "serviceFactory is null.");
