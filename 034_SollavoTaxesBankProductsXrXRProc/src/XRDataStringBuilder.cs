@@ -299,18 +299,27 @@ namespace Sollavo.Taxes.BankProducts.Xr.XRProcessor
             req.primary_mi = this.binderDataSet.Find(t => t.Item1.FieldId.Equals("TPMI", StringComparison.OrdinalIgnoreCase)).Item2.Trim();
             req.primary_homephone = this.binderDataSet.Find(t => t.Item1.FieldId.Equals("HPHONE", StringComparison.OrdinalIgnoreCase)).Item2.Trim();
 
-            // No empty check here, unlike SPDOB: a missing or padded-blank taxpayer birth date
-            // makes Substring throw and the build fails.
+            // As with SPDOB, a missing or padded-blank taxpayer birth date gives the sentinel date.
             string tpdob = this.binderDataSet.Find(t => t.Item1.FieldId.Equals("TPDOB", StringComparison.OrdinalIgnoreCase)).Item2.Trim();
-            Year = tpdob.Substring(0, 4);
-            Month = tpdob.Substring(4, 2);
-            Day = tpdob.Substring(6, 2);
-            dateText = Year + '/' + Month + '/' + Day;
 
-            // The same taxpayer birth date feeds both the primary and the bank application date of
-            // birth.
-            req.primary_dob = Convert.ToDateTime(dateText);
-            req.bankapp_dob = Convert.ToDateTime(dateText);
+            if (string.IsNullOrEmpty(tpdob))
+            {
+                req.primary_dob = new DateTime(1800, 01, 01);
+                req.bankapp_dob = new DateTime(1800, 01, 01);
+            }
+            else
+            {
+                Year = tpdob.Substring(0, 4);
+                Month = tpdob.Substring(4, 2);
+                Day = tpdob.Substring(6, 2);
+                dateText = Year + '/' + Month + '/' + Day;
+
+                // The same taxpayer birth date feeds both the primary and the bank application date
+                // of birth.
+                req.primary_dob = Convert.ToDateTime(dateText);
+                req.bankapp_dob = Convert.ToDateTime(dateText);
+            }
+
             req.primary_eaddress = this.binderDataSet.Find(t => t.Item1.FieldId.Equals("EMAIL", StringComparison.OrdinalIgnoreCase)).Item2.Trim();
             req.primary_othrphone = this.binderDataSet.Find(t => t.Item1.FieldId.Equals("CELL", StringComparison.OrdinalIgnoreCase)).Item2.Trim();
             // CELL and EMAIL are each sent twice, to the primary and bank application groups.

@@ -53,7 +53,7 @@ namespace Sollavo.Taxes.BankProducts.Xr.XRProcessor
         public String bankapp_idnumber { get; set; }
         public String bankapp_idstate { get; set; }
         /// <summary>
-        /// A non-nullable date, so a missing birth date is sent as the minimum date.
+        /// A non-nullable date, so a missing birth date is sent as 1800-01-01.
         /// </summary>
         public DateTime bankapp_dob { get; set; }
         public decimal irs_agi { get; set; }

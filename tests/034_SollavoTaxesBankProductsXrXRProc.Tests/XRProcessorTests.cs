@@ -117,6 +117,16 @@ namespace SollavoTaxesBankProductsXrXRProc.Tests
         }
 
         [Fact]
+        public void BlankTaxpayerBirthDateIsBuiltAsNoDate()
+        {
+            binder.Values["0RBRAL|TPDOB"] = "";
+            var request = new XRDataStringBuilder(binder, new XRConfig(configPath)).Build();
+
+            Assert.Equal(new DateTime(1800, 1, 1), request.primary_dob);
+            Assert.Equal(new DateTime(1800, 1, 1), request.bankapp_dob);
+        }
+
+        [Fact]
         public void EachBuildTakesTheReturnsCurrentValues()
         {
             var builder = new XRDataStringBuilder(binder, new XRConfig(configPath));
