@@ -222,6 +222,17 @@ namespace FenteDorLorviLinInterview.Tests
         }
 
         [Fact]
+        public void PropertyTaxesOnScheduleAAreWritten()
+        {
+            Return("<SchA><EntryPRO-5A>1500</EntryPRO-5A></SchA>");
+            var deductions = (XMLBean)Activator.CreateInstance(typeof(XMLBean).Assembly.GetType("FenteDor.LorviLin.Interview.Logic.Deductions"));
+            var jText = new StringBuilder();
+            deductions.generateJ(jText);
+
+            Assert.Equal("69,1,38,0,0=1" + Environment.NewLine, jText.ToString());
+        }
+
+        [Fact]
         public void AnAmountThatIsNoNumberIsReportedAndSetToZero()
         {
             decimal interest = -1;

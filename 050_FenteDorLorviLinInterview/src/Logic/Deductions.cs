@@ -335,6 +335,10 @@ namespace FenteDor.LorviLin.Interview.Logic
             {
                 jText.AppendLine(createDataLine(69, 1, 37, 0, 0, "1"));
             }
+            if (RealEstateOrPersonalPropertyTax)
+            {
+                jText.AppendLine(createDataLine(69, 1, 38, 0, 0, "1"));
+            }
             if (ContributionsToCharities)
             {
                 jText.AppendLine(createDataLine(69, 1, 40, 0, 0, "1"));
