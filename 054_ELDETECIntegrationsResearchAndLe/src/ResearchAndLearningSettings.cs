@@ -16,8 +16,8 @@ namespace ELDETEC.Integrations.ResearchAndLearning.Interop
         public string Password { get; set; }
         public string IpAddress { get; set; }
         /// <summary>
-        /// Has no setter, so it always reads false.
+        /// Set by the COM client; with no user name and password, true alone makes the settings valid.
         /// </summary>
-        public bool IsIpAddressAllowed { get; }
+        public bool IsIpAddressAllowed { get; set; }
     }
 }

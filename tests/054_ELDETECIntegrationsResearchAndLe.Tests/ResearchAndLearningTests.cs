@@ -111,5 +111,14 @@ namespace ELDETECIntegrationsResearchAndLe.Tests
             Assert.False(new Settings().IsValid());
             Assert.False(((IResearchAndLearningSettings)null).IsValid());
         }
+
+        [Fact]
+        public void IsValid_AddressAllowedThroughTheComInterface()
+        {
+            IResearchAndLearningSettings settings = new ResearchAndLearningSettings();
+            typeof(IResearchAndLearningSettings).GetProperty("IsIpAddressAllowed").SetValue(settings, true);  // as a COM client sets it
+
+            Assert.True(settings.IsValid());
+        }
     }
 }

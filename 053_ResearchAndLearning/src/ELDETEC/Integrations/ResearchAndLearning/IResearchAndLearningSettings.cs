@@ -14,6 +14,6 @@ namespace ELDETEC.Integrations.ResearchAndLearning
 		string UserName { get; set; }
 		string Password { get; set; }
 		string IpAddress { get; set; }
-		bool IsIpAddressAllowed { get; }
+		bool IsIpAddressAllowed { get; set; }
 	}
 }
