@@ -231,6 +231,12 @@ namespace Sollavo.Taxes.Transmission.TransmissionPackage.Tests
         }
 
         [Fact]
+        public void JurisdictionType_IdsParseBackToTheirJurisdiction()
+        {
+            Assert.Equal("L", JurisdictionType.ParseId(JurisdictionType.RefundAdvantage.Id).Name);
+        }
+
+        [Fact]
         public void UnknownNames_AreRejected()
         {
             var helper = new LorviLinDataModelHelper();

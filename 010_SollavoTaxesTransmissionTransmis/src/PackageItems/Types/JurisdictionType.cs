@@ -84,7 +84,7 @@ namespace Sollavo.Taxes.Transmission.TransmissionPackage.PackageItems.Types
     public static readonly JurisdictionType RiverCityBank = new JurisdictionType(64, "K", "River City Bank", JurisdictionClassType.StateK);
     public static readonly JurisdictionType Kansas = new JurisdictionType(20, "KS", "Kansas", JurisdictionClassType.StateKansas);
     public static readonly JurisdictionType Kentucky = new JurisdictionType(21, "KY", "Kentucky", JurisdictionClassType.StateKentucky);
-    public static readonly JurisdictionType RefundAdvantage = new JurisdictionType(25, "L", "Refund Advantage", JurisdictionClassType.StateL);
+    public static readonly JurisdictionType RefundAdvantage = new JurisdictionType(69, "L", "Refund Advantage", JurisdictionClassType.StateL);
     public static readonly JurisdictionType Louisiana = new JurisdictionType(22, "LA", "Louisiana", JurisdictionClassType.StateLouisiana);
     public static readonly JurisdictionType Massachusetts = new JurisdictionType(26, "MA", "Massachusetts", JurisdictionClassType.StateMassachusetts);
     public static readonly JurisdictionType Maryland = new JurisdictionType(25, "MD", "Maryland", JurisdictionClassType.StateMaryland);
