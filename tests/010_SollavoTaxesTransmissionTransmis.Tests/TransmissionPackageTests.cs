@@ -234,6 +234,7 @@ namespace Sollavo.Taxes.Transmission.TransmissionPackage.Tests
         public void JurisdictionType_IdsParseBackToTheirJurisdiction()
         {
             Assert.Equal("L", JurisdictionType.ParseId(JurisdictionType.RefundAdvantage.Id).Name);
+            Assert.Equal("Q", JurisdictionType.ParseId(JurisdictionType.Advent.Id).Name);
         }
 
         [Fact]

@@ -112,7 +112,7 @@ namespace Sollavo.Taxes.Transmission.TransmissionPackage.PackageItems.Types
     public static readonly JurisdictionType Pennsylvania = new JurisdictionType(45, "PA", "Pennsylvania", JurisdictionClassType.StatePennsylvania);
     public static readonly JurisdictionType PuertoRico = new JurisdictionType(46, "PR", "Puerto Rico", JurisdictionClassType.StatePR);
     public static readonly JurisdictionType Palau = new JurisdictionType(44, "PW", "Palau", JurisdictionClassType.StatePW);
-    public static readonly JurisdictionType Advent = new JurisdictionType(53, "Q", "Advent", JurisdictionClassType.StateQ);
+    public static readonly JurisdictionType Advent = new JurisdictionType(67, "Q", "Advent", JurisdictionClassType.StateQ);
     public static readonly JurisdictionType RhodeIsland = new JurisdictionType(47, "RI", "Rhode Island", JurisdictionClassType.StateRhodeIsland);
     public static readonly JurisdictionType SouthCarolina = new JurisdictionType(48, "SC", "South Carolina", JurisdictionClassType.StateSouthCarolina);
     public static readonly JurisdictionType SouthDakota = new JurisdictionType(49, "SD", "South Dakota", JurisdictionClassType.StateSouthDakota);
