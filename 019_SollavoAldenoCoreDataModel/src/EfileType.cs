@@ -20,7 +20,7 @@ namespace Sollavo.Aldeno.Core.DataModel
         public Jurisdiction Jurisdiction { get; protected set; }
         /// <summary>
         /// Period is 0 for every entry that is not split by period. The quarterly and payment
-        /// entries use 1 to 4, one entry per quarter.
+        /// entries use 1 to 4, one entry per quarter; the Wisconsin fiduciary closing return uses 1.
         /// </summary>
         public int Period { get; protected set; }
         public SubmissionType SubmissionType { get; protected set; }
@@ -423,7 +423,7 @@ namespace Sollavo.Aldeno.Core.DataModel
         public static readonly EfileType FiduciaryReturn = new EfileType(4, 12, 1, 52, 0, "1041FedEfile", "Federal Fiduciary Returns", default(int?), 7, 48);
 
         // WI
-        public static readonly EfileType FiduciaryReturnWI_ScheduleCC = new EfileType(298, 12, 1, 59, 0, "1041StateWIClose", "Wisconsin Fiduciary Closing Return", 94, 7, 48);
+        public static readonly EfileType FiduciaryReturnWI_ScheduleCC = new EfileType(298, 12, 1, 59, 1, "1041StateWIClose", "Wisconsin Fiduciary Closing Return", 94, 7, 48);
         public static readonly EfileType FiduciaryReturnWI_Form2 = new EfileType(297, 12, 1, 59, 0, "1041StateWI", "Wisconsin Fiduciary Returns", 95, 7, 48);
 
 
