@@ -1,6 +1,7 @@
 using System;
 using System.IO;
 using System.Linq;
+using System.Runtime.Serialization;
 using System.Security.Authentication;
 using System.Text;
 using Sollavo.Core.Collections;
@@ -103,6 +104,27 @@ namespace SollavoRuntime.Forms.Tests
 
             Assert.True(repository.Items.GetItem(descriptor.Id).Delete());
             Assert.Empty(OpenItems().Descriptors.ToList());
+        }
+
+        [DataContract]
+        public class NotedItem : BasicStoredItem, IHasAttachments
+        {
+            public IItemProvider<Variant, IAttachment> Attachments { get; set; }
+        }
+
+        [Fact]
+        public void StoredItem_LoadedFromOneItemAndSavedIntoAnother_TakesItsAttachments()
+        {
+            var builder = new FileBasedContainerBuilder(path => true);
+            var items = StoredItemRepositoryFactory<NotedItem>.Create("Preparer", new ContainerContext((Variant)_folder, false), builder, builder).Items;
+            bool created;
+            var source = items.GetOrCreateItem(Guid.NewGuid(), out created);
+            source.Save(new NotedItem());
+            var item = source.Load();
+            item.Attachments.GetItem("notes.txt", true).WriteData(Encoding.UTF8.GetBytes("by mail"));
+            var copy = items.GetOrCreateItem(Guid.NewGuid(), out created);
+            copy.Save(item);
+            Assert.Equal("by mail", Encoding.UTF8.GetString(copy.Load().Attachments.Items.Single().ReadData()));
         }
 
         [Fact]

@@ -406,11 +406,13 @@ namespace Sollavo.Runtime.Structure.Generic.StoredItem.Storage
 			}
 		}
 
+		private IItemProvider<Variant, IAttachment> _attachments;
+
 		public IItemProvider<Variant, IAttachment> Attachments 
 		{ 
 			get
 			{
-				return new AttachmentProviderAdapter(_container.ChildrenOfType ("Attachments"));
+				return _attachments ?? (_attachments = new AttachmentProviderAdapter(_container.ChildrenOfType ("Attachments")));
 			}
 		}
 
@@ -511,7 +513,7 @@ namespace Sollavo.Runtime.Structure.Generic.StoredItem.Storage
 
 			// When the decorator already wraps this storage, pending changes are committed
 			// straight through.
-			if (memoryDecorator.Inner is AttachmentProviderAdapter) {
+			if (memoryDecorator.Inner == Attachments) {
 				memoryDecorator.CommitToInnerProvider ();
 				return;
 			}
