@@ -60,6 +60,16 @@ namespace Sollavo.Tests
         }
 
         [Fact]
+        public void ChangeKeyOntoAMissedKeyFindsTheMovedItem()
+        {
+            var a = new Named("a");
+            var provider = new CachingItemProvider<string, Named>(Provider(new Dictionary<string, Named> { { "a", a } }));
+            Assert.Null(provider.GetItem("b"));
+            Assert.True(provider.ChangeKey("a", "b"));
+            Assert.Same(a, provider.GetItem("b"));
+        }
+
+        [Fact]
         public void FileKeysFindTheirFilesInSubfolders()
         {
             var root = Directory.CreateDirectory(Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N")));

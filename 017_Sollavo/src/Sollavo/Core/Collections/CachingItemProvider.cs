@@ -31,7 +31,7 @@ namespace Sollavo.Core.Collections
         private void OnKeyChange(Tuple<TKey, TKey> changedKey)
         {
             var cacheSearch = _cache.TryFind(changedKey.Item1);
-            if (!cacheSearch.IsSuccess) { return; }
+            if (!cacheSearch.IsSuccess) { _cache.Remove(changedKey.Item2); return; }
 
             _cache.Remove(changedKey.Item1);
             _cache[changedKey.Item2] = cacheSearch.Value;
