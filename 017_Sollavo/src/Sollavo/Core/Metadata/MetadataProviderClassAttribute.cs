@@ -5,9 +5,9 @@ namespace Sollavo.Core.Metadata
 	/// <summary>
 	/// Simplistic attribute for decorating a metadata type to denote
 	/// a type that provides some common supplamental metadata assoicated with the 
-	/// supplied type.
+	/// supplied type. On an assembly it names a provider whose descriptors the registry registers.
 	/// </summary>
-	[AttributeUsage(AttributeTargets.Class, AllowMultiple = true)]
+	[AttributeUsage(AttributeTargets.Assembly | AttributeTargets.Class, AllowMultiple = true)]
 	public class MetadataProviderClassAttribute : Attribute
 	{
 		/// <summary>
