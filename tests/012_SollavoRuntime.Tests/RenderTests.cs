@@ -102,6 +102,8 @@ namespace SollavoRuntime.Forms.Tests
             var html = Html(Sheet());
 
             Assert.Contains("background:#3060C0", html);
+            // A1's fill, 192 x 32 pixels at 96 dpi, is placed in points.
+            Assert.Contains("width:144pt;height:24pt;background:#3060C0", html);
             Assert.Contains(">Wages<", html);
             Assert.Contains(">Total<", html);
             Assert.Contains(">Entered<", html);

@@ -64,10 +64,9 @@ namespace Sollavo.Runtime.Presentation.Rendering.Standard
 
 		public void FillRectangle(Rect targetRect, RectDimension modelRect, Color color)
 		{
-			// Target rectangle values are written as points without conversion, so a pixel-based
-			// target rectangle is labelled as points.
+			// Target rectangle values are in pixels at the target's dpi, written as points.
 			string style = string.Format(CultureInfo.InvariantCulture, "position:absolute;top:{0}pt;left:{1}pt;width:{2}pt;height:{3}pt;background:{4}",
-					targetRect.Top, targetRect.Left, targetRect.Width, targetRect.Height, color.Html);
+					targetRect.Top * 72 / _targetCoordinates.DpiY, targetRect.Left * 72 / _targetCoordinates.DpiX, targetRect.Width * 72 / _targetCoordinates.DpiX, targetRect.Height * 72 / _targetCoordinates.DpiY, color.Html);
 			// The single-space text keeps the div from being written as a self-closing element.
 			_contents.Add(new XElement("div", new XAttribute("style", style), " "));
 		}
@@ -96,7 +95,7 @@ namespace Sollavo.Runtime.Presentation.Rendering.Standard
 			// Text chunks are positioned absolutely and do not use the clip rectangle, so overflow
 			// is not clipped in HTML output.
 			_contents.Add(new XElement("div",
-						  new XAttribute("style", string.Format(CultureInfo.InvariantCulture, "position:absolute;top:{0}pt;left:{1}pt;{2}", chunk.ProcessedPrintPos.Y, chunk.ProcessedPrintPos.X, FontStyle(format))),
+						  new XAttribute("style", string.Format(CultureInfo.InvariantCulture, "position:absolute;top:{0}pt;left:{1}pt;{2}", chunk.ProcessedPrintPos.Y * 72 / _targetCoordinates.DpiY, chunk.ProcessedPrintPos.X * 72 / _targetCoordinates.DpiX, FontStyle(format))),
 						  text ));
 		}
 
