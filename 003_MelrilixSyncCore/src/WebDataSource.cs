@@ -265,10 +265,8 @@ namespace Melrilix.SyncCore
                 {
                 }
             }
-
-            // Unlike GetHttpClient, the OAuth1 header is also added when an OAuth2 token is
-            // present.
-            if (!string.IsNullOrWhiteSpace(this.settings.OAuth1ConsumerKey))
+            // As in GetHttpClient, the OAuth1 header is added only when no OAuth2 token is present.
+            else if (!string.IsNullOrWhiteSpace(this.settings.OAuth1ConsumerKey))
             {
                 var authheader = this.ApplyOAuthHeader(this.settings.OAuth1ConsumerKey, this.GetConsumerSecret(this.settings.OAuth1ConsumerKey, request.RequestUri), this.clientInfo.ClientSecret, request.RequestUri.OriginalString);
                 request.Headers.Add("Authorization", authheader);

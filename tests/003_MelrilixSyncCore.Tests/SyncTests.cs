@@ -71,6 +71,10 @@ namespace MelrilixSyncCore.Tests
                 Assert.NotEqual("access-0", settings.OAuth.AccessToken);
                 Assert.NotEqual("refresh-1", settings.OAuth.RefreshToken);
                 Assert.True(settings.OAuth.AccessTokenExpirationUtc > DateTime.UtcNow);
+
+                // With an OAuth1 key set as well, a request still carries the OAuth2 token alone.
+                settings.OAuth1ConsumerKey = "0123456789abcdef0123456789abcdef";
+                Assert.Equal(200, new WebDataSource(settings, settings).ReadStream(new Uri(settings.SiteUrl + "crm/api/Utils/CheckConnection/"), new MemoryStream()));
             }
         }
 
