@@ -25,5 +25,6 @@ namespace FenteDor.Diagnostics.Tax
 		bool IsPaper {get;}
 		bool IsAccepted {get;}
 		bool IsPending {get;}
+		string ModuleName {get;}
 	}
 }
