@@ -36,11 +36,11 @@ namespace FenteDor.Taxes.Printing
         }
 
 
-        public bool IsResponseReady(Guid requestId)
+        public PrintRequestStatus GetRequestStatus(Guid requestId)
         {
             using (new Impersonator(this.UserName, this.Password, this.Domain))
             {
-                return this.PrintClient.IsResponseReady(requestId);
+                return this.PrintClient.GetRequestStatus(requestId);
             }
         }
 
