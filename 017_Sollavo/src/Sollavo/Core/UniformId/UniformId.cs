@@ -32,7 +32,7 @@ namespace Sollavo.Core.UniformId
         /// These fields are public, static and writable; the comparison and lookup code tests axes
         /// by reference, so replacing one makes existing ids stop matching.
         /// </summary>
-        public static UniformIdAxis RelativeUniformIdAxis = new UniformIdAxisNull(8, "Relative");
+        public static UniformIdAxis RelativeUniformIdAxis = new RelativeUniformIdAxis();
         public static UniformIdAxis SimpleRootUniformIdAxis = new UniformIdAxisNull(1, "Root");
         public static UniformIdAxis SimpleDataUniformIdAxis = new UniformIdAxisString(3, "Data", "Name");
         public static UniformIdAxis SimpleContainerUniformIdAxis = new UniformIdAxisString(2, "Container", "Name");

@@ -303,11 +303,14 @@ namespace Sollavo.Core.UniformId {
     /// </summary>
     public class RelativeUniformIdAxis : UniformIdAxisNull {
         /// <summary>
-        /// Registers at RelativeId, which is 8, so only one instance can ever be created. Its
-        /// IsRelative is still false, inherited from UniformIdAxisNull.
+        /// Registers at RelativeId, which is 8, so only one instance can ever be created.
         /// </summary>
         public RelativeUniformIdAxis()
             : base(UniformIdAxis.RelativeId, "Relative") {
+        }
+
+        public override bool IsRelative {
+            get { return true; }
         }
     }
 }
